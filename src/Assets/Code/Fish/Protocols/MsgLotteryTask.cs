@@ -1,0 +1,38 @@
+using System;
+using Fish;
+using Newtonsoft.Json.Linq;
+namespace Fish
+{
+	public class MsgLotteryTask : MsgBase
+	{
+		public int gameId;
+		public int userId;
+		public int seatId;
+		public int reason;
+		public class Reward
+		{
+			public int level;
+			public string prize;
+		}
+		public Reward reward;
+        public MsgLotteryTask(JObject obj)
+        {
+
+			var result = obj.GetValue("result") as JObject;
+			gameId = Int(result, "gameId", 0);
+		
+			userId = Int(result, "userId", 0);
+		
+			seatId = Int(result, "seatId", 0);
+		
+			reason = Int(result, "reason", 0);
+		
+			if (result["reward"] != null) {
+				var resultObj = result.GetValue ("reward") as JObject;
+				reward = new Reward();
+				reward.level = Int (resultObj, "level", 0);
+				reward.prize = String (resultObj, "prize", "");
+			}
+        }
+	}
+}

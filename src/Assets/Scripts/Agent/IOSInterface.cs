@@ -1,0 +1,16 @@
+using Fish;
+using UnityEngine;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Fish
+{
+    public class IOSInterface : SDKInterface
+	{
+        public IOSInterface()
+        {
+		}
+
+    }	
+
+}

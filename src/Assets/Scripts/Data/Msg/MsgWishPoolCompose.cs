@@ -1,0 +1,33 @@
+using UnityEngine;
+using Newtonsoft.Json.Linq;
+using System.Collections.Generic;
+
+namespace Fish
+{
+    public class MsgWishPoolCompose : MsgBase
+    {
+        public int code = 0;
+        public int userId = 0;
+        public int gameId = 0;
+        public Dictionary<int, int> rewards;
+        public MsgWishPoolCompose(JObject obj)
+        {
+            JObject result = (JObject)obj.GetValue("result");
+            code = Int(result, "code");
+            userId = Int(result, "userId");
+            gameId = Int(result, "gameId");
+
+            JArray itemArray = (JArray)result.GetValue("res");
+            if (itemArray.Count > 0)
+            {
+                rewards = new Dictionary<int, int>();
+                for (int i = 0; i < itemArray.Count; i++)
+                {
+                    JObject item = (JObject)itemArray[i];
+                    string name = String(item, "name", "");
+                    rewards.Add(int.Parse(name.Substring(6, 4)), Int(item, "count", 0));
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Newtonsoft.Json.Linq;
+
+namespace Fish
+{
+	public class MsgAchievementOpen : MsgBase
+	{
+		public MsgAchievementOpen(JObject obj)
+		{
+		}
+	}
+}

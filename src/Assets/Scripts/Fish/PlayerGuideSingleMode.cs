@@ -1,0 +1,21 @@
+using UMath;
+using UnityEngine;
+
+namespace Fish
+{
+    public class PlayerGuideSingleMode : MonoBehaviour
+    {
+        private void Start()
+        {
+            Game.InitSingleMode();
+        }
+
+        private void Update()
+        {
+        }
+
+        private void CacheTrack()
+        {
+        }
+    }
+}

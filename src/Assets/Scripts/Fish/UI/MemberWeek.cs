@@ -1,0 +1,11 @@
+using Debugger;
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Fish
+{
+    public class MemberWeek : WindowBase
+    {
+    }
+}

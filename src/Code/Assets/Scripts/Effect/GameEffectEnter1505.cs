@@ -1,0 +1,13 @@
+using MotionFramework.UI;
+using UnityEngine;
+
+namespace Fish
+{
+    public class GameEffectEnter1505 : GameEffectEnter
+    {
+        private FishView1505 fishView;
+        private FishMask fishMask;
+        private GameObject maskGo;
+
+    }
+}

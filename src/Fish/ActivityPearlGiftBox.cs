@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Fish;
+
+public class ActivityPearlGiftBox : WindowBase
+{
+    public ActivityPearlGiftBox() { }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.Networking;
+
+namespace Fish
+{
+	public class Test : MonoBehaviour
+	{
+	}
+}

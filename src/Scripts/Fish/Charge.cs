@@ -1,0 +1,11 @@
+using UnityEngine;
+using TMPro;
+using Fish;
+
+namespace Fish
+{
+	public class Charge : WindowBase
+	{
+                
+	}
+}

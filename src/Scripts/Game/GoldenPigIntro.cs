@@ -1,0 +1,7 @@
+namespace Fish
+{
+    public class GoldenPigIntro : WindowBase
+    {
+        
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+using ZXing;
+using ZXing.QrCode;
+
+namespace Fish
+{
+    public class ShareQRCode : MonoBehaviour
+    {
+        public string QrCodeStr;
+        public RawImage image;
+        private Texture2D encoded;
+        void Start()
+        {
+            this.encoded = new Texture2D(256, 256);
+        }
+
+        private static Color32[] Encode(string textForEncoding, int width, int height)
+        {
+            var writer = new BarcodeWriter
+            {
+                Format = BarcodeFormat.QR_CODE,
+                Options = new QrCodeEncodingOptions
+                {
+                    Height = height,
+                    Width = width
+                }
+            };
+            return writer.Write(textForEncoding);
+        }
+
+        public void OnCreateQRCode(string str)
+        {
+            if (image == null)
+            {
+                throw new System.Exception( str + " RawImage is Null") ;
+            }
+            this.QrCodeStr = str;
+            Color32[] data = Encode(this.QrCodeStr, this.encoded.width, this.encoded.height);
+            this.encoded.SetPixels32(data);
+            this.encoded.Apply();
+            this.image.texture = this.encoded;
+            this.image.rectTransform.sizeDelta = new Vector2(120, 120);
+        }
+    }
+}

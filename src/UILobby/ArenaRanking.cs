@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace Fish
+{
+    public class ArenaRanking:WindowBase
+    {
+        void Start()
+        {
+            
+        }
+
+        void OnEnable()
+        {
+        }
+        void OnDisable()
+        {
+        }
+    }
+}

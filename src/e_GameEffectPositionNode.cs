@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Fish
+{
+
+    public class GameEffectPositionNode : MonoBehaviour
+    {
+    }
+
+}

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+
+namespace Fish
+{
+    public class FishView1402 : FishView
+    {
+        public Transform sbombTran;
+        public Transform sbombEffectTran;
+        public Animator sbombAni;
+        public Animator sbombEffectAni;
+         public GameObject weaponSmr;
+
+        public override void Die(int reason, int seatId = 0, List<MsgCommonItem> items = null)
+        {
+            switch (reason)
+            {
+                case (int)DieReason.Escaped:
+                    {
+                        Destroy(this.gameObject);
+                        break;
+                    }
+                case (int)DieReason.HitCrit:
+                    {
+                        sbombTran.gameObject.SetActive(false);
+                        sbombEffectTran.gameObject.SetActive(true);
+                        _DieEffect();
+                        break;
+                    }
+            }
+        }
+
+        public override void OnBulletHit()
+        {
+            if (bone != null)
+                GameObjectExtension.RunAction(bone, GAction.Flash());
+            if (weaponSmr != null)
+                GameObjectExtension.RunAction(weaponSmr, GAction.Flash());
+        }
+
+        void _DieEffect()
+        {
+            animatorBone.SetInteger("state", 1);
+            Audio.PlayEffect("boss_crab_death");
+        }
+    }
+}
