@@ -1,0 +1,55 @@
+// Stand-in for Unity UI's ScrollRect: the normalized position moves the content over the part of it that overflows
+// this rect (sizeDelta), and a drag moves the content; both tell onValueChanged. No inertia, no elasticity.
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    {
+        public class ScrollRectEvent : UnityEvent<Vector2> { }
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+        public RectTransform content { get; set; }
+        public bool horizontal { get; set; } = true;
+        public bool vertical { get; set; } = true;
+        Vector2 m_Pos = new Vector2(0f, 1f);
+
+        Vector2 Range()
+        {
+            var view = transform as RectTransform;
+            if (content == null || view == null) return new Vector2(0f, 0f);
+            return new Vector2(Mathf.Max(0f, content.sizeDelta.x - view.sizeDelta.x), Mathf.Max(0f, content.sizeDelta.y - view.sizeDelta.y));
+        }
+
+        public Vector2 normalizedPosition
+        {
+            get => m_Pos;
+            set
+            {
+                if (value.x == m_Pos.x && value.y == m_Pos.y) return;
+                m_Pos = value;
+                var r = Range();
+                if (content != null) content.anchoredPosition = new Vector2(-r.x * value.x, r.y * (1f - value.y));
+                onValueChanged.Invoke(m_Pos);
+            }
+        }
+
+        public float horizontalNormalizedPosition { get => m_Pos.x; set => normalizedPosition = new Vector2(value, m_Pos.y); }
+        public float verticalNormalizedPosition { get => m_Pos.y; set => normalizedPosition = new Vector2(m_Pos.x, value); }
+
+        public virtual void OnBeginDrag(PointerEventData eventData) { }
+        public virtual void OnEndDrag(PointerEventData eventData) { }
+
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+            if (content == null) return;
+            var p = content.anchoredPosition;
+            var d = eventData.delta;
+            content.anchoredPosition = new Vector2(horizontal ? p.x + d.x : p.x, vertical ? p.y + d.y : p.y);
+            var r = Range();
+            p = content.anchoredPosition;
+            m_Pos = new Vector2(r.x > 0f ? -p.x / r.x : m_Pos.x, r.y > 0f ? 1f - p.y / r.y : m_Pos.y);
+            onValueChanged.Invoke(m_Pos);
+        }
+    }
+}
