@@ -1,7 +1,6 @@
 using Fish;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 namespace Fish {
 public class MermaidCoin : MonoBehaviour

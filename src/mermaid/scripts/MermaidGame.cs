@@ -2,7 +2,6 @@ using Fish;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using Random = UnityEngine.Random;
 
 namespace Fish {

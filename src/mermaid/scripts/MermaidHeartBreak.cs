@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI.Extensions;
 
 namespace Fish {
 public class MermaidHeartBreak : MonoBehaviour
