@@ -1,0 +1,43 @@
+// The player loop of the engine stand-in: the host (the player) calls Step once per frame; it runs, in Unity's order,
+// Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, due Destroys and a pending scene load.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public static class EngineLoop
+    {
+        internal static bool inStep;
+        /// <summary>Set by Application.Quit; the host stops when it sees it.</summary>
+        public static bool quitRequested { get; internal set; }
+        /// <summary>The root objects of the loaded scene and the DontDestroyOnLoad ones.</summary>
+        public static IReadOnlyList<GameObject> Roots => Engine.roots;
+
+        public static void Step(float deltaSeconds)
+        {
+            Time.Advance(deltaSeconds);
+            inStep = true;
+            try
+            {
+                Engine.behaviours.RemoveAll(b => b.destroyed);
+                var bs = Engine.behaviours.ToArray();
+                foreach (var b in bs)
+                    if (!b.destroyed && b.awoken && !b.started && b.enabledCalled)
+                    {
+                        b.started = true;
+                        if (Engine.Call(b, "Start") is System.Collections.IEnumerator e) b.StartCoroutine(e);
+                    }
+                Engine.RunLater();
+                foreach (var b in bs) if (!b.destroyed && b.started && b.enabledCalled) Engine.Call(b, "Update");
+                Engine.RunInvokes();
+                Engine.RunCoroutines(false);
+                foreach (var b in bs) if (!b.destroyed && b.started && b.enabledCalled) Engine.Call(b, "LateUpdate");
+                Engine.inEndOfFrame = true;
+                Engine.RunCoroutines(true);
+                Engine.RunDestroys();
+                SceneManagement.SceneManager.LoadPending();
+            }
+            finally { inStep = false; Engine.inEndOfFrame = false; Input.EndFrame(); }
+        }
+    }
+}

@@ -1,0 +1,92 @@
+// Stand-in for Unity's GameObject: plain, in memory (components, active state, tag, layer); only the members src calls.
+// isPlaceholder marks a blank object made for missing art: see Engine.cs for what that changes.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeSelfFlag = true, dontDestroy, isAsset;
+        /// <summary>A blank stand-in for missing art: missing children and built-in components are made on demand.</summary>
+        public bool isPlaceholder;
+        public string tag = "Untagged";
+        public int layer { get; set; }
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, false) { }
+        internal GameObject(string name, bool asset)
+        {
+            this.name = name;
+            isAsset = asset;
+            var t = new RectTransform();
+            t.gameObject = this;
+            components.Add(t);
+            if (!asset) Engine.roots.Add(this);
+        }
+
+        public Transform transform => (Transform)components[0];
+        public GameObject gameObject => this;
+        public bool activeSelf => activeSelfFlag;
+        public bool activeInHierarchy => activeSelfFlag && (transform.parentT is null || transform.parentT.gameObject.activeInHierarchy);
+        public bool active { get => activeInHierarchy; set => SetActive(value); }
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfFlag == value) return;
+            bool was = activeInHierarchy;
+            activeSelfFlag = value;
+            if (was != activeInHierarchy) Engine.ActiveChanged(this, !was);
+        }
+
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component AddComponent(Type type) => Engine.AddComponent(this, type);
+
+        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            return isPlaceholder ? Engine.MakeOnDemand(this, type) : null;
+        }
+        public T[] GetComponents<T>()
+        {
+            var l = new List<T>();
+            foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t);
+            return l.ToArray();
+        }
+        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            foreach (var go in Engine.Walk(this, includeInactive))
+                foreach (var c in go.components) if (c is T t && !c.destroyed) return t;
+            return isPlaceholder ? (T)(object)Engine.MakeOnDemand(this, typeof(T)) : default;
+        }
+        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var l = new List<T>();
+            foreach (var go in Engine.Walk(this, includeInactive))
+                foreach (var c in go.components) if (c is T t && !c.destroyed) l.Add(t);
+            return l.ToArray();
+        }
+        public static GameObject Find(string name)
+        {
+            if (name.Contains("/"))
+            {
+                var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+                foreach (var r in Engine.roots)
+                    if (r.name == parts[0] && r.activeInHierarchy) { var t = r.transform.Find(parts[1]); if (t && t.gameObject.activeInHierarchy) return t.gameObject; }
+                return null;
+            }
+            foreach (var go in Engine.AllObjects()) if (go.name == name && go.activeInHierarchy) return go;
+            return null;
+        }
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (var go in Engine.AllObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
+    }
+}
