@@ -37,17 +37,21 @@ namespace MotionFramework.Utility
     public class Timer
     {
         readonly float delay, interval;
+        readonly bool repeat;
         float elapsed;
-        bool fired;
-        Timer(float delay, float interval) { this.delay = delay; this.interval = interval; }
+        bool fired, over;
+        Timer(float delay, float interval, bool repeat) { this.delay = delay; this.interval = interval; this.repeat = repeat; }
         /// <summary>Fires first after delay seconds, then every interval seconds.</summary>
-        public static Timer CreatePepeatTimer(float delay, float interval) => new Timer(delay, interval);
+        public static Timer CreatePepeatTimer(float delay, float interval) => new Timer(delay, interval, true);
+        public static Timer CreateOnceTimer(float delay) => new Timer(delay, 0, false);
+        public void Reset() { elapsed = 0; fired = over = false; }
         public bool Update(float deltaTime)
         {
+            if (over) return false;
             elapsed += deltaTime;
             float need = fired ? interval : delay;
             if (elapsed < need) return false;
-            elapsed -= need; fired = true;
+            elapsed -= need; fired = true; over = !repeat;
             return true;
         }
     }
