@@ -50,11 +50,9 @@ namespace UnityEngine
                     if (!ch[i].destroyed && (includeInactive || ch[i].gameObject.activeSelf)) stack.Push(ch[i].gameObject);
             }
         }
-        static IEnumerable<GameObject> WalkSelfActive(GameObject go)
-        {
-            if (!go.activeSelf) return Enumerable.Empty<GameObject>();
-            return Enumerable.Repeat(go, 1).Concat(go.transform.children.ToArray().SelectMany(c => WalkSelfActive(c.gameObject)));
-        }
+        // go and the descendants whose own active flags are set: those whose activeInHierarchy follows go's
+        static IEnumerable<GameObject> WalkSelfActive(GameObject go) =>
+            Enumerable.Repeat(go, 1).Concat(go.transform.children.Where(c => c.gameObject.activeSelf && !c.destroyed).ToArray().SelectMany(c => WalkSelfActive(c.gameObject)));
         internal static IEnumerable<GameObject> AllObjects() => roots.ToArray().SelectMany(r => Walk(r, true));
 
         // ---- messages
