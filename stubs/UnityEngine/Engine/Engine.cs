@@ -2,8 +2,9 @@
 // delayed Destroy, Instantiate (deep copy of the tree) and the placeholder rules for missing art:
 // - Transform.Find on a placeholder makes a missing child blank (placeholder too);
 // - GetComponent(InChildren) on a placeholder adds a missing built-in (this assembly, not abstract) component;
-// - a MonoBehaviour put on a placeholder gets its null public / [SerializeField] fields of engine types filled with
-//   blank children named after the field (arrays and lists of them: empty).
+// - a MonoBehaviour put on a placeholder gets its null public / [SerializeField] fields filled as Unity's loader would:
+//   GameObject, Transform and built-in component fields with blank children named after the field; arrays, lists,
+//   strings and [Serializable] classes with empty ones. Fields of the game's own component types stay null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -137,13 +138,16 @@ namespace UnityEngine
                 {
                     if (!Serialized(f) || f.GetValue(b) != null) continue;
                     var ft = f.FieldType;
-                    if (ft.IsArray && IsEngineRef(ft.GetElementType())) f.SetValue(b, Array.CreateInstance(ft.GetElementType(), 0));
-                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsEngineRef(ft.GetGenericArguments()[0])) f.SetValue(b, Activator.CreateInstance(ft));
+                    if (ft.IsArray) f.SetValue(b, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (IsEngineRef(ft))
                     {
                         var child = b.transform.Find(f.Name).gameObject;
                         f.SetValue(b, ft == typeof(GameObject) ? child : (object)child.GetComponent(ft));
                     }
+                    else if (ft == typeof(string)) f.SetValue(b, "");
+                    else if (!typeof(Object).IsAssignableFrom(ft) && ft != typeof(object) && !ft.IsAbstract && (ft.IsSerializable
+                        || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) || typeof(Events.UnityEventBase).IsAssignableFrom(ft)) && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+                        f.SetValue(b, Activator.CreateInstance(ft));
                 }
         }
         static bool Serialized(FieldInfo f) => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField"));
@@ -287,7 +291,7 @@ namespace UnityEngine
             switch (v)
             {
                 case Object o: return map.TryGetValue(o, out var n) ? n : o;
-                case Events.UnityEventBase e: return Activator.CreateInstance(e.GetType());
+                case Events.UnityEventBase e: return Activator.CreateInstance(e.GetType(), true);
                 case Array a:
                     var na = (Array)a.Clone();
                     for (int i = 0; i < na.Length; i++) na.SetValue(Remap(na.GetValue(i), map), i);

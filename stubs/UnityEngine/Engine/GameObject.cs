@@ -70,16 +70,17 @@ namespace UnityEngine
                 foreach (var c in go.components) if (c is T t && !c.destroyed) l.Add(t);
             return l.ToArray();
         }
+        /// <summary>By name, or by path "a/b/c" starting at any object ("/a/b": at a root), active objects only.</summary>
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
+            bool fromRoot = name.StartsWith("/");
+            var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+            foreach (var go in fromRoot ? Engine.roots.ToArray() : Engine.AllObjects())
             {
-                var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                foreach (var r in Engine.roots)
-                    if (r.name == parts[0] && r.activeInHierarchy) { var t = r.transform.Find(parts[1]); if (t && t.gameObject.activeInHierarchy) return t.gameObject; }
-                return null;
+                if (go.name != parts[0] || !go.activeInHierarchy) continue;
+                var t = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
+                if (t && t.gameObject.activeInHierarchy) return t.gameObject;
             }
-            foreach (var go in Engine.AllObjects()) if (go.name == name && go.activeInHierarchy) return go;
             return null;
         }
         public static GameObject FindGameObjectWithTag(string tag)
