@@ -211,7 +211,7 @@ namespace UnityEngine
         internal static void RunCoroutines(bool endOfFrame)
         {
             foreach (var co in coroutines.ToArray())
-                if (!co.done && co.atEndOfFrame == endOfFrame && !co.owner.destroyed && co.ready()) Advance(co);
+                if (!co.done && co.ready != null && co.atEndOfFrame == endOfFrame && !co.owner.destroyed && co.ready()) Advance(co);
             coroutines.RemoveAll(c => c.done);
         }
         internal static void RunInvokes()
