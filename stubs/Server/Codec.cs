@@ -30,6 +30,7 @@ namespace StandIn
         public static byte[] EncodeFrame(uint seed, JObject msg)
         {
             byte[] plain = Binary(msg) ?? Encoding.UTF8.GetBytes(msg.ToString(Formatting.None));
+            if (plain.Length > 65536) throw new InvalidDataException("message over the client's 64 KiB: " + plain.Length);
             var ms = new MemoryStream();
             using (var z = new ZlibStream(ms, CompressionMode.Compress, true)) z.Write(plain, 0, plain.Length);
             byte[] body = ms.ToArray();

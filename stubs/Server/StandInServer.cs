@@ -59,6 +59,7 @@ namespace StandIn
             }
             web = new HttpListener();
             web.Prefixes.Add($"http://127.0.0.1:{HttpPort}/");
+            web.Prefixes.Add($"http://localhost:{HttpPort}/");
             web.Start();
             new Thread(AcceptLoop) { IsBackground = true }.Start();
             new Thread(HttpLoop) { IsBackground = true }.Start();
@@ -144,7 +145,7 @@ namespace StandIn
 
             void Handle(JObject req)
             {
-                srv.Log($"[{id}] recv {req.ToString(Formatting.None)}");
+                srv.Log($"[{id}] recv {Short(req.ToString(Formatting.None))}");
                 string cmd = (string)req["cmd"];
                 string action = (req["params"] as JObject)?["action"]?.ToString();
                 if (cmd == "heart_beat") SendRaw(Codec.Header(0), "0000");
@@ -182,7 +183,7 @@ namespace StandIn
                 try
                 {
                     lock (ns) ns.Write(frame, 0, frame.Length);
-                    srv.Log($"[{id}] send {what}");
+                    srv.Log($"[{id}] send {Short(what)}");
                 }
                 catch (Exception e) when (e is IOException || e is ObjectDisposedException) { }
             }
@@ -195,6 +196,8 @@ namespace StandIn
                 lock (srv.sessions) srv.sessions.Remove(this);
             }
         }
+
+        static string Short(string s) => s.Length <= 400 ? s : s.Substring(0, 400) + $"... ({s.Length} chars)";
 
         void HttpLoop()
         {
@@ -226,7 +229,7 @@ namespace StandIn
             byte[] data = json != null ? Encoding.UTF8.GetBytes(json) : file != null ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("not found");
             c.Response.StatusCode = json != null || file != null ? 200 : 404;
             c.Response.ContentType = json != null ? "application/json" : "application/octet-stream";
-            Log($"http {c.Request.HttpMethod} {c.Request.Url.PathAndQuery} -> {c.Response.StatusCode} {json ?? (file != null ? data.Length + " bytes" : "")}");
+            Log($"http {c.Request.HttpMethod} {c.Request.Url.PathAndQuery} -> {c.Response.StatusCode} {(json != null ? Short(json) : null) ?? (file != null ? data.Length + " bytes" : "")}");
             try
             {
                 c.Response.ContentLength64 = data.Length;
