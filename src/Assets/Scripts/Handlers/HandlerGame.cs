@@ -1,0 +1,192 @@
+using UnityEngine;
+
+namespace Fish
+{
+    // 牌桌: 进桌, 玩家进出, 开炮, 捕获, 炮台
+    public class HandlerGame
+    {
+        public static void Register()
+        {
+            NetCenter.Listen("table_info", OnTableInfo);
+            NetCenter.Listen("sit", OnSit);
+            NetCenter.Listen("leave", OnLeave);
+            NetCenter.Listen("game_fish_sync", OnFishSync);
+            NetCenter.Listen("fire_response", OnFireResponse);
+            NetCenter.Listen("fire_broadcast", OnFireBroadcast);
+            NetCenter.Listen("catch_success", OnCatchSuccess);
+            NetCenter.Listen("catch_boss", OnCatchBoss);
+            NetCenter.Listen("table_chat", OnTableChat);
+            NetCenter.Listen("table_smile", OnTableSmile);
+            NetCenter.Listen("bkrpt", OnBankrupt);
+            NetCenter.Listen("chgGunCrg", OnChangeGun);
+            NetCenter.Listen("game_chgGunCrg", OnChangeGun);
+            NetCenter.Listen("gup", OnWeaponUpgrade);
+            NetCenter.Listen("wpForge", OnWeaponForge);
+            NetCenter.Listen("lvup", OnLevelUp);
+            NetCenter.Listen("lottery_task", OnLotteryTask);
+            NetCenter.Listen("miniGame_info", obj => MiniGame.Inst.SetMiniGameInfo((MsgMiniGameInfo)obj));
+            NetCenter.Listen("mini_game_start", OnMiniGameStart);
+            NetCenter.Listen("miniGame_draw", OnMiniGameDraw);
+            NetCenter.Listen("miniGame_spin", OnMiniGameSpin);
+            // 子弹打中鱼: 自己的子弹向服务器校验
+            EventCenter.Listen("inner_bullet_hit_fish", OnEvtBulletHitFish);
+        }
+
+        static void OnTableInfo(object obj)
+        {
+            Game.Init((MsgTableInfo)obj);
+            EventCenter.Trigger("table_info");
+        }
+
+        static void OnSit(object obj)
+        {
+            if (Game.players == null)
+                return;
+            var player = Game.players.PlayerEnter((MsgSit)obj);
+            EventCenter.Trigger("player_enter", player);
+        }
+
+        static void OnLeave(object obj)
+        {
+            var msg = (MsgLeave)obj;
+            if (Game.players == null)
+                return;
+            Game.players.PlayerLeave(msg);
+            EventCenter.Trigger("player_leave", msg.userId, msg.seatId);
+        }
+
+        static void OnFishSync(object obj)
+        {
+            var msg = (MsgFishSync)obj;
+            if (Game.fishManager != null)
+                Game.fishManager.SyncFish(msg);
+            if (GameView.inst != null)
+                GameView.inst.SyncFish(msg);
+        }
+
+        static void OnFireResponse(object obj)
+        {
+            var msg = (MsgFireResponse)obj;
+            if (msg.reason == 0 && msg.totalGold > 0)
+                Me.SetGold(msg.totalGold);
+        }
+
+        // 别人的子弹
+        static void OnFireBroadcast(object obj)
+        {
+            var msg = (MsgFireBroadcast)obj;
+            if (!Game.playing || msg.seatId == Game.seatId)
+                return;
+            var player = Game.players.Get(msg.seatId);
+            if (player != null)
+                Game.bulletManager.Cache(msg.seatId, msg.bulletId, false, player.curWeapon, 0, new Vector2(msg.x, msg.y));
+        }
+
+        static void OnCatchSuccess(object obj)
+        {
+            var msg = (MsgCatchSuccess)obj;
+            EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, msg.bulletId, msg.fishId, msg.items, msg.weaponId, msg.seatId == Game.seatId, msg.boxId);
+            if (GameView.inst != null)
+                GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId, msg.items, msg.dirx, msg.diry);
+        }
+
+        static void OnCatchBoss(object obj)
+        {
+            var msg = (MsgCatchBoss)obj;
+            EventCenter.Trigger("catch_boss", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, msg.weaponId, msg.rounds, msg.gain, msg.isCarrierBall, msg.awake_round, msg.max_rounds, msg.boxId);
+        }
+
+        static void OnEvtBulletHitFish(params object[] arr)
+        {
+            if (Game.isSingleMode || !Game.playing)
+                return;
+            int seatId = (int)arr[0];
+            if (seatId != Game.seatId)
+                return;
+            int bulletId = (int)arr[1];
+            Vector2 dir = (Vector2)arr[3];
+            Game.bulletManager.RemoveFired(seatId, bulletId);
+            NetSender.CatchVerify(bulletId, Game.players.me.curWeapon.weaponId, (int)arr[2], dir.x, dir.y);
+        }
+
+        static void OnTableChat(object obj)
+        {
+            EventCenter.Trigger("table_chat", obj);
+        }
+
+        static void OnTableSmile(object obj)
+        {
+            var msg = (MsgTableSmile)obj;
+            if (msg.code == 0)
+                EventCenter.Trigger("table_smile", msg.seatId, msg.toSeatId, msg.smileId);
+        }
+
+        static void OnBankrupt(object obj)
+        {
+            EventCenter.Trigger("bankrupt", ((MsgBankRupt)obj).seatId);
+        }
+
+        static void OnChangeGun(object obj)
+        {
+            var msg = (MsgChangeGun)obj;
+            if (msg.userId == Me.userId)
+            {
+                Weapon.inst.gunCrgId = msg.crgId;
+                EventCenter.Trigger("weapon_changed_view", msg.crgId);
+            }
+            EventCenter.Trigger("weapon_changed", msg.seatId);
+        }
+
+        static void OnWeaponUpgrade(object obj)
+        {
+            var msg = (MsgWeaponUpgrade)obj;
+            if (msg.reason != 0)
+                return;
+            int oldWeaponId = Me.weaponId;
+            if (msg.userId == Me.userId)
+                Me.weaponId = msg.gLv;
+            EventCenter.Trigger("weapon_upgrade", msg.seatId, oldWeaponId, msg.gain == null ? 0 : msg.gain.chip);
+        }
+
+        static void OnWeaponForge(object obj)
+        {
+            EventCenter.Trigger("weapon_forge", obj);
+        }
+
+        static void OnLevelUp(object obj)
+        {
+            var msg = (MsgLevelUp)obj;
+            if (msg.userId != Me.userId)
+                return;
+            Me.level = msg.uLv;
+            EventCenter.Trigger("lvup_old", msg.uLv, msg.gain.chip, msg.gain.dmd, msg.gain.items);
+        }
+
+        static void OnLotteryTask(object obj)
+        {
+            var msg = (MsgLotteryTask)obj;
+            EventCenter.Trigger("lottery_result", msg.reason, msg.reward, msg.userId);
+        }
+
+        static void OnMiniGameStart(object obj)
+        {
+            var msg = (MsgMiniGameStart)obj;
+            MiniGame.Inst.MiniGameStart(msg);
+            EventCenter.Trigger("start_mini_game", msg.seatId, msg.cardId);
+        }
+
+        static void OnMiniGameDraw(object obj)
+        {
+            var msg = (MsgMiniGameDraw)obj;
+            EventCenter.Trigger("mini_game_draw", msg.reason, msg.seatId, msg.loc, msg.win, msg.totalWin, msg.reward);
+            if (msg.isEnd != 0)
+                EventCenter.Trigger("mini_game_end", msg.win, msg.seatId);
+        }
+
+        static void OnMiniGameSpin(object obj)
+        {
+            var msg = (MsgMiniGameSpin)obj;
+            EventCenter.Trigger("mini_spin_over", msg.reward, msg.win, msg.totalWin);
+        }
+    }
+}

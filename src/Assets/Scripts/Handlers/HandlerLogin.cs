@@ -1,0 +1,64 @@
+namespace Fish
+{
+    // 登录: bind_user 之后服务器推送 user_info, game_data, room_list, item_list
+    public class HandlerLogin
+    {
+        public static void Register()
+        {
+            NetCenter.Listen("user_info", OnUserInfo);
+            NetCenter.Listen("game_data", OnGameData);
+            NetCenter.Listen("room_list", OnRoomList);
+            NetCenter.Listen("item_list", OnItemList);
+            NetCenter.Listen("chg", OnChg);
+        }
+
+        // BindUser 的应答
+        static void OnUserInfo(object obj)
+        {
+            var msg = (MsgUserInfo)obj;
+            BI.Inst.ReportBi(BIEvents.RECV_USER_INFO);
+            Me.SetUserInfo(msg);
+            HandlerPlayerProperty.inst.SetPlayerData(msg);
+            EventCenter.Trigger("user_info", msg);
+        }
+
+        static void OnGameData(object obj)
+        {
+            var msg = (MsgGameData)obj;
+            Me.SetGameData(msg);
+            Bag.inst.SetGameData(msg);
+            Certificate.inst.SetGameData(msg);
+            GoldenPig.inst.InitGameData(msg);
+            LobbyPopNotice.inst.InitGameData(msg);
+            Lottery.inst.SetLotteryData(msg);
+            ShopData.inst.SetGameData(msg);
+            Store.inst.SetGameData(msg);
+            Sign.inst.InitGameData(msg);
+            UserLevel.inst.SetLevelData(msg);
+            Weapon.inst.SetWeaponData(msg);
+            Wing.inst.SetDressWingId(msg);
+        }
+
+        // 房间列表是登录推送的最后一条: 登录完成
+        static void OnRoomList(object obj)
+        {
+            BI.Inst.ReportBi(BIEvents.RECV_ROOM_LIST);
+            RoomList.inst.Init((MsgRoomList)obj);
+            EventCenter.Trigger("login_finish");
+        }
+
+        static void OnItemList(object obj)
+        {
+            Bag.inst.SetBagInfo((MsgItemList)obj);
+        }
+
+        static void OnChg(object obj)
+        {
+            var msg = (MsgChg)obj;
+            Me.ChangeData(msg);
+            Bag.inst.ChangeData(msg);
+            if (msg.userId == Me.userId)
+                HandlerPlayerProperty.inst.SyncUserData();
+        }
+    }
+}
