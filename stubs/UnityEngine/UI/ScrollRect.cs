@@ -9,7 +9,13 @@ namespace UnityEngine.UI
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
-        public RectTransform content { get; set; }
+        RectTransform m_Content;
+        // A placeholder (no prefab) gets Unity's default "Viewport/Content" child.
+        public RectTransform content
+        {
+            get { if (m_Content == null && gameObject.isPlaceholder) m_Content = transform.Find("Viewport/Content") as RectTransform; return m_Content; }
+            set => m_Content = value;
+        }
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
         Vector2 m_Pos = new Vector2(0f, 1f);
