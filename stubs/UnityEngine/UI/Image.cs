@@ -1,4 +1,5 @@
-// Stand-in for Unity UI's Image and RawImage: keep the sprite / texture and fill; the screen dump shows their names.
+// Stand-in for Unity UI's Image and RawImage: keep the sprite / texture and fill; the screen dump shows their names
+// (an Image with no sprite and full fill shows nothing).
 namespace UnityEngine.UI
 {
     public class Image : MaskableGraphic, IDumpable
@@ -13,7 +14,7 @@ namespace UnityEngine.UI
             if (sprite != null && rectTransform != null) rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
         }
 
-        public string Dump() => "Image" + (sprite != null ? " sprite=" + sprite.name : "") + (m_Fill < 1f ? " fill=" + m_Fill.ToString("0.##") : "");
+        public string Dump() => sprite == null && m_Fill >= 1f ? "" : "Image" + (sprite != null ? " sprite=" + sprite.name : "") + (m_Fill < 1f ? " fill=" + m_Fill.ToString("0.##") : "");
     }
 
     public class RawImage : MaskableGraphic, IDumpable
