@@ -1,4 +1,3 @@
-using fogs.proto.msg;
 
 namespace Fish
 {

@@ -25,7 +25,7 @@ namespace Fish
 
         public void OnBtnSuggest()
         {
-            UIPopup.Load("ui_rating", "rating_suggest", isFullScreen : false);
+            UIPopup.Load("ui_rating", "rating_suggest");
             BI.Inst.ReportBi(120103);
             this.CloseWindow();
         }

@@ -1,4 +1,3 @@
-using MotionFramework.Window;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

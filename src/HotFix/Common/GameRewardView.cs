@@ -26,7 +26,7 @@ namespace Fish
             {
                 if (msgGiftItems.Count <= 5)
                 {
-                    GameRewardView gameReward = UIPopup.Load<GameRewardView>("ui_common", "reward_5", isFullScreen: false);
+                    GameRewardView gameReward = UIPopup.Load<GameRewardView>("ui_common", "reward_5");
                     if (gameReward != null)
                     {
                         gameReward.ShowReward(msgGiftItems, artifactAddition);
@@ -34,7 +34,7 @@ namespace Fish
                 }
                 else
                 {
-                    GameRewardView gameReward = UIPopup.Load<GameRewardView>("ui_common", "reward", isFullScreen: false);
+                    GameRewardView gameReward = UIPopup.Load<GameRewardView>("ui_common", "reward");
                     if (gameReward != null)
                     {
                         gameReward.ShowReward(msgGiftItems, artifactAddition);

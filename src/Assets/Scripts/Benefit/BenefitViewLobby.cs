@@ -1,6 +1,4 @@
 using UnityEngine;
-using Core;
-using BM;
 
 namespace Fish
 {
@@ -10,7 +8,7 @@ namespace Fish
 
 		void Start()
 		{
-			if (Benefit.isBankrupt && Benefit.bankRuptType != Benefit.BankruptType.None)
+			if (Benefit.isBankrupt && Benefit.bankRuptType != Benefit.BankRuptType.None)
 			{
 				benefitLobby = Asset.LoadPrefab<BenefitLobby>(transform, "ui_lobby", "benefit_lobby");
 			}
@@ -32,7 +30,7 @@ namespace Fish
 
 		void OnEvtShowBenefit(params object[] arr)
 		{
-			if (Benefit.isBankrupt && Benefit.bankRuptType == Benefit.BankruptType.None)
+			if (Benefit.isBankrupt && Benefit.bankRuptType == Benefit.BankRuptType.None)
 			{
 				return;
 			}

@@ -1,6 +1,4 @@
-using HotFix_UI;
 using System.Collections.Generic;
-using UMath;
 using UnityEngine;
 using UnityEngine.UI;
 namespace Fish

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UMath;
-using HotFix_UI;
 
 namespace Fish
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using HotFix_UI;
 
 namespace Fish
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using HotFix_UI;
 using UnityEngine;
 
 namespace Fish

@@ -5,6 +5,7 @@ namespace Fish
 {
 	public class MsgAchievementInfo : MsgBase
 	{
+		public enum AchieveItemState { UNRECEIVED, UNRECEIVE, RECEIVED }	// 未达成、可领取、已领取
 		public int main_id;
 		public int sub_id;
 		public int gameId;

@@ -1,4 +1,3 @@
-using UMath;
 using UnityEngine;
 
 namespace Fish

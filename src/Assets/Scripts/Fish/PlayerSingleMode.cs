@@ -1,5 +1,3 @@
-using HotFix_UI;
-using UMath;
 using UnityEngine;
 
 namespace Fish

@@ -11,6 +11,7 @@ namespace Fish
 
     public class HandlerPlayerProperty : MonoBehaviour
     {
+        public class PropertyType : Fish.PropertyType { }
         public static HandlerPlayerProperty _inst;
         public static HandlerPlayerProperty inst
         {

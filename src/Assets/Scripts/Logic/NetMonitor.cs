@@ -1,4 +1,3 @@
-using Dest.Common;
 using DG.Tweening;
 using UnityEngine;
 using System;

@@ -1,5 +1,3 @@
-using DataCenterSpace.Event;
-using DataCenterSpace.NetWork;
 using Fish;
 using TMPro;
 using UnityEngine;

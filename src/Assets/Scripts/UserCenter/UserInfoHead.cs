@@ -1,7 +1,5 @@
 using Fish;
 using UnityEngine;
-using DataCenterSpace.NetWork;
-using DataCenterSpace.Event;
 
 namespace Fish
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using Fish;
-using DataCenterSpace.Event;
 
 namespace Fish
 {

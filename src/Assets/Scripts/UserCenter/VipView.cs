@@ -1,4 +1,3 @@
-using DataCenterSpace.Event;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Fish.Config;
+using static Fish.Config;
 using UnityEngine.UI;
 using Fish;
 using DG.Tweening;

@@ -1,5 +1,4 @@
 using System;
-using Core;
 using DG.Tweening;
 using Newtonsoft.Json;
 using TMPro;

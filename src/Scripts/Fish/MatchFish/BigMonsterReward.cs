@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Core;
 using DG.Tweening;
 using Newtonsoft.Json;
 using TMPro;

@@ -1,5 +1,4 @@
 using Fish;
-using Framework4Unity;
 using System.Collections;
 using System.IO;
 using UnityEngine;

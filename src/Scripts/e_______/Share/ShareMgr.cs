@@ -1,4 +1,3 @@
-using Framework4Unity;
 using Fish;
 using UnityEngine;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Video;
 using UnityEngine.UI;
-using MotionFramework.Resource;
 
 namespace Fish
 {
@@ -29,16 +28,16 @@ namespace Fish
 		{
 			vp.source = VideoSource.Url;
 #if UNITY_EDITOR
-			vp.url = "file://" + Path.Combine(Application.streamingAssetsPath, videoName);
+			vp.url = "file://" + System.IO.Path.Combine(Application.streamingAssetsPath, videoName);
 #else
 			// local persistence folder -> local assets folder -> remote asset backup url
-			if (File.Exists(Path.Combine(Application.persistentDataPath, Global.cdnVer, videoName)))
+			if (File.Exists(System.IO.Path.Combine(Application.persistentDataPath, Global.cdnVer, videoName)))
 			{
-				vp.url = Path.Combine(Application.persistentDataPath, Global.cdnVer, videoName);
+				vp.url = System.IO.Path.Combine(Application.persistentDataPath, Global.cdnVer, videoName);
 			}
-			else if (File.Exists(Path.Combine(Application.streamingAssetsPath, videoName)))
+			else if (File.Exists(System.IO.Path.Combine(Application.streamingAssetsPath, videoName)))
 			{
-				vp.url = Path.Combine(Application.streamingAssetsPath, videoName);
+				vp.url = System.IO.Path.Combine(Application.streamingAssetsPath, videoName);
 			}
 			else
 			{

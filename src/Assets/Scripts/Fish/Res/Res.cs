@@ -40,11 +40,11 @@ namespace Fish {
 		}
 
 		public static string GetPersistentFilePath(string fileName){
-			return Path.Combine(Application.persistentDataPath, Global.cdnVer, fileName);
+			return System.IO.Path.Combine(Application.persistentDataPath, Global.cdnVer, fileName);
 		}
 
 		public static string GetStreamingAssetsFilePath(string fileName){
-			return Path.Combine(Application.streamingAssetsPath, fileName);
+			return System.IO.Path.Combine(Application.streamingAssetsPath, fileName);
 		}
 
 		public static void ResetManifest(){
@@ -62,7 +62,7 @@ namespace Fish {
 				return;
 			}
 			string utc = DateTime.Now.ToString("yyyyMMddHHmmss");
-			Utils.HttpGet2(Path.Combine(Global.cdnUrl1, Global.cdnVer, Global.platform, "status.txt?t=" + utc), 5000, (code, response) =>{
+			Utils.HttpGet2(System.IO.Path.Combine(Global.cdnUrl1, Global.cdnVer, Global.platform, "status.txt?t=" + utc), 5000, (code, response) =>{
 				if (code == 0)
 				{
 					Debug.LogWarningFormat("sync status.txt return {0}", response);
@@ -109,7 +109,7 @@ namespace Fish {
 		}
 
 		private static void LoadManifest(){
-			var manifestPath = Path.Combine(Application.persistentDataPath, Global.cdnVer, "manifest.txt");
+			var manifestPath = System.IO.Path.Combine(Application.persistentDataPath, Global.cdnVer, "manifest.txt");
 			if (File.Exists(manifestPath))
 			{
 				Debug.LogWarningFormat("load manifest from {0}", manifestPath);
@@ -350,7 +350,7 @@ namespace Fish {
 		}
         static void CleanResource(string ver)
         {
-            string resourcePath = Path.Combine(Application.persistentDataPath, ver);
+            string resourcePath = System.IO.Path.Combine(Application.persistentDataPath, ver);
             if (Directory.Exists(resourcePath))
             {
                 Directory.Delete(resourcePath, true);

@@ -39,9 +39,9 @@ namespace Fish{
             }
             else
             {
-                statusObject.fileUrl = Path.Combine(Global.cdnUrl1, Global.cdnVer, Global.platform, fileName);
+                statusObject.fileUrl = System.IO.Path.Combine(Global.cdnUrl1, Global.cdnVer, Global.platform, fileName);
             }
-            statusObject.filePath = Path.Combine(Application.persistentDataPath, Global.cdnVer, saveFileName);            
+            statusObject.filePath = System.IO.Path.Combine(Application.persistentDataPath, Global.cdnVer, saveFileName);            
             statusObject.StartCoroutine(statusObject.SyncCoroutine(timeout));
         }
 
@@ -97,7 +97,7 @@ namespace Fish{
                 {
                     Debug.LogWarningFormat("SYNC SWITCH CDN {0} {1}", fileName, Global.cdnUrl2);
                     retryCount = RETRY_COUNT;
-                    fileUrl = Path.Combine(Global.cdnUrl2, Global.cdnVer, Global.platform, fileName);
+                    fileUrl = System.IO.Path.Combine(Global.cdnUrl2, Global.cdnVer, Global.platform, fileName);
                     StartCoroutine(SyncCoroutine(timeout));
                 }
                 else

@@ -1,6 +1,4 @@
-using Debugger;
 using DG.Tweening;
-using MotionFramework.Resource;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,3 @@
-using Debugger;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;

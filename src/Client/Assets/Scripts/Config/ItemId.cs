@@ -96,5 +96,8 @@ namespace Fish
         public const int BOMB = 7;
         public const int EAT = 8;
         public const int ESCAPE = 9;
+        public const int HitKill = 10;
+        public const int HitCrit = CATCH;
+        public const int Escaped = EXIT;
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Fish;
-using Game;
 using PostEffect;
 using ZENMEFEN.Game;
 using ZENMEFEN.Game.DragonBoat;

@@ -1,5 +1,4 @@
 using Fish;
-using Game;
 using DG.Tweening;
 
 namespace Fish {

@@ -1,7 +1,5 @@
 using Fish;
-using Game;
 using DG.Tweening;
-using ZENMEFEN.Game;
 
 namespace Fish {
 public class SceneLobby : UnityEngine.MonoBehaviour

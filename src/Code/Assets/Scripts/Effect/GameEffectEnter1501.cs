@@ -1,4 +1,3 @@
-using MotionFramework.UI;
 using UnityEngine;
 
 namespace Fish

@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using MotionFramework.UI;
 #region
 using System;
 using UnityEngine.Events;
-using Debugger = Debugger;
 using Random = System.Random;
 using Timer = Fish.Timer;
 #endregion

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UnityEngine.Events;  // 事件系统
 using UnityEngine.UI;
-using MotionFramework.UI;
 
 namespace Fish
 {

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using DNSManager;
 using Newtonsoft.Json.Linq;
 using Sirenix.Utilities;
 using UnityEngine;

@@ -2,7 +2,6 @@
 ///哪吒
 /// </summary>
 using DG.Tweening;
-using Foundation;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

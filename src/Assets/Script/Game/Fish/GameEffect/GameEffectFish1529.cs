@@ -1,10 +1,7 @@
 /// <summary>
 ///赤雷(大鲤鱼)
 /// </summary>
-using Foundation;
 using UnityEngine;
-using Player;
-using Renvoro;
 
 namespace Fish
 {

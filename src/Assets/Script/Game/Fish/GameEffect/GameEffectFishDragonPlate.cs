@@ -1,9 +1,7 @@
 ///<summary>
 ///神龙“收藏品”鱼种，打死后
 ///</summary>
-using Config;
 using DG.Tweening;
-using Foundation;
 using UnityEngine;
 using Color = UnityEngine.Color;
 

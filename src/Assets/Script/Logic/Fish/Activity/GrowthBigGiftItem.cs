@@ -1,4 +1,3 @@
-using NetProto;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;

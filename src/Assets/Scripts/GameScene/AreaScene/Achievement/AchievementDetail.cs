@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using Sett;
 using Spine.Unity;
 using DG.Tweening;
 

@@ -1,4 +1,3 @@
-using MsgFishCard;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

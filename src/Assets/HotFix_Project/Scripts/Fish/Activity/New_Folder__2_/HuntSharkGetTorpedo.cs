@@ -1,4 +1,3 @@
-using MoleMole;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;

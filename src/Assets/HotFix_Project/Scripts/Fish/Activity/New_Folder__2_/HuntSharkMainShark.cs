@@ -1,4 +1,3 @@
-using MoleMole;
 using Spine.Unity;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Client;
 
 using TMPro;
-using GameAction;
 
 namespace Fish {
     public class NewbieTaskTitle : GameTaskBaseTitle {

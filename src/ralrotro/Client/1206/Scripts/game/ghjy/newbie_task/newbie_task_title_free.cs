@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using MotionFramework.Utility;
 using UnityEngine;
 using UnityEngine.UI;
-using Client;
 
-using GameAction;
 using TMPro;
 using UObject = UnityEngine.Object;
 

@@ -11,7 +11,7 @@ namespace Fish
         public static bool isShowFireTip = false;
         public enum BankRuptType
         {
-            USEUP, RECEIVED,  WAITING
+            USEUP, RECEIVED,  WAITING, None, Low, BRPT_INVALID
         }
         public static BankRuptType bankRuptType = BankRuptType.USEUP;
 

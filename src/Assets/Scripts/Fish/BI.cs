@@ -1,0 +1,45 @@
+using System.Text;
+using UnityEngine;
+
+namespace Fish
+{
+    // 打点上报：事件号见 BIEvents，附加参数为 键, 值, 键, 值 ...
+    public class BI
+    {
+        public static BI Inst = new BI();
+
+        // 登录流程的事件号（与 BIEvents 的登录段一致）
+        public const int UI_LOGIN_CLICK_AUTO = BIEvents.SDK_LOGIN_BEGIN;
+        public const int UI_LOGIN_CLICK_LEFT = BIEvents.SDK_LOGIN_BEGIN;
+        public const int UI_LOGIN_CLICK_RIGHT = BIEvents.SDK_LOGIN_BEGIN;
+        public const int UI_LOGIN_CLICK_PLAY = BIEvents.SDK_LOGIN_BEGIN;
+        public const int EVT_LOGIN_SUCCESS = BIEvents.SDK_LOGIN_SUCCESS;
+        public const int EVT_LOGIN_FAILED = BIEvents.SDK_LOGIN_FAILED;
+        public const int EVT_LOGIN_GET_SERVER = BIEvents.GET_CONN_BEGIN;
+        public const int EVT_LOGIN_GET_CONN_SUCCESS = BIEvents.GET_CONN_SUCCESS;
+        public const int EVT_LOGIN_GET_CONN_FAILED = BIEvents.GET_CONN_FAILED;
+        public const int EVT_LOGIN_CONNECT_TCP_SUCCESS = BIEvents.TCP_CONN_SUCCESS;
+        public const int EVT_LOGIN_CONNECT_TCP_FAILED = BIEvents.TCP_CONN_FAILED;
+        public const int EVT_LOGIN_GATE_LOGIN_FINISH = BIEvents.RECV_USER_INFO;
+
+        public void ReportBi(int eventId, params object[] args)
+        {
+            StringBuilder sb = new StringBuilder("BI ").Append(eventId);
+            for (int i = 0; i + 1 < args.Length; i += 2)
+                sb.Append(' ').Append(args[i]).Append('=').Append(args[i + 1]);
+            if (args.Length % 2 == 1)
+                sb.Append(' ').Append(args[args.Length - 1]);
+            Debug.Log(sb.ToString());
+        }
+
+        // 每台设备只报一次
+        public void ReportBiJustOnce(int eventId)
+        {
+            string key = "bi_once_" + eventId;
+            if (PlayerPrefs.GetInt(key, 0) == 1)
+                return;
+            PlayerPrefs.SetInt(key, 1);
+            ReportBi(eventId);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Fish
+{
+    public delegate void MessageCallback();
+}
