@@ -11,7 +11,7 @@ namespace UnityEngine
         public bool IsName(string name) => state == name;
     }
 
-    public sealed class Animator : Behaviour, IDumpable
+    public sealed class Animator : Behaviour
     {
         string state = "";
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
@@ -25,7 +25,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => parameters[name] = value;
         public void SetBool(string name, bool value) => parameters[name] = value;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
-        public string Dump() => state == "" ? null : "anim=" + state;
     }
 
     public sealed class AnimationState
