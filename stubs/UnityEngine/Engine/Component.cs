@@ -19,7 +19,7 @@ namespace UnityEngine
         public bool enabled
         {
             get => enabledFlag;
-            set { if (enabledFlag == value) return; enabledFlag = value; Engine.EnabledChanged(this); }
+            set { if (enabledFlag == value) return; enabledFlag = value; EngineCore.EnabledChanged(this); }
         }
     }
 }

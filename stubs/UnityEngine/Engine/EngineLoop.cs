@@ -11,7 +11,7 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit; the host stops when it sees it.</summary>
         public static bool quitRequested { get; internal set; }
         /// <summary>The root objects of the loaded scene and the DontDestroyOnLoad ones.</summary>
-        public static IReadOnlyList<GameObject> Roots => Engine.roots;
+        public static IReadOnlyList<GameObject> Roots => EngineCore.roots;
 
         public static void Step(float deltaSeconds)
         {
@@ -19,25 +19,25 @@ namespace UnityEngine
             inStep = true;
             try
             {
-                Engine.behaviours.RemoveAll(b => b.destroyed);
-                var bs = Engine.behaviours.ToArray();
+                EngineCore.behaviours.RemoveAll(b => b.destroyed);
+                var bs = EngineCore.behaviours.ToArray();
                 foreach (var b in bs)
                     if (!b.destroyed && b.awoken && !b.started && b.enabledCalled)
                     {
                         b.started = true;
-                        if (Engine.Call(b, "Start") is System.Collections.IEnumerator e) b.StartCoroutine(e);
+                        if (EngineCore.Call(b, "Start") is System.Collections.IEnumerator e) b.StartCoroutine(e);
                     }
-                Engine.RunLater();
-                foreach (var b in bs) if (!b.destroyed && b.started && b.enabledCalled) Engine.Call(b, "Update");
-                Engine.RunInvokes();
-                Engine.RunCoroutines(false);
-                foreach (var b in bs) if (!b.destroyed && b.started && b.enabledCalled) Engine.Call(b, "LateUpdate");
-                Engine.inEndOfFrame = true;
-                Engine.RunCoroutines(true);
-                Engine.RunDestroys();
+                EngineCore.RunLater();
+                foreach (var b in bs) if (!b.destroyed && b.started && b.enabledCalled) EngineCore.Call(b, "Update");
+                EngineCore.RunInvokes();
+                EngineCore.RunCoroutines(false);
+                foreach (var b in bs) if (!b.destroyed && b.started && b.enabledCalled) EngineCore.Call(b, "LateUpdate");
+                EngineCore.inEndOfFrame = true;
+                EngineCore.RunCoroutines(true);
+                EngineCore.RunDestroys();
                 SceneManagement.SceneManager.LoadPending();
             }
-            finally { inStep = false; Engine.inEndOfFrame = false; Input.EndFrame(); }
+            finally { inStep = false; EngineCore.inEndOfFrame = false; Input.EndFrame(); }
         }
     }
 }

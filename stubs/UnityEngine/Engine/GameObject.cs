@@ -1,5 +1,5 @@
 // Stand-in for Unity's GameObject: plain, in memory (components, active state, tag, layer); only the members src calls.
-// isPlaceholder marks a blank object made for missing art: see Engine.cs for what that changes.
+// isPlaceholder marks a blank object made for missing art: see EngineCore.cs for what that changes.
 using System;
 using System.Collections.Generic;
 
@@ -23,7 +23,7 @@ namespace UnityEngine
             var t = new RectTransform();
             t.gameObject = this;
             components.Add(t);
-            if (!asset) Engine.roots.Add(this);
+            if (!asset) EngineCore.roots.Add(this);
         }
 
         public Transform transform => (Transform)components[0];
@@ -37,17 +37,17 @@ namespace UnityEngine
             if (activeSelfFlag == value) return;
             bool was = activeInHierarchy;
             activeSelfFlag = value;
-            if (was != activeInHierarchy) Engine.ActiveChanged(this, !was);
+            if (was != activeInHierarchy) EngineCore.ActiveChanged(this, !was);
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type type) => Engine.AddComponent(this, type);
+        public Component AddComponent(Type type) => EngineCore.AddComponent(this, type);
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type)
         {
             foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            return isPlaceholder ? Engine.MakeOnDemand(this, type) : null;
+            return isPlaceholder ? EngineCore.MakeOnDemand(this, type) : null;
         }
         public T[] GetComponents<T>()
         {
@@ -58,15 +58,15 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            foreach (var go in Engine.Walk(this, includeInactive))
+            foreach (var go in EngineCore.Walk(this, includeInactive))
                 foreach (var c in go.components) if (c is T t && !c.destroyed) return t;
-            return isPlaceholder ? (T)(object)Engine.MakeOnDemand(this, typeof(T)) : default;
+            return isPlaceholder ? (T)(object)EngineCore.MakeOnDemand(this, typeof(T)) : default;
         }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var l = new List<T>();
-            foreach (var go in Engine.Walk(this, includeInactive))
+            foreach (var go in EngineCore.Walk(this, includeInactive))
                 foreach (var c in go.components) if (c is T t && !c.destroyed) l.Add(t);
             return l.ToArray();
         }
@@ -75,7 +75,7 @@ namespace UnityEngine
         {
             bool fromRoot = name.StartsWith("/");
             var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-            foreach (var go in fromRoot ? Engine.roots.ToArray() : Engine.AllObjects())
+            foreach (var go in fromRoot ? EngineCore.roots.ToArray() : EngineCore.AllObjects())
             {
                 if (go.name != parts[0] || !go.activeInHierarchy) continue;
                 var t = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
@@ -85,7 +85,7 @@ namespace UnityEngine
         }
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (var go in Engine.AllObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
+            foreach (var go in EngineCore.AllObjects()) if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);

@@ -1,5 +1,5 @@
 // Stand-in for Unity's MonoBehaviour: coroutines and Invoke run on the frame loop (EngineLoop); only the members src calls.
-// Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy are found by name (any visibility) and called by Engine.
+// Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy are found by name (any visibility) and called by EngineCore.
 using System.Collections;
 
 namespace UnityEngine
@@ -17,17 +17,17 @@ namespace UnityEngine
                 return null;
             }
             var co = new Coroutine(this, routine);
-            Engine.coroutines.Add(co);
-            Engine.Advance(co);
+            EngineCore.coroutines.Add(co);
+            EngineCore.Advance(co);
             return co;
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.done = true; }
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
+        public void StopAllCoroutines() => EngineCore.StopCoroutines(this);
 
-        public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 });
+        public void Invoke(string methodName, float time) => EngineCore.invokes.Add(new EngineCore.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 });
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+            EngineCore.invokes.Add(new EngineCore.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
+        public void CancelInvoke(string methodName) => EngineCore.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

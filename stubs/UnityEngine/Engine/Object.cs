@@ -22,9 +22,9 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
-        public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
+        public static void Destroy(Object obj) => EngineCore.Destroy(obj, 0);
+        public static void Destroy(Object obj, float t) => EngineCore.Destroy(obj, t);
+        public static void DestroyImmediate(Object obj) => EngineCore.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object obj)
         {
             var go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -32,12 +32,12 @@ namespace UnityEngine
         }
         public static Object FindObjectOfType(Type type)
         {
-            foreach (var go in Engine.AllObjects())
+            foreach (var go in EngineCore.AllObjects())
                 if (go.activeInHierarchy) { var c = go.GetComponent(type); if (c) return c; }
             return null;
         }
-        public static Object Instantiate(Object original) => Engine.Clone(original, null, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Engine.Clone(original, parent, worldPositionStays);
+        public static Object Instantiate(Object original) => EngineCore.Clone(original, null, false);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)EngineCore.Clone(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)EngineCore.Clone(original, parent, worldPositionStays);
     }
 }

@@ -24,7 +24,7 @@ namespace UnityEngine.SceneManagement
             if (pending == null) return;
             string name = pending;
             pending = null;
-            foreach (var go in Engine.roots.Where(r => !r.dontDestroy).ToList()) Engine.DestroyNow(go);
+            foreach (var go in EngineCore.roots.Where(r => !r.dontDestroy).ToList()) EngineCore.DestroyNow(go);
             active = name;
             if (sceneBuilder == null) Debug.LogError("No scene builder for scene " + name);
             else sceneBuilder(name);

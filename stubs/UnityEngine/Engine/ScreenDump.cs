@@ -11,7 +11,7 @@ namespace UnityEngine
         public static string Dump()
         {
             var sb = new StringBuilder();
-            foreach (var r in Engine.roots.ToArray()) Write(sb, r, 0);
+            foreach (var r in EngineCore.roots.ToArray()) Write(sb, r, 0);
             return sb.ToString();
         }
         static void Write(StringBuilder sb, GameObject go, int depth)

@@ -63,9 +63,9 @@ namespace UnityEngine
             for (var a = p; !(a is null); a = a.parentT) if (ReferenceEquals(a, this)) return;
             Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
             bool was = gameObject.activeInHierarchy;
-            if (parentT is null) Engine.roots.Remove(gameObject); else parentT.children.Remove(this);
+            if (parentT is null) EngineCore.roots.Remove(gameObject); else parentT.children.Remove(this);
             parentT = p;
-            if (p is null) { if (!gameObject.isAsset) Engine.roots.Add(gameObject); }
+            if (p is null) { if (!gameObject.isAsset) EngineCore.roots.Add(gameObject); }
             else p.children.Add(this);
             if (worldPositionStays)
             {
@@ -73,7 +73,7 @@ namespace UnityEngine
                 var ps = p is null ? Vector3.one : p.lossyScale;
                 _scale = new Vector3(ps.x == 0 ? ws.x : ws.x / ps.x, ps.y == 0 ? ws.y : ws.y / ps.y, ps.z == 0 ? ws.z : ws.z / ps.z);
             }
-            if (was != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !was);
+            if (was != gameObject.activeInHierarchy) EngineCore.ActiveChanged(gameObject, !was);
         }
 
         List<Transform> Siblings => parentT is null ? null : parentT.children;
@@ -95,7 +95,7 @@ namespace UnityEngine
                 if (next is null)
                 {
                     if (!t.gameObject.isPlaceholder) return null;
-                    next = Engine.MakeBlank(seg, t).transform;
+                    next = EngineCore.MakeBlank(seg, t).transform;
                 }
                 t = next;
             }

@@ -23,11 +23,11 @@ namespace UnityEngine.Video
             if (isPlaying) return;
             isPlaying = true;
             int id = ++playId;
-            Engine.Later(() =>
+            EngineCore.Later(() =>
             {
                 if (id != playId || !isPlaying) return;
                 started?.Invoke(this);
-                Engine.Later(() => { if (id == playId && isPlaying) { isPlaying = false; loopPointReached?.Invoke(this); } });
+                EngineCore.Later(() => { if (id == playId && isPlaying) { isPlaying = false; loopPointReached?.Invoke(this); } });
             });
         }
         public void Pause() { isPlaying = false; playId++; }

@@ -14,7 +14,7 @@ using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
-    internal static class Engine
+    internal static class EngineCore
     {
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
