@@ -352,12 +352,16 @@ return wrap, newclass";
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         static int Collect(IntPtr L)
         {
-            LuaState s = Get(L);
-            int slot = Marshal.ReadInt32(lua_touserdata(L, 1));
-            object o = s.objs[slot];
-            if (o != null && s.cache.TryGetValue(o, out int cur) && cur == slot) s.cache.Remove(o);
-            s.objs[slot] = null;
-            s.freeSlots.Push(slot);
+            try
+            {
+                LuaState s = Get(L);
+                int slot = Marshal.ReadInt32(lua_touserdata(L, 1));
+                object o = s.objs[slot];
+                if (o != null && s.cache.TryGetValue(o, out int cur) && cur == slot) s.cache.Remove(o);
+                s.objs[slot] = null;
+                s.freeSlots.Push(slot);
+            }
+            catch (Exception) { }
             return 0;
         }
 
@@ -365,11 +369,15 @@ return wrap, newclass";
         [MonoPInvokeCallback(typeof(LuaCSFunction))]
         static int Loader(IntPtr L)
         {
-            string file = lua_tostring(L, 1).Replace('.', '/') + ".lua";
-            byte[] code = LuaFileUtils.Instance.ReadFile(file);
-            if (code == null) { lua_pushstring(L, "\n\tno file '" + file + "' in LuaFileUtils search paths"); return 1; }
-            if (luaL_loadbuffer(L, code, "@" + file) != 0) return luaL_throw(L, lua_tostring(L, -1));
-            return 1;
+            try
+            {
+                string file = ToLua.CheckString(L, 1).Replace('.', '/') + ".lua";
+                byte[] code = LuaFileUtils.Instance.ReadFile(file);
+                if (code == null) { lua_pushstring(L, "\n\tno file '" + file + "' in LuaFileUtils search paths"); return 1; }
+                if (luaL_loadbuffer(L, code, "@" + file) != 0) return luaL_throw(L, lua_tostring(L, -1));
+                return 1;
+            }
+            catch (Exception e) { return toluaL_exception(L, e); }
         }
 
         sealed class SameObject : IEqualityComparer<object>
