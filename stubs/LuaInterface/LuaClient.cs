@@ -33,6 +33,7 @@ namespace LuaInterface
                 MethodInfo bind = a.GetType("LuaBinder")?.GetMethod("Bind", new[] { typeof(LuaState) });
                 if (bind != null) { bind.Invoke(null, new object[] { luaState }); return; }
             }
+            Debug.LogWarning("LuaBinder.Bind(LuaState) not found: no *Wrap class is bound");
         }
 
         protected virtual void StartMain()
