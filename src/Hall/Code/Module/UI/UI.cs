@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Newtonsoft.Json.Linq;
-using Sirenix.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
 

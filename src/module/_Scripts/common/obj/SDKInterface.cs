@@ -5,7 +5,6 @@ using Spine.Unity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
-using ICSharpCode.SharpZipLib.Zip;
 using System.Text.RegularExpressions;
 
 namespace Fish

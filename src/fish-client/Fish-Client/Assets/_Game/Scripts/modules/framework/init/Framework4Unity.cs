@@ -30,9 +30,9 @@ namespace Fish
 #if UNITY_ANDROID 
             this._sdkInterface = new AndroidInterface();
 #elif UNITY_IOS 
-            this._sdkInterface = new IosInterface();
+            this._sdkInterface = new IOSInterface();
 #else
-            this._sdkInterface = new Win32Interface();
+            this._sdkInterface = new WindowsInterface();
 #endif
             this.sdkInterface.InitSdk();
 
