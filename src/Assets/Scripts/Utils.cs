@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
@@ -7,12 +6,11 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 namespace Fish
 {
-    public class Utils
+    public partial class Utils
     {
         // 服务器消息的键：cmd，有 action 时为 cmd_action（与 MsgBase.Convert 的 case 一致）
         public static string GetCmdAction(JObject jobj)
@@ -29,67 +27,6 @@ namespace Fish
         }
 
         #region HTTP
-        // 回调 code：0 成功，-1 网络错误或超时，-2 HTTP 错误
-        public static void HttpGet(string url, int timeout, Action<int, string> callback)
-        {
-            Global.inst.StartCoroutine(Get(url, timeout, callback));
-        }
-
-        // 与 HttpGet 相同，用于游戏服与 CDN 的纯文本请求
-        public static void HttpGet2(string url, int timeout, Action<int, string> callback)
-        {
-            Global.inst.StartCoroutine(Get(url, timeout, callback));
-        }
-
-        static IEnumerator Get(string url, int timeout, Action<int, string> callback)
-        {
-            UnityWebRequest req = UnityWebRequest.Get(url);
-            // 调用方有的传秒(5)，有的传毫秒(5000, 20000)
-            req.timeout = timeout >= 1000 ? timeout / 1000 : timeout;
-            yield return req.SendWebRequest();
-            if (req.isNetworkError || req.isHttpError)
-            {
-                Debug.LogWarningFormat("HttpGet {0} failed: {1}", url, req.error);
-                callback?.Invoke(req.isNetworkError ? -1 : -2, req.error);
-            }
-            else
-            {
-                callback?.Invoke(0, req.downloadHandler.text);
-            }
-        }
-
-        // 下载图片显示到 Image 上
-        public static void HttpImg(Image img, string url)
-        {
-            Global.inst.StartCoroutine(LoadImg(img, url));
-        }
-
-        static IEnumerator LoadImg(Image img, string url)
-        {
-            WWW www = new WWW(url);
-            yield return www;
-            Texture2D tex = www.texture;
-            if (img == null || tex == null)
-                yield break;
-            img.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
-        }
-
-        // 下载图片存到本地（persistentDataPath），供原生分享使用
-        public static void HttpImgPngToNative(string url)
-        {
-            string file = System.IO.Path.Combine(Application.persistentDataPath, System.IO.Path.GetFileName(new Uri(url).AbsolutePath));
-            UnityWebRequest req = UnityWebRequest.Get(url);
-            req.downloadHandler = new DownloadHandlerFile(file);
-            Global.inst.StartCoroutine(Send(req));
-        }
-
-        static IEnumerator Send(UnityWebRequest req)
-        {
-            yield return req.SendWebRequest();
-            if (req.isNetworkError || req.isHttpError)
-                Debug.LogWarningFormat("download failed: {0}", req.error);
-        }
-
         public static string AdjustUrl(string url)
         {
             if (string.IsNullOrEmpty(url))
@@ -198,26 +135,6 @@ namespace Fish
             return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(timestamp).ToLocalTime();
         }
 
-        static Coroutine nextDay;
-
-        // 到服务器时间的下一个零点时触发 next_day 事件，之后每天一次
-        public static void ListenNextDay()
-        {
-            if (nextDay != null)
-                Global.inst.StopCoroutine(nextDay);
-            nextDay = Global.inst.StartCoroutine(WaitNextDay());
-        }
-
-        static IEnumerator WaitNextDay()
-        {
-            while (true)
-            {
-                DateTime now = GetDateTime(GetTimeStamp());
-                yield return new WaitForSeconds((float)(now.Date.AddDays(1) - now).TotalSeconds);
-                EventCenter.Trigger("next_day");
-            }
-        }
-
         // 倒计时 HH:MM:SS（小时可超过 24）
         public static string FormatCountdown(long seconds)
         {
@@ -267,8 +184,8 @@ namespace Fish
                 return s;
             long abs = Math.Abs(value);
             if (abs < 100000000)
-                return Trim(value / 10000.0, maxLen - 1) + Config.Str("万");
-            return Trim(value / 100000000.0, maxLen - 1) + Config.Str("亿");
+                return Trim(value / 10000.0, maxLen - 1) + "万";
+            return Trim(value / 100000000.0, maxLen - 1) + "亿";
         }
 
         public static string MoneyFormat(long value, MoneyFormatter formatter)
@@ -293,8 +210,8 @@ namespace Fish
             if (n < 1000000)
                 return n.ToString();
             if (n < 100000000)
-                return (n / 10000.0).ToString("0.##") + Config.Str("万");
-            return (n / 100000000.0).ToString("0.##") + Config.Str("亿");
+                return (n / 10000.0).ToString("0.##") + "万";
+            return (n / 100000000.0).ToString("0.##") + "亿";
         }
 
         // 一万以下原样，否则 万 / 亿
@@ -303,8 +220,8 @@ namespace Fish
             if (n < 10000)
                 return n.ToString();
             if (n < 100000000)
-                return (n / 10000.0).ToString("0.##") + Config.Str("万");
-            return (n / 100000000.0).ToString("0.##") + Config.Str("亿");
+                return (n / 10000.0).ToString("0.##") + "万";
+            return (n / 100000000.0).ToString("0.##") + "亿";
         }
         #endregion
 
@@ -339,21 +256,6 @@ namespace Fish
             {
                 graphic.color = (Color)old;
                 normalColors.Remove(graphic);
-            }
-        }
-
-        // 头像：网址则下载，否则为 atlas_common 里的头像名；空则保持默认
-        public static void SetHeadSprite(string url, Image image)
-        {
-            if (string.IsNullOrEmpty(url) || image == null)
-                return;
-            if (url.StartsWith("http://") || url.StartsWith("https://"))
-                HttpImg(image, url);
-            else
-            {
-                Sprite sprite = Asset.LoadSprite("atlas_common", url);
-                if (sprite != null)
-                    image.sprite = sprite;
             }
         }
 
@@ -485,11 +387,6 @@ namespace Fish
             return fishResId;
         }
 
-        // user:chip / item:1xxxx / 数字 形式的奖励名转成道具配置
-        public static Config.Item GetItem(string name)
-        {
-            return Config.GetItem(Config.GetItemId(name));
-        }
         #endregion
     }
 }

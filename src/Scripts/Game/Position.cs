@@ -81,7 +81,7 @@ namespace Fish
         // 从座位指向屏幕内
         static Vector2 Inward(int relativeSeat)
         {
-            return relativeSeat <= 2 ? Vector2.up : Vector2.down;
+            return new Vector2(0, relativeSeat <= 2 ? 1 : -1);
         }
 
         static Vector2 SeatOffset(int relativeSeat, float inward)
@@ -140,7 +140,7 @@ namespace Fish
         #region 坐标换算
         public static Vector2 UI2View(Vector2 pt)
         {
-            return pt / PIXELS_PER_UNIT;
+            return pt * (1 / PIXELS_PER_UNIT);
         }
 
         public static Vector2 View2UI(Vector2 pt)

@@ -24,7 +24,7 @@ namespace Fish
 
         public static string currentScene = "";
 
-        // 以下设置由 Resources/settings.json 覆盖（键名即字段名）
+        // 以下设置由 StreamingAssets/settings.json 覆盖（键名即字段名）
         public static string clientId = "";
         public static int gameId;
         public static int fishGameId;
@@ -71,13 +71,13 @@ namespace Fish
         // 读取随包的设置文件
         static void LoadSettings()
         {
-            TextAsset text = Resources.Load<TextAsset>("settings");
-            if (text == null)
+            string path = System.IO.Path.Combine(Application.streamingAssetsPath, "settings.json");
+            if (!System.IO.File.Exists(path))
             {
-                Debug.LogError("settings not found");
+                Debug.LogError("settings not found: " + path);
                 return;
             }
-            foreach (JProperty p in JObject.Parse(text.text).Properties())
+            foreach (JProperty p in JObject.Parse(System.IO.File.ReadAllText(path)).Properties())
             {
                 FieldInfo f = typeof(Global).GetField(p.Name, BindingFlags.Public | BindingFlags.Static);
                 if (f != null)

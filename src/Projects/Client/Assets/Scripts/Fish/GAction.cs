@@ -35,7 +35,7 @@ namespace Fish
         public virtual void Step(float dt)
         {
             elapsed += dt;
-            Update(duration > 0 ? Mathf.Clamp01(elapsed / duration) : 1);
+            Update(duration > 0 ? Mathf.Clamp(elapsed / duration, 0, 1) : 1);
         }
 
         public void Update(float t)
@@ -118,13 +118,13 @@ namespace Fish
             return new Rotate(d, angle);
         }
 
-        // UI（Graphic）透明度，含子节点
+        // 透明度，含子节点
         public static GAction FadeTo(float d, float alpha)
         {
             return new Alpha(d, alpha);
         }
 
-        // 精灵与 UI 的透明度，含子节点
+        // 同 FadeTo
         public static GAction BlendTo(float d, float alpha)
         {
             return new Alpha(d, alpha);
@@ -267,11 +267,11 @@ namespace Fish
             public override GAction Clone() { return CopyEase(new Rotate(duration, angle)); }
         }
 
+        // 透明度渐变（UI Graphic，含子节点）
         class Alpha : GActionInterval
         {
             float alpha;
             Graphic[] graphics;
-            SpriteRenderer[] sprites;
             float[] from;
             public Alpha(float d, float alpha)
             {
@@ -282,12 +282,9 @@ namespace Fish
             {
                 base.StartWithTarget(go);
                 graphics = go.GetComponentsInChildren<Graphic>(true);
-                sprites = go.GetComponentsInChildren<SpriteRenderer>(true);
-                from = new float[graphics.Length + sprites.Length];
+                from = new float[graphics.Length];
                 for (int i = 0; i < graphics.Length; i++)
                     from[i] = graphics[i].color.a;
-                for (int i = 0; i < sprites.Length; i++)
-                    from[graphics.Length + i] = sprites[i].color.a;
             }
             protected override void OnUpdate(float t)
             {
@@ -296,13 +293,6 @@ namespace Fish
                     Color c = graphics[i].color;
                     c.a = from[i] + (alpha - from[i]) * t;
                     graphics[i].color = c;
-                }
-                for (int i = 0; i < sprites.Length; i++)
-                {
-                    Color c = sprites[i].color;
-                    float a0 = from[graphics.Length + i];
-                    c.a = a0 + (alpha - a0) * t;
-                    sprites[i].color = c;
                 }
             }
             public override GAction Clone() { return CopyEase(new Alpha(duration, alpha)); }
@@ -352,6 +342,10 @@ namespace Fish
                     if (dt <= 0)
                         return;
                 }
+            }
+            protected override void OnUpdate(float t)
+            {
+                Seek(t);
             }
             public override void Stop()
             {

@@ -37,7 +37,7 @@ namespace Fish
             }
             else
             {
-                Update(duration > 0 && !float.IsInfinity(duration) ? Mathf.Clamp01(elapsed / duration) : 1);
+                Update(duration > 0 && !float.IsInfinity(duration) ? Mathf.Clamp(elapsed / duration, 0, 1) : 1);
             }
         }
 
