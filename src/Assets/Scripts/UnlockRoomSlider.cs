@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
-using UnityEngine.Animations;
 public class UnlockRoomSlider : MonoBehaviour
 {
     public Scrollbar m_Scrollbar;       // 滚动条   

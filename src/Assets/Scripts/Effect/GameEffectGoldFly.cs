@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Utils = SSDK.Utils;
 
 namespace Fish{
     public class GameEffectGoldFly : MonoBehaviour{

@@ -597,25 +597,25 @@ namespace Fish
         public MsgNewYearBattle(JObject obj)
         {
             JObject resultObj = (JObject)obj.GetValue("result");
-            this.gameId = MsgBase.Int(resultObj, "gameId");
-            this.userId = MsgBase.Int(resultObj, "userId");
-            this.action = MsgBase.String(resultObj, "action");
+            this.gameId = Int(resultObj, "gameId");
+            this.userId = Int(resultObj, "userId");
+            this.action = String(resultObj, "action");
 
-            this.small_firecrackers = MsgBase.Int(resultObj, "small_firecrackers");
-            this.big_firecrackers = MsgBase.Int(resultObj, "big_firecrackers");
-            this.can_get_sfirecracker = MsgBase.Int(resultObj, "can_get_sfirecracker");
-            this.can_get_bfirecracker = MsgBase.Int(resultObj, "can_get_bfirecracker");
+            this.small_firecrackers = Int(resultObj, "small_firecrackers");
+            this.big_firecrackers = Int(resultObj, "big_firecrackers");
+            this.can_get_sfirecracker = Int(resultObj, "can_get_sfirecracker");
+            this.can_get_bfirecracker = Int(resultObj, "can_get_bfirecracker");
 
-            this.nian_type = MsgBase.String(resultObj, "nian_type");
-            this.nian_hp = MsgBase.Int(resultObj, "nian_hp");
-            this.nian_full_hp = MsgBase.Int(resultObj, "nian_full_hp");
+            this.nian_type = String(resultObj, "nian_type");
+            this.nian_hp = Int(resultObj, "nian_hp");
+            this.nian_full_hp = Int(resultObj, "nian_full_hp");
 
-            this.reason = MsgBase.Int(resultObj, "reason");
-            this.isReceived = MsgBase.Int(resultObj, "isReceived");
+            this.reason = Int(resultObj, "reason");
+            this.isReceived = Int(resultObj, "isReceived");
 
-            this.is_last_day = MsgBase.Int(resultObj, "is_last_day");
+            this.is_last_day = Int(resultObj, "is_last_day");
 
-            this.isUndead = MsgBase.Int(resultObj, "isUndead");
+            this.isUndead = Int(resultObj, "isUndead");
 
             JObject vipPrvilege = (JObject)resultObj.GetValue("vipPrivilege");
             foreach (var i in vipPrvilege)
@@ -631,8 +631,8 @@ namespace Fish
 
             JObject dead_award = (JObject)resultObj.GetValue("dead_award");
             this.dead_award = new DeadAward();
-            this.dead_award.count = MsgBase.Int(dead_award, "count");
-            this.dead_award.name = MsgBase.String(dead_award, "name");
+            this.dead_award.count = Int(dead_award, "count");
+            this.dead_award.name = String(dead_award, "name");
         }
 
         public class DeadAward
@@ -666,30 +666,30 @@ namespace Fish
         public MsgNewYearHitNian(JObject obj)
         {
             JObject resultObj = (JObject)obj.GetValue("result");
-            this.gameId = MsgBase.Int(resultObj, "gameId");
-            this.userId = MsgBase.Int(resultObj, "userId");
-            this.action = MsgBase.String(resultObj, "action");
+            this.gameId = Int(resultObj, "gameId");
+            this.userId = Int(resultObj, "userId");
+            this.action = String(resultObj, "action");
 
-            this.small_firecrackers = MsgBase.Int(resultObj, "small_firecrackers");
-            this.big_firecrackers = MsgBase.Int(resultObj, "big_firecrackers");
-            this.can_get_sfirecracker = MsgBase.Int(resultObj, "can_get_sfirecracker");
-            this.can_get_bfirecracker = MsgBase.Int(resultObj, "can_get_bfirecracker");
+            this.small_firecrackers = Int(resultObj, "small_firecrackers");
+            this.big_firecrackers = Int(resultObj, "big_firecrackers");
+            this.can_get_sfirecracker = Int(resultObj, "can_get_sfirecracker");
+            this.can_get_bfirecracker = Int(resultObj, "can_get_bfirecracker");
 
-            this.nian_type = MsgBase.String(resultObj, "nian_type");
-            this.nian_hp = MsgBase.Int(resultObj, "nian_hp");
-            this.nian_full_hp = MsgBase.Int(resultObj, "nian_full_hp");
+            this.nian_type = String(resultObj, "nian_type");
+            this.nian_hp = Int(resultObj, "nian_hp");
+            this.nian_full_hp = Int(resultObj, "nian_full_hp");
 
-            this.reason = MsgBase.Int(resultObj, "reason");
+            this.reason = Int(resultObj, "reason");
 
-            this.changed = MsgBase.Int(resultObj, "changed");
-            this.damage = MsgBase.Int(resultObj, "damage");
-            this.cost_diamond = MsgBase.Int(resultObj, "cost_diamond");
-            this.isOver = MsgBase.Int(resultObj, "isOver");
+            this.changed = Int(resultObj, "changed");
+            this.damage = Int(resultObj, "damage");
+            this.cost_diamond = Int(resultObj, "cost_diamond");
+            this.isOver = Int(resultObj, "isOver");
 
             JObject dead_award = (JObject)resultObj.GetValue("dead_award");
             this.dead_award = new DeadAward();
-            this.dead_award.count = MsgBase.Int(dead_award, "count");
-            this.dead_award.name = MsgBase.String(dead_award, "name");
+            this.dead_award.count = Int(dead_award, "count");
+            this.dead_award.name = String(dead_award, "name");
 
             JArray rwx = (JArray)resultObj.GetValue("rwx");
             if (rwx.Count > 0)
@@ -697,8 +697,8 @@ namespace Fish
                 for (int i = 0; i < rwx.Count; i++)
                 {
                     JObject o1 = (JObject)rwx[i];
-                    int itemId = Config.GetItemId(MsgBase.String(o1, "name"));
-                    int itemCount = MsgBase.Int(o1, "count");
+                    int itemId = Config.GetItemId(String(o1, "name"));
+                    int itemCount = Int(o1, "count");
 
                     var item = new MsgGiftItem(itemId, itemCount);
                     this.rwx.Add(item);
@@ -738,15 +738,15 @@ namespace Fish
         public MsgGetFireCracker(JObject obj)
         {
             JObject result = (JObject)obj.GetValue("result");
-            this.gameId = MsgBase.Int(result, "gameId");
-            this.userId = MsgBase.Int(result, "userId");
-            this.action = MsgBase.String(result, "action");
-            this.reason = MsgBase.Int(result, "reason");
+            this.gameId = Int(result, "gameId");
+            this.userId = Int(result, "userId");
+            this.action = String(result, "action");
+            this.reason = Int(result, "reason");
 
-            this.small_firecrackers = MsgBase.Int(result, "small_firecrackers");
-            this.big_firecrackers = MsgBase.Int(result, "big_firecrackers");
-            this.small_inc = MsgBase.Int(result, "small_inc");
-            this.big_inc = MsgBase.Int(result, "big_inc");
+            this.small_firecrackers = Int(result, "small_firecrackers");
+            this.big_firecrackers = Int(result, "big_firecrackers");
+            this.small_inc = Int(result, "small_inc");
+            this.big_inc = Int(result, "big_inc");
         }
     }
 }

@@ -1,8 +1,5 @@
 using System;
 using Fish;
-using PostEffect;
-using ZENMEFEN.Game;
-using ZENMEFEN.Game.DragonBoat;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -55,7 +52,7 @@ public class SceneGame : MonoBehaviour
 
 		if (Logic.enterRoomId >= 28010) {
 			Arena.inArena = true;
-			ZENMEFEN.Game.Arena.ArenaMain.MatchEnter();
+			NetSender.ArenaQuickStart();
 		} else {
 			Arena.inArena = false;
 			NetSender.QuickStart(Logic.enterRoomId);

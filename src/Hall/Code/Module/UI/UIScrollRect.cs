@@ -1,5 +1,4 @@
 using System;
-using Sirenix.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
 

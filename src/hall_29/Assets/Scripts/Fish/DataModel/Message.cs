@@ -57,6 +57,13 @@ namespace Fish {
 			return defaultValue;
 		}
 
+		public T Get<T>(JObject jobj, string key) where T : JToken
+		{
+			if (jobj != null && jobj[key] != null)
+				return jobj.GetValue(key) as T;
+			return null;
+		}
+
 		public static MsgBase Convert(string cmdAction, JObject jobj)
 		{
 			switch (cmdAction) {
