@@ -88,6 +88,7 @@ namespace Fish.CS
 
         public override object Execute()
         {
+            exit = Exit.None;
             for (int i = 0; i < conditions.Count; i++)
             {
                 string condition = conditions[i];

@@ -297,7 +297,7 @@ namespace Fish.CS
                     continue;
                 }
                 char next = (i < source.Length - 1) ? source[i + 1] : '\0';
-                if (sb.Length > 0 && c != next)
+                if (sb.Length > 0 && c != next && !(next == '=' && (c == '<' || c == '>' || c == '!')))
                 {
                     switch (next)
                     {
