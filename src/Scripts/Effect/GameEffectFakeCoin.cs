@@ -32,7 +32,7 @@ namespace Fish
         //
         // isRecovery 回收协议, isRoundGain 控制飘数字
         //
-        public void PlayFishPos(int seatId, float radius, float interval, bool isRecovery, bool isRoundGain = true)
+        public void PlayFishPos(int seatId, float radius, float interval = 2f, bool isRecovery = false, bool isRoundGain = true)
         {
             if (Game.isSingleMode)
             {

@@ -448,7 +448,7 @@ namespace Fish
 			}
 			return Vector2.zero;
 		}
-		public void SetFishLockMark(int fishId, bool isAnim, int excludeFishId = 0)
+		public void SetFishLockMark(int fishId = 0, bool isAnim = false, int excludeFishId = 0)
 		{
 			EventCenter.Trigger("set_lock_mark", new object[]
 			{

@@ -46,12 +46,12 @@ namespace Fish
             if (Ballinko.inst.ballinkoType == Ballinko.BallinkoType.Pro)
             {
                 text.text = Utils.GetGainNumberString(Ballinko.inst.chipNumPro);
-                HandlerPlayerProperty.inst.RegisterPropertyEvent(0.2f, (int)Ballinko.inst.chipNumPro);
+                HandlerPlayerProperty.inst.RegisterPropertyEvent(0.2f, (int)Ballinko.inst.chipNumPro, 101);
             }
             else
             {
                 text.text = Utils.GetGainNumberString(Ballinko.inst.chipNum);
-                HandlerPlayerProperty.inst.RegisterPropertyEvent(0.2f, (int)Ballinko.inst.chipNum);
+                HandlerPlayerProperty.inst.RegisterPropertyEvent(0.2f, (int)Ballinko.inst.chipNum, 101);
             }
         }
 

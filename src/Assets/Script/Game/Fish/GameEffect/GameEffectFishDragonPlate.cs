@@ -83,7 +83,7 @@ namespace Fish
             FishDieEffect();
             if (seatId == Game.seatId)
             {
-                evtId=(Player.HandlerPlayerProperty.inst.RegisterPropertyEvent(30, gain, 101));
+                evtId=(HandlerPlayerProperty.inst.RegisterPropertyEvent(30, gain, 101));
             }
         }
 
@@ -348,7 +348,7 @@ namespace Fish
             })),GAction.DelayTime(6),GAction.CallFunc((() =>
             {
                 EventCenter.Trigger("fire_allow", seatId, true);
-                EventCenter.Trigger(Player.PropertyEvents.event_add_property, evtId);
+                EventCenter.Trigger(PropertyEvents.event_add_property, evtId);
                 EventCenter.Trigger("boss_end", fishId,1410);
                 
             })),GAction.RemoveSelf()));

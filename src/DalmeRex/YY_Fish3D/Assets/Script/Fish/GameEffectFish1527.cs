@@ -91,7 +91,7 @@ namespace Fish
 				GAction.DelayTime(0.7f),
 				GAction.CallFunc(() => {
 					GameEffectFakeCoin.Inst().PlayFishPos(seatId, 6, 3);
-					GameEffectFakeCoin.Inst().PlayAveragePos(seatId, 3, 2);
+					GameEffectFakeCoin.Inst().PlayAveragePos(seatId, 3, 2, 100f, false, true);
 				})
 			));
 			gameEffectPositionNode = go.GetComponentInChildren<GameEffectPositionNode>();

@@ -58,7 +58,7 @@ namespace Fish
 
             if (itemId == 1)
             {
-                GameEffect.inst.GoldPieNodelay(Game.seatId, fishPos, item.itemCount, true, true);
+                GameEffect.inst.GoldPieNodelay(Game.seatId, fishPos, item.itemCount, true, true, 0);
             }
             else if (itemId == 2)
             {

@@ -326,7 +326,7 @@ namespace Fish
         {
             if (type == "chip")
             {
-                GameEffect.inst.GoldPie(Game.seatId, new Vector2(0,0), rewardCount, true);
+                GameEffect.inst.GoldPie(Game.seatId, new Vector2(0,0), rewardCount, true, false, 0);
             }
             else
             {

@@ -44,7 +44,7 @@ namespace Fish
         protected override void _ExplodeEffect()
         {
             Asset.LoadPrefab(transform, "effect", explodePrefab);
-            GameEffect.inst.ScreenShakeCustomize(1.5f);
+            GameEffect.inst.ScreenShakeCustomize(1.5f, 0.05f);
             if (carrierGo != null)
                 carrierGo.RunAction(GAction.Sequence(GAction.ScaleBy(0, 1.5f, 1.5f, 1f), GAction.ScaleTo(1.0f, 1f, 1f, 1f)));
             if (carrierAni != null)
