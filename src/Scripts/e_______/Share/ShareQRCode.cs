@@ -17,7 +17,7 @@ namespace Fish
 
         private static Color32[] Encode(string textForEncoding, int width, int height)
         {
-            var writer = new BarcodeWriter
+            var writer = new BarcodeWriterPixelData
             {
                 Format = BarcodeFormat.QR_CODE,
                 Options = new QrCodeEncodingOptions
@@ -26,7 +26,11 @@ namespace Fish
                     Width = width
                 }
             };
-            return writer.Write(textForEncoding);
+            var pixels = writer.Write(textForEncoding).Pixels; // BGRA
+            var colors = new Color32[pixels.Length / 4];
+            for (int i = 0; i < colors.Length; i++)
+                colors[i] = new Color32 { b = pixels[4 * i], g = pixels[4 * i + 1], r = pixels[4 * i + 2], a = pixels[4 * i + 3] };
+            return colors;
         }
 
         public void OnCreateQRCode(string str)

@@ -174,7 +174,7 @@ namespace Fish
             isReward = true;
             Invoke("DelayReward", 3);
             EventCenter.Trigger("click_achievement_reward_btn", rewardPos.transform.position, achievePoint.transform.position, iconName, count, detailId);
-            NetSender.SendGetAchievementReward((long)achievement_id, (long)Achievement.inst.main_id);
+            NetSender.SendGetAchievementReward((long)achievement_id, Achievement.inst.main_id);
         }
         private void DelayReward()
         {
