@@ -6,7 +6,7 @@ namespace Fish
     // 游戏内成就: 收到成就信息时打开或刷新成就主界面, 转发领奖结果
     public class AchievementView : MonoBehaviour
     {
-        private AchievementMain main;
+        private GameObject mainObj;
 
         void OnEnable()
         {
@@ -42,19 +42,23 @@ namespace Fish
             data.achieveSubs = msg.achieveSubs ?? new List<MsgAchievementInfo.AchieveSub>();
             data.mainAchieveDetails = msg.mainAchieveDetails;
             data.achieveDetailsDict = msg.detailsDict;
-            if (main != null && data.listType == 0 && data.legend != null && msg.legend != null)
+            if (mainObj != null && data.listType == 0 && data.legend != null && msg.legend != null)
             {
                 msg.legend.process = data.legend.process;   // 领奖后的成就点由主界面的动画累加
             }
             data.legend = msg.legend;
 
-            if (main == null)
+            var main = mainObj == null ? null : mainObj.GetComponent<AchievementMain>();
+            if (mainObj == null)
             {
                 data.sub_id = 0;
                 data.isMainUnfold = true;
                 data.isSubUnfold = false;
-                var go = UIPopup.Load("ui_achievement", "achievement_main", true);
-                main = go == null ? null : go.GetComponent<AchievementMain>();
+                mainObj = UIPopup.Load("ui_achievement", "achievement_main", true);
+            }
+            else if (main == null)
+            {
+                return;
             }
             else if (data.listType == 3)
             {
@@ -91,7 +95,7 @@ namespace Fish
         private void OnMsgAchievementUnlock(object obj)
         {
             var msg = (MsgAchievementUnlock)obj;
-            if (main != null && msg.main_id == Achievement.inst.main_id)
+            if (mainObj != null && msg.main_id == Achievement.inst.main_id)
             {
                 Achievement.inst.listType = 3;
                 NetSender.SendGetAchievementInfo(Achievement.inst.main_id, 0, Achievement.inst.sub_id);
@@ -105,10 +109,10 @@ namespace Fish
 
         private void OnEvtHideMain(params object[] arr)
         {
-            if (main != null)
+            if (mainObj != null)
             {
-                Destroy(main.gameObject);
-                main = null;
+                Destroy(mainObj);
+                mainObj = null;
             }
         }
     }
