@@ -31,6 +31,7 @@ namespace Fish
             textProcess.text = $"{(int)info.process}/{(int)info.total}";
             processImg.fillAmount = info.total > 0 ? info.process / info.total : 0;
             icon.sprite = Asset.LoadSprite("atlas_achievement", info.achievement_icon);
+            selected.SetActive(isSelected);
         }
 
         public void SetSelected(bool select)
