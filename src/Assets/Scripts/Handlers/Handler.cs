@@ -24,6 +24,7 @@ namespace Fish
             HandlerSkill.Register();
             HandlerStore.Register();
             HandlerActivity.Register();
+            HandlerArtifact.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id

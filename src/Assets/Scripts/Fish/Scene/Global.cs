@@ -92,6 +92,7 @@ namespace Fish
         {
             Config.Reset();
             Setting.Init();
+            Handler.RegisterAll();
         }
 
         void Update()
