@@ -10,11 +10,13 @@ namespace Fish
     {
         public enum Source
         {
+            NONE = 0,
             CatchCrocodile = 1, //捉鳄鱼
             CatchMermaid = 2,   //捉美人鱼
             CatchTurtle = 3,    //捉海龟
             Lottery = 4,        //排奖翻牌
             MiniGame = 5,       //小游戏领奖
+            GameSetting = 6,    //设置里打开
         }
 
         public static Source source;

@@ -565,7 +565,7 @@ namespace Fish
                 product.addChipRation = (float)tmp_item[7];
                 product.productId = (string)tmp_item[8];
                 product.type = (ShopData.ProductType)(int)tmp_item[9];
-                product.buyType = ((string)tmp_item[10] == "exchange" ? ShopData.BuyType.exchange : ShopData.BuyType.money);
+                product.buyType = ((string)tmp_item[10] == "exchange" ? ShopData.BuyType.ConchExChange : ShopData.BuyType.DirectBuy);
                 product.price = (int)tmp_item[11];
                 product.number = (int)tmp_item[12];
 

@@ -17,7 +17,7 @@ namespace Fish
 
         private static Color32[] Encode(string textForEncoding, int width, int height)
         {
-            var writer = new BarcodeWriter
+            var writer = new BarcodeWriterPixelData
             {
                 Format = BarcodeFormat.QR_CODE,
                 Options = new QrCodeEncodingOptions
@@ -26,7 +26,10 @@ namespace Fish
                     Width = width
                 }
             };
-            return writer.Write(textForEncoding);
+            byte[] px = writer.Write(textForEncoding).Pixels; // BGRA
+            var colors = new Color32[px.Length / 4];
+            for (int i = 0; i < colors.Length; i++) colors[i] = new Color32 { b = px[4 * i], g = px[4 * i + 1], r = px[4 * i + 2], a = px[4 * i + 3] };
+            return colors;
         }
 
         public void OnCreateQRCode(string str)

@@ -40,7 +40,7 @@ namespace Fish
                     GAction.MoveTo(1, Position.GetBatteryPositionUI(Position.GetRelativeSeat(playerInfo.seatId)) - new Vector2(0, 26)),
                     GAction.CallFunc(delegate
                     {
-                        GameObject obj = global::Asset.LoadPrefab(transform, "ui_effect", "ui_paotai_guiwei01");
+                        GameObject obj = Asset.LoadPrefab(transform, "ui_effect", "ui_paotai_guiwei01");
                         UnityEngine.Object.Destroy(obj, 2);
                     }),
                     GAction.DelayTime(0.5f),
@@ -187,7 +187,7 @@ namespace Fish
             }
 
             int level = (int)arr[1];
-            weapon = global::Asset.LoadPrefab<PlayerWeapon>(weaponRoot, "ui_cannon", "laser_" + level);
+            weapon = Asset.LoadPrefab<PlayerWeapon>(weaponRoot, "ui_cannon", "laser_" + level);
 
             _Rotate(touchPos + new Vector2(0.01f, 0));
         }
@@ -246,7 +246,7 @@ namespace Fish
                 UnityEngine.GameObject.Destroy(weapon.gameObject);
                 weapon = null;
             }
-            weapon = global::Asset.LoadPrefab<PlayerWeapon>(weaponRoot, "ui_cannon", "cannon_drill");
+            weapon = Asset.LoadPrefab<PlayerWeapon>(weaponRoot, "ui_cannon", "cannon_drill");
             _Rotate(touchPos + new Vector2(0.01f, 0));
             Audio.PlayEffect("boss_1401_set");
         }
@@ -287,7 +287,7 @@ namespace Fish
                 UnityEngine.GameObject.Destroy(weapon.gameObject);
                 weapon = null;
             }
-            weapon = global::Asset.LoadPrefab<PlayerWeapon>(weaponRoot, "ui_cannon", "cannon_" + playerInfo.cannonId);
+            weapon = Asset.LoadPrefab<PlayerWeapon>(weaponRoot, "ui_cannon", "cannon_" + playerInfo.cannonId);
             if (weapon != null)
             {
                 weapon.playerInfo = playerInfo;
@@ -307,7 +307,7 @@ namespace Fish
                     playerInfo.cannonId = 10 + playerInfo.vipLv;
                 }
 
-                weapon = global::Asset.LoadPrefab<PlayerWeapon>(weaponRoot, "ui_cannon", cannonName);
+                weapon = Asset.LoadPrefab<PlayerWeapon>(weaponRoot, "ui_cannon", cannonName);
                 weapon.playerInfo = playerInfo;
 
                 NetSender.ChangeWeapon(playerInfo.cannonId);
