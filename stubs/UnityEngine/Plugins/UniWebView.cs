@@ -1,7 +1,9 @@
-// Stand-in for the UniWebView plug-in (an in-app web view): keeps the page URL and whether it is shown; draws nothing.
+// Stand-in for the UniWebView plug-in (an in-app web view): keeps the page URL and whether it is shown (the screen
+// dump shows the URL); draws nothing
+// (OnShouldClose is never raised: there is no back key).
 using UnityEngine;
 
-public class UniWebView : MonoBehaviour
+public class UniWebView : MonoBehaviour, IDumpable
 {
     public delegate bool ShouldCloseDelegate(UniWebView webView);
     public event ShouldCloseDelegate OnShouldClose;
@@ -18,12 +20,8 @@ public class UniWebView : MonoBehaviour
 
     public void Show() => Shown = true;
 
+    public string Dump() => Shown ? "WebView " + Url : null;
+
     // The frame follows ReferenceRectTransform; nothing is drawn here.
     public void UpdateFrame() { }
-
-    // What the device's back key does: the page may veto closing.
-    internal void BackKey()
-    {
-        if (OnShouldClose == null || OnShouldClose(this)) { Shown = false; Destroy(this); }
-    }
 }

@@ -8,7 +8,8 @@ namespace Fish{
         public SceneBoot boot;
 
         void Start(){
-            transform.Find("btnClose").gameObject.SetActive(!isForce);
+            Transform close = transform.Find("btnClose");
+            if (close != null) close.gameObject.SetActive(!isForce);
         }
 
         public void OnBtnUpdate(){

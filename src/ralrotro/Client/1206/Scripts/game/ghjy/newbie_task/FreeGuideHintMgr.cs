@@ -17,6 +17,10 @@ namespace Fish
                 return;
             }
             GameObject hint = Asset.LoadPrefab(owner.transform, "effect", "ui_yindao_click");
+            if (hint == null)
+            {
+                return;
+            }
             hint.name = "free_guide_hint_" + type;
             hint.transform.position = position;
             hint.transform.localScale = new Vector3(scale, scale, 1f);
