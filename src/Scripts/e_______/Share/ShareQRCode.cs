@@ -26,10 +26,9 @@ namespace Fish
                     Width = width
                 }
             };
-            var pixels = writer.Write(textForEncoding).Pixels; // BGRA
-            var colors = new Color32[pixels.Length / 4];
-            for (int i = 0; i < colors.Length; i++)
-                colors[i] = new Color32 { b = pixels[4 * i], g = pixels[4 * i + 1], r = pixels[4 * i + 2], a = pixels[4 * i + 3] };
+            byte[] px = writer.Write(textForEncoding).Pixels; // BGRA
+            var colors = new Color32[px.Length / 4];
+            for (int i = 0; i < colors.Length; i++) colors[i] = new Color32 { b = px[4 * i], g = px[4 * i + 1], r = px[4 * i + 2], a = px[4 * i + 3] };
             return colors;
         }
 
