@@ -7,7 +7,7 @@ play=${1:-stubs/Player/examples/login.play}
 script=${2:-stubs/Player/examples/login.server}
 dotnet build stubs/Server/Server.csproj -v q -nologo >/dev/null
 dotnet build stubs/Player/Player.csproj -v q -nologo >/dev/null
-# the HTTP port is the one src/Assets/Resources/settings.json points at
+# the HTTP port is the one data/StreamingAssets/settings.json points at
 mono stubs/Server/bin/Debug/net48/Server.exe "$script" --port 0 --http-port 8000 --www data &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
