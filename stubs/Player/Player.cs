@@ -2,7 +2,7 @@
 // scene SceneManager.LoadScene names (a Canvas with the scene's script and the tagged roots the scripts look up), gives
 // the absent prefabs their root scripts and buttons (data/prefabs.txt), runs frames and follows a play script.
 // Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast]
-// Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> | key <KeyCode> | dump | until <text> [s] | quit
+// Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,6 +51,7 @@ namespace StandIn
                 list.Add(c);
             }
             SceneManager.sceneBuilder = BuildScene;
+            EngineLoop.Instantiated = FitClone;
             BuildScene("boot");
         }
 
@@ -79,8 +80,18 @@ namespace StandIn
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
+            // the scene file's own objects: prefabs.txt lines "@scene/<root object>/<path>..." (e.g. @game/Root3D/game_view)
+            if (prefabs.TryGetValue("@" + name, out var own))
+                foreach (var l in own)
+                {
+                    var p = l[0].Split(new[] { '/' }, 3);
+                    var root = EngineLoop.Roots.First(r => r.name == p[1]);
+                    Apply(root, new[] { p.Length > 2 ? p[1] + "/" + p[2] : p[1] }.Concat(l.Skip(1)).ToArray())?.Invoke();
+                }
+            canvas.SetActive(false); // the scene file's fields are set before the scripts wake
             AddScript(canvas, type, 2);
             if (s.exit) AddScript(canvas, GameType("SceneExit"), 0);
+            canvas.SetActive(true);
         }
 
         static GameObject Child(GameObject parent, string name)
@@ -114,23 +125,58 @@ namespace StandIn
                 var first = lines[0];
                 var rootType = GameType(first[1]);
                 if (rootType == null || go.GetComponent(rootType) != null) continue;
-                foreach (var l in lines)
-                {
-                    var path = l[0].Substring(l[0].IndexOf('/') + 1);
-                    var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
-                    if (l[1] == "click")
-                    {
-                        var m = l[2].Split('.');
-                        var ownerType = GameType(m[0]);
-                        var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
-                        var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                        if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); continue; }
-                        target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, null));
-                    }
-                    else if (l[1] == "inactive") target.SetActive(false);
-                    else AddScript(target, GameType(l[1]), 2);
-                }
+                foreach (var set in lines.Select(l => Apply(go, l)).ToList()) set?.Invoke();
             }
+        }
+
+        // Adds a line's script, click or inactive state; returns the setting of its field values, done after all lines.
+        static Action Apply(GameObject go, string[] l)
+        {
+            var path = l[0].Substring(l[0].IndexOf('/') + 1);
+            var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
+            if (l[1] == "click")
+            {
+                var m = l[2].Split('.');
+                var ownerType = GameType(m[0]);
+                var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
+                var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
+                target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, null));
+            }
+            else if (l[1] == "inactive") target.SetActive(false);
+            else
+            {
+                var c = AddScript(target, GameType(l[1]), 2);
+                if (l.Length < 3) return null;
+                return () =>
+                {
+                    // serialized values the prefab file keeps: field=value (numbers, text) or field=a,b,c (an array of children)
+                    foreach (var kv in l.Skip(2).Select(a => a.Split(new[] { '=' }, 2)))
+                    {
+                        var f = c?.GetType().GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (f == null) { Debug.LogError($"Player: prefabs.txt: no {l[1]}.{kv[0]}"); continue; }
+                        if (!f.FieldType.IsArray) { f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); continue; }
+                        var et = f.FieldType.GetElementType();
+                        var objs = kv[1].Split(',').Select(n => target.transform.Find(n).gameObject).ToArray();
+                        var arr = Array.CreateInstance(et, objs.Length);
+                        for (int i = 0; i < objs.Length; i++) arr.SetValue(et == typeof(GameObject) ? objs[i] : (object)objs[i].GetComponent(et), i);
+                        f.SetValue(c, arr);
+                    }
+                };
+            }
+            return null;
+        }
+
+        // A blank prefab's clone gets its parts before its scripts wake, as the prefab file would give them
+        // (Asset.LoadPrefab<T> uses the clone at once).
+        static void FitClone(GameObject go)
+        {
+            var name = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
+            if (!go.isPlaceholder || !prefabs.TryGetValue(name, out var lines) || GameType(lines[0][1]) == null) return;
+            bool active = go.activeSelf;
+            go.SetActive(false);
+            foreach (var set in lines.Select(l => Apply(go, l)).ToList()) set?.Invoke();
+            go.SetActive(active && !lines.Any(l => l[0] == name && l[1] == "inactive"));
         }
 
         static IEnumerable<GameObject> AllObjects()
@@ -190,8 +236,18 @@ namespace StandIn
                 case "quit": return false;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Step(); return true;
                 case "touch":
-                    var p = new Vector2(float.Parse(w[1]), float.Parse(w[2]));
-                    Input.MouseDown(0, p); Step(); Input.MouseUp(0, p); Step(); return true;
+                    // touch x y [path]: the screen point; the pointer events go to the object at path (no raycasting)
+                    var tw = line.Trim().Split(new[] { ' ' }, 5, StringSplitOptions.RemoveEmptyEntries);
+                    var p = new Vector2(float.Parse(tw[1]), float.Parse(tw[2]));
+                    var hit = tw.Length > 3 ? Find(tw[3]) : null;
+                    if (tw.Length > 3 && hit == null) { Console.WriteLine("no active object " + tw[3]); return false; }
+                    var pd = new PointerEventData(EventSystem.current) { position = p, pressPosition = p };
+                    Input.MouseDown(0, p);
+                    if (hit != null) EventSystem.Execute<IPointerDownHandler>(hit, h => h.OnPointerDown(pd));
+                    Step();
+                    Input.MouseUp(0, p);
+                    if (hit != null) { EventSystem.Execute<IPointerUpHandler>(hit, h => h.OnPointerUp(pd)); EventSystem.Execute<IPointerClickHandler>(hit, h => h.OnPointerClick(pd)); }
+                    Step(); return true;
                 case "until":
                     var u = line.Trim().Substring(6).Trim();
                     float timeout = 30;

@@ -255,6 +255,7 @@ namespace UnityEngine
                 if (worldStays) { root.transform.position = src.transform.position; root.transform.rotation = src.transform.rotation; }
             }
             foreach (var g in all) behaviours.AddRange(g.components.OfType<MonoBehaviour>());
+            EngineLoop.Instantiated?.Invoke(root);
             if (root.activeInHierarchy) ActiveChanged(root, true);
             return map[original];
         }

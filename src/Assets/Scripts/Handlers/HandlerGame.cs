@@ -11,6 +11,10 @@ namespace Fish
             NetCenter.Listen("sit", OnSit);
             NetCenter.Listen("leave", OnLeave);
             NetCenter.Listen("game_fish_sync", OnFishSync);
+            NetCenter.Listen("add_group", OnAddGroup);
+            NetCenter.Listen("killedFishes", OnKilledFishes);
+            NetCenter.Listen("boss_warning", obj => { if (GameEffect.inst != null) GameEffect.inst.BossComing(); });
+            NetCenter.Listen("gchg", OnGchg);
             NetCenter.Listen("fire_response", OnFireResponse);
             NetCenter.Listen("fire_broadcast", OnFireBroadcast);
             NetCenter.Listen("catch_success", OnCatchSuccess);
@@ -34,7 +38,9 @@ namespace Fish
 
         static void OnTableInfo(object obj)
         {
-            Game.Init((MsgTableInfo)obj);
+            var msg = (MsgTableInfo)obj;
+            Utils.SetServerTime(msg.nowServerTime, msg.tStartTime);
+            Game.Init(msg);
             EventCenter.Trigger("table_info");
         }
 
@@ -62,6 +68,34 @@ namespace Fish
                 Game.fishManager.SyncFish(msg);
             if (GameView.inst != null)
                 GameView.inst.SyncFish(msg);
+        }
+
+        // 新鱼组: 按鱼线加入鱼群
+        static void OnAddGroup(object obj)
+        {
+            if (Game.fishManager == null)
+                return;
+            foreach (var group in ((MsgAddGroup)obj).groups)
+                Game.fishManager.Cache(group.grpId, group.fStartId, group.enT, null, 0);
+        }
+
+        static void OnKilledFishes(object obj)
+        {
+            if (GameView.inst == null)
+                return;
+            foreach (int fishId in ((MsgKilledFishes)obj).fishes)
+                GameView.inst.FishDie(fishId, (int)FishDieReason.ReachPathEnd);
+        }
+
+        // 换倍率
+        static void OnGchg(object obj)
+        {
+            var msg = (MsgGchg)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (msg.reason != 0 || player == null)
+                return;
+            player.curWeapon.Change(msg.gLv);
+            EventCenter.Trigger("multiple_changed", msg.seatId, player.curWeapon.multiple, false);
         }
 
         static void OnFireResponse(object obj)
