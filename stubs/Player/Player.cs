@@ -101,8 +101,8 @@ namespace StandIn
             return go;
         }
 
-        // Adds a game script to a blank object; its null serialized fields of game component types get a blank child
-        // named after the field holding that component, as the scene or prefab file would give them.
+        // Adds a game script to a blank object; its null serialized fields of game component types get the object's own
+        // component of that type or a blank child named after the field holding one, as the scene or prefab file would give them.
         static Component AddScript(GameObject go, Type type, int depth)
         {
             if (type == null) return null;
@@ -112,7 +112,7 @@ namespace StandIn
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")) && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType)
                         && f.FieldType.Assembly == game && !f.FieldType.IsAbstract && f.GetValue(c) == null)
-                        f.SetValue(c, AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
+                        f.SetValue(c, go.GetComponent(f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
             return c;
         }
 
@@ -150,14 +150,14 @@ namespace StandIn
                 if (l.Length < 3) return null;
                 return () =>
                 {
-                    // serialized values the prefab file keeps: field=value (numbers, text) or field=a,b,c (an array of children)
+                    // serialized values the prefab file keeps: field=value (numbers, text) or field=a,b,c (an array of children; . = itself)
                     foreach (var kv in l.Skip(2).Select(a => a.Split(new[] { '=' }, 2)))
                     {
                         var f = c?.GetType().GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                         if (f == null) { Debug.LogError($"Player: prefabs.txt: no {l[1]}.{kv[0]}"); continue; }
                         if (!f.FieldType.IsArray) { f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); continue; }
                         var et = f.FieldType.GetElementType();
-                        var objs = kv[1].Split(',').Select(n => target.transform.Find(n).gameObject).ToArray();
+                        var objs = kv[1].Split(',').Select(n => n == "." ? target : target.transform.Find(n).gameObject).ToArray();
                         var arr = Array.CreateInstance(et, objs.Length);
                         for (int i = 0; i < objs.Length; i++) arr.SetValue(et == typeof(GameObject) ? objs[i] : (object)objs[i].GetComponent(et), i);
                         f.SetValue(c, arr);

@@ -1,5 +1,5 @@
 // The player loop of the engine stand-in: the host (the player) calls Step once per frame; it runs, in Unity's order,
-// Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, due Destroys and a pending scene load.
+// Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, due Destroys and a pending scene load.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,6 +8,7 @@ namespace UnityEngine
     public static class EngineLoop
     {
         internal static bool inStep;
+        static float fixedDebt;
         /// <summary>Set by Application.Quit; the host stops when it sees it.</summary>
         public static bool quitRequested { get; internal set; }
         /// <summary>The root objects of the loaded scene and the DontDestroyOnLoad ones.</summary>
@@ -30,6 +31,9 @@ namespace UnityEngine
                         if (EngineCore.Call(b, "Start") is System.Collections.IEnumerator e) b.StartCoroutine(e);
                     }
                 EngineCore.RunLater();
+                // FixedUpdate: as many fixed steps as the frame's time holds
+                for (fixedDebt += deltaSeconds; fixedDebt >= Time.fixedDeltaTime; fixedDebt -= Time.fixedDeltaTime)
+                    foreach (var b in bs) if (!b.destroyed && b.started && b.enabledCalled) EngineCore.Call(b, "FixedUpdate");
                 foreach (var b in bs) if (!b.destroyed && b.started && b.enabledCalled) EngineCore.Call(b, "Update");
                 EngineCore.RunInvokes();
                 EngineCore.RunCoroutines(false);

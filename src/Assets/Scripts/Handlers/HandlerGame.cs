@@ -119,6 +119,11 @@ namespace Fish
         static void OnCatchSuccess(object obj)
         {
             var msg = (MsgCatchSuccess)obj;
+            // 自己捕获的金币记入账上; 画面上的金币在金币飞到座位后才加(HandlerPlayerProperty)
+            if (msg.seatId == Game.seatId && msg.items != null)
+                foreach (var item in msg.items)
+                    if (item.itemId == 1)
+                        Me.SetGold(Me.HandlerGetGold() + item.itemCount);
             EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, msg.bulletId, msg.fishId, msg.items, msg.weaponId, msg.seatId == Game.seatId, msg.boxId);
             if (GameView.inst != null)
                 GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId, msg.items, msg.dirx, msg.diry);
