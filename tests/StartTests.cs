@@ -25,7 +25,16 @@ public class StartFixture : IDisposable
         server.Log = l => { lock (log) log.Add(l); };
         server.Start();
         Player.Boot(data, run);
-        reached = Player.Until("loginButtons", 60);
+        // LoginUI.Start shows the version and hides the login buttons for 5 s while its auto login (guest, refused
+        // by login.server) runs
+        reached = Player.Until("v1.0.0", 60) && Wait(() => Player.Find("login/loginButtons/autoLoginBtn") != null);
+    }
+
+    // Runs frames until cond holds (the HTTP and socket threads answer meanwhile).
+    public static bool Wait(Func<bool> cond, float seconds = 10)
+    {
+        for (float t = 0; t < seconds && !cond(); t += Player.Frame) { Player.Step(); System.Threading.Thread.Sleep(2); }
+        return cond();
     }
 
     public int Requests(string path) { lock (log) return log.Count(l => l.Contains(path)); }
@@ -49,7 +58,7 @@ public class StartTests : IClassFixture<StartFixture>
         Assert.True(File.Exists(Path.Combine(f.run, "persistent", "1.0.0", "ui_login")));
         Assert.Equal("login", Player.Find("UIRoot/login").name);
         Assert.NotNull(Player.Find("UIRoot/login").GetComponent(Player.GameType("LoginUI")));
-        Assert.Contains("autoLoginBtn", ScreenDump.Dump());
+        Assert.Contains("leftLoginBtn", ScreenDump.Dump()); // settings.json: left tyAccount, auto tyGuest
     }
 
     // Job 2: the privacy prompt on first start; agreeing stores it and restores the last login type (the guest login).
@@ -61,9 +70,8 @@ public class StartTests : IClassFixture<StartFixture>
         Assert.Equal("tyGuest", PlayerPrefs.GetString("last_login_type", ""));
         int guestLogins = f.Requests("creategt");
         Assert.True(Player.Do("click login/privacytipView/agreeBtn"));
-        Player.Run(1);
+        Assert.True(StartFixture.Wait(() => f.Requests("creategt") > guestLogins));
         Assert.Equal(1, PlayerPrefs.GetInt("userAgreePrivacy", 0));
         Assert.Null(Player.Find("login/privacytipView"));
-        Assert.True(f.Requests("creategt") > guestLogins);
     }
 }
