@@ -25,6 +25,7 @@ namespace Fish
             HandlerStore.Register();
             HandlerActivity.Register();
             HandlerArtifact.Register();
+            HandlerRewards.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id

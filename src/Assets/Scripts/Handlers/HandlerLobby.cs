@@ -17,7 +17,7 @@ namespace Fish
             NetCenter.Listen("message_list", obj => Mail.inst.SetMailData((MsgMail)obj));
             NetCenter.Listen("message_read", obj => Mail.inst.SetMailData((MsgMail)obj));
             NetCenter.Listen("month_checkin_fish_update_new", obj => Sign.inst.SetSignData((MsgSiginUpdate)obj));
-            NetCenter.Listen("month_checkin_fish_checkin_new", obj => Sign.inst.SetChectInData((MsgSigninCheckin)obj));
+            NetCenter.Listen("month_checkin_fish_checkin_new", OnSignCheckin);
             NetCenter.Listen("fish_benefits_useup", obj => Benefit.inst.HandleBenefitUseUpMsg((MsgBenefitsUseUp)obj));
             NetCenter.Listen("fish_benefits_countdown", obj => Benefit.inst.HandleBenefitCountDownMsg((MsgBenefitsCountDown)obj));
             NetCenter.Listen("fish_benefits_yesterday_send", obj => Benefit.inst.HandleBenefitYestodayMsg((MsgBenefitsYesterday)obj));
@@ -70,6 +70,15 @@ namespace Fish
             if (msg.code == 0)
                 Me.headUrl = msg.purl;
             EventCenter.Trigger("user_chg_purl", msg.code, msg.purl);
+        }
+
+        static void OnSignCheckin(object obj)
+        {
+            var msg = (MsgSigninCheckin)obj;
+            if (msg.code == 0 && Sign.canSign)
+                Sign.inst.SetChectInData(msg);
+            else
+                MessageTip.Inst.Show(Config.Str("string_yilingqu"));
         }
 
         static void OnDoleUpdate(object obj)

@@ -662,6 +662,10 @@ namespace Fish {
 				return new MsgAchievementUnlock(jobj);
 			case "game_achievement_open":
 				return new MsgAchievementOpen(jobj);
+			case "game_new_year_checkin_info":
+				return new MsgFestivalCheckInInfo(jobj);
+			case "game_new_year_checkin_reward":
+				return new MsgFestivalCheckInRewards(jobj);
 			case "game_notify_peal_task_info":
 				return new MsgPearlGiftTaskInfo(jobj);
 			case "game_peal_present_reward":

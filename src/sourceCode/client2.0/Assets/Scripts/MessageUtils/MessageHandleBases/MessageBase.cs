@@ -142,7 +142,7 @@ namespace Fish
         public MsgDailyTaskReward(JObject obj)
         {
             JObject result = (JObject)obj.GetValue("result");
-            this.reason = Int(result, "totalValue", 0);
+            this.reason = Int(result, "reason", 0);
             this.position_id = Int(result, "position_id", 0);
             this.userId = Int(result, "userId", 0);
             this.rewardLevel = Int(result, "rewardLevel", 0);
