@@ -128,9 +128,26 @@ namespace StandIn
                         target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, null));
                     }
                     else if (l[1] == "inactive") target.SetActive(false);
+                    else if (l[1] == "array") FillArray(target, l[2].Split('.'), int.Parse(l[3]));
                     else AddScript(target, GameType(l[1]), 2);
                 }
             }
+        }
+
+        // An array field the prefab file fills: n blank children named field0..field(n-1).
+        static void FillArray(GameObject target, string[] m, int n)
+        {
+            var owner = target.GetComponent(GameType(m[0]));
+            var f = owner?.GetType().GetField(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f == null || !f.FieldType.IsArray) { Debug.LogError("Player: prefabs.txt: no array " + string.Join(".", m)); return; }
+            var et = f.FieldType.GetElementType();
+            var arr = Array.CreateInstance(et, n);
+            for (int i = 0; i < n; i++)
+            {
+                var child = target.transform.Find(m[1] + i).gameObject;
+                arr.SetValue(et == typeof(GameObject) ? child : (object)(child.GetComponent(et) ?? AddScript(child, et, 1)), i);
+            }
+            f.SetValue(owner, arr);
         }
 
         static IEnumerable<GameObject> AllObjects()

@@ -86,7 +86,10 @@ namespace Fish
             foreach (var pair in msg.rewards)
                 items.Add(new MsgGiftItem(pair.Key, pair.Value));
             if (festivalInfo != null)
+            {
                 festivalInfo.festivalInfo.has_got = 1;
+                festivalInfo.festivalInfo.checkIn_id++;
+            }
             GameReward.Inst.ShowReward(items);
             EventCenter.Trigger("evt_festival_checkin_info");
         }
