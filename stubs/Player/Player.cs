@@ -66,6 +66,7 @@ namespace StandIn
         }
 
         public static Type GameType(string name) => game.GetType("Fish." + name) ?? game.GetType(name);
+        static Type EngineType(string name) => typeof(Button).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 
         static void BuildScene(string name)
         {
@@ -76,6 +77,7 @@ namespace StandIn
             canvas.AddComponent<Canvas>();
             foreach (var t in tagged) Child(canvas, t).tag = t;
             foreach (var o in others) Child(canvas, o);
+            Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
@@ -114,20 +116,41 @@ namespace StandIn
                 var first = lines[0];
                 var rootType = GameType(first[1]);
                 if (rootType == null || go.GetComponent(rootType) != null) continue;
+                // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
+                if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) continue;
+                // the prefab's objects all exist before its scripts wake (a scroll view's Awake takes its first child as template)
+                foreach (var l in lines)
+                    if (l[0].Contains("/")) go.transform.Find(l[0].Substring(l[0].IndexOf('/') + 1));
                 foreach (var l in lines)
                 {
                     var path = l[0].Substring(l[0].IndexOf('/') + 1);
                     var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
                     if (l[1] == "click")
                     {
-                        var m = l[2].Split('.');
+                        var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
+                        var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
                         var ownerType = GameType(m[0]);
                         var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
-                        var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                        var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
                         if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); continue; }
-                        target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, null));
+                        target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, args));
+                    }
+                    else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
+                    {
+                        var m = l[2].Split('.');
+                        var owner = target.GetComponent(GameType(m[0]));
+                        var f = owner?.GetType().GetField(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (f == null) { Debug.LogError("Player: prefabs.txt: no field " + l[2]); continue; }
+                        var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                        var items = l[3].Split(' ').Select(n => target.transform.Find(n).gameObject)
+                            .Select(c => et == typeof(GameObject) ? c : (object)c.GetComponent(et)).ToArray();
+                        if (!f.FieldType.IsArray) { f.SetValue(owner, items[0]); continue; }
+                        var arr = Array.CreateInstance(et, items.Length);
+                        Array.Copy(items, arr, items.Length);
+                        f.SetValue(owner, arr);
                     }
                     else if (l[1] == "inactive") target.SetActive(false);
+                    else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
                     else AddScript(target, GameType(l[1]), 2);
                 }
             }

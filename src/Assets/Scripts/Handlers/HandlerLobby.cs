@@ -1,3 +1,5 @@
+using Newtonsoft.Json.Linq;
+
 namespace Fish
 {
     // 大厅: 菜单, 公告, 红点, 用户资料, 邮件, 签到, 救济金, 新手红包, 认证, 翅膀
@@ -6,7 +8,11 @@ namespace Fish
         public static void Register()
         {
             NetCenter.Listen("menu_list", OnMenuList);
-            NetCenter.Listen("user_hallNotice", obj => EventCenter.Trigger("evt_notice_init", obj));
+            NetCenter.Listen("user_hallNotice", OnHallNotice);
+            NetCenter.Listen("activity_fish_update", OnActivityUpdate);
+            foreach (var led in new[] { "led", "led_killboss", "led_grabingEvlp", "led_prepareGrabEvlp", "led_severRestart", "led_killPhonefareBoss",
+                "led_phonefareBossStart", "led_cmTbMatchAdvNotice", "led_shuihuReward", "led_chineseNewYear", "led_zhounianLed", "led_smallNianComing", "led_fortune_king_led" })
+                NetCenter.Listen(led, OnLed);
             NetCenter.Listen("module_tip_update", obj => GameNotify.Inst.OnMsgGameNotify((MsgGameNotify)obj));
             NetCenter.Listen("module_tip_report", obj => GameNotify.Inst.OnMsgGameNotifyUpdate((MsgGameNotifyReport)obj));
             NetCenter.Listen("new_activity_update", OnNewActivityUpdate);
@@ -40,6 +46,40 @@ namespace Fish
         {
             LobbyMenu.menuLists = ((MsgMenuList)obj).menus;
             EventCenter.Trigger("lobby_menu_list");
+        }
+
+        static void OnHallNotice(object obj)
+        {
+            var msg = (MsgLobbyNotice)obj;
+            if (msg.notice != "")
+                Hall.notice_url = msg.notice;
+            EventCenter.Trigger("evt_notice_init", msg);
+        }
+
+        // 活动中心的页签: 服务器开放的活动, 页面的 bundle/prefab 取自 cj_activity
+        static void OnActivityUpdate(object obj)
+        {
+            Activity.inst.infos.Clear();
+            foreach (var item in ((MsgActivityUpdate)obj).info)
+            {
+                var cfg = Activity.inst.config.ContainsKey(item.Id) ? Activity.inst.config[item.Id] : null;
+                if (item.isOpen == 0 || cfg == null)
+                    continue;
+                Activity.inst.infos.Add(new Activity.ActivityInfo { id = item.Id, isNew = item.isNew != 0, name = item.name != "" ? item.name : cfg.name,
+                    icon = item.icon, bundle = cfg.bundle, prefab = cfg.prefab, data = item.info as JObject });
+            }
+            EventCenter.Trigger("evt_update_activity");
+        }
+
+        // 跑马灯: 文本段拼成一句
+        static void OnLed(object obj)
+        {
+            var msg = (MsgLedData)obj;
+            string text = msg.text_shuihu;
+            foreach (var seg in msg.text)
+                text += seg.ContainsKey("text") ? seg["text"] : string.Join("", seg.Values);
+            if (text != "")
+                EventCenter.Trigger("red_led", text);
         }
 
         static void OnNewActivityUpdate(object obj)

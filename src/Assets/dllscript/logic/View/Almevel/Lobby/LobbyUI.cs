@@ -27,6 +27,7 @@ namespace Fish
         void Start()
         {
             textName.text = Me.name;
+            _movie = GetComponentInChildren<PlayMoviePopup>(true);
             textVIP.text = Me.vipLevel + "";
 
             long gold = HandlerPlayerProperty.inst.gold;
