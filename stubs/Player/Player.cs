@@ -76,6 +76,8 @@ namespace StandIn
             var canvas = new GameObject("Canvas") { isPlaceholder = true };
             canvas.AddComponent<Canvas>();
             foreach (var t in tagged) Child(canvas, t).tag = t;
+            AddScript(canvas.transform.Find("Popup").gameObject, GameType("UIPopup"), 0); // the popup roots' own scripts
+            AddScript(canvas.transform.Find("PopTop").gameObject, GameType("PopTop"), 0);
             foreach (var o in others) Child(canvas, o);
             Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
@@ -118,7 +120,9 @@ namespace StandIn
                 if (rootType == null || go.GetComponent(rootType) != null) continue;
                 // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
                 if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) continue;
-                // the prefab's objects all exist before its scripts wake (a scroll view's Awake takes its first child as template)
+                // the prefab's objects and fields all exist before its scripts wake (a scroll view's Awake takes its first child)
+                bool active = go.activeSelf;
+                go.SetActive(false);
                 foreach (var l in lines)
                     if (l[0].Contains("/")) go.transform.Find(l[0].Substring(l[0].IndexOf('/') + 1));
                 foreach (var l in lines)
@@ -133,7 +137,10 @@ namespace StandIn
                         var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
                         var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
                         if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); continue; }
-                        target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, args));
+                        target.GetComponent<Button>().onClick.AddListener(() =>
+                        {   // as in Unity, an exception in a click handler is logged and the player goes on
+                            try { method.Invoke(owner, args); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                        });
                     }
                     else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
                     {
@@ -153,6 +160,7 @@ namespace StandIn
                     else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
                     else AddScript(target, GameType(l[1]), 2);
                 }
+                go.SetActive(active);
             }
         }
 

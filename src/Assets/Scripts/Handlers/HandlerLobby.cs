@@ -10,6 +10,7 @@ namespace Fish
             NetCenter.Listen("menu_list", OnMenuList);
             NetCenter.Listen("user_hallNotice", OnHallNotice);
             NetCenter.Listen("activity_fish_update", OnActivityUpdate);
+            NetCenter.Listen("game_get_pinball_v1_info", OnBallinkoProInfo);
             foreach (var led in new[] { "led", "led_killboss", "led_grabingEvlp", "led_prepareGrabEvlp", "led_severRestart", "led_killPhonefareBoss",
                 "led_phonefareBossStart", "led_cmTbMatchAdvNotice", "led_shuihuReward", "led_chineseNewYear", "led_zhounianLed", "led_smallNianComing", "led_fortune_king_led" })
                 NetCenter.Listen(led, OnLed);
@@ -69,6 +70,18 @@ namespace Fish
                     icon = item.icon, bundle = cfg.bundle, prefab = cfg.prefab, data = item.info as JObject });
             }
             EventCenter.Trigger("evt_update_activity");
+        }
+
+        // 大厅弹窗队列的弹珠一步: 有球时弹出弹珠(关闭时弹下一个), 否则直接弹下一个
+        static void OnBallinkoProInfo(object obj)
+        {
+            var msg = (MsgBallinkoProInfo)obj;
+            if (Global.currentScene != SceneLobby.SCENE_LOBBY || msg.isReconnect)
+                return;
+            if (msg.ballNum > 0)
+                UIPopup.Load("ui_ballinko_heat", "ballinko_heat_pro");
+            else
+                LobbyPopNotice.inst.ShowNotice();
         }
 
         // 跑马灯: 文本段拼成一句
