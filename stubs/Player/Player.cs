@@ -67,6 +67,7 @@ namespace StandIn
         }
 
         public static Type GameType(string name) => game.GetType("Fish." + name) ?? game.GetType(name);
+        static Type EngineType(string name) => typeof(Button).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 
         static void BuildScene(string name)
         {
@@ -76,7 +77,10 @@ namespace StandIn
             var canvas = new GameObject("Canvas") { isPlaceholder = true };
             canvas.AddComponent<Canvas>();
             foreach (var t in tagged) Child(canvas, t).tag = t;
+            AddScript(canvas.transform.Find("Popup").gameObject, GameType("UIPopup"), 0); // the popup roots' own scripts
+            AddScript(canvas.transform.Find("PopTop").gameObject, GameType("PopTop"), 0);
             foreach (var o in others) Child(canvas, o);
+            Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
@@ -120,52 +124,7 @@ namespace StandIn
         static void FitPrefabs()
         {
             foreach (var go in AllObjects().ToList())
-            {
-                if (!go.isPlaceholder || !prefabs.TryGetValue(go.name, out var lines)) continue;
-                var first = lines[0];
-                var rootType = GameType(first[1]);
-                if (rootType == null || go.GetComponent(rootType) != null) continue;
-                foreach (var set in lines.Select(l => Apply(go, l)).ToList()) set?.Invoke();
-            }
-        }
-
-        // Adds a line's script, click or inactive state; returns the setting of its field values, done after all lines.
-        static Action Apply(GameObject go, string[] l)
-        {
-            var path = l[0].Substring(l[0].IndexOf('/') + 1);
-            var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
-            if (l[1] == "click")
-            {
-                var m = l[2].Split('.');
-                var ownerType = GameType(m[0]);
-                var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
-                var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
-                target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, null));
-            }
-            else if (l[1] == "inactive") target.SetActive(false);
-            else if (l[1] == "array") FillArray(target, l[2].Split('.'), int.Parse(l[3]));
-            else
-            {
-                var c = AddScript(target, GameType(l[1]), 2);
-                if (l.Length < 3) return null;
-                return () =>
-                {
-                    // serialized values the prefab file keeps: field=value (numbers, text) or field=a,b,c (an array of children; . = itself)
-                    foreach (var kv in l.Skip(2).Select(a => a.Split(new[] { '=' }, 2)))
-                    {
-                        var f = c?.GetType().GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                        if (f == null) { Debug.LogError($"Player: prefabs.txt: no {l[1]}.{kv[0]}"); continue; }
-                        if (!f.FieldType.IsArray) { f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); continue; }
-                        var et = f.FieldType.GetElementType();
-                        var objs = kv[1].Split(',').Select(n => n == "." ? target : target.transform.Find(n).gameObject).ToArray();
-                        var arr = Array.CreateInstance(et, objs.Length);
-                        for (int i = 0; i < objs.Length; i++) arr.SetValue(et == typeof(GameObject) ? objs[i] : (object)objs[i].GetComponent(et), i);
-                        f.SetValue(c, arr);
-                    }
-                };
-            }
-            return null;
+                if (go.isPlaceholder && prefabs.TryGetValue(go.name, out var lines)) Fit(go, lines);
         }
 
         // A blank prefab's clone gets its parts before its scripts wake, as the prefab file would give them
@@ -173,11 +132,81 @@ namespace StandIn
         static void FitClone(GameObject go)
         {
             var name = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
-            if (!go.isPlaceholder || !prefabs.TryGetValue(name, out var lines) || GameType(lines[0][1]) == null) return;
+            if (go.isPlaceholder && prefabs.TryGetValue(name, out var lines)) Fit(go, lines);
+        }
+
+        static void Fit(GameObject go, List<string[]> lines)
+        {
+            var rootType = GameType(lines[0][1]);
+            if (rootType == null || go.GetComponent(rootType) != null) return;
+            // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
+            if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) return;
+            // the prefab's objects and fields all exist before its scripts wake (a scroll view's Awake takes its first child)
             bool active = go.activeSelf;
             go.SetActive(false);
+            foreach (var l in lines)
+                if (l[0].Contains("/")) go.transform.Find(l[0].Substring(l[0].IndexOf('/') + 1));
             foreach (var set in lines.Select(l => Apply(go, l)).ToList()) set?.Invoke();
-            go.SetActive(active && !lines.Any(l => l[0] == name && l[1] == "inactive"));
+            go.SetActive(active && !lines.Any(l => !l[0].Contains("/") && l[1] == "inactive"));
+        }
+
+        // Adds a line's script, click, field or inactive state; returns the setting of its field values, done after all lines.
+        static Action Apply(GameObject go, string[] l)
+        {
+            var path = l[0].Substring(l[0].IndexOf('/') + 1);
+            var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
+            if (l[1] == "click")
+            {
+                var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
+                var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
+                var ownerType = GameType(m[0]);
+                var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
+                var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
+                if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
+                target.GetComponent<Button>().onClick.AddListener(() =>
+                {   // as in Unity, an exception in a click handler is logged and the player goes on
+                    try { method.Invoke(owner, args); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                });
+            }
+            else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
+            {
+                var m = l[2].Split('.');
+                var owner = target.GetComponent(GameType(m[0]));
+                var f = owner?.GetType().GetField(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null) { Debug.LogError("Player: prefabs.txt: no field " + l[2]); return null; }
+                SetChildren(owner, f, target, l[3].Split(' '));
+            }
+            else if (l[1] == "inactive") target.SetActive(false);
+            else if (l[1] == "array") FillArray(target, l[2].Split('.'), int.Parse(l[3]));
+            else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
+            else
+            {
+                var c = AddScript(target, GameType(l[1]), 2);
+                if (l.Length < 3) return null;
+                return () =>
+                {
+                    // serialized values the prefab file keeps: field=value (numbers, text) or field=a,b,c (an array of children)
+                    foreach (var kv in l.Skip(2).Select(a => a.Split(new[] { '=' }, 2)))
+                    {
+                        var f = c?.GetType().GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (f == null) { Debug.LogError($"Player: prefabs.txt: no {l[1]}.{kv[0]}"); continue; }
+                        if (f.FieldType.IsArray) SetChildren(c, f, target, kv[1].Split(','));
+                        else f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                };
+            }
+            return null;
+        }
+
+        // A field that holds the named children of target (an array field: all of them; else the first).
+        static void SetChildren(Component owner, FieldInfo f, GameObject target, string[] names)
+        {
+            var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+            var items = names.Select(n => target.transform.Find(n).gameObject).Select(c => et == typeof(GameObject) ? c : (object)c.GetComponent(et)).ToArray();
+            if (!f.FieldType.IsArray) { f.SetValue(owner, items[0]); return; }
+            var arr = Array.CreateInstance(et, items.Length);
+            Array.Copy(items, arr, items.Length);
+            f.SetValue(owner, arr);
         }
 
         // An array field the prefab file fills: n blank children named field0..field(n-1).
