@@ -40,7 +40,8 @@ public class TableFixture : IDisposable
 
     public int Received(string what) { lock (log) return log.Count(l => l.Contains("recv") && l.Contains(what)); }
 
-    public void Dispose() { server.Stop(); }
+    // leaves as the game's own logout does (SceneGame.OnSDKLogout), for the next fixture's boot
+    public void Dispose() { Game.Release(); NetMonitor.Inst.Close(); Me.ForceLogout(); server.Stop(); Player.realTime = false; }
 }
 
 [Collection("engine")]
@@ -103,5 +104,35 @@ public class TableTests : IClassFixture<TableFixture>
         // the coins fly to the seat, then the seat's gold shows the catch: 99 (fire_response's total) + 30
         Assert.True(Player.Until("Text_Gold Text \"129\"", 5), ScreenDump.Dump());
         Assert.Equal(129, Me.HandlerGetGold());
+    }
+
+    // Job 24: the + button asks the server for the next multiple (gchg); its answer changes the cannon's multiple.
+    [Fact]
+    public void MultipleChangesThroughTheServer()
+    {
+        Assert.True(f.reached);
+        int asked = f.Received("gchg");
+        Game.players.me.curWeapon.Change(2101);
+        Assert.True(Player.Do("click player_multiple/addBtn"));
+        Assert.True(Player.Until("textMultiple Text \"2\"", 3), ScreenDump.Dump());
+        Assert.Equal(asked + 1, f.Received("gchg"));
+        Assert.Equal(2102, Game.players.me.curWeapon.weaponId);
+    }
+
+    // Logic.CanFire: without the gold a bullet costs, a touch fires nothing.
+    [Fact]
+    public void FireWithoutGoldIsRefused()
+    {
+        Assert.True(f.reached);
+        long gold = Me.HandlerGetGold();
+        Me.SetGold(0);
+        HandlerPlayerProperty.inst.SyncUserData();
+        int fired = f.Received("fire_verify");
+        Assert.True(Player.Do("touch 640 500 touch"));
+        Player.Run(0.5f);
+        Assert.Equal(fired, f.Received("fire_verify"));
+        Assert.Equal(0, Game.bulletManager.GetFireLength(Game.seatId));
+        Me.SetGold(gold);
+        HandlerPlayerProperty.inst.SyncUserData();
     }
 }
