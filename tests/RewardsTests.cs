@@ -22,10 +22,10 @@ public class RewardsFixture : IDisposable
         while (!File.Exists(Path.Combine(root, "data", "prefabs.txt"))) root = Path.GetDirectoryName(root);
         var examples = Path.Combine(root, "stubs/Player/examples");
         var text = File.ReadAllText(Path.Combine(examples, "login.server")) + File.ReadAllText(Path.Combine(examples, "rewards.server"));
-        server = new StandInServer(Script.Parse(text, examples), 0, 8000, Path.Combine(root, "data"));
+        server = new StandInServer(Script.Parse(text, examples), 0, 0, Path.Combine(root, "data"));
         server.Log = l => { lock (log) log.Add(l); };
         server.Start();
-        Player.Boot(Path.Combine(root, "data"), Path.Combine(Path.GetTempPath(), "fish-rewards-" + Guid.NewGuid().ToString("N")));
+        Player.Boot(Path.Combine(root, "data"), Path.Combine(Path.GetTempPath(), "fish-rewards-" + Guid.NewGuid().ToString("N")), server.HttpPort);
         Player.Until("loginButtons", 60);
         Me.userId = 1001;
         NetCenter.Connect("127.0.0.1", server.Port);

@@ -23,11 +23,11 @@ public class TableFixture : IDisposable
         var root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "data", "prefabs.txt"))) root = Path.GetDirectoryName(root);
         var data = Path.Combine(root, "data");
-        server = new StandInServer(Script.Load(Path.Combine(root, "tests/data/table.server")), 0, 8000, data);
+        server = new StandInServer(Script.Load(Path.Combine(root, "tests/data/table.server")), 0, 0, data);
         server.Log = l => { lock (log) log.Add(l); };
         server.Start();
         Player.realTime = true; // fish and bullets move on the clock
-        Player.Boot(data, Path.Combine(Path.GetTempPath(), "fish-table-" + Guid.NewGuid().ToString("N")));
+        Player.Boot(data, Path.Combine(Path.GetTempPath(), "fish-table-" + Guid.NewGuid().ToString("N")), server.HttpPort);
         Player.Until("loginButtons", 60);
         Me.userId = 900001;
         Me.SetGold(100);

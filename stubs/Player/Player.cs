@@ -1,7 +1,7 @@
 // Stand-in for the Unity player: installs the app's StreamingAssets in the run folder, builds scene `boot` and every
 // scene SceneManager.LoadScene names (a Canvas with the scene's script and the tagged roots the scripts look up), gives
 // the absent prefabs their root scripts and buttons (data/prefabs.txt), runs frames and follows a play script.
-// Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast]
+// Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast] [--http-port N]
 // Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
 using System;
 using System.Collections.Generic;
@@ -33,12 +33,17 @@ namespace StandIn
         static Assembly game;
         public static bool realTime;
 
-        /// <summary>Prepares the run folder and builds scene boot (the first frame runs on the next Step).</summary>
-        public static void Boot(string dataDir, string runDir)
+        /// <summary>Prepares the run folder and builds scene boot (the first frame runs on the next Step).
+        /// httpPort: the stand-in server's HTTP port, written into the run's settings (else settings.json's own).</summary>
+        public static void Boot(string dataDir, string runDir, int httpPort = 0)
         {
+            foreach (var r in EngineLoop.Roots.ToList()) UnityEngine.Object.DestroyImmediate(r); // a new start of the program
             runDir = Path.GetFullPath(runDir);
             Environment.SetEnvironmentVariable("FISH_RUN_DIR", runDir);
             Copy(Path.Combine(dataDir, "StreamingAssets"), Path.Combine(runDir, "StreamingAssets"));
+            var settings = Path.Combine(runDir, "StreamingAssets", "settings.json");
+            if (httpPort > 0)
+                File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + httpPort + "/"));
             game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp")
                 ?? Assembly.Load("Assembly-CSharp");
             prefabs.Clear();
@@ -321,18 +326,23 @@ namespace StandIn
 
         public static int Main(string[] args)
         {
-            if (args.Length < 1) { Console.Error.WriteLine("usage: Player.exe <play script> [--data DIR] [--run DIR] [--fast]"); return 2; }
+            if (args.Length < 1) { Console.Error.WriteLine("usage: Player.exe <play script> [--data DIR] [--run DIR] [--fast] [--http-port N]"); return 2; }
             string data = "data", run = "run";
+            int httpPort = 0;
             realTime = true;
             for (int i = 1; i < args.Length; i++)
             {
                 if (args[i] == "--data") data = args[++i];
                 else if (args[i] == "--run") run = args[++i];
                 else if (args[i] == "--fast") realTime = false;
+                else if (args[i] == "--http-port") httpPort = int.Parse(args[++i]);
             }
-            Boot(data, run);
+            Boot(data, run, httpPort);
             foreach (var line in File.ReadAllLines(args[0]))
-                if (EngineLoop.quitRequested || !Do(line)) break;
+            {
+                if (EngineLoop.quitRequested || line.Trim() == "quit") break;
+                if (!Do(line)) return 1; // a step that failed: the exit code tells
+            }
             return 0;
         }
     }
