@@ -25,6 +25,8 @@ namespace Fish
             HandlerStore.Register();
             HandlerActivity.Register();
             HandlerArtifact.Register();
+            HandlerBag.Register();
+            HandlerEquipment.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id
