@@ -12,7 +12,7 @@ namespace Fish
             NetCenter.Listen("item_fish_exchange", obj => OnItemResult(((MsgBagCardUse)obj).code));
             NetCenter.Listen("game_verifyUserId", OnVerifyUserId);
             NetCenter.Listen("game_present", OnPresent);
-            NetCenter.Listen("game_batteryItemUse", obj => NetSender.BagInfo());
+            NetCenter.Listen("game_batteryItemUse", obj => OnItemResult(((MsgBatteryItemUse)obj).code));
             NetCenter.Listen("crystalResolve", obj => OnItemResult(((MsgCrystalResolve)obj).reason));
             NetCenter.Listen("message_receive", OnMailReceive);
         }
@@ -23,12 +23,10 @@ namespace Fish
             return result == null ? -1 : (int?)result["code"] ?? 0;
         }
 
-        // 道具数量以服务器的 item_list 为准
+        // 成功时道具数量由服务器随后推送的 chg 更新
         static void OnItemResult(int code)
         {
-            if (code == 0)
-                NetSender.BagInfo();
-            else
+            if (code != 0)
                 MessageTip.Inst.Show(Config.Str("string_caozuoshibai"), 2);
         }
 
@@ -47,7 +45,6 @@ namespace Fish
                 return;
             }
             EventCenter.Trigger("present_call_back");
-            NetSender.BagInfo();
         }
 
         static void OnMailReceive(object obj)
