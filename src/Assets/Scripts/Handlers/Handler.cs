@@ -26,6 +26,8 @@ namespace Fish
             HandlerActivity.Register();
             HandlerArtifact.Register();
             HandlerRewards.Register();
+            HandlerBag.Register();
+            HandlerEquipment.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id
