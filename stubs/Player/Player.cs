@@ -83,8 +83,10 @@ namespace StandIn
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
+            canvas.SetActive(false); // the scene's fields are set before its scripts wake
             AddScript(canvas, type, 2);
             if (s.exit) AddScript(canvas, GameType("SceneExit"), 0);
+            canvas.SetActive(true);
         }
 
         static GameObject Child(GameObject parent, string name)
