@@ -160,7 +160,7 @@ namespace StandIn
                     }
                     else if (l[1] == "inactive") target.SetActive(false);
                     else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
-                    else AddScript(target, GameType(l[1]), 2);
+                    else AddScript(target, GameType(l[1]), 1); // deeper scripts are listed in prefabs.txt
                 }
                 go.SetActive(active);
             }
@@ -187,7 +187,7 @@ namespace StandIn
 
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds && !EngineLoop.quitRequested; t += Frame) Step();
+            for (float t = 0; t < seconds && !EngineLoop.quitRequested; t += Frame) { Step(); if (!realTime) Thread.Sleep(2); }
         }
 
         public static bool Until(string text, float timeout)
