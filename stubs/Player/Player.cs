@@ -2,7 +2,7 @@
 // scene SceneManager.LoadScene names (a Canvas with the scene's script and the tagged roots the scripts look up), gives
 // the absent prefabs their root scripts and buttons (data/prefabs.txt), runs frames and follows a play script.
 // Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast]
-// Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> | key <KeyCode> | dump | until <text> [s] | quit
+// Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,6 +51,7 @@ namespace StandIn
                 list.Add(c);
             }
             SceneManager.sceneBuilder = BuildScene;
+            EngineLoop.Instantiated = FitClone;
             BuildScene("boot");
         }
 
@@ -76,13 +77,25 @@ namespace StandIn
             var canvas = new GameObject("Canvas") { isPlaceholder = true };
             canvas.AddComponent<Canvas>();
             foreach (var t in tagged) Child(canvas, t).tag = t;
+            AddScript(canvas.transform.Find("Popup").gameObject, GameType("UIPopup"), 0); // the popup roots' own scripts
+            AddScript(canvas.transform.Find("PopTop").gameObject, GameType("PopTop"), 0);
             foreach (var o in others) Child(canvas, o);
             Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
+            // the scene file's own objects: prefabs.txt lines "@scene/<root object>/<path>..." (e.g. @game/Root3D/game_view)
+            if (prefabs.TryGetValue("@" + name, out var own))
+                foreach (var l in own)
+                {
+                    var p = l[0].Split(new[] { '/' }, 3);
+                    var root = EngineLoop.Roots.First(r => r.name == p[1]);
+                    Apply(root, new[] { p.Length > 2 ? p[1] + "/" + p[2] : p[1] }.Concat(l.Skip(1)).ToArray())?.Invoke();
+                }
+            canvas.SetActive(false); // the scene file's fields are set before the scripts wake
             AddScript(canvas, type, 2);
             if (s.exit) AddScript(canvas, GameType("SceneExit"), 0);
+            canvas.SetActive(true);
         }
 
         static GameObject Child(GameObject parent, string name)
@@ -92,8 +105,8 @@ namespace StandIn
             return go;
         }
 
-        // Adds a game script to a blank object; its null serialized fields of game component types get a blank child
-        // named after the field holding that component, as the scene or prefab file would give them.
+        // Adds a game script to a blank object; its null serialized fields of game component types get the object's own
+        // component of that type or a blank child named after the field holding one, as the scene or prefab file would give them.
         static Component AddScript(GameObject go, Type type, int depth)
         {
             if (type == null) return null;
@@ -103,7 +116,7 @@ namespace StandIn
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")) && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType)
                         && f.FieldType.Assembly == game && !f.FieldType.IsAbstract && f.GetValue(c) == null)
-                        f.SetValue(c, AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
+                        f.SetValue(c, go.GetComponent(f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
             return c;
         }
 
@@ -111,49 +124,105 @@ namespace StandIn
         static void FitPrefabs()
         {
             foreach (var go in AllObjects().ToList())
+                if (go.isPlaceholder && prefabs.TryGetValue(go.name, out var lines)) Fit(go, lines);
+        }
+
+        // A blank prefab's clone gets its parts before its scripts wake, as the prefab file would give them
+        // (Asset.LoadPrefab<T> uses the clone at once).
+        static void FitClone(GameObject go)
+        {
+            var name = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
+            if (go.isPlaceholder && prefabs.TryGetValue(name, out var lines)) Fit(go, lines);
+        }
+
+        static void Fit(GameObject go, List<string[]> lines)
+        {
+            var rootType = GameType(lines[0][1]);
+            if (rootType == null || go.GetComponent(rootType) != null) return;
+            // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
+            if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) return;
+            // the prefab's objects and fields all exist before its scripts wake (a scroll view's Awake takes its first child)
+            bool active = go.activeSelf;
+            go.SetActive(false);
+            foreach (var l in lines)
+                if (l[0].Contains("/")) go.transform.Find(l[0].Substring(l[0].IndexOf('/') + 1));
+            foreach (var set in lines.Select(l => Apply(go, l)).ToList()) set?.Invoke();
+            go.SetActive(active && !lines.Any(l => !l[0].Contains("/") && l[1] == "inactive"));
+        }
+
+        // Adds a line's script, click, field or inactive state; returns the setting of its field values, done after all lines.
+        static Action Apply(GameObject go, string[] l)
+        {
+            var path = l[0].Substring(l[0].IndexOf('/') + 1);
+            var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
+            if (l[1] == "click")
             {
-                if (!go.isPlaceholder || !prefabs.TryGetValue(go.name, out var lines)) continue;
-                var first = lines[0];
-                var rootType = GameType(first[1]);
-                if (rootType == null || go.GetComponent(rootType) != null) continue;
-                // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
-                if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) continue;
-                // the prefab's objects all exist before its scripts wake (a scroll view's Awake takes its first child as template)
-                foreach (var l in lines)
-                    if (l[0].Contains("/")) go.transform.Find(l[0].Substring(l[0].IndexOf('/') + 1));
-                foreach (var l in lines)
-                {
-                    var path = l[0].Substring(l[0].IndexOf('/') + 1);
-                    var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
-                    if (l[1] == "click")
-                    {
-                        var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
-                        var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
-                        var ownerType = GameType(m[0]);
-                        var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
-                        var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
-                        if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); continue; }
-                        target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, args));
-                    }
-                    else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
-                    {
-                        var m = l[2].Split('.');
-                        var owner = target.GetComponent(GameType(m[0]));
-                        var f = owner?.GetType().GetField(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                        if (f == null) { Debug.LogError("Player: prefabs.txt: no field " + l[2]); continue; }
-                        var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-                        var items = l[3].Split(' ').Select(n => target.transform.Find(n).gameObject)
-                            .Select(c => et == typeof(GameObject) ? c : (object)c.GetComponent(et)).ToArray();
-                        if (!f.FieldType.IsArray) { f.SetValue(owner, items[0]); continue; }
-                        var arr = Array.CreateInstance(et, items.Length);
-                        Array.Copy(items, arr, items.Length);
-                        f.SetValue(owner, arr);
-                    }
-                    else if (l[1] == "inactive") target.SetActive(false);
-                    else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
-                    else AddScript(target, GameType(l[1]), 2);
-                }
+                var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
+                var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
+                var ownerType = GameType(m[0]);
+                var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
+                var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
+                if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
+                target.GetComponent<Button>().onClick.AddListener(() =>
+                {   // as in Unity, an exception in a click handler is logged and the player goes on
+                    try { method.Invoke(owner, args); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                });
             }
+            else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
+            {
+                var m = l[2].Split('.');
+                var owner = target.GetComponent(GameType(m[0]));
+                var f = owner?.GetType().GetField(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null) { Debug.LogError("Player: prefabs.txt: no field " + l[2]); return null; }
+                SetChildren(owner, f, target, l[3].Split(' '));
+            }
+            else if (l[1] == "inactive") target.SetActive(false);
+            else if (l[1] == "array") FillArray(target, l[2].Split('.'), int.Parse(l[3]));
+            else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
+            else
+            {
+                var c = AddScript(target, GameType(l[1]), 2);
+                if (l.Length < 3) return null;
+                return () =>
+                {
+                    // serialized values the prefab file keeps: field=value (numbers, text) or field=a,b,c (an array of children)
+                    foreach (var kv in l.Skip(2).Select(a => a.Split(new[] { '=' }, 2)))
+                    {
+                        var f = c?.GetType().GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (f == null) { Debug.LogError($"Player: prefabs.txt: no {l[1]}.{kv[0]}"); continue; }
+                        if (f.FieldType.IsArray) SetChildren(c, f, target, kv[1].Split(','));
+                        else f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                };
+            }
+            return null;
+        }
+
+        // A field that holds the named children of target (an array field: all of them; else the first).
+        static void SetChildren(Component owner, FieldInfo f, GameObject target, string[] names)
+        {
+            var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+            var items = names.Select(n => target.transform.Find(n).gameObject).Select(c => et == typeof(GameObject) ? c : (object)c.GetComponent(et)).ToArray();
+            if (!f.FieldType.IsArray) { f.SetValue(owner, items[0]); return; }
+            var arr = Array.CreateInstance(et, items.Length);
+            Array.Copy(items, arr, items.Length);
+            f.SetValue(owner, arr);
+        }
+
+        // An array field the prefab file fills: n blank children named field0..field(n-1).
+        static void FillArray(GameObject target, string[] m, int n)
+        {
+            var owner = target.GetComponent(GameType(m[0]));
+            var f = owner?.GetType().GetField(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f == null || !f.FieldType.IsArray) { Debug.LogError("Player: prefabs.txt: no array " + string.Join(".", m)); return; }
+            var et = f.FieldType.GetElementType();
+            var arr = Array.CreateInstance(et, n);
+            for (int i = 0; i < n; i++)
+            {
+                var child = target.transform.Find(m[1] + i).gameObject;
+                arr.SetValue(et == typeof(GameObject) ? child : (object)(child.GetComponent(et) ?? AddScript(child, et, 1)), i);
+            }
+            f.SetValue(owner, arr);
         }
 
         static IEnumerable<GameObject> AllObjects()
@@ -213,8 +282,18 @@ namespace StandIn
                 case "quit": return false;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Step(); return true;
                 case "touch":
-                    var p = new Vector2(float.Parse(w[1]), float.Parse(w[2]));
-                    Input.MouseDown(0, p); Step(); Input.MouseUp(0, p); Step(); return true;
+                    // touch x y [path]: the screen point; the pointer events go to the object at path (no raycasting)
+                    var tw = line.Trim().Split(new[] { ' ' }, 5, StringSplitOptions.RemoveEmptyEntries);
+                    var p = new Vector2(float.Parse(tw[1]), float.Parse(tw[2]));
+                    var hit = tw.Length > 3 ? Find(tw[3]) : null;
+                    if (tw.Length > 3 && hit == null) { Console.WriteLine("no active object " + tw[3]); return false; }
+                    var pd = new PointerEventData(EventSystem.current) { position = p, pressPosition = p };
+                    Input.MouseDown(0, p);
+                    if (hit != null) EventSystem.Execute<IPointerDownHandler>(hit, h => h.OnPointerDown(pd));
+                    Step();
+                    Input.MouseUp(0, p);
+                    if (hit != null) { EventSystem.Execute<IPointerUpHandler>(hit, h => h.OnPointerUp(pd)); EventSystem.Execute<IPointerClickHandler>(hit, h => h.OnPointerClick(pd)); }
+                    Step(); return true;
                 case "until":
                     var u = line.Trim().Substring(6).Trim();
                     float timeout = 30;

@@ -10,6 +10,7 @@ namespace Fish
             NetCenter.Listen("menu_list", OnMenuList);
             NetCenter.Listen("user_hallNotice", OnHallNotice);
             NetCenter.Listen("activity_fish_update", OnActivityUpdate);
+            NetCenter.Listen("game_get_pinball_v1_info", OnBallinkoProInfo);
             foreach (var led in new[] { "led", "led_killboss", "led_grabingEvlp", "led_prepareGrabEvlp", "led_severRestart", "led_killPhonefareBoss",
                 "led_phonefareBossStart", "led_cmTbMatchAdvNotice", "led_shuihuReward", "led_chineseNewYear", "led_zhounianLed", "led_smallNianComing", "led_fortune_king_led" })
                 NetCenter.Listen(led, OnLed);
@@ -23,7 +24,7 @@ namespace Fish
             NetCenter.Listen("message_list", obj => Mail.inst.SetMailData((MsgMail)obj));
             NetCenter.Listen("message_read", obj => Mail.inst.SetMailData((MsgMail)obj));
             NetCenter.Listen("month_checkin_fish_update_new", obj => Sign.inst.SetSignData((MsgSiginUpdate)obj));
-            NetCenter.Listen("month_checkin_fish_checkin_new", obj => Sign.inst.SetChectInData((MsgSigninCheckin)obj));
+            NetCenter.Listen("month_checkin_fish_checkin_new", OnSignCheckin);
             NetCenter.Listen("fish_benefits_useup", obj => Benefit.inst.HandleBenefitUseUpMsg((MsgBenefitsUseUp)obj));
             NetCenter.Listen("fish_benefits_countdown", obj => Benefit.inst.HandleBenefitCountDownMsg((MsgBenefitsCountDown)obj));
             NetCenter.Listen("fish_benefits_yesterday_send", obj => Benefit.inst.HandleBenefitYestodayMsg((MsgBenefitsYesterday)obj));
@@ -71,6 +72,18 @@ namespace Fish
             EventCenter.Trigger("evt_update_activity");
         }
 
+        // 大厅弹窗队列的弹珠一步: 有球时弹出弹珠(关闭时弹下一个), 否则直接弹下一个
+        static void OnBallinkoProInfo(object obj)
+        {
+            var msg = (MsgBallinkoProInfo)obj;
+            if (Global.currentScene != SceneLobby.SCENE_LOBBY || msg.isReconnect)
+                return;
+            if (msg.ballNum > 0)
+                UIPopup.Load("ui_ballinko_heat", "ballinko_heat_pro");
+            else
+                LobbyPopNotice.inst.ShowNotice();
+        }
+
         // 跑马灯: 文本段拼成一句
         static void OnLed(object obj)
         {
@@ -110,6 +123,15 @@ namespace Fish
             if (msg.code == 0)
                 Me.headUrl = msg.purl;
             EventCenter.Trigger("user_chg_purl", msg.code, msg.purl);
+        }
+
+        static void OnSignCheckin(object obj)
+        {
+            var msg = (MsgSigninCheckin)obj;
+            if (msg.code == 0 && Sign.canSign)
+                Sign.inst.SetChectInData(msg);
+            else
+                MessageTip.Inst.Show(Config.Str("string_yilingqu"));
         }
 
         static void OnDoleUpdate(object obj)
