@@ -51,6 +51,7 @@ namespace StandIn
                 list.Add(c);
             }
             SceneManager.sceneBuilder = BuildScene;
+            EngineLoop.instantiated = FitPrefabs;
             BuildScene("boot");
         }
 
@@ -106,11 +107,11 @@ namespace StandIn
         }
 
         // The instantiated prefabs that have no file are blank: give them what prefabs.txt says.
-        static void FitPrefabs()
+        static void FitPrefabs(GameObject only = null)
         {
-            foreach (var go in AllObjects().ToList())
+            foreach (var go in (only == null ? AllObjects() : only.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject)).ToList())
             {
-                if (!go.isPlaceholder || !prefabs.TryGetValue(go.name, out var lines)) continue;
+                if (!go.isPlaceholder || !prefabs.TryGetValue(go.name.Replace("(Clone)", ""), out var lines)) continue;
                 var first = lines[0];
                 var rootType = GameType(first[1]);
                 if (rootType == null || go.GetComponent(rootType) != null) continue;

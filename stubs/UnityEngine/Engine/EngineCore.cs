@@ -256,6 +256,7 @@ namespace UnityEngine
             }
             foreach (var g in all) behaviours.AddRange(g.components.OfType<MonoBehaviour>());
             if (root.activeInHierarchy) ActiveChanged(root, true);
+            EngineLoop.instantiated?.Invoke(root);
             return map[original];
         }
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)

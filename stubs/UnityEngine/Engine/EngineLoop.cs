@@ -12,6 +12,8 @@ namespace UnityEngine
         public static bool quitRequested { get; internal set; }
         /// <summary>The root objects of the loaded scene and the DontDestroyOnLoad ones.</summary>
         public static IReadOnlyList<GameObject> Roots => EngineCore.roots;
+        /// <summary>Called with the root of each new clone (the host gives absent prefabs their scripts there, as Instantiate would).</summary>
+        public static System.Action<GameObject> instantiated;
 
         public static void Step(float deltaSeconds)
         {

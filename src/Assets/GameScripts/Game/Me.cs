@@ -138,6 +138,11 @@ namespace Fish
 					{
 						charm = chg.ud.charm;
 					}
+
+					if (chg.ud.conch != -1)
+					{
+						conch = chg.ud.conch;
+					}
 				}
 
 				if (chg.gd != null)

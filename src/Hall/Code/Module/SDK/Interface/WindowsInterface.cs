@@ -218,6 +218,13 @@ namespace Fish
             }
         }
 
+        //拉支付: 商品和订单放在 expandInfo, 结果由回调 sdkPay 返回
+        public override void payDiamond(string diamondId, string diamondCount, string diamondName, string diamondPrice, string appInfo, string prodOrderId, int typeExt, long userId)
+        {
+            var info = new JObject { { "prodId", diamondId }, { "prodCount", diamondCount }, { "prodName", diamondName }, { "prodPrice", diamondPrice }, { "appInfo", appInfo }, { "orderId", prodOrderId } };
+            GamePayEx(Global.fishGameId.ToString(), WindowSdkInfo.instance.authYId ?? "", userId.ToString(), info.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
         public override void UnInitSdk()
         {
             unInitSDK();
