@@ -24,7 +24,7 @@ namespace Fish
 
         void Start()
         {
-            Destroy(gameObject);
+            PopupMain();
         }
 
         void PopupMain()

@@ -26,6 +26,7 @@ namespace Fish
             HandlerActivity.Register();
             HandlerArtifact.Register();
             HandlerRewards.Register();
+            HandlerGifts.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id

@@ -13,6 +13,7 @@ namespace Fish
         void Start()
         {
             EventCenter.Listen(ThreeDayGiftConst.EVT_REFRESH_THREE_DAY_UI, OnShow3DayBtn);
+            ThreeDayGiftModel.inst.ReqActInfo();
             if (ThreeDayGiftModel.inst.canShow)
             {
                 Show();
