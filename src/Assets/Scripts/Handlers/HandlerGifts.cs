@@ -59,12 +59,12 @@ namespace Fish
                 MessageTip.Inst.Show(Config.Str(msg.reason ?? "string_lingqushibai"), 2);
                 return;
             }
+            SetGrowUp(msg.isUnlock, msg.gunUpReward, msg.growUpFundReward);
             var items = new System.Collections.Generic.List<MsgGiftItem>();
             foreach (var r in msg.rewardList)
-                items.Add(new MsgGiftItem(Handler.GetItemIdInClient(r.name.Replace("user:", "")), r.count));
+                items.Add(new MsgGiftItem(r.name == "user:diamond" ? 102 : r.name == "user:chip" ? 101 : Handler.GetItemIdInClient(r.name), r.count));
             if (items.Count > 0)
                 GameReward.Inst.ShowReward(items);
-            SetGrowUp(msg.isUnlock, msg.gunUpReward, msg.growUpFundReward);
         }
 
         static void SetGrowUp(int isUnlock, System.Collections.Generic.List<MsgGrowUpItemData> up, System.Collections.Generic.List<MsgGrowUpItemData> fund)
