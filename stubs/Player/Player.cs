@@ -2,7 +2,7 @@
 // scene SceneManager.LoadScene names (a Canvas with the scene's script and the tagged roots the scripts look up), gives
 // the absent prefabs their root scripts and buttons (data/prefabs.txt), runs frames and follows a play script.
 // Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast] [--http-port N]
-// Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
+// Play script lines (a path may end in #n: the n-th same-named object): wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -268,8 +268,18 @@ namespace StandIn
         /// <summary>Finds an active object by path ("Canvas/UIRoot/login/...") or by the end of its path or its name.</summary>
         public static GameObject Find(string path)
         {
+            int hash = path.LastIndexOf('#'); // path#n: the n-th (from 0) of the same-named objects, in screen order
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out var n))
+                return EngineLoop.Roots.SelectMany(r => InOrder(r.transform)).Where(g => g.activeInHierarchy)
+                    .Where(g => PathOf(g) == path.Substring(0, hash) || PathOf(g).EndsWith("/" + path.Substring(0, hash))).ElementAtOrDefault(n);
             var all = AllObjects().Where(g => g.activeInHierarchy).ToList();
             return all.FirstOrDefault(g => PathOf(g) == path) ?? all.FirstOrDefault(g => PathOf(g).EndsWith("/" + path));
+        }
+
+        static IEnumerable<GameObject> InOrder(Transform t)
+        {
+            yield return t.gameObject;
+            for (int i = 0; i < t.childCount; i++) foreach (var g in InOrder(t.GetChild(i))) yield return g;
         }
 
         static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
