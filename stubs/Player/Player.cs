@@ -129,7 +129,7 @@ namespace StandIn
         static void FitPrefabs()
         {
             foreach (var go in AllObjects().ToList())
-                if (go.isPlaceholder && prefabs.TryGetValue(go.name, out var lines)) Fit(go, lines);
+                if (go.isPlaceholder && Lines(go, go.name, out var lines)) Fit(go, lines);
         }
 
         // A blank prefab's clone gets its parts before its scripts wake, as the prefab file would give them
@@ -137,8 +137,12 @@ namespace StandIn
         static void FitClone(GameObject go)
         {
             var name = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
-            if (go.isPlaceholder && prefabs.TryGetValue(name, out var lines)) Fit(go, lines);
+            if (go.isPlaceholder && Lines(go, name, out var lines)) Fit(go, lines);
         }
+
+        // a prefab's lines: "bundle:name" ones where names clash between bundles (ui_artifact:main), else by name
+        static bool Lines(GameObject go, string name, out List<string[]> lines) =>
+            prefabs.TryGetValue(go.bundle + ":" + name, out lines) || prefabs.TryGetValue(name, out lines);
 
         static void Fit(GameObject go, List<string[]> lines)
         {

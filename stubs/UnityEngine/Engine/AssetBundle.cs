@@ -66,7 +66,7 @@ namespace UnityEngine
             else if (b.StartsWith("audio")) a = new AudioClip { name = name };
             else if (b.StartsWith("fnt") || b.StartsWith("font")) a = new Font { name = name };
             else if (b.StartsWith("video")) a = new Video.VideoClip { name = name };
-            else a = new GameObject(name, true) { isPlaceholder = true };
+            else a = new GameObject(name, true) { isPlaceholder = true, bundle = this.name };
             return assets[name] = a;
         }
         public AssetBundleRequest LoadAssetAsync(string name) => new AssetBundleRequest { asset = LoadAsset(name), done = true };

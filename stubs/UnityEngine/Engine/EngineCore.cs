@@ -261,7 +261,7 @@ namespace UnityEngine
         }
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name, true) { activeSelfFlag = src.activeSelf, tag = src.tag, layer = src.layer, isPlaceholder = src.isPlaceholder };
+            var go = new GameObject(src.name, true) { activeSelfFlag = src.activeSelf, tag = src.tag, layer = src.layer, isPlaceholder = src.isPlaceholder, bundle = src.bundle };
             map[src] = go;
             go.transform.CopyFrom(src.transform);
             map[src.transform] = go.transform;

@@ -11,6 +11,8 @@ namespace UnityEngine
         internal bool activeSelfFlag = true, dontDestroy, isAsset;
         /// <summary>A blank stand-in for missing art: missing children and built-in components are made on demand.</summary>
         public bool isPlaceholder;
+        /// <summary>The asset bundle a blank prefab (and its clones) came from.</summary>
+        public string bundle;
         public string tag = "Untagged";
         public int layer { get; set; }
 
