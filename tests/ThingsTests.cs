@@ -1,146 +1,190 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using Fish;
-using Path = System.IO.Path;
-using Player = StandIn.Player;
 using StandIn;
-using UnityEngine;
 using Xunit;
 
-// The player's things (issue 14): boots the program, connects to the stand-in server (tests/data/things.server) as
-// user 900001, VIP 2, with 100 diamonds, and opens each window where its lobby button does.
-public class ThingsFixture : IDisposable
+// The player's things (issue 14) from the program's start: the guest's login reaches the lobby (lobby_jobs.server) and
+// tests/data/things.server answers as VIP 2 with trading on, cannon 1000x and the artifacts; each job from its button.
+public class ThingsTests
 {
-    public readonly List<string> log = new List<string>();
-    public readonly StandInServer server;
+    static readonly string Things = Play.Example("lobby_jobs.server") + File.ReadAllText(Path.Combine(Play.Root, "tests", "data", "things.server"));
 
-    public ThingsFixture()
+    // Runs the steps from the lobby; rule = "cmd:action" answered by send instead (a refusal).
+    static Play Run(string steps, string rule = null, string send = null, string script = null)
     {
-        var root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "data", "prefabs.txt"))) root = Path.GetDirectoryName(root);
-        var data = Path.Combine(root, "data");
-        server = new StandInServer(Script.Load(Path.Combine(root, "tests/data/things.server")), 0, 8000, data);
-        server.Log = l => { lock (log) log.Add(l); };
-        server.Start();
-        Player.Boot(data, Path.Combine(Path.GetTempPath(), "fish-things-" + Guid.NewGuid().ToString("N")));
-        Player.Until("loginButtons", 60);
-        Me.userId = 900001;
-        Me.name = "me";
-        Me.vipLevel = 2;
-        Me.vipExp = 300;
-        Me.vipExpNext = 1000;
-        Me.level = 1;
-        Me.weaponId = 2136;
-        Bag.tradeStatus = 1;
-        HandlerPlayerProperty.inst.diamond = 100;
-        NetMonitor.Inst.Connect("127.0.0.1", server.Port);
-        Player.Until("socket", 0.5f);
-        EventCenter.Trigger("login_finish");
-        UnityEngine.SceneManagement.SceneManager.LoadScene("lobby");
-        Player.Until("lobby_mode", 30);
-        Player.Run(1);
+        var p = new Play(script ?? Things);
+        if (rule != null) p.server.script.on[rule] = Script.Parse("on x: send " + send).on["x"];
+        return p.Run("until btnQuickStart 90\nwait 1\n" + steps + "quit\n");
     }
 
-    public int Received(string what) { lock (log) return log.Count(l => l.Contains("recv") && l.Contains(what)); }
+    static string Dump(Play p, int n) // the n-th dump (from 0)
+    {
+        var parts = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
+        Assert.True(parts.Length > n + 1, p.Output);
+        var d = parts[n + 1];
+        int end = d.IndexOf("\n> ");
+        return end < 0 ? d : d.Substring(0, end);
+    }
 
-    public void Dispose() { server.Stop(); }
-}
+    const string Bag = "click lobby/btnPack\nuntil bag_item 10\n";
 
-[Collection("engine")]
-public class ThingsTests : IClassFixture<ThingsFixture>
-{
-    readonly ThingsFixture f;
-    public ThingsTests(ThingsFixture f) { this.f = f; }
-
-    static string Dump() => ScreenDump.Dump();
-
-    // frames in real time, so that the server's answers arrive
-    static void Wait() { for (int i = 0; i < 25; i++) { Player.Step(); System.Threading.Thread.Sleep(20); } }
-
-    // Job 51: the lobby's bag button lists the server's items in the bag window.
+    // Job 51: the bag lists the server's items; one lock is bought, the purple crystals sold, a laser given to 900002.
     [Fact]
-    public void BagWindowListsTheServersItems()
+    public void BagBuysSellsAndGives()
     {
-        var lobby = Player.Find("lobby")?.GetComponent<LobbyUI>();
-        Assert.True(lobby != null, "the lobby is not reached yet\n" + Dump());
-        lobby.OnBtnPack();
-        Assert.True(Player.Until("bag_item", 5), Dump());
-        Assert.Equal(Bag.itemArr.Count, Player.Find("bag").GetComponentsInChildren<BagItem>().Length);
-        UnityEngine.Object.Destroy(Player.Find("bag"));
-        Player.Run(0.2f);
+        using (var p = Run(Bag + "click bag/btnBuy\nuntil bag_buy 5\nclick bag_buy/btnOK\nwait 1\nclick bag_item#7\nclick bag/btnSell\n" +
+            "until bag_sell 5\nclick bag_sell/btnOK\nwait 1\ndump\nclick bag_item#6\nclick bag/btnGive\nuntil bag_send 5\n" +
+            "type bag_send/userId 900002\nwait 1\ntype bag_send/itemNum 1\nclick bag_send/btnConfirm\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Equal(11, System.Text.RegularExpressions.Regex.Matches(Dump(p, 0), "bag_item Button").Count); // the 2 purple ones sold
+            Assert.Contains("_num Text \"6\"", Dump(p, 0)); // 5 locks + 1
+            Assert.Contains("textGold Text \"52400\"", Dump(p, 0));
+            Assert.Contains("itemName Text \"激光炮\"", Dump(p, 1));
+            Assert.DoesNotContain("bag_send", Dump(p, 1)); // given: the window closes
+            Assert.True(p.Received("\"action\":\"buy\"") == 1 && p.Received("\"action\":\"recycle\"") == 1, p.Log);
+            Assert.Equal(1, p.Received("\"toUserId\":900002"));
+        }
     }
 
-    // The bag's rules: the server's list fills the model (give needs VIP 2 and trading on); a buy's chg sets the count.
-    [Fact]
-    public void BagModelFollowsTheServer()
-    {
-        NetSender.BagInfo();
-        Wait();
-        Assert.Equal(5, Bag.inst.GetItemInfoById(3101).count);
-        Assert.Contains("give", Bag.inst.GetItemInfoById(3106).actions);
-        NetSender.BagBuyItem(1, 13101);
-        Wait();
-        Assert.Equal(6, Bag.inst.GetItemInfoById(3101).count);
-        Assert.Equal(1, f.Received("item_fish"));
-    }
-
-    // A give to an ID the server refuses is refused: verify_call_back carries its code.
+    // Job 51: a give to an ID the server refuses shows "nobody" and offers no confirm.
     [Fact]
     public void GiveToARefusedIdIsRefused()
     {
-        var codes = new List<int>();
-        Action<object[]> cb = a => codes.Add((int)a[0]);
-        EventCenter.Listen("verify_call_back", cb);
-        var rule = f.server.script.on["game:verifyUserId"];
-        f.server.script.on["game:verifyUserId"] = Script.Parse("on x: send {\"cmd\":\"game\",\"result\":{\"action\":\"verifyUserId\",\"code\":1}}").on["x"];
-        NetSender.BagVerifyUserId(123);
-        Wait();
-        f.server.script.on["game:verifyUserId"] = rule;
-        NetSender.BagVerifyUserId(900002);
-        Wait();
-        EventCenter.Ignore("verify_call_back", cb);
-        Assert.Equal(new[] { 1, 0 }, codes);
+        using (var p = Run(Bag + "click bag_item#6\nclick bag/btnGive\nuntil bag_send 5\ntype bag_send/userId 123\nwait 1\ndump\n",
+            "game:verifyUserId", "{\"cmd\":\"game\",\"result\":{\"action\":\"verifyUserId\",\"code\":1}}"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("nobody", Dump(p, 0));
+            Assert.DoesNotContain("btnConfirm Button", Dump(p, 0));
+            Assert.Equal(1, p.Received("\"verifyUserId\":123"));
+            Assert.Equal(0, p.Received("\"present\""));
+        }
     }
 
-    // Job 54: a rename goes through and Me takes the name; a refused one leaves it.
+    // Job 52: the menu's mail entry lists the mail; it is read and its attachment claimed.
     [Fact]
-    public void RenameGoesThroughOrIsRefused()
+    public void MailReadAndAttachmentClaimed()
     {
-        NetSender.UserSetName("newname");
-        Wait();
-        Assert.Equal("newname", Me.name);
-        var rule = f.server.script.on["user:setName"];
-        f.server.script.on["user:setName"] = Script.Parse("on x: send {\"cmd\":\"user\",\"result\":{\"action\":\"setName\",\"code\":1,\"name\":\"\"}}").on["x"];
-        NetSender.UserSetName("");
-        Wait();
-        f.server.script.on["user:setName"] = rule;
-        Assert.Equal("newname", Me.name);
+        using (var p = Run("click lobby/btnMenu\nclick lobby/menu/btn3\nuntil mail_item 10\nclick mail_item\nwait 1\ndump\nclick mail/btnReceive\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("mailText Text \"　　购买60点券，获得60张点券\"", Dump(p, 0));
+            Assert.Contains("num Text \"1000\"", Dump(p, 0));
+            Assert.Contains("reward_5", Dump(p, 1));
+            Assert.True(p.Received("\"action\":\"read\"") > 0 && p.Received("\"action\":\"receive\"") == 1, p.Log);
+        }
     }
 
-    // Jobs 53, 55, 56: after login the VIP texts, shown wings and cannons come from the server; a wing is dressed.
+    // Job 53: the VIP window lists the 9 levels; VIP 2's detail shows the server's privileges.
     [Fact]
-    public void ConfigsArriveAfterLoginAndAWingIsDressed()
+    public void VipLevelsBrowsed()
     {
-        Assert.Equal(9, GameConfig.inst.vipConfig.Count);
-        Assert.Equal(new[] { 3901, 3902 }, Wing.inst.GetAllWingIds());
-        Assert.True(Wing.inst.InEffect(3901));
-        Assert.False(Wing.inst.InEffect(3902));
-        NetSender.SendDressWingMsg(13901);
-        Wait();
-        Assert.Equal(3901, Wing.inst.dressedWingId);
+        using (var p = Run("click lobby/btnVip\nuntil vip_cell 10\ndump\nclick vip_cell#1\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Equal(9, System.Text.RegularExpressions.Regex.Matches(Dump(p, 0), "vip_cell").Count);
+            Assert.Contains("slideVip Slider 0.3", Dump(p, 0)); // 300 of 1000
+            Assert.Contains("vipName Text \"VIP2特权\"", Dump(p, 1));
+            Assert.Contains("des1 Text \"赠送道具\"", Dump(p, 1));
+        }
     }
 
-    // Job 55: the unlocked cannons come from activeGunCrg; a change is answered with the new cannon.
+    const string Rename = "click lobby/btnHead\nuntil user_info 10\nclick user_info/btnChangeName\nuntil user_name 5\nwait 0.5\n";
+
+    // Job 54: the user info's rename: a random name from ct_user_name, then the typed one goes through.
     [Fact]
-    public void CannonsUnlockAndChange()
+    public void RenameGoesThrough()
     {
-        NetSender.WeaponUnclockHall();
-        Wait();
-        Assert.Equal(new[] { 1, 2 }, Weapon.inst._unLockList);
-        NetSender.ChangeWeapon(2);
-        Wait();
-        Assert.Equal(2, Weapon.inst.gunCrgId);
+        using (var p = Run(Rename + "click user_name/btnRandom\ndump\ntype user_name/userName NewName\nclick user_name/btnConfirm\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Matches("userName InputField \"(快乐的|勇敢的|幸运的|聪明的|安静的|热情的)", Dump(p, 0));
+            Assert.DoesNotContain("user_name", Dump(p, 1));
+            Assert.Contains("textName Text \"NewName\"", Dump(p, 1));
+            Assert.Equal(1, p.Received("\"name\":\"NewName\""));
+        }
+    }
+
+    // Job 54: a name over 14 (a Chinese character counts 2) is refused before it is sent.
+    [Fact]
+    public void LongNameIsRefused()
+    {
+        using (var p = Run(Rename + "type user_name/userName 名字太长了名字太长\nclick user_name/btnConfirm\nwait 0.5\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("textTips Text \"名字最多七个字\"", Dump(p, 0));
+            Assert.Equal(0, p.Received("\"setName\""));
+        }
+    }
+
+    // Job 55: cannon 1000x is forged into 1500x (the user info shows it), and cannon 2 is equipped.
+    [Fact]
+    public void CannonForgedAndChanged()
+    {
+        using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnForge\nwait 1\ndump\nclick forge/btnForge\nwait 3\n" +
+            "click equipment/btnChangeGun\nwait 1\nclick gun_item#1\nclick changeGun/btn\nwait 1\ndump\nclick equipment/btnClose\nclick lobby/btnHead\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("curWeapon Text \"1000\"", Dump(p, 0));
+            Assert.Contains("curForgeWeapon Text \"1500\"", Dump(p, 0));
+            Assert.Contains("btnText Text \"已装备\"", Dump(p, 1));
+            Assert.Contains("cannon_2", Dump(p, 1));
+            Assert.Contains("gunLevel Text \"1500炮\"", Dump(p, 2));
+            Assert.True(p.Received("\"wpForge\"") == 1 && p.Received("\"crgId\":2") == 1, p.Log);
+        }
+    }
+
+    // Job 55: below cannon 1000x the forge is refused with its tip.
+    [Fact]
+    public void ForgeRefusedBelow1000x()
+    {
+        using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnForge\nwait 0.5\ndump\n", script: Things.Replace("\"gunLevel\":2136", "\"gunLevel\":2105")))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("textTips Text \"升级到1000倍炮开启锻造\"", Dump(p, 0));
+            Assert.DoesNotContain("forge", Dump(p, 0).Replace("btnForge", ""));
+        }
+    }
+
+    // Job 56: the wing page lists the server's wings; the angel wing is dressed.
+    [Fact]
+    public void WingDressed()
+    {
+        using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnWing\nwait 1\ndump\nclick wing/btnEquip\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Dump(p, 0), "wing_item Button").Count);
+            Assert.Contains("wingDes Text \" ·自动锁定\\n ·狂暴加速\"", Dump(p, 0));
+            Assert.Contains("wearTip Text \"已装备\"", Dump(p, 1));
+            Assert.Equal(1, p.Received("\"wingID\":13901"));
+        }
+    }
+
+    // Job 57: the dock's artifact button opens the artifacts; the furnace is raised to level 2.
+    [Fact]
+    public void ArtifactUsed()
+    {
+        using (var p = Run("until bottom01 10\nclick dock_lobby/bottom01/btn\nuntil btnUse 10\nwait 1\ndump\nclick main/btnUse\nwait 0.5\nclick message_box/btnOk\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("title Text \"炼金炉Lv1\"", Dump(p, 0));
+            Assert.Contains("count Text \"3/2\"", Dump(p, 0));
+            Assert.Contains("title Text \"炼金炉Lv2\"", Dump(p, 1));
+            Assert.Contains("currDesc Text \"补齐至2万\"", Dump(p, 1));
+            Assert.Equal(1, p.Received("\"use_artifact\""));
+        }
+    }
+
+    // Job 57: an artifact not yet got cannot be used: its button stays off and nothing is sent.
+    [Fact]
+    public void ArtifactNotGotIsNotUsed()
+    {
+        using (var p = Run("until bottom01 10\nclick dock_lobby/bottom01/btn\nuntil btnUse 10\nwait 1\nclick main/item1\nwait 0.5\nclick main/btnUse\nwait 0.5\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("title Text \"聚宝盆\"", Dump(p, 0));
+            Assert.DoesNotContain("message_box", Dump(p, 0));
+            Assert.Equal(0, p.Received("\"use_artifact\""));
+        }
     }
 }

@@ -169,7 +169,7 @@ namespace StandIn
                 var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
                 var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
                 var ownerType = GameType(m[0]);
-                var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
+                var owner = target.GetComponents<Component>().Concat(go.GetComponentsInChildren<Component>(true)).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c)); // the button's own script first
                 var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
                 if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
                 target.GetComponent<Button>().onClick.AddListener(() =>
