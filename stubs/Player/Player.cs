@@ -263,10 +263,15 @@ namespace StandIn
             else if (w[0] == "type")
             {
                 string text = w.Length > 2 ? w[2] : "";
-                var tmp = go.GetComponent<TMPro.TMP_InputField>();
-                var field = go.GetComponent<InputField>();
+                // the field's own components only (GetComponent would add one to a blank object); a bare Text is the
+                // text component of an input field whose script reads the Text
+                var tmp = go.GetComponents<TMPro.TMP_InputField>().FirstOrDefault();
+                var field = go.GetComponents<InputField>().FirstOrDefault();
+                var label = go.GetComponents<Text>().FirstOrDefault();
                 if (tmp != null) { tmp.text = text; tmp.onEndEdit.Invoke(text); }
                 else if (field != null) { field.text = text; field.onEndEdit.Invoke(text); }
+                else if (label != null) label.text = text;
+                else { Console.WriteLine("no input field " + w[1]); return false; }
             }
             else { Console.WriteLine("unknown step " + w[0]); return false; }
             Step();
