@@ -4,7 +4,7 @@
 // TCP 127.0.0.1:N speaks the client's NetCoder framing (seed header, hex length, XOR, zlib, JSON). Script lines:
 //   on connect: send {...}                   on bind_user: send @user_info.json     on game:quick_start: after 2s send {...}
 //   after 3s: send {...}   (3 s after connect)   on game:leave: close   (closes the socket: the client gets socket_closed)
-//   http open/v4/user/ios/lbtoken: {"result":{"code":0,"userId":${userId},...}}
+//   http open/v4/user/ios/lbtoken: {"result":{"code":0,"userId":${userId},...}}   http fish3d/x: 503 {...} (that status)
 // "on" matches a request's cmd:action, then its cmd; "send" takes one JSON object, a JSON array of them, or @file
 // (relative to the script); ${path} is replaced from the request (JSON path, e.g. ${params.seatId}; for http, the query).
 // heart_beat is always answered with a "0000" frame. HTTP: scripted paths, fish3d/getconn (this server's tcp port),
@@ -226,8 +226,11 @@ namespace StandIn
                 string root = Path.GetFullPath(Www), f = Path.GetFullPath(Path.Combine(root, path));
                 if (f.StartsWith(root) && File.Exists(f)) file = f;
             }
+            int status = 200; // "http path: 503 {...}": the answer with that HTTP status (e.g. maintenance)
+            var st = json == null ? null : Regex.Match(json, @"^([1-5]\d\d) ");
+            if (st != null && st.Success) { status = int.Parse(st.Groups[1].Value); json = json.Substring(4); }
             byte[] data = json != null ? Encoding.UTF8.GetBytes(json) : file != null ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("not found");
-            c.Response.StatusCode = json != null || file != null ? 200 : 404;
+            c.Response.StatusCode = json != null || file != null ? status : 404;
             c.Response.ContentType = json != null ? "application/json" : "application/octet-stream";
             Log($"http {c.Request.HttpMethod} {c.Request.Url.PathAndQuery} -> {c.Response.StatusCode} {(json != null ? Short(json) : null) ?? (file != null ? data.Length + " bytes" : "")}");
             try
