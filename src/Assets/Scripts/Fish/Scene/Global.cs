@@ -93,6 +93,7 @@ namespace Fish
             Config.Reset();
             Setting.Init();
             Handler.RegisterAll();
+            _ = GuideManager.inst; // 新手引导在登录前建立: 它自己听 game_data
         }
 
         void Update()
