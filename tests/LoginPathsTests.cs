@@ -50,8 +50,7 @@ public class LoginPathsFixture : IDisposable
         Player.Step();
         foreach (var line in File.ReadAllLines(Path.Combine(dir, job + ".play")))
         {
-            if (line.StartsWith("until LobbyUI")) { Assert.True(Until(() => Me.userId > 0 && Sent("room_list") > 0), Log()); Player.Run(1); }
-            else if (line == "dump") dumps.Add(ScreenDump.Dump());
+            if (line == "dump") dumps.Add(ScreenDump.Dump());
             else if (line != "quit") Assert.True(Player.Do(line), line + "\n" + ScreenDump.Dump());
         }
     }
@@ -84,6 +83,7 @@ public class LoginPathsTests : IClassFixture<LoginPathsFixture>
         Assert.Equal(1, f.Http("checkpd?", "mobile=13800138000", "password=abc123"));
         Assert.Equal(1, f.Received("\"bind_user\",\"params\":{\"userId\":10002"));
         Assert.Equal(10002, Me.userId);
+        Assert.NotNull(Player.Find("dock_lobby"));
         Assert.Equal(13800138000L, Me.mobile);
     }
 
@@ -99,6 +99,7 @@ public class LoginPathsTests : IClassFixture<LoginPathsFixture>
         Assert.Equal(1, f.Http("ssvc?", "mobile=13900139000"));
         Assert.Equal(1, f.Http("csvc?", "mobile=13900139000", "vcode=123456"));
         Assert.Equal(10003, Me.userId);
+        Assert.NotNull(Player.Find("dock_lobby"));
     }
 
     // Job 7: a password without digits is refused; the new one is set with the code and then used to log in.
@@ -111,6 +112,7 @@ public class LoginPathsTests : IClassFixture<LoginPathsFixture>
         Assert.Equal(0, f.Http("password=abcdefg"));
         Assert.Equal(1, f.Http("checkpd?", "mobile=13700137000", "password=abc1234"));
         Assert.Equal(10004, Me.userId);
+        Assert.NotNull(Player.Find("dock_lobby"));
     }
 
     // Job 10: the socket drops; getUserInfo answers, the prompt's OK reconnects to the stored host/port and binds again.
@@ -123,6 +125,7 @@ public class LoginPathsTests : IClassFixture<LoginPathsFixture>
         Assert.Equal(2, f.Log().Split('\n').Count(l => l.Contains("] connect")));
         Assert.Equal(NetMonitor.serverPort, f.server.Port);
         Assert.True(NetMonitor.Inst.CheckState());
+        Assert.True(f.Until(() => Player.Find("dock_lobby") != null && Player.Find("message_box") == null));
     }
 
     // Job 10: maintenance: getUserInfo 503 gives -2; the notice's OK closes and goes back to login (no reconnect).
