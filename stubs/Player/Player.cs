@@ -67,6 +67,7 @@ namespace StandIn
         }
 
         public static Type GameType(string name) => game.GetType("Fish." + name) ?? game.GetType(name);
+        static Type EngineType(string name) => typeof(Button).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 
         static void BuildScene(string name)
         {
@@ -77,6 +78,7 @@ namespace StandIn
             canvas.AddComponent<Canvas>();
             foreach (var t in tagged) Child(canvas, t).tag = t;
             foreach (var o in others) Child(canvas, o);
+            Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
@@ -125,25 +127,51 @@ namespace StandIn
                 var first = lines[0];
                 var rootType = GameType(first[1]);
                 if (rootType == null || go.GetComponent(rootType) != null) continue;
-                foreach (var set in lines.Select(l => Apply(go, l)).ToList()) set?.Invoke();
+                // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
+                if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) continue;
+                Fit(go, lines);
             }
         }
 
-        // Adds a line's script, click or inactive state; returns the setting of its field values, done after all lines.
+        // The prefab's objects all exist before its scripts wake (a scroll view's Awake takes its first child as template);
+        // then each line's script, click, fill or inactive state; field values are set after all lines.
+        static void Fit(GameObject go, List<string[]> lines)
+        {
+            foreach (var l in lines)
+                if (l[0].Contains("/")) go.transform.Find(l[0].Substring(l[0].IndexOf('/') + 1));
+            foreach (var set in lines.Select(l => Apply(go, l)).ToList()) set?.Invoke();
+        }
+
         static Action Apply(GameObject go, string[] l)
         {
             var path = l[0].Substring(l[0].IndexOf('/') + 1);
             var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
             if (l[1] == "click")
             {
-                var m = l[2].Split('.');
+                var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
+                var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
                 var ownerType = GameType(m[0]);
                 var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
-                var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
                 if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
-                target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, null));
+                target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, args));
+            }
+            else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
+            {
+                var m = l[2].Split('.');
+                var owner = target.GetComponent(GameType(m[0]));
+                var f = owner?.GetType().GetField(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null) { Debug.LogError("Player: prefabs.txt: no field " + l[2]); return null; }
+                var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+                var items = l[3].Split(' ').Select(n => target.transform.Find(n).gameObject)
+                    .Select(c => et == typeof(GameObject) ? c : (object)c.GetComponent(et)).ToArray();
+                if (!f.FieldType.IsArray) { f.SetValue(owner, items[0]); return null; }
+                var arr = Array.CreateInstance(et, items.Length);
+                Array.Copy(items, arr, items.Length);
+                f.SetValue(owner, arr);
             }
             else if (l[1] == "inactive") target.SetActive(false);
+            else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
             else
             {
                 var c = AddScript(target, GameType(l[1]), 2);
@@ -175,7 +203,7 @@ namespace StandIn
             if (!go.isPlaceholder || !prefabs.TryGetValue(name, out var lines) || GameType(lines[0][1]) == null) return;
             bool active = go.activeSelf;
             go.SetActive(false);
-            foreach (var set in lines.Select(l => Apply(go, l)).ToList()) set?.Invoke();
+            Fit(go, lines);
             go.SetActive(active && !lines.Any(l => l[0] == name && l[1] == "inactive"));
         }
 
