@@ -77,6 +77,8 @@ namespace StandIn
             var canvas = new GameObject("Canvas") { isPlaceholder = true };
             canvas.AddComponent<Canvas>();
             foreach (var t in tagged) Child(canvas, t).tag = t;
+            AddScript(canvas.transform.Find("Popup").gameObject, GameType("UIPopup"), 0); // the popup roots' own scripts
+            AddScript(canvas.transform.Find("PopTop").gameObject, GameType("PopTop"), 0);
             foreach (var o in others) Child(canvas, o);
             Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
@@ -129,7 +131,11 @@ namespace StandIn
                 if (rootType == null || go.GetComponent(rootType) != null) continue;
                 // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
                 if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) continue;
+                // the prefab's objects and fields all exist before its scripts wake
+                bool active = go.activeSelf;
+                go.SetActive(false);
                 Fit(go, lines);
+                go.SetActive(active);
             }
         }
 
@@ -154,7 +160,10 @@ namespace StandIn
                 var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
                 var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
                 if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
-                target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, args));
+                target.GetComponent<Button>().onClick.AddListener(() =>
+                {   // as in Unity, an exception in a click handler is logged and the player goes on
+                    try { method.Invoke(owner, args); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                });
             }
             else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
             {
