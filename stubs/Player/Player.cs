@@ -116,8 +116,16 @@ namespace StandIn
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")) && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType)
                         && f.FieldType.Assembly == game && !f.FieldType.IsAbstract && f.GetValue(c) == null)
-                        f.SetValue(c, AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
+                        f.SetValue(c, Ancestor(go, f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
             return c;
+        }
+
+        // A part's reference to the script of the prefab it sits in (DailyTaskItem.dailyTask) is that script, not a new one.
+        static Component Ancestor(GameObject go, Type type)
+        {
+            for (var t = go.transform.parent; t != null; t = t.parent)
+                if (t.gameObject.GetComponent(type) is Component c) return c;
+            return null;
         }
 
         // The instantiated prefabs that have no file are blank: give them what prefabs.txt says.

@@ -25,7 +25,8 @@ namespace UnityEngine
     public class AsyncOperation
     {
         internal volatile bool done;
-        public bool isDone => done;
+        readonly int startFrame = Time.frameCount; // as in Unity, never done in the frame it starts
+        public bool isDone => done && Time.frameCount > startFrame;
         public float progress => done ? 1 : 0;
     }
 
