@@ -245,7 +245,11 @@ namespace StandIn
 
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds && !EngineLoop.quitRequested; t += Frame) Step();
+            for (float t = 0; t < seconds && !EngineLoop.quitRequested; t += Frame)
+            {
+                Step();
+                if (!realTime) Thread.Sleep(2); // lets the HTTP and socket threads answer, as Until does
+            }
         }
 
         public static bool Until(string text, float timeout)
