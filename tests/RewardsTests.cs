@@ -23,10 +23,10 @@ public class RewardsFixture : IDisposable
         var root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "data", "prefabs.txt"))) root = Path.GetDirectoryName(root);
         var examples = Path.Combine(root, "stubs/Player/examples");
-        server = new StandInServer(Script.Load(Path.Combine(examples, "rewards.server")), 0, 8000, Path.Combine(root, "data"));
+        server = new StandInServer(Script.Load(Path.Combine(examples, "rewards.server")), 0, 0, Path.Combine(root, "data"));
         server.Log = l => { lock (log) log.Add(l); };
         server.Start();
-        Player.Boot(Path.Combine(root, "data"), Path.Combine(Path.GetTempPath(), "fish-rewards-" + Guid.NewGuid().ToString("N")));
+        Player.Boot(Path.Combine(root, "data"), Path.Combine(Path.GetTempPath(), "fish-rewards-" + Guid.NewGuid().ToString("N")), server.HttpPort);
         reached = Player.Until("benefit_lobby", 90);
         Player.Run(1); // the menu list and the dock icons
     }
