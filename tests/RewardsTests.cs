@@ -118,3 +118,44 @@ public class RewardsTests : IClassFixture<RewardsFixture>
         Assert.Equal(1, f.Received("fish_benefits", "\"get\""));
     }
 }
+
+// The rewards jobs in the table: the relief's message box goes fishing (quick start -> table_info -> scene game).
+public class RewardsGameFixture : RewardsFixture
+{
+    public readonly bool inGame;
+
+    public RewardsGameFixture()
+    {
+        Player.Run(1.5f); // the relief's countdown
+        Player.Do("click benefit_lobby");
+        Player.Until("message_box", 5);
+        Player.Run(0.5f);
+        Player.Do("click message_box/btnOk");
+        inGame = Player.Until("player_property", 30);
+    }
+}
+
+[Collection("engine")]
+public class RewardsGameTests : IClassFixture<RewardsGameFixture>
+{
+    readonly RewardsGameFixture f;
+    public RewardsGameTests(RewardsGameFixture f) { this.f = f; Assert.True(f.inGame, ScreenDump.Dump()); }
+
+    // Job 62: the gift pushed on entering the table shows its entry; the window claims it once, then the entry counts down.
+    [Fact]
+    public void OnlineGiftClaimThenCountdown()
+    {
+        Assert.True(Player.Until("online_gift_entry", 10), ScreenDump.Dump());
+        Player.Run(0.5f);
+        Player.Do("click online_gift_entry/ClickButton");
+        Assert.True(Player.Until("x1000", 5), ScreenDump.Dump());
+        Player.Do("click online_gift/GetButton");
+        Assert.True(Player.Until("x2000", 5), ScreenDump.Dump());
+        Player.Do("click reward_5/btnClose");
+        Player.Do("click online_gift/GetButton");
+        Player.Run(1);
+        Assert.Equal(1, f.Received("new_user_get_online_gift_reward"));
+        Assert.Null(Player.Find("online_gift/GetButton"));
+        Assert.Contains("Countdown Text \"60:00\"", ScreenDump.Dump());
+    }
+}
