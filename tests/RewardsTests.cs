@@ -159,3 +159,26 @@ public class RewardsGameTests : IClassFixture<RewardsGameFixture>
         Assert.Contains("Countdown Text \"60:00\"", ScreenDump.Dump());
     }
 }
+
+// The achievement tests share the table (a separate class: tests of one class run in any order).
+[Collection("engine")]
+public class RewardsAchievementTests : IClassFixture<RewardsGameFixture>
+{
+    readonly RewardsGameFixture f;
+    public RewardsAchievementTests(RewardsGameFixture f) { this.f = f; Assert.True(f.inGame, ScreenDump.Dump()); }
+
+    // Job 58: the dock's achievement button (achievement_open) opens the categories and tasks; a reward is claimed once.
+    [Fact]
+    public void AchievementOpensAndARewardIsClaimedOnce()
+    {
+        Assert.True(Player.Until("btnAchievement", 10), ScreenDump.Dump());
+        Player.Run(0.5f);
+        Player.Do("click btnAchievement/Button");
+        Assert.True(Player.Until("ach_catch_1000", 10), ScreenDump.Dump());
+        Assert.Contains("textProcess Text \"30/100\"", ScreenDump.Dump());
+        Player.Do("click detailScrollView/orignal/btn");
+        Player.Do("click detailScrollView/orignal/btn");
+        Assert.True(Player.Until("achievePro Text \"40/1000\"", 10), ScreenDump.Dump());
+        Assert.Equal(1, f.Received("get_achievement_reward"));
+    }
+}
