@@ -194,7 +194,7 @@ namespace StandIn
             else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
             else
             {
-                var c = AddScript(target, GameType(l[1]), 2);
+                var c = AddScript(target, GameType(l[1]), 1); // deeper scripts are listed (a blank child would shift a list's items)
                 if (l.Length < 3) return null;
                 return () =>
                 {
@@ -259,11 +259,7 @@ namespace StandIn
 
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds && !EngineLoop.quitRequested; t += Frame)
-            {
-                Step();
-                if (!realTime) Thread.Sleep(2); // lets the HTTP and socket threads answer, as Until does
-            }
+            for (float t = 0; t < seconds && !EngineLoop.quitRequested; t += Frame) { Step(); if (!realTime) Thread.Sleep(2); }
         }
 
         public static bool Until(string text, float timeout)
