@@ -16,8 +16,87 @@ namespace Fish
             NetCenter.Listen("game_notify_monopoly_info", obj => EventCenter.Trigger("evt_monopoly_info", obj));
             NetCenter.Listen("game_monopoly_map", obj => EventCenter.Trigger("evt_monopoly_map", obj));
             NetCenter.Listen("game_monopoly_move", obj => EventCenter.Trigger("evt_monopoly_spin_end", obj));
-            NetCenter.Listen("game_get_pinball_path", obj => EventCenter.Trigger("evt_ballinko_start", obj));
-            NetCenter.Listen("game_get_pinball_v1_path", obj => EventCenter.Trigger("evt_ballinko_start", obj));
+            NetCenter.Listen("game_get_pinball_info", OnBallinkoInfo);
+            NetCenter.Listen("game_get_pinball_path", OnBallinkoPath);
+            NetCenter.Listen("game_get_pinball_v1_path", OnBallinkoProPath);
+            NetCenter.Listen("game_pinball_v1_buy_result", OnBallinkoProBuy);
+            NetCenter.Listen("game_pinball_v1_refresh_nofree_game", obj => { SetBallinkoPro((MsgBallinkoProInfo)obj); EventCenter.Trigger("evt_ballinko_show_nofree"); });
+        }
+
+        // 弹珠: 服务器给球数, 奖池格子, 投球路径; 视图读 Ballinko.inst
+        static void OnBallinkoInfo(object obj)
+        {
+            var msg = (MsgBallinkoInfo)obj;
+            var b = Ballinko.inst;
+            b.ballinkoType = Ballinko.BallinkoType.Normal;
+            b.ballNum = msg.ballNum;
+            b.chipNum = msg.chipNum;
+            b.buckets = msg.bucketPool;
+            b.gameType = msg.gameType;
+            b.proPrice = msg.price;
+            b.proProductId = msg.product_id;
+            if (msg.ballNum > 0)
+                EventCenter.Trigger("evt_ballinko_show", "Normal");
+        }
+
+        static void OnBallinkoPath(object obj)
+        {
+            var msg = (MsgBallinkoReward)obj;
+            if (msg.code != 0)
+                return;
+            var b = Ballinko.inst;
+            b.beginBucket = msg.startPos;
+            b.endBucket = msg.endPos;
+            b.ballNum = msg.ballNum;
+            b.rewardChip = msg.chipNum;
+            b.chipNum = msg.totalChip;
+            EventCenter.Trigger("evt_ballinko_start", msg);
+        }
+
+        public static void SetBallinkoPro(MsgBallinkoProInfo msg)
+        {
+            var b = Ballinko.inst;
+            b.ballinkoType = Ballinko.BallinkoType.Pro;
+            b.ballNumPro = msg.ballNum;
+            b.chipNumPro = msg.chipNum;
+            b.bucketsPro = msg.bucketPool;
+            b.gameTypePro = msg.gameType;
+            b.ballAHit = msg.ballAHit; b.ballBHit = msg.ballBHit; b.ballCHit = msg.ballCHit;
+            b.ballAMaxHit = msg.ballAMaxHit; b.ballBMaxHit = msg.ballBMaxHit; b.ballCMaxHit = msg.ballCMaxHit;
+            b.rewardA = msg.rewardA; b.rewardB = msg.rewardB; b.rewardC = msg.rewardC;
+            b.proPrice = msg.price;
+            b.proProductId = msg.product_id;
+            b.remain_buy_count = msg.remain_buy_count;
+        }
+
+        static void OnBallinkoProPath(object obj)
+        {
+            var msg = (MsgBallinkoProReward)obj;
+            if (msg.code != 0)
+                return;
+            var b = Ballinko.inst;
+            b.beginBucketPro = msg.startPos;
+            b.endBucketPro = msg.endPos;
+            b.ballNumPro = msg.ballNum;
+            b.rewardChipPro = msg.chipNum;
+            b.chipNumPro = msg.totalChip;
+            b.itemListA = msg.rewardA;
+            b.itemListB = msg.rewardB;
+            b.isRewardA = msg.rewardA != null && msg.rewardA.Count > 0;
+            b.isRewardB = msg.rewardB != null && msg.rewardB.Count > 0;
+            b.ballCPath = msg.ballCPath;
+            b.ballCReward = msg.ballCReward;
+            b.ballCStart = msg.ballCStart;
+            b.ballCEnd = msg.ballCEnd;
+            EventCenter.Trigger("evt_ballinko_start", msg);
+        }
+
+        static void OnBallinkoProBuy(object obj)
+        {
+            var msg = (MsgBallinkoProBuyResult)obj;
+            Ballinko.inst.ballNumPro = msg.remain_count;
+            Ballinko.inst.remain_buy_count = msg.remain_buy_count;
+            EventCenter.Trigger("evt_ballinko_buy_result");
         }
 
         static void OnGoldPigStart(object obj)

@@ -76,6 +76,7 @@ namespace Fish
         static void OnBallinkoProInfo(object obj)
         {
             var msg = (MsgBallinkoProInfo)obj;
+            HandlerActivity.SetBallinkoPro(msg);
             if (Global.currentScene != SceneLobby.SCENE_LOBBY || msg.isReconnect)
                 return;
             if (msg.ballNum > 0)
