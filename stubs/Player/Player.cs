@@ -150,8 +150,8 @@ namespace StandIn
 
         static void Fit(GameObject go, List<string[]> lines)
         {
-            var rootType = GameType(lines[0][1]);
-            if (rootType == null || go.GetComponent(rootType) != null) return;
+            var rootType = GameType(lines[0][1]) ?? EngineType(lines[0][1]); // a prefab of engine parts only: its root's component
+            if (rootType == null || go.GetComponents<Component>().Any(rootType.IsInstanceOfType)) return;
             // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
             if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) return;
             // the prefab's objects and fields all exist before its scripts wake (a scroll view's Awake takes its first child)

@@ -14,13 +14,34 @@ namespace Fish
             NetCenter.Listen("shenniu_boss_update", OnShenniu);
             NetCenter.Listen("game_weapon_privilege", obj => EventCenter.Trigger("weapon_privilege", obj));
             NetCenter.Listen("game_notify_monopoly_info", obj => EventCenter.Trigger("evt_monopoly_info", obj));
-            NetCenter.Listen("game_monopoly_map", obj => EventCenter.Trigger("evt_monopoly_map", obj));
+            NetCenter.Listen("game_monopoly_map", OnMonopolyMap);
             NetCenter.Listen("game_monopoly_move", obj => EventCenter.Trigger("evt_monopoly_spin_end", obj));
             NetCenter.Listen("game_get_pinball_info", OnBallinkoInfo);
             NetCenter.Listen("game_get_pinball_path", OnBallinkoPath);
             NetCenter.Listen("game_get_pinball_v1_path", OnBallinkoProPath);
             NetCenter.Listen("game_pinball_v1_buy_result", OnBallinkoProBuy);
             NetCenter.Listen("game_pinball_v1_refresh_nofree_game", obj => { SetBallinkoPro((MsgBallinkoProInfo)obj); EventCenter.Trigger("evt_ballinko_show_nofree"); });
+        }
+
+        // 大富翁: 地图(关卡, 指针/奖励/传送格, 终点, 棋子位置)存入 MonopolyData 再通知视图
+        static void OnMonopolyMap(object obj)
+        {
+            var msg = (MsgMonopolyMap)obj;
+            if (msg.code == 0)
+            {
+                MonopolyData.missionId = msg.mission_id;
+                MonopolyData.pointers = msg.pointers;
+                MonopolyData.rewards = msg.rewards;
+                MonopolyData.finalPos = msg.fianlIndex;
+                MonopolyData.transfers = msg.transfers;
+                MonopolyData.chessIndex = msg.pos;
+                MonopolyData.spin_num = msg.lottery_count;
+                MonopolyData.finalRewards = msg.finalRewards;
+                MonopolyData.mission_rewards = msg.missionRewards;
+                MonopolyData.addition = msg.addition;
+                MonopolyData.activityLeftSecond = msg.activityLeftSeconds;
+            }
+            EventCenter.Trigger("evt_monopoly_map", msg);
         }
 
         // 弹珠: 服务器给球数, 奖池格子, 投球路径; 视图读 Ballinko.inst
