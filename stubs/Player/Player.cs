@@ -230,7 +230,9 @@ namespace StandIn
             if (f == null || !f.FieldType.IsArray) { Debug.LogError("Player: prefabs.txt: no array " + string.Join(".", m)); return; }
             var et = f.FieldType.GetElementType();
             var arr = Array.CreateInstance(et, n);
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < n && et == typeof(Sprite); i++) // the sprites the prefab file refers to: blank ones
+                arr.SetValue(Sprite.Create(new Texture2D(1, 1) { name = m[1] + i }, new Rect(0, 0, 1, 1), Vector2.zero), i);
+            for (int i = 0; i < n && et != typeof(Sprite); i++)
             {
                 var child = target.transform.Find(m[1] + i).gameObject;
                 arr.SetValue(et == typeof(GameObject) ? child : (object)(child.GetComponent(et) ?? AddScript(child, et, 1)), i);

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Fish
 {
     // 活动与Boss: 金猪, 财神, 神牛, 大富翁, 弹珠
@@ -16,6 +18,8 @@ namespace Fish
             NetCenter.Listen("game_notify_monopoly_info", obj => EventCenter.Trigger("evt_monopoly_info", obj));
             NetCenter.Listen("game_monopoly_map", OnMonopolyMap);
             NetCenter.Listen("game_monopoly_move", obj => EventCenter.Trigger("evt_monopoly_spin_end", obj));
+            NetCenter.Listen("game_get_pirate_mission", OnCorsairMap);
+            NetCenter.Listen("game_pirate_move", OnCorsairMove);
             NetCenter.Listen("game_get_pinball_info", OnBallinkoInfo);
             NetCenter.Listen("game_get_pinball_path", OnBallinkoPath);
             NetCenter.Listen("game_get_pinball_v1_path", OnBallinkoProPath);
@@ -42,6 +46,54 @@ namespace Fish
                 MonopolyData.activityLeftSecond = msg.activityLeftSeconds;
             }
             EventCenter.Trigger("evt_monopoly_map", msg);
+        }
+
+        // 海盗宝藏: 35 格地图, 船的位置, 各关奖金; 移动给下一格, 方向和奖励
+        static void OnCorsairMap(object obj)
+        {
+            var msg = (MsgCorsairMap)obj;
+            var d = GameCorsairData.inst;
+            d.mission = msg.mission;
+            d.level = msg.level;
+            d.pos = msg.pos;
+            d.score = msg.score;
+            d.totalGain = msg.totalGain;
+            d.leftSeconds = msg.leftSeconds;
+            d.levelGains = msg.levelGains;
+            d.map = msg.nodes;
+            d.isOver = msg.isOver;
+            d.totalBlood = msg.totalBlood;
+            d.leftBlood = msg.totalBlood - msg.hurt;
+            d.startTs = msg.startTs;
+            d.huntingLeftSeconds = msg.huntingLeftSeconds;
+            d.hitTimes = msg.hitTimes;
+            d.type = msg.type;
+            d.round = msg.round;
+            d.pirateRewardItems = msg.pirateItems;
+            EventCenter.Trigger("corsair_update_map");
+        }
+
+        static void OnCorsairMove(object obj)
+        {
+            var msg = (MsgCorsairMove)obj;
+            if (msg.code != 0)
+                return;
+            var d = GameCorsairData.inst;
+            d.prePos = d.pos;
+            d.pos = d.nextPos = msg.nextPos;
+            d.moveType = msg.moveType;
+            d.dir = new Vector2(msg.dirX, msg.dirY);
+            d.rewardItems = msg.items;
+            if (msg.isPirate)
+            {
+                d.isOver = msg.isOver;
+                d.totalBlood = msg.totalBlood;
+                d.leftBlood = msg.totalBlood - msg.hurt;
+                d.startTs = msg.startTs;
+                d.huntingLeftSeconds = msg.leftSeconds;
+                d.pirateRewardItems = msg.pirateItems;
+            }
+            EventCenter.Trigger("corsair_move");
         }
 
         // 弹珠: 服务器给球数, 奖池格子, 投球路径; 视图读 Ballinko.inst
