@@ -52,6 +52,74 @@ public class ActivitiesTests
         }
     }
 
+    // Job 75: the lobby's Monopoly button opens the board of level 1 (the server's map, one dice); the roll goes to the
+    // server, whose 3 moves the token 1 -> 4 onto a reward cell paying 20,000; with no dice left the next roll is refused.
+    [Fact]
+    public void MonopolyRollMovesTheTokenAndPaysThenNoDiceRefused()
+    {
+        using (var p = Run("monopoly.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnMonopoly\nwait 2\ndump\nclick monopoly/board/button\nuntil monopoly_reward 10\n" +
+            "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("itemText Text \"剩余次数：1\"", After(p.Output, 1));
+            Assert.Contains("pointer_12", After(p.Output, 1));
+            Assert.Contains("goldText Text \"20,000\"", After(p.Output, 2));
+            Assert.Contains("monopoly_less_item", After(p.Output, 3));
+            Assert.Equal(1, p.Received("monopoly_move"));
+        }
+    }
+
+    // Job 76: the lobby's Corsair button opens the treasure map (the server's cells); a move spins the compass, sails to
+    // cell 1 and pays its 5,000 gold; with no compass left the next move is refused.
+    [Fact]
+    public void CorsairMoveSailsAndPaysThenNoCompassRefused()
+    {
+        using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnCorsair\nwait 2\ndump\nclick main/moveBtn\nuntil corsair_reward 10\n" +
+            "dump\nclick corsair_reward/btnClose\nclick main/moveBtn\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("gold_small", After(p.Output, 1));
+            Assert.Contains("counterText Text \"1\"", After(p.Output, 1));
+            Assert.Contains("item1 Image sprite=haidao_coin Text \"x5,000\"", After(p.Output, 2));
+            Assert.Contains("corsair_message_lessitem", After(p.Output, 3));
+            Assert.Equal(1, p.Received("pirate_move"));
+        }
+    }
+
+    // Job 78: the lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
+    // shark); a torpedo hit goes to the server, whose answer shows the damage, lowers the shark's hp and pays 30000;
+    // with no torpedo left the next hit is refused (the torpedo window opens instead).
+    [Fact]
+    public void HuntSharkTorpedoHitsThenNoTorpedoRefused()
+    {
+        using (var p = Run("hunt_shark.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnHuntShark\nuntil tab1 20\nwait 1\ndump\n" +
+            "click tab1/btnAttack1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            var before = After(p.Output, 1);
+            Assert.Contains("torpedo Text \"1\"", before);
+            Assert.Contains("progress Text \"1000000/1000000\"", before);
+            var after = After(p.Output, 2);
+            Assert.Contains("txtDamage Text \"120000\"", after);
+            Assert.Contains("progress Text \"880000/1000000\"", after);
+            Assert.Contains("num Text \"30000\"", after);
+            Assert.Contains("get_torpedo", after);
+            Assert.Equal(1, p.Received("hitNian"));
+        }
+    }
+
+    // Monopoly's board rule: cells run in a serpentine of 10 columns from the bottom row; cell 0 is the start pad.
+    [Fact]
+    public void MonopolyCellsRunInASerpentine()
+    {
+        var map = (MonopolyMap)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MonopolyMap));
+        Assert.Equal(new UnityEngine.Vector2(-472.5f, -262.5f), map.GetPt(1));
+        Assert.Equal(new UnityEngine.Vector2(472.5f, -262.5f), map.GetPt(10));
+        Assert.Equal(new UnityEngine.Vector2(472.5f, -157.5f), map.GetPt(11)); // row 2 runs back
+        Assert.Equal(new UnityEngine.Vector2(-472.5f, -157.5f), map.GetPt(20));
+        Assert.Equal(new UnityEngine.Vector2(-577.5f, -262.5f), map.GetPt(0));
+    }
+
     // Ballinko's path rule: the server's replay bytes give the ball's positions (shorts /10) and its collisions.
     [Fact]
     public void BallTrackReadsTheReplay()

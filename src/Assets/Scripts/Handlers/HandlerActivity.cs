@@ -18,6 +18,8 @@ namespace Fish
             NetCenter.Listen("game_notify_monopoly_info", obj => EventCenter.Trigger("evt_monopoly_info", obj));
             NetCenter.Listen("game_monopoly_map", OnMonopolyMap);
             NetCenter.Listen("game_monopoly_move", obj => EventCenter.Trigger("evt_monopoly_spin_end", obj));
+            NetCenter.Listen("game_enterCNYDefend", OnHuntShark);
+            NetCenter.Listen("game_hitNian", OnHuntSharkHit);
             NetCenter.Listen("game_get_pirate_mission", OnCorsairMap);
             NetCenter.Listen("game_pirate_move", OnCorsairMove);
             NetCenter.Listen("game_get_pinball_info", OnBallinkoInfo);
@@ -46,6 +48,37 @@ namespace Fish
                 MonopolyData.activityLeftSecond = msg.activityLeftSeconds;
             }
             EventCenter.Trigger("evt_monopoly_map", msg);
+        }
+
+        // 狩猎大白鲨: 鱼雷(大爆竹)数量和鲨鱼血量; 命中后播放受击并发奖
+        static void OnHuntShark(object obj)
+        {
+            var msg = (MsgNewYearBattle)obj;
+            var a = ActivityHuntShark.inst;
+            a.torpedo = msg.big_firecrackers;
+            a.can_get_bfirecracker = msg.can_get_bfirecracker;
+            a.fullHp = msg.nian_full_hp;
+            a.currHp = msg.nian_hp;
+            a.isReceived = msg.isReceived != 0;
+            a.vipPrivilege = msg.vipPrivilege;
+            a.fishDrop = msg.fishDrop;
+            EventCenter.Trigger("update_new_year_data");
+        }
+
+        static void OnHuntSharkHit(object obj)
+        {
+            var msg = (MsgNewYearHitNian)obj;
+            if (msg.reason != 0)
+            {
+                EventCenter.Trigger("evt_activity_unlock");
+                return;
+            }
+            var a = ActivityHuntShark.inst;
+            a.torpedo = msg.big_firecrackers;
+            a.fullHp = msg.nian_full_hp;
+            a.currHp = msg.nian_hp;
+            EventCenter.Trigger("run_beast_action", msg.rwx, -msg.damage, msg.artifactAddition);
+            EventCenter.Trigger("update_new_year_data");
         }
 
         // 海盗宝藏: 35 格地图, 船的位置, 各关奖金; 移动给下一格, 方向和奖励
