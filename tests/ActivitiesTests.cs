@@ -108,6 +108,17 @@ public class ActivitiesTests
         }
     }
 
+    // Job 77 (its start): in the table the server's pig event start shows the pig coming with this room's prize pool.
+    [Fact]
+    public void GoldenPigEventStartsInTheTableWithTheRoomsPool()
+    {
+        using (var p = Run("golden_pig.server", "until btnQuickStart 90\nclick lobby/btnQuickStart\nuntil pig_coming 40\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("textPool Text \"1,200,000\"", After(p.Output, 1));
+        }
+    }
+
     // Monopoly's board rule: cells run in a serpentine of 10 columns from the bottom row; cell 0 is the start pad.
     [Fact]
     public void MonopolyCellsRunInASerpentine()
