@@ -87,6 +87,7 @@ namespace StandIn
             foreach (var o in others) Child(canvas, o);
             Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
+            if (name == "game" || name == "guide") canvas.GetComponent<Canvas>().worldCamera = GameObject.Find("Camera_Main").AddComponent<Camera>(); // the canvas's camera
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
             // the scene file's own objects: prefabs.txt lines "@scene/<root object>/<path>..." (e.g. @game/Root3D/game_view)

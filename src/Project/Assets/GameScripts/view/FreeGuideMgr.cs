@@ -53,7 +53,7 @@ namespace Fish
 
         private void OnEventPlayerFire(object[] arr)
         {
-            if (!isFreeGuide || arr.Length == 0 || Convert.ToInt64(arr[0]) != Me.userId)
+            if (!isFreeGuide || Game.isSingleMode || arr.Length == 0 || Convert.ToInt64(arr[0]) != Me.userId)
             {
                 return;
             }
