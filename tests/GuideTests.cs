@@ -1,0 +1,44 @@
+using Xunit;
+
+// Jobs 41 and 42 from the program's start (stubs/Player/examples/guide.server, guide.play).
+[Collection("engine")]
+public class GuideTests
+{
+    static string After(string output, string step) => output.Substring(output.IndexOf("> " + step));
+
+    // Job 41: a new player goes from the lobby to scene guide: fire, lock and freeze lessons (ct_guide), then a real room.
+    [Fact]
+    public void NewPlayerTutorialLeadsToARealRoom()
+    {
+        using (var p = new Play(Play.Example("guide.server")).Run(Play.Example("guide.play").Replace("until ui_yindao_kaipao_tishi", "until player_property 60\nuntil Text_Gold")))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("text Text \"欢迎来到捕鱼世界", After(p.Output, "dump"));
+            Assert.Contains("maskImage Image fill=", After(p.Output, "until 恭喜")); // the lock and freeze skills ran
+            Assert.Contains("e_ui_bingdong", After(p.Output, "until 恭喜"));
+            Assert.Equal(4, p.Received("commit_user_guide_mission"));
+            Assert.Equal(1, p.Received("new_user_guide_finish"));
+            Assert.Equal(1, p.Received("quick_start"));
+            Assert.Contains("scene_game", After(p.Output, "until player_property"));
+        }
+    }
+
+    // Job 42: in room 1 the fire hint shows and goes after the first shot, which unlocks the auto-fire dock with a fly-in.
+    [Fact]
+    public void FireHintGoesAfterTheFirstShotWhichUnlocksAutoFire()
+    {
+        var script = Play.Example("guide.server").Replace("\"exp\":0,", "\"exp\":120,");
+        using (var p = new Play(script).Run("until btnQuickStart 90\nwait 4\nclick lobby_mode_new/room1\nuntil ui_yindao_kaipao_tishi 60\ndump\ntouch 640 500 touch\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            var before = After(p.Output, "dump");
+            var after = After(p.Output, "wait 1");
+            Assert.Contains("ui_yindao_click", before);
+            Assert.DoesNotContain("skill_auto", before);
+            Assert.DoesNotContain("ui_yindao", after);
+            Assert.Contains("ui_unlock_zidong00", after);
+            Assert.Contains("free_guide_mask", after);
+            Assert.True(p.Received("fire_verify") > 0, p.Log);
+        }
+    }
+}
