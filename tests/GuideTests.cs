@@ -1,10 +1,13 @@
+using System;
+using System.Linq;
 using Xunit;
 
 // Jobs 41 and 42 from the program's start (stubs/Player/examples/guide.server, guide.play).
 [Collection("engine")]
 public class GuideTests
 {
-    static string After(string output, string step) => output.Substring(output.IndexOf("> " + step));
+    // the screens the play script's dump steps printed, in order
+    static string[] Dumps(string output) => output.Split(new[] { "\n> " }, StringSplitOptions.None).Where(s => s.StartsWith("dump")).ToArray();
 
     // Job 41: a new player goes from the lobby to scene guide: fire, lock and freeze lessons (ct_guide), then a real room.
     [Fact]
@@ -13,13 +16,16 @@ public class GuideTests
         using (var p = new Play(Play.Example("guide.server")).Run(Play.Example("guide.play").Replace("until ui_yindao_kaipao_tishi", "until player_property 60\nuntil Text_Gold")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("text Text \"欢迎来到捕鱼世界", After(p.Output, "dump"));
-            Assert.Contains("maskImage Image fill=", After(p.Output, "until 恭喜")); // the lock and freeze skills ran
-            Assert.Contains("e_ui_bingdong", After(p.Output, "until 恭喜"));
-            Assert.Equal(4, p.Received("commit_user_guide_mission"));
+            var dumps = Dumps(p.Output);
+            Assert.Contains("text Text \"欢迎来到捕鱼世界", dumps[0]);
+            var end = dumps[1];
+            Assert.Contains("恭喜你学会了捕鱼", end);
+            Assert.Contains("maskImage Image fill=", end); // the lock and freeze skills ran
+            Assert.Contains("e_ui_bingdong", end);
+            Assert.Equal(5, p.Received("commit_user_guide_mission")); // steps 20001..20040
             Assert.Equal(1, p.Received("new_user_guide_finish"));
             Assert.Equal(1, p.Received("quick_start"));
-            Assert.Contains("scene_game", After(p.Output, "until player_property"));
+            Assert.Contains("scene_game", dumps[2]);
         }
     }
 
@@ -31,8 +37,8 @@ public class GuideTests
         using (var p = new Play(script).Run("until btnQuickStart 90\nwait 4\nclick lobby_mode_new/room1\nuntil ui_yindao_kaipao_tishi 60\ndump\ntouch 640 500 touch\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            var before = After(p.Output, "dump");
-            var after = After(p.Output, "wait 1");
+            var before = Dumps(p.Output)[0];
+            var after = Dumps(p.Output)[1];
             Assert.Contains("ui_yindao_click", before);
             Assert.DoesNotContain("skill_auto", before);
             Assert.DoesNotContain("ui_yindao", after);
