@@ -63,7 +63,7 @@ public class LoginTests : IClassFixture<LoginFixture>
     {
         Assert.True(f.reached);
         int beats = f.Count("recv {\"cmd\":\"heart_beat\"");
-        Assert.True(StartFixture.Wait(() => f.Count("recv {\"cmd\":\"heart_beat\"") >= beats + 2, 12));
+        Assert.True(Enumerable.Range(0, 120).Any(_ => { Player.Run(0.1f); return f.Count("recv {\"cmd\":\"heart_beat\"") >= beats + 2; }));
         Assert.Equal(1, f.Count("recv {\"cmd\":\"bind_user\"")); // no reconnect
         f.server.Broadcast("{\"cmd\":\"user_info\",\"result\":{\"gameId\":9999,\"userId\":10001,\"udata\":{\"name\":\"Renamed\",\"chip\":52000,\"vipInfo\":{\"level\":3},\"memberInfo\":{},\"weekMemberInfo\":{}}}}");
         Assert.True(Player.Until("textVIP Text \"3\"", 5), ScreenDump.Dump());
