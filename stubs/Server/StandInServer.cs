@@ -5,7 +5,7 @@
 //   on connect: send {...}                   on bind_user: send @user_info.json     on game:quick_start: after 2s send {...}
 //   after 3s: send {...}   (3 s after connect)   on game:leave: close   (closes the socket: the client gets socket_closed)
 //   http open/v4/user/ios/lbtoken: {"result":{"code":0,"userId":${userId},...}}
-// "on" matches a request's cmd:action, then its cmd; "send" takes one JSON object, a JSON array of them, or @file
+// "on" matches a request's cmd:action:subAction (e.g. table_call:skill:use), then its cmd:action, then its cmd; "send" takes one JSON object, a JSON array of them, or @file
 // (relative to the script); ${path} is replaced from the request (JSON path, e.g. ${params.seatId}; for http, the query).
 // heart_beat is always answered with a "0000" frame. HTTP: scripted paths, fish3d/getconn (this server's tcp port),
 // pay paths always unpaid, other open/ and fish3d/ paths {"code":-1,...}, anything else a file under --www or 404.
@@ -149,6 +149,8 @@ namespace StandIn
                 string cmd = (string)req["cmd"];
                 string action = (req["params"] as JObject)?["action"]?.ToString();
                 if (cmd == "heart_beat") SendRaw(Codec.Header(0), "0000");
+                string sub = (req["params"] as JObject)?["subAction"]?.ToString();
+                if (sub != null && action != null && Fire(cmd + ":" + action + ":" + sub, req)) return;
                 if (action != null && Fire(cmd + ":" + action, req)) return;
                 if (!Fire(cmd, req) && cmd != "heart_beat") srv.Log($"[{id}] unmatched {cmd}{(action != null ? ":" + action : "")}");
             }

@@ -18,6 +18,10 @@ namespace Fish
             NetCenter.Listen("skill_freeze", OnFreeze);
             NetCenter.Listen("freeze_release", OnFreezeRelease);
             NetCenter.Listen("magicLamp", OnSummon);
+            NetCenter.Listen("focus_use", OnLockUse);
+            NetCenter.Listen("focus_fish", OnLockFish);
+            NetCenter.Listen("storm_fish", OnLockFish);
+            NetCenter.Listen("focus_release", OnLockRelease);
             NetCenter.Listen("storm_use", OnFuryUse);
             NetCenter.Listen("storm_release", OnFuryRelease);
             NetCenter.Listen("sbomb_locs", obj => EventCenter.Trigger("sbomb_loc", ((MsgSbombLoc)obj).locs));
@@ -61,21 +65,44 @@ namespace Fish
             EventCenter.Trigger("nbomb_explode", msg.seatId, msg.win, msg.items);
         }
 
+        // 冰冻: 鱼线时间停在 frozenTime, 解冻时鱼线顺延冻住的时长
         static void OnFreeze(object obj)
         {
             var msg = (MsgFreeze)obj;
             if (msg.reason != 0)
+            {
+                if (msg.seatId == Game.seatId)
+                    MessageTip2.Inst.Show(Config.Str(msg.str), MessageTip2.MessageTypes.skill);
                 return;
+            }
+            if (Game.fishManager != null)
+                Game.fishManager.Freeze(msg.frozenTime);
+            if (Game.play != null)
+            {
+                Game.play.isSkillFrozen = true;
+                Game.play.frozenBgnTime = msg.frozenTime;
+            }
             if (GameView.inst != null)
                 GameView.inst.Freeze();
-            EventCenter.Trigger("evt_freeze", msg.seatId, msg.isUseDiamond);
+            if (GameEffect.inst != null)
+                GameEffect.inst.FreezeEffect();
+            EventCenter.Trigger("evt_freeze", msg.seatId, msg.frozenTime, msg.isUseDiamond);
         }
 
         static void OnFreezeRelease(object obj)
         {
             var msg = (MsgFreezeRelease)obj;
+            if (Game.play == null || !Game.play.isSkillFrozen)
+                return;
+            double bgn = Game.play.frozenBgnTime;
+            if (Game.fishManager != null)
+                Game.fishManager.Unfreeze(bgn, msg.releaseTime);
             if (GameView.inst != null)
-                GameView.inst.Unfreeze(msg.releaseTime, msg.releaseTime);
+                GameView.inst.Unfreeze(bgn, msg.releaseTime);
+            if (GameEffect.inst != null)
+                GameEffect.inst.UnFreezeEffect();
+            Game.play.isSkillFrozen = false;
+            Game.play.frozenBgnTime = 0;
             EventCenter.Trigger("evt_unfreeze");
         }
 
@@ -86,16 +113,89 @@ namespace Fish
                 EventCenter.Trigger("skill_summon", msg.seatId, msg.groupId, msg.isUseDiamond);
         }
 
+        // 锁定/狂暴: 技能开关(自己座位的开关在 Game.play), 服务器定下锁定的鱼后炮台跟随
+        static bool SkillRefused(MsgLockUse msg)
+        {
+            if (msg.reason != 0 && msg.seatId == Game.seatId)
+                MessageTip2.Inst.Show(Config.Str(msg.str), MessageTip2.MessageTypes.skill);
+            return msg.reason != 0 || Game.players == null || Game.players.Get(msg.seatId) == null;
+        }
+
+        static void OnLockUse(object obj)
+        {
+            var msg = (MsgLockUse)obj;
+            if (SkillRefused(msg))
+                return;
+            if (msg.seatId == Game.seatId)
+                Game.play.isSkillLock = true;
+            if (GameEffect.inst != null)
+                GameEffect.inst.LockEffect(msg.seatId);
+            EventCenter.Trigger("set_lock_stat", msg.seatId, true, msg.isUseDiamond);
+        }
+
+        static void OnLockFish(object obj)
+        {
+            var msg = (MsgLockFish)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (player == null)
+                return;
+            player.lockFishId = msg.fId;
+            if (msg.seatId == Game.seatId && GameView.inst != null)
+            {
+                GameView.inst.ClearFishLockMark();
+                GameView.inst.SetFishLockMark(msg.fId, true);
+            }
+            EventCenter.Trigger("battery_lock_fish", msg.seatId, msg.fId);
+        }
+
+        static void OnLockRelease(object obj)
+        {
+            int seatId = ((MsgLockRelease)obj).seatId;
+            var player = Game.players == null ? null : Game.players.Get(seatId);
+            if (player == null)
+                return;
+            if (seatId == Game.seatId)
+                Game.play.isSkillLock = false;
+            if (!player.isFury)
+            {
+                player.lockFishId = 0;
+                if (GameEffect.inst != null)
+                    GameEffect.inst.UnLockEffect(seatId);
+                EventCenter.Trigger("battery_unlock_fish", seatId);
+            }
+            EventCenter.Trigger("set_lock_stat", seatId, false, false);
+        }
+
         static void OnFuryUse(object obj)
         {
             var msg = (MsgLockUse)obj;
-            if (msg.reason == 0)
-                EventCenter.Trigger("set_fury_stat", msg.seatId, true, !msg.isUseDiamond);
+            if (SkillRefused(msg))
+                return;
+            Game.players.Get(msg.seatId).isFury = true;
+            if (msg.seatId == Game.seatId)
+                Game.play.isSkillFury = true;
+            if (GameEffect.inst != null)
+                GameEffect.inst.FuryEffect(msg.seatId);
+            EventCenter.Trigger("set_fury_stat", msg.seatId, true, msg.isUseDiamond);
         }
 
         static void OnFuryRelease(object obj)
         {
-            EventCenter.Trigger("set_fury_stat", ((MsgLockRelease)obj).seatId, false, false);
+            int seatId = ((MsgLockRelease)obj).seatId;
+            var player = Game.players == null ? null : Game.players.Get(seatId);
+            if (player == null)
+                return;
+            player.isFury = false;
+            if (seatId == Game.seatId)
+                Game.play.isSkillFury = false;
+            if (GameEffect.inst != null)
+                GameEffect.inst.UnFuryEffect(seatId);
+            EventCenter.Trigger("set_fury_stat", seatId, false, false);
+            if (seatId != Game.seatId || !Game.play.isSkillLock)
+            {
+                player.lockFishId = 0;
+                EventCenter.Trigger("battery_unlock_fish", seatId);
+            }
         }
 
         static void OnSbombBurst(object obj)

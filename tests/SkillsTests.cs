@@ -1,0 +1,31 @@
+using System.IO;
+using Xunit;
+
+// Issue 10's skills at the table from the program's start: the guest login -> lobby -> room 1 -> table_info
+// (tests/data/skills.server), then each skill's button; the server's answers (job lines below) drive it.
+public class SkillsTests
+{
+    public static readonly string Server = File.ReadAllText(Path.Combine(Play.Root, "tests", "data", "skills.server"));
+    public const string AtTable = "until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room1\nuntil player_property 30\nwait 1\n";
+
+    // the dump after the last "> dump"
+    public static string Last(Play p) => p.Output.Substring(p.Output.LastIndexOf("> dump"));
+
+    // Job 27: lock (5101) -> focus_use and the bag's chg (5 -> 4 locks); a touched fish is locked (focus_fish), the cannon
+    // fires at it and the catch is verified; focus_release ends the skill.
+    [Fact]
+    public void LockUsesAnItemAndFiresAtTheTouchedFish()
+    {
+        var script = Server + "on table_call:skill:use: send [{\"cmd\":\"focus_use\",\"result\":{\"reason\":0,\"seatId\":1,\"useDmd\":0}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"itm\":{\"item:13101\":4}}}]\n"
+            + "on table_call:skill:fish: send {\"cmd\":\"focus_fish\",\"result\":{\"seatId\":1,\"fId\":${params.fId}}}\n"
+            + "on table_call:skill:fish: after 3s send {\"cmd\":\"focus_release\",\"result\":{\"seatId\":1}}\n";
+        using (var p = new Play(script).Run(AtTable + "click skills/lock\nwait 0.5\ntouch 640 360 touch\nwait 1.5\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Equal(1, p.Received("\"subAction\":\"use\",\"skillId\":5101"));
+            Assert.Equal(1, p.Received("\"subAction\":\"fish\",\"skillId\":5101,\"fId\":1"));
+            Assert.True(p.Received("catch_verify") > 0, p.Log);
+            Assert.Contains("lock Button\n        numText Text \"4\"", Last(p));
+        }
+    }
+}
