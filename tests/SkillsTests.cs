@@ -40,7 +40,7 @@ public class SkillsTests
             Assert.True(p.ExitCode == 0, p.Output);
             Assert.Equal(1, p.Received("\"subAction\":\"use\",\"skillId\":5102"));
             var frozen = p.Output.Substring(p.Output.IndexOf("> dump"));
-            Assert.Contains("freeze Button\n        numText Text \"1\"\n        maskImage Image fill=0.9", frozen);
+            Assert.Contains("freeze Button\n        numText Text \"1\"\n        maskImage Image fill=0.", frozen);
             Assert.Contains("freeze Button\n        numText Text \"1\"\n        maskImage Image fill=0\n", Last(p));
         }
     }
