@@ -28,6 +28,7 @@ namespace Fish
             HandlerRewards.Register();
             HandlerBag.Register();
             HandlerEquipment.Register();
+            HandlerGifts.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id

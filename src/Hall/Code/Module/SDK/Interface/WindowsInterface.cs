@@ -123,6 +123,7 @@ namespace Fish
     public class WindowsInterface: SDKInterface
     {
         public delegate void CallBack(string s);
+        static CallBack callBack; // 原生库持有回调, 不能被回收
         [DllImport("JallaZo", EntryPoint = "GetDistance")]
         public static extern float GetDistance(float x1,float y1,float x2, float y2);
 
@@ -170,7 +171,7 @@ namespace Fish
             deviceInfo.phoneType = "4";
             deviceInfo.mac = SystemInfo.deviceUniqueIdentifier;
             // 注册回调
-            SetCallBack(CallBackFun);
+            SetCallBack(callBack = CallBackFun);
             //初始化SDK        
             InitSDK();
         }
@@ -216,6 +217,13 @@ namespace Fish
             {
                 GettokenAsync();
             }
+        }
+
+        //拉支付: 商品和订单放在 expandInfo, 结果由回调 sdkPay 返回
+        public override void payDiamond(string diamondId, string diamondCount, string diamondName, string diamondPrice, string appInfo, string prodOrderId, int typeExt, long userId)
+        {
+            var info = new JObject { { "prodId", diamondId }, { "prodCount", diamondCount }, { "prodName", diamondName }, { "prodPrice", diamondPrice }, { "appInfo", appInfo }, { "orderId", prodOrderId } };
+            GamePayEx(Global.fishGameId.ToString(), WindowSdkInfo.instance.authYId ?? "", userId.ToString(), info.ToString(Newtonsoft.Json.Formatting.None));
         }
 
         public override void UnInitSdk()
