@@ -87,6 +87,7 @@ namespace StandIn
             foreach (var o in others) Child(canvas, o);
             Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
+            if (name == "game" || name == "guide") canvas.GetComponent<Canvas>().worldCamera = GameObject.Find("Camera_Main").AddComponent<Camera>(); // the canvas's camera
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
             // the scene file's own objects: prefabs.txt lines "@scene/<root object>/<path>..." (e.g. @game/Root3D/game_view)
@@ -121,8 +122,16 @@ namespace StandIn
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")) && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType)
                         && f.FieldType.Assembly == game && !f.FieldType.IsAbstract && f.GetValue(c) == null)
-                        f.SetValue(c, go.GetComponent(f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
+                        f.SetValue(c, go.GetComponent(f.FieldType) ?? Ancestor(go, f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
             return c;
+        }
+
+        // A part's reference to the script of the prefab it sits in (DailyTaskItem.dailyTask) is that script, not a new one.
+        static Component Ancestor(GameObject go, Type type)
+        {
+            for (var t = go.transform.parent; t != null; t = t.parent)
+                if (t.gameObject.GetComponent(type) is Component c) return c;
+            return null;
         }
 
         // The instantiated prefabs that have no file are blank: give them what prefabs.txt says.
@@ -146,8 +155,8 @@ namespace StandIn
 
         static void Fit(GameObject go, List<string[]> lines)
         {
-            var rootType = GameType(lines[0][1]);
-            if (rootType == null || go.GetComponent(rootType) != null) return;
+            var rootType = GameType(lines[0][1]) ?? EngineType(lines[0][1]); // a prefab of engine parts only: its root's component
+            if (rootType == null || go.GetComponents<Component>().Any(rootType.IsInstanceOfType)) return;
             // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
             if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) return;
             // the prefab's objects and fields all exist before its scripts wake (a scroll view's Awake takes its first child)
@@ -226,7 +235,9 @@ namespace StandIn
             if (f == null || !f.FieldType.IsArray) { Debug.LogError("Player: prefabs.txt: no array " + string.Join(".", m)); return; }
             var et = f.FieldType.GetElementType();
             var arr = Array.CreateInstance(et, n);
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < n && et == typeof(Sprite); i++) // the sprites the prefab file refers to: blank ones
+                arr.SetValue(Sprite.Create(new Texture2D(1, 1) { name = m[1] + i }, new Rect(0, 0, 1, 1), Vector2.zero), i);
+            for (int i = 0; i < n && et != typeof(Sprite); i++)
             {
                 var child = target.transform.Find(m[1] + i).gameObject;
                 arr.SetValue(et == typeof(GameObject) ? child : (object)(child.GetComponent(et) ?? AddScript(child, et, 1)), i);
@@ -328,10 +339,15 @@ namespace StandIn
             else if (w[0] == "type")
             {
                 string text = w.Length > 2 ? w[2] : "";
-                var tmp = go.GetComponent<TMPro.TMP_InputField>();
-                var field = go.GetComponent<InputField>();
+                // the field's own components only (GetComponent would add one to a blank object); a bare Text is the
+                // text component of an input field whose script reads the Text
+                var tmp = go.GetComponents<TMPro.TMP_InputField>().FirstOrDefault();
+                var field = go.GetComponents<InputField>().FirstOrDefault();
+                var label = go.GetComponents<Text>().FirstOrDefault();
                 if (tmp != null) { tmp.text = text; tmp.onEndEdit.Invoke(text); }
                 else if (field != null) { field.text = text; field.onEndEdit.Invoke(text); }
+                else if (label != null) label.text = text;
+                else { Console.WriteLine("no input field " + w[1]); return false; }
             }
             else { Console.WriteLine("unknown step " + w[0]); return false; }
             Step();
