@@ -98,8 +98,9 @@ namespace Fish
 
         void Update()
         {
-            NetCenter.inst.Update();
+            // 网络线程先 Post 的连接事件先派发，再派发之后收到的消息
             EventCenter.Update();
+            NetCenter.inst.Update();
             Timers.inst.Update(Time.deltaTime);
         }
     }
