@@ -51,7 +51,7 @@ namespace StandIn
                 list.Add(c);
             }
             SceneManager.sceneBuilder = BuildScene;
-            EngineLoop.instantiated = FitPrefabs;
+            EngineLoop.Instantiated = FitClone;
             BuildScene("boot");
         }
 
@@ -111,7 +111,8 @@ namespace StandIn
         {
             foreach (var go in (only == null ? AllObjects() : only.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject)).ToList())
             {
-                if (!go.isPlaceholder || !prefabs.TryGetValue(go.name.Replace("(Clone)", ""), out var lines)) continue;
+                // (a child named after its prefab, e.g. BtnCharge's field btnCharge in prefab btnCharge, is not an instance)
+                if (!go.isPlaceholder || go.transform.parent?.name == go.name || !prefabs.TryGetValue(go.name.Replace("(Clone)", ""), out var lines)) continue;
                 var first = lines[0];
                 var rootType = GameType(first[1]);
                 if (rootType == null || go.GetComponent(rootType) != null) continue;
@@ -129,9 +130,35 @@ namespace StandIn
                         target.GetComponent<Button>().onClick.AddListener(() => method.Invoke(owner, null));
                     }
                     else if (l[1] == "inactive") target.SetActive(false);
+                    else if (l[1] == "array") FillArray(target, l[2].Split('.'), int.Parse(l[3]));
                     else AddScript(target, GameType(l[1]), 2);
                 }
             }
+        }
+
+        // An array field the prefab file fills: n blank children named field0..field(n-1).
+        static void FillArray(GameObject target, string[] m, int n)
+        {
+            var owner = target.GetComponent(GameType(m[0]));
+            var f = owner?.GetType().GetField(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f == null || !f.FieldType.IsArray) { Debug.LogError("Player: prefabs.txt: no array " + string.Join(".", m)); return; }
+            var et = f.FieldType.GetElementType();
+            var arr = Array.CreateInstance(et, n);
+            for (int i = 0; i < n; i++)
+            {
+                var child = target.transform.Find(m[1] + i).gameObject;
+                arr.SetValue(et == typeof(GameObject) ? child : (object)(child.GetComponent(et) ?? AddScript(child, et, 1)), i);
+            }
+            f.SetValue(owner, arr);
+        }
+
+        // A blank prefab's clone gets its parts before its scripts wake (Asset.LoadPrefab<T> uses the clone at once).
+        static void FitClone(GameObject go)
+        {
+            bool active = go.activeSelf;
+            go.SetActive(false);
+            FitPrefabs(go);
+            go.SetActive(active);
         }
 
         static IEnumerable<GameObject> AllObjects()

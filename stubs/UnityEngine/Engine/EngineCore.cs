@@ -255,8 +255,8 @@ namespace UnityEngine
                 if (worldStays) { root.transform.position = src.transform.position; root.transform.rotation = src.transform.rotation; }
             }
             foreach (var g in all) behaviours.AddRange(g.components.OfType<MonoBehaviour>());
+            EngineLoop.Instantiated?.Invoke(root);
             if (root.activeInHierarchy) ActiveChanged(root, true);
-            EngineLoop.instantiated?.Invoke(root);
             return map[original];
         }
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)

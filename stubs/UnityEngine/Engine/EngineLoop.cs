@@ -12,8 +12,8 @@ namespace UnityEngine
         public static bool quitRequested { get; internal set; }
         /// <summary>The root objects of the loaded scene and the DontDestroyOnLoad ones.</summary>
         public static IReadOnlyList<GameObject> Roots => EngineCore.roots;
-        /// <summary>Called with the root of each new clone (the host gives absent prefabs their scripts there, as Instantiate would).</summary>
-        public static System.Action<GameObject> instantiated;
+        /// <summary>Called with each new clone before its scripts wake (the host gives absent prefabs their parts).</summary>
+        public static System.Action<GameObject> Instantiated;
 
         public static void Step(float deltaSeconds)
         {
