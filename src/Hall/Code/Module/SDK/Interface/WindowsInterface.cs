@@ -123,6 +123,7 @@ namespace Fish
     public class WindowsInterface: SDKInterface
     {
         public delegate void CallBack(string s);
+        static CallBack callBack;   //原生库持有的回调, 不能被回收
         [DllImport("JallaZo", EntryPoint = "GetDistance")]
         public static extern float GetDistance(float x1,float y1,float x2, float y2);
 
@@ -170,7 +171,7 @@ namespace Fish
             deviceInfo.phoneType = "4";
             deviceInfo.mac = SystemInfo.deviceUniqueIdentifier;
             // 注册回调
-            SetCallBack(CallBackFun);
+            SetCallBack(callBack = CallBackFun);
             //初始化SDK        
             InitSDK();
         }
