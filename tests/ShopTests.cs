@@ -21,6 +21,7 @@ public class ShopFixture : IDisposable
         server = new StandInServer(Script.Parse(File.ReadAllText(Path.Combine(examples, "shop.server")), examples), 0, 8000, Path.Combine(root, "data"));
         server.Log = l => { lock (log) log.Add(l); };
         server.Start();
+        System.Threading.ThreadPool.SetMinThreads(32, 32); // the client's downloads and this server share the pool
         Player.Boot(Path.Combine(root, "data"), Path.Combine(Path.GetTempPath(), "fish-shop-" + Guid.NewGuid().ToString("N")));
         reached = Player.Until("btnQuickStart", 120);
         Player.Run(2);
@@ -28,6 +29,7 @@ public class ShopFixture : IDisposable
 
     public int Received(string text) { lock (log) return log.Count(l => l.Contains("recv") && l.Contains(text)); }
     public long Gold => Fish.HandlerPlayerProperty.inst.gold;
+    public bool Wait(Func<bool> ok) { for (int i = 0; i < 150 && !ok(); i++) { Player.Step(); System.Threading.Thread.Sleep(2); } return ok(); }
 
     // a click then frames until the server's answers are in
     public void Click(params string[] paths) { foreach (var p in paths) { Assert.True(Player.Do("click " + p), p + "\n" + ScreenDump.Dump()); Player.Run(1); } }
@@ -63,7 +65,7 @@ public class ShopTests : IClassFixture<ShopFixture>
         long gold = f.Gold;
         f.Click("lobby/btnGold", "charge/btnBuy");
         Assert.True(f.Received("TY28P0000001") > 0);
-        Assert.Contains("支付未完成", ScreenDump.Dump());
+        Assert.True(f.Wait(() => ScreenDump.Dump().Contains("支付未完成")), ScreenDump.Dump());
         Assert.Equal(gold, f.Gold);
         Assert.Equal(0, Fish.Store.inst.isPenny);
         f.server.Broadcast("{\"cmd\":\"prod_delivery\",\"result\":{\"prodId\":\"TY28P0000001\",\"orderId\":\"OD-TY28P0000001\",\"content2\":{\"chip\":10000}}}");
@@ -82,7 +84,7 @@ public class ShopTests : IClassFixture<ShopFixture>
         Assert.NotNull(Player.Find("shop_gift/scrollView/item"));
         f.Click("shop_gift/scrollView/item/btn");
         Assert.True(f.Received("gift_store_free_get") > 0);
-        Assert.Equal(57000, f.Gold);
+        Assert.True(f.Wait(() => f.Gold == 57000), "gold " + f.Gold);
         Assert.NotNull(Player.Find("reward_5"));
     }
 
