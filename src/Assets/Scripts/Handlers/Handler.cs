@@ -25,6 +25,10 @@ namespace Fish
             HandlerStore.Register();
             HandlerActivity.Register();
             HandlerArtifact.Register();
+            HandlerRewards.Register();
+            HandlerBag.Register();
+            HandlerEquipment.Register();
+            HandlerGifts.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id
