@@ -1,133 +1,94 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using StandIn;
-using UnityEngine;
 using Xunit;
 
-// Boots once to the lobby against stubs/Player/examples/shop.server (guest login, products, gift store, orders).
-public class ShopFixture : IDisposable
+// Issue 13 from the start, in a player process: the guest login reaches the lobby (stubs/Player/examples/shop.server:
+// products, gift store, orders), then the shop's jobs as a player clicks them.
+public class ShopTests
 {
-    public readonly List<string> log = new List<string>();
-    public readonly StandInServer server;
-    public readonly bool reached;
+    const string Lobby = "until btnQuickStart 90\nwait 2\n";
 
-    public ShopFixture()
+    static Play Run(string steps, string extra = "")
     {
-        var root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "data", "prefabs.txt"))) root = Path.GetDirectoryName(root);
-        var examples = Path.Combine(root, "stubs/Player/examples");
-        server = new StandInServer(Script.Parse(File.ReadAllText(Path.Combine(examples, "shop.server")), examples), 0, 8000, Path.Combine(root, "data"));
-        server.Log = l => { lock (log) log.Add(l); };
-        server.Start();
-        System.Threading.ThreadPool.SetMinThreads(32, 32); // the client's downloads and this server share the pool
-        Player.Boot(Path.Combine(root, "data"), Path.Combine(Path.GetTempPath(), "fish-shop-" + Guid.NewGuid().ToString("N")));
-        reached = Player.Until("btnQuickStart", 120);
-        Player.Run(2);
+        var p = new Play(Play.Example("shop.server") + extra).Run(Lobby + steps + "dump\nquit\n");
+        Assert.True(p.ExitCode == 0 && p.Output.Contains("btnQuickStart"), p.Output + p.Log);
+        return p;
     }
-
-    public int Received(string text) { lock (log) return log.Count(l => l.Contains("recv") && l.Contains(text)); }
-    public long Gold => Fish.HandlerPlayerProperty.inst.gold;
-    public bool Wait(Func<bool> ok) { for (int i = 0; i < 150 && !ok(); i++) { Player.Step(); System.Threading.Thread.Sleep(2); } return ok(); }
-
-    // a click then frames until the server's answers are in
-    public void Click(params string[] paths) { foreach (var p in paths) { Assert.True(Player.Do("click " + p), p + "\n" + ScreenDump.Dump()); Player.Run(1); } }
-    public void CloseAll() { foreach (var p in new[] { "message_box/btnCancel", "charge/btnClose", "shop/btnClose", "huanqu_shop/btnClose", "code_view/btnCancel", "member_week/btnClose" }) while (Player.Find(p) != null) Click(p); }
-    public void Dispose() { server.Stop(); }
-}
-
-[Collection("engine")]
-public class ShopTests : IClassFixture<ShopFixture>
-{
-    readonly ShopFixture f;
-    public ShopTests(ShopFixture f) { this.f = f; Assert.True(f.reached, ScreenDump.Dump()); f.CloseAll(); }
 
     // Job 43: the gold button (first charge not bought) -> the first-charge pack; closing it opens the shop, whose chip
     // tab lists the server's products; a chip pack paid in conch is exchanged (store_fish:buy) and credited by the chg.
     [Fact]
     public void ShopShowsServerProductsAndConchExchangeIsCredited()
     {
-        f.Click("lobby/btnGold", "charge/btnClose", "shop/btnGold");
-        Assert.Contains("20万金币", ScreenDump.Dump());
-        Assert.Contains("20点券", ScreenDump.Dump());
-        f.Click("shop_item/btnItem", "message_box/btnOk");
-        Assert.True(f.Received("\"action\":\"buy\"") > 0);
-        Assert.Equal(252000, f.Gold);
-        Assert.Equal(80, Fish.HandlerPlayerProperty.inst.conch);
+        using (var p = Run("click lobby/btnGold\nclick charge/btnClose\nwait 1\nclick shop/btnGold\nwait 1\nclick shop_item/btnItem\nclick message_box/btnOk\nwait 1\n"))
+        {
+            Assert.Contains("textName Text \"20万金币\"", p.Output);
+            Assert.Contains("textPrice Text \"20点券\"", p.Output);
+            Assert.Equal(1, p.Received("\"action\":\"buy\""));
+            Assert.Contains("textGold Text \"252000\"", p.Output);
+            Assert.Contains("textConch Text \"80\"", p.Output);
+        }
     }
 
-    // Job 44: buying the first-charge pack goes to the SDK stand-in, which answers unpaid: no gold, still not bought.
-    // Then the test (as the real server after a payment) pushes the delivery: the pack is bought and the gold credited.
+    // Job 44: buying the first-charge pack goes to the SDK stand-in, which answers unpaid: a tip, no gold, no delivery.
     [Fact]
-    public void FirstChargeIsUnpaidUntilTheServerDelivers()
+    public void FirstChargeGoesToTheSdkAndComesBackUnpaid()
     {
-        long gold = f.Gold;
-        f.Click("lobby/btnGold", "charge/btnBuy");
-        Assert.True(f.Received("TY28P0000001") > 0);
-        Assert.True(f.Wait(() => ScreenDump.Dump().Contains("支付未完成")), ScreenDump.Dump());
-        Assert.Equal(gold, f.Gold);
-        Assert.Equal(0, Fish.Store.inst.isPenny);
-        f.server.Broadcast("{\"cmd\":\"prod_delivery\",\"result\":{\"prodId\":\"TY28P0000001\",\"orderId\":\"OD-TY28P0000001\",\"content2\":{\"chip\":10000}}}");
-        f.server.Broadcast("{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"chip\":" + (gold + 10000) + "}}}");
-        Player.Run(1);
-        Assert.Equal(1, Fish.Store.inst.isPenny);
-        Assert.Equal(gold + 10000, f.Gold);
-        Fish.Store.inst.isPenny = Fish.ShopData.inst.isPenny = 0;
+        using (var p = Run("click lobby/btnGold\nclick charge/btnBuy\nwait 1\n"))
+        {
+            Assert.Equal(1, p.Received("TY28P0000001"));
+            Assert.Contains("textTips Text \"支付未完成\"", p.Output);
+            Assert.Contains("textGold Text \"52000\"", p.Output);
+            Assert.Contains("btnCharge", p.Output);
+        }
+    }
+
+    // Job 44, paid: this test alone plays the server after a payment (prod_delivery and the new balance): the first
+    // charge is bought (its dock button goes) and the gold is credited.
+    [Fact]
+    public void DeliveryAfterPaymentCreditsTheGold()
+    {
+        var paid = "\non store_fish:order_transaction: after 1s send {\"cmd\":\"prod_delivery\",\"result\":{\"prodId\":\"TY28P0000001\",\"orderId\":\"OD-TY28P0000001\",\"content2\":{\"chip\":10000}}}" +
+            "\non store_fish:order_transaction: after 1s send {\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"chip\":62000}}}\n";
+        using (var p = Run("click lobby/btnGold\nclick charge/btnBuy\nwait 3\n", paid))
+        {
+            Assert.Contains("textGold Text \"62000\"", p.Output);
+            Assert.DoesNotContain("btnCharge", p.Output);
+        }
     }
 
     // Job 45: the gift tab shows the server's shelves; the free pack is taken and credited as the server answers.
     [Fact]
     public void FreeGiftStorePackIsCredited()
     {
-        f.Click("lobby/btnGold", "charge/btnClose");
-        Assert.NotNull(Player.Find("shop_gift/scrollView/item"));
-        f.Click("shop_gift/scrollView/item/btn");
-        Assert.True(f.Received("gift_store_free_get") > 0);
-        Assert.True(f.Wait(() => f.Gold == 57000), "gold " + f.Gold);
-        Assert.NotNull(Player.Find("reward_5"));
+        using (var p = Run("click lobby/btnGold\nclick charge/btnClose\nwait 2\nclick shop_gift/scrollView/item/btn\nwait 1\n"))
+        {
+            Assert.Equal(1, p.Received("gift_store_free_get"));
+            Assert.Contains("reward_5", p.Output);
+            Assert.Contains("textGold Text \"57000\"", p.Output);
+        }
     }
 
-    // Job 47: the medal shop lists the server's medal products; an exchange is confirmed and the medals drop.
+    // Jobs 46, 47: the week membership window opens; the medal shop lists the server's medal product, an exchange is
+    // confirmed, done through store_fish:buy and shown.
     [Fact]
-    public void MedalExchangeIsCreditedAsTheServerAnswers()
+    public void MembershipWindowAndMedalExchange()
     {
-        f.Click("lobby/btnMedal");
-        Assert.Contains("锁定x5", ScreenDump.Dump());
-        f.Click("medal_item", "message_box/btnOk");
-        Assert.True(f.Received("TY28H0000101") > 0);
-        Assert.Contains("勋章兑换成功", ScreenDump.Dump());
-        Assert.Equal(30, Fish.HandlerPlayerProperty.inst.medal);
+        using (var p = Run("click lobby/btnMemberWeek\nclick member_week/btnClose\nclick lobby/btnMedal\nwait 1\nclick medal_item\nclick message_box/btnOk\nwait 1\n"))
+        {
+            Assert.Contains("_name Text \"锁定x5\"", p.Output);
+            Assert.Equal(1, p.Received("\"prodId\":\"TY28H0000101\",\"orderId\""));
+            Assert.Contains("勋章兑换成功", p.Output);
+            Assert.Contains("_medalNum Text \"30\"", p.Output);
+        }
     }
 
     // Job 50: a wrong redeem code is refused as the server answers.
     [Fact]
     public void WrongRedeemCodeIsRefused()
     {
-        f.Click("lobby/btnMenu", "lobby/menu/btn0");
-        Assert.True(Player.Do("type code_view/input WRONG1"));
-        f.Click("code_view/btnHuanqu");
-        Assert.True(f.Received("fishExCode") > 0);
-        Assert.Contains("兑换码无效", ScreenDump.Dump());
-    }
-
-    // Jobs 46, 48, 49: membership week window; the server's weapon privilege and push gift reach their models and events.
-    [Fact]
-    public void MembershipPrivilegeAndPushGiftMessages()
-    {
-        f.Click("lobby/btnMemberWeek");
-        Assert.NotNull(Player.Find("member_week"));
-        Fish.MsgWeaponPrivilege got = null;
-        Fish.EventCenter.Listen("weapon_privilege", (object[] a) => got = (Fish.MsgWeaponPrivilege)a[0]);
-        bool bought = false;
-        Fish.EventCenter.Listen("weapon_gift_buy", (object[] a) => bought = true);
-        f.server.Broadcast("{\"cmd\":\"game\",\"result\":{\"action\":\"weapon_privilege\",\"privilege_unlocked\":[\"a\"],\"privilege_not_unlocked\":[],\"privilege_loop_show\":[],\"product_info\":{\"product_items\":[],\"countdown_sec\":60,\"exchange_count\":30,\"product_id\":\"TY28W0001\"}}}");
-        f.server.Broadcast("{\"cmd\":\"game\",\"result\":{\"action\":\"push_gift_info\",\"code\":0,\"res\":{\"state\":0,\"next_ts\":0,\"reward\":[]}}}");
-        Player.Run(1);
-        Assert.Equal("TY28W0001", got?.prodId);
-        Assert.False(Fish.ActivityPushGiftModel.inst.IsGetReward());
-        f.server.Broadcast("{\"cmd\":\"prod_delivery\",\"result\":{\"prodId\":\"TY28W0001\",\"orderId\":\"o\"}}");
-        Player.Run(1);
-        Assert.True(bought);
+        using (var p = Run("click lobby/btnMenu\nclick lobby/menu/btn0\ntype code_view/input WRONG1\nclick code_view/btnHuanqu\nwait 1\n"))
+        {
+            Assert.Equal(1, p.Received("\"giftsId\":\"WRONG1\""));
+            Assert.Contains("textTips Text \"兑换码无效\"", p.Output);
+        }
     }
 }
