@@ -9,15 +9,19 @@ namespace UnityEngine.Networking
 {
     internal static class Http
     {
-        /// <summary>Fetches url on a pool thread, then calls done(body, status code (0: no answer), error).</summary>
+        /// <summary>Fetches url on a thread of its own (waiting requests must not starve the pool that local servers
+        /// answer on), then calls done(body, status code (0: no answer), error).</summary>
         internal static void Fetch(string url, string method, int timeoutSeconds, Action<byte[], long, string> done)
         {
-            ThreadPool.QueueUserWorkItem(_ =>
+            // Unity has no 2-connections-per-host limit; no kept-alive connection outlives a server that stopped
+            ServicePointManager.DefaultConnectionLimit = 64;
+            new Thread(() =>
             {
                 try
                 {
                     var req = (HttpWebRequest)WebRequest.Create(url);
                     req.Method = method;
+                    req.KeepAlive = false;
                     if (timeoutSeconds > 0) req.Timeout = req.ReadWriteTimeout = timeoutSeconds * 1000;
                     using (var resp = (HttpWebResponse)req.GetResponse()) done(Read(resp), (long)resp.StatusCode, null);
                 }
@@ -29,7 +33,7 @@ namespace UnityEngine.Networking
                 {
                     done(null, 0, e is WebException w && w.Status == WebExceptionStatus.Timeout ? "Request timeout" : "Cannot connect to destination host: " + e.Message);
                 }
-            });
+            }) { IsBackground = true }.Start();
         }
         static byte[] Read(WebResponse r)
         {
