@@ -41,6 +41,10 @@ namespace StandIn
             Copy(Path.Combine(dataDir, "StreamingAssets"), Path.Combine(runDir, "StreamingAssets"));
             game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp")
                 ?? Assembly.Load("Assembly-CSharp");
+            // a program booted before in this process (tests) ends first: its socket closes, its objects and their
+            // coroutines go (the game's static state stays)
+            GameType("NetCenter").GetMethod("Close", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
+            foreach (var r in EngineLoop.Roots.ToList()) EngineLoop.DestroyImmediate(r);
             prefabs.Clear();
             foreach (var l in File.ReadAllLines(Path.Combine(dataDir, "prefabs.txt")))
             {
