@@ -42,9 +42,10 @@ namespace StandIn
             game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp")
                 ?? Assembly.Load("Assembly-CSharp");
             // a program booted before in this process (tests) ends first: its socket closes, its objects and their
-            // coroutines go (the game's static state stays)
-            GameType("NetCenter").GetMethod("Close", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
-            foreach (var r in EngineLoop.Roots.ToList()) EngineLoop.DestroyImmediate(r);
+            // coroutines go, and the game's own reload forgets its user, manifest and bundles (other static state stays)
+            foreach (var m in new[] { "NetCenter.Close", "NetCenter.Clear", "Me.ForceLogout", "Res.ResetManifest", "Asset.ReleaseAll" })
+                GameType(m.Split('.')[0]).GetMethod(m.Split('.')[1], BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null).Invoke(null, null);
+            foreach (var r in EngineLoop.Roots.ToList()) UnityEngine.Object.DestroyImmediate(r);
             prefabs.Clear();
             foreach (var l in File.ReadAllLines(Path.Combine(dataDir, "prefabs.txt")))
             {
