@@ -1,7 +1,7 @@
 // Stand-in for the Unity player: installs the app's StreamingAssets in the run folder, builds scene `boot` and every
 // scene SceneManager.LoadScene names (a Canvas with the scene's script and the tagged roots the scripts look up), gives
 // the absent prefabs their root scripts and buttons (data/prefabs.txt), runs frames and follows a play script.
-// Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast]
+// Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast] [--http-port N]
 // Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
 using System;
 using System.Collections.Generic;
@@ -33,12 +33,17 @@ namespace StandIn
         static Assembly game;
         public static bool realTime;
 
-        /// <summary>Prepares the run folder and builds scene boot (the first frame runs on the next Step).</summary>
-        public static void Boot(string dataDir, string runDir)
+        /// <summary>Prepares the run folder and builds scene boot (the first frame runs on the next Step).
+        /// httpPort: the stand-in server's HTTP port, written into the run's settings (else settings.json's own).</summary>
+        public static void Boot(string dataDir, string runDir, int httpPort = 0)
         {
+            foreach (var r in EngineLoop.Roots.ToList()) UnityEngine.Object.DestroyImmediate(r); // a new start of the program
             runDir = Path.GetFullPath(runDir);
             Environment.SetEnvironmentVariable("FISH_RUN_DIR", runDir);
             Copy(Path.Combine(dataDir, "StreamingAssets"), Path.Combine(runDir, "StreamingAssets"));
+            var settings = Path.Combine(runDir, "StreamingAssets", "settings.json");
+            if (httpPort > 0)
+                File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + httpPort + "/"));
             game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp")
                 ?? Assembly.Load("Assembly-CSharp");
             // a program booted before in this process (tests) ends first: its socket closes, its objects and their
@@ -87,6 +92,7 @@ namespace StandIn
             foreach (var o in others) Child(canvas, o);
             Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
+            if (name == "game" || name == "guide") canvas.GetComponent<Canvas>().worldCamera = GameObject.Find("Camera_Main").AddComponent<Camera>(); // the canvas's camera
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
             // the scene file's own objects: prefabs.txt lines "@scene/<root object>/<path>..." (e.g. @game/Root3D/game_view)
@@ -121,8 +127,16 @@ namespace StandIn
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")) && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType)
                         && f.FieldType.Assembly == game && !f.FieldType.IsAbstract && f.GetValue(c) == null)
-                        f.SetValue(c, go.GetComponent(f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
+                        f.SetValue(c, go.GetComponent(f.FieldType) ?? Ancestor(go, f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
             return c;
+        }
+
+        // A part's reference to the script of the prefab it sits in (DailyTaskItem.dailyTask) is that script, not a new one.
+        static Component Ancestor(GameObject go, Type type)
+        {
+            for (var t = go.transform.parent; t != null; t = t.parent)
+                if (t.gameObject.GetComponent(type) is Component c) return c;
+            return null;
         }
 
         // The instantiated prefabs that have no file are blank: give them what prefabs.txt says.
@@ -186,7 +200,7 @@ namespace StandIn
             else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
             else
             {
-                var c = AddScript(target, GameType(l[1]), 2);
+                var c = AddScript(target, GameType(l[1]), 1); // deeper scripts are listed (a blank child would shift a list's items)
                 if (l.Length < 3) return null;
                 return () =>
                 {
@@ -251,7 +265,7 @@ namespace StandIn
 
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds && !EngineLoop.quitRequested; t += Frame) Step();
+            for (float t = 0; t < seconds && !EngineLoop.quitRequested; t += Frame) { Step(); if (!realTime) Thread.Sleep(2); }
         }
 
         public static bool Until(string text, float timeout)
@@ -314,10 +328,15 @@ namespace StandIn
             else if (w[0] == "type")
             {
                 string text = w.Length > 2 ? w[2] : "";
-                var tmp = go.GetComponent<TMPro.TMP_InputField>();
-                var field = go.GetComponent<InputField>();
+                // the field's own components only (GetComponent would add one to a blank object); a bare Text is the
+                // text component of an input field whose script reads the Text
+                var tmp = go.GetComponents<TMPro.TMP_InputField>().FirstOrDefault();
+                var field = go.GetComponents<InputField>().FirstOrDefault();
+                var label = go.GetComponents<Text>().FirstOrDefault();
                 if (tmp != null) { tmp.text = text; tmp.onEndEdit.Invoke(text); }
                 else if (field != null) { field.text = text; field.onEndEdit.Invoke(text); }
+                else if (label != null) label.text = text;
+                else { Console.WriteLine("no input field " + w[1]); return false; }
             }
             else { Console.WriteLine("unknown step " + w[0]); return false; }
             Step();
@@ -326,18 +345,23 @@ namespace StandIn
 
         public static int Main(string[] args)
         {
-            if (args.Length < 1) { Console.Error.WriteLine("usage: Player.exe <play script> [--data DIR] [--run DIR] [--fast]"); return 2; }
+            if (args.Length < 1) { Console.Error.WriteLine("usage: Player.exe <play script> [--data DIR] [--run DIR] [--fast] [--http-port N]"); return 2; }
             string data = "data", run = "run";
+            int httpPort = 0;
             realTime = true;
             for (int i = 1; i < args.Length; i++)
             {
                 if (args[i] == "--data") data = args[++i];
                 else if (args[i] == "--run") run = args[++i];
                 else if (args[i] == "--fast") realTime = false;
+                else if (args[i] == "--http-port") httpPort = int.Parse(args[++i]);
             }
-            Boot(data, run);
+            Boot(data, run, httpPort);
             foreach (var line in File.ReadAllLines(args[0]))
-                if (EngineLoop.quitRequested || !Do(line)) break;
+            {
+                if (EngineLoop.quitRequested || line.Trim() == "quit") break;
+                if (!Do(line)) return 1; // a step that failed: the exit code tells
+            }
             return 0;
         }
     }

@@ -26,6 +26,9 @@ namespace Fish
             HandlerActivity.Register();
             HandlerArtifact.Register();
             HandlerRewards.Register();
+            HandlerBag.Register();
+            HandlerEquipment.Register();
+            HandlerGifts.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id
