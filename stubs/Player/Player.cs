@@ -46,6 +46,11 @@ namespace StandIn
                 File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + httpPort + "/"));
             game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp")
                 ?? Assembly.Load("Assembly-CSharp");
+            // a program booted before in this process (tests) ends first: its socket closes, its objects and their
+            // coroutines go, and the game's own reload forgets its user, manifest and bundles (other static state stays)
+            foreach (var m in new[] { "NetCenter.Close", "NetCenter.Clear", "Me.ForceLogout", "Res.ResetManifest", "Asset.ReleaseAll" })
+                GameType(m.Split('.')[0]).GetMethod(m.Split('.')[1], BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null).Invoke(null, null);
+            foreach (var r in EngineLoop.Roots.ToList()) UnityEngine.Object.DestroyImmediate(r);
             prefabs.Clear();
             foreach (var l in File.ReadAllLines(Path.Combine(dataDir, "prefabs.txt")))
             {
@@ -87,6 +92,7 @@ namespace StandIn
             foreach (var o in others) Child(canvas, o);
             Child(canvas, "scene_" + name); // the scene's own objects: prefabs.txt gives them as prefab "scene_<name>"
             if (name == "game" || name == "guide") foreach (var r in roots3D) new GameObject(r) { isPlaceholder = true };
+            if (name == "game" || name == "guide") canvas.GetComponent<Canvas>().worldCamera = GameObject.Find("Camera_Main").AddComponent<Camera>(); // the canvas's camera
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
             // the scene file's own objects: prefabs.txt lines "@scene/<root object>/<path>..." (e.g. @game/Root3D/game_view)
