@@ -37,7 +37,7 @@ public class ShopTests
             Assert.Equal(1, p.Received("TY28P0000001"));
             Assert.Contains("textTips Text \"支付未完成\"", p.Output);
             Assert.Contains("textGold Text \"52000\"", p.Output);
-            Assert.Contains("btnCharge", p.Output);
+            Assert.Contains("btnCharge Button", p.Output);
         }
     }
 
@@ -51,7 +51,7 @@ public class ShopTests
         using (var p = Run("click lobby/btnGold\nclick charge/btnBuy\nwait 3\n", paid))
         {
             Assert.Contains("textGold Text \"62000\"", p.Output);
-            Assert.DoesNotContain("btnCharge", p.Output);
+            Assert.DoesNotContain("btnCharge Button", p.Output);
         }
     }
 
