@@ -46,6 +46,11 @@ namespace StandIn
                 File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + httpPort + "/"));
             game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp")
                 ?? Assembly.Load("Assembly-CSharp");
+            // a program booted before in this process (tests) ends first: its socket closes, its objects and their
+            // coroutines go, and the game's own reload forgets its user, manifest and bundles (other static state stays)
+            foreach (var m in new[] { "NetCenter.Close", "NetCenter.Clear", "Me.ForceLogout", "Res.ResetManifest", "Asset.ReleaseAll" })
+                GameType(m.Split('.')[0]).GetMethod(m.Split('.')[1], BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null).Invoke(null, null);
+            foreach (var r in EngineLoop.Roots.ToList()) UnityEngine.Object.DestroyImmediate(r);
             prefabs.Clear();
             foreach (var l in File.ReadAllLines(Path.Combine(dataDir, "prefabs.txt")))
             {
@@ -138,7 +143,8 @@ namespace StandIn
         static void FitPrefabs()
         {
             foreach (var go in AllObjects().ToList())
-                if (go.isPlaceholder && Lines(go, go.name, out var lines)) Fit(go, lines);
+                // (not a child named after its prefab: BtnCharge's field btnCharge in prefab btnCharge)
+                if (go.isPlaceholder && go.transform.parent?.name != go.name && Lines(go, go.name, out var lines)) Fit(go, lines);
         }
 
         // A blank prefab's clone gets its parts before its scripts wake, as the prefab file would give them

@@ -1,0 +1,94 @@
+using Xunit;
+
+// Issue 13 from the start, in a player process: the guest login reaches the lobby (stubs/Player/examples/shop.server:
+// products, gift store, orders), then the shop's jobs as a player clicks them.
+public class ShopTests
+{
+    const string Lobby = "until btnQuickStart 90\nwait 2\n";
+
+    static Play Run(string steps, string extra = "")
+    {
+        var p = new Play(Play.Example("shop.server") + extra).Run(Lobby + steps + "dump\nquit\n");
+        Assert.True(p.ExitCode == 0 && p.Output.Contains("btnQuickStart"), p.Output + p.Log);
+        return p;
+    }
+
+    // Job 43: the gold button (first charge not bought) -> the first-charge pack; closing it opens the shop, whose chip
+    // tab lists the server's products; a chip pack paid in conch is exchanged (store_fish:buy) and credited by the chg.
+    [Fact]
+    public void ShopShowsServerProductsAndConchExchangeIsCredited()
+    {
+        using (var p = Run("click lobby/btnGold\nclick charge/btnClose\nwait 1\nclick shop/btnGold\nwait 1\nclick shop_item/btnItem\nclick message_box/btnOk\nwait 1\n"))
+        {
+            Assert.Contains("textName Text \"20万金币\"", p.Output);
+            Assert.Contains("textPrice Text \"20点券\"", p.Output);
+            Assert.Equal(1, p.Received("\"action\":\"buy\""));
+            Assert.Contains("textGold Text \"252000\"", p.Output);
+            Assert.Contains("textConch Text \"80\"", p.Output);
+        }
+    }
+
+    // Job 44: buying the first-charge pack goes to the SDK stand-in, which answers unpaid: a tip, no gold, no delivery.
+    [Fact]
+    public void FirstChargeGoesToTheSdkAndComesBackUnpaid()
+    {
+        using (var p = Run("click lobby/btnGold\nclick charge/btnBuy\nwait 1\n"))
+        {
+            Assert.Equal(1, p.Received("TY28P0000001"));
+            Assert.Contains("textTips Text \"支付未完成\"", p.Output);
+            Assert.Contains("textGold Text \"52000\"", p.Output);
+            Assert.Contains("btnCharge Button", p.Output);
+        }
+    }
+
+    // Job 44, paid: this test alone plays the server after a payment (prod_delivery and the new balance): the first
+    // charge is bought (its dock button goes) and the gold is credited.
+    [Fact]
+    public void DeliveryAfterPaymentCreditsTheGold()
+    {
+        var paid = "\non store_fish:order_transaction: after 1s send {\"cmd\":\"prod_delivery\",\"result\":{\"prodId\":\"TY28P0000001\",\"orderId\":\"OD-TY28P0000001\",\"content2\":{\"chip\":10000}}}" +
+            "\non store_fish:order_transaction: after 1s send {\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"chip\":62000}}}\n";
+        using (var p = Run("click lobby/btnGold\nclick charge/btnBuy\nwait 3\n", paid))
+        {
+            Assert.Contains("textGold Text \"62000\"", p.Output);
+            Assert.DoesNotContain("btnCharge Button", p.Output);
+        }
+    }
+
+    // Job 45: the gift tab shows the server's shelves; the free pack is taken and credited as the server answers.
+    [Fact]
+    public void FreeGiftStorePackIsCredited()
+    {
+        using (var p = Run("click lobby/btnGold\nclick charge/btnClose\nwait 2\nclick shop_gift/scrollView/item/btn\nwait 1\n"))
+        {
+            Assert.Equal(1, p.Received("gift_store_free_get"));
+            Assert.Contains("reward_5", p.Output);
+            Assert.Contains("textGold Text \"57000\"", p.Output);
+        }
+    }
+
+    // Jobs 46, 47: the week membership window opens; the medal shop lists the server's medal product, an exchange is
+    // confirmed, done through store_fish:buy and shown.
+    [Fact]
+    public void MembershipWindowAndMedalExchange()
+    {
+        using (var p = Run("click lobby/btnMemberWeek\nclick member_week/btnClose\nclick lobby/btnMedal\nwait 1\nclick medal_item\nclick message_box/btnOk\nwait 1\n"))
+        {
+            Assert.Contains("_name Text \"锁定x5\"", p.Output);
+            Assert.Equal(1, p.Received("\"prodId\":\"TY28H0000101\",\"orderId\""));
+            Assert.Contains("勋章兑换成功", p.Output);
+            Assert.Contains("_medalNum Text \"30\"", p.Output);
+        }
+    }
+
+    // Job 50: a wrong redeem code is refused as the server answers.
+    [Fact]
+    public void WrongRedeemCodeIsRefused()
+    {
+        using (var p = Run("click lobby/btnMenu\nclick lobby/menu/btn0\ntype code_view/input WRONG1\nclick code_view/btnHuanqu\nwait 1\n"))
+        {
+            Assert.Equal(1, p.Received("\"giftsId\":\"WRONG1\""));
+            Assert.Contains("textTips Text \"兑换码无效\"", p.Output);
+        }
+    }
+}
