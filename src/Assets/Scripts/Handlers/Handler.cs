@@ -29,6 +29,7 @@ namespace Fish
             HandlerBag.Register();
             HandlerEquipment.Register();
             HandlerGifts.Register();
+            HandlerActivities2.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id
