@@ -1,6 +1,6 @@
 namespace Fish
 {
-    // 活动(二): 魔法宝箱, 充值有礼
+    // 活动(二): 魔法宝箱, 大年兽, 充值有礼
     public class HandlerActivities2
     {
         public static void Register()
@@ -9,6 +9,16 @@ namespace Fish
             NetCenter.Listen("game_get_magicbox_rewards", OnMagicRewards);
             NetCenter.Listen("game_magicbox_slot", obj => { MagicData().msgMagicSlotResult = (MsgMagicSlotResult)obj; EventCenter.Trigger("MAGIC_SLOT_RESULT"); });
             NetCenter.Listen("activity_fish_reward", OnActivityReward);
+            NetCenter.Listen("game_get_game_config", obj => { if (((MsgGameConfig)obj).configType == "big_nian") NianMonster.inst.InitNianRewards(((MsgGameConfig)obj).nianRewards); });
+            NetCenter.Listen("bigNianInfo", OnBigNianInfo);
+            NetCenter.Listen("game_big_nian_ready", obj => SetNian(1, ((MsgBigMonsterReady)obj).leftTs, "big_monster_ready"));
+            NetCenter.Listen("game_big_nian_start", obj => SetNian(2, ((MsgBigMonsterStart)obj).leftTs, "big_monster_start", "big_monster_hp"));
+            NetCenter.Listen("game_big_nian_co_hp", obj => EventCenter.Trigger("big_monster_sync_hp", NianMonster.inst.bigNianHp = ((MsgBigMonsterCoHp)obj).currentHp));
+            NetCenter.Listen("game_big_nian_lose_hp", OnBigNianLoseHp);
+            NetCenter.Listen("game_big_nian_near_end", obj => EventCenter.Trigger("big_monster_near_end"));
+            NetCenter.Listen("game_big_nian_end", OnBigNianEnd);
+            NetCenter.Listen("game_big_nian_dead", OnBigNianEnd);
+            NetCenter.Listen("game_server_big_nian_get_reward", OnBigNianReward);
         }
 
         static AllMagicData MagicData() => AllMagicData.inst ?? (AllMagicData.inst = new AllMagicData());
@@ -45,6 +55,58 @@ namespace Fish
             if (items.Count > 0)
                 GameReward.Inst.ShowReward(items);
             EventCenter.Trigger("evt_activity_fish_reward", msg.activityId);
+        }
+    
+        // 桌内年兽状态: 血量分三段, 总血量为各段之和
+        static void OnBigNianInfo(object obj)
+        {
+            var msg = (MsgBigMonsterTableInfo)obj;
+            var nian = NianMonster.inst;
+            nian.bigNianOpen = msg.bigNianOpen;
+            nian.bigNianStat = msg.bigNianStat;
+            nian.bigNianLeftTs = msg.bigNianLeftTs;
+            nian.bigNianVersion = msg.bigNianVersion;
+            nian.bigNianHp = msg.bigNianHp;
+            nian.stageHpInfo = msg.stageHpInfo;
+            nian.totalHp = 0;
+            foreach (var hp in msg.stageHpInfo)
+                nian.totalHp += hp;
+            EventCenter.Trigger("big_monster_Info_ready");
+        }
+
+        static void SetNian(int stat, int leftTs, params string[] events)
+        {
+            NianMonster.inst.bigNianStat = stat;
+            NianMonster.inst.bigNianLeftTs = leftTs;
+            foreach (var e in events)
+                EventCenter.Trigger(e);
+        }
+
+        static void OnBigNianLoseHp(object obj)
+        {
+            var msg = (MsgBigMonsterLoseHp)obj;
+            NianMonster.inst.bigNianHp = msg.leftHp;
+            EventCenter.Trigger("big_monster_update_hp", msg.fishId, msg.catchUserId, msg.lose, msg.leftHp);
+        }
+
+        // 结束: 去掉标题和血条, 提示后弹出排名奖励
+        static void OnBigNianEnd(object obj)
+        {
+            var msg = (MsgBigMonsterEnd)obj;
+            NianMonster.inst.bigNianStat = 0;
+            NianMonster.inst.nextTime = msg.nextTs;
+            EventCenter.Trigger("big_monster_del_title");
+            EventCenter.Trigger("big_monster_del_hp");
+            EventCenter.Trigger("big_monster_tips", msg.catchUserId != 0 ? 2 : 3, msg.rankInfo, msg.mineDamage, msg.startDate, msg.endDate);
+        }
+
+        static void OnBigNianReward(object obj)
+        {
+            var msg = (MsgBigMonsterGetReward)obj;
+            if (msg.code != 0)
+                MessageTip.Inst.Show(Config.Str("string_lingqushibai"), 2);
+            else if (msg.rewards.Count > 0)
+                GameReward.Inst.ShowReward(msg.rewards);
         }
     }
 }

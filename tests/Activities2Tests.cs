@@ -1,0 +1,59 @@
+using System.Linq;
+using Xunit;
+
+// Jobs 79-83 (activities, part 2) from the program's start: the player process logs in as a guest to the lobby
+// (lobby.server) with stubs/Player/examples/activities2.server; each job starts where a player starts it.
+[Collection("engine")]
+public class Activities2Tests
+{
+    static string Script(params string[] replace)
+    {
+        var text = Play.Example("lobby.server") + Play.Example("activities2.server");
+        for (int i = 0; i + 1 < replace.Length; i += 2) text = text.Replace(replace[i], replace[i + 1]);
+        return text;
+    }
+
+    static string Last(string output) => output.Substring(output.LastIndexOf("> dump"));
+
+    // Job 79: the lobby's magic box button -> info -> reward list -> the window with the prizes; one spin lands on
+    // position 2 (5 locks shown, its mask on); with no spin left the button sends nothing.
+    [Fact]
+    public void MagicBoxSpinsOnceThenRefuses()
+    {
+        using (var p = new Play(Script()).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnMagicBox\nuntil activity_magicbox 20\nwait 1\n"
+            + "click activity_magicbox/slotBtn\nwait 6\ndump\nclick activity_magicbox/slotBtn\nwait 1\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dump = Last(p.Output).Replace("\r", "");
+            Assert.Contains("items1\n        img_light\n        mask\n        countText Text \"5\"", dump);
+            Assert.Contains("reward_5", dump);
+            Assert.Contains("label Text \"抽奖\"", dump);
+            Assert.Contains("后充值可再获得抽奖机会", dump); // the day's countdown to the next chance
+            Assert.True(p.Received("get_magicbox_rewards") == 1, p.Log);
+            Assert.Equal(1, p.Received("magicbox_slot"));
+        }
+    }
+
+    // Job 83: the activity centre's recharge tab at 35/35 claims its reward (2 locks, the button says taken); at 12/35
+    // the button is disabled and the click sends nothing.
+    [Fact]
+    public void RechargeGiftClaimedOnlyWhenReached()
+    {
+        const string steps = "until btnQuickStart 90\nwait 2\nclick lobby/btnGrowFund\nuntil charge_gift 20\nwait 1\nclick charge_gift/btnGet\nwait 1\ndump\n";
+        using (var p = new Play(Script()).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dump = Last(p.Output);
+            Assert.Contains("btnLabel Text \"已领取\"", dump);
+            Assert.Contains("percent Text \"35/35\"", dump);
+            Assert.Contains("reward_5", dump);
+            Assert.Equal(1, p.Received("\"reward\""));
+        }
+        using (var p = new Play(Script("\"rmbs\":35,\"rw\":0,\"satisfy\":1", "\"rmbs\":12,\"rw\":0,\"satisfy\":0")).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("btnLabel Text \"未达成\"", Last(p.Output));
+            Assert.Equal(0, p.Received("\"reward\""));
+        }
+    }
+}
