@@ -56,4 +56,30 @@ public class Activities2Tests
             Assert.Equal(0, p.Received("\"reward\""));
         }
     }
+
+    // Job 81: at the table the big monster's title counts down and its HP bar drops into stage 2 after my hit; at the
+    // end the rank rewards list me first and the claim gives 3 locks; off the ranking the button only closes.
+    [Fact]
+    public void BigMonsterRoundHpBarAndRankReward()
+    {
+        const string steps = "until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\nuntil monster_hp 30\nwait 5\ndump\n"
+            + "until big_monster_reward 20\nwait 1\ndump\nclick big_monster_reward/_btnxx\nwait 1\ndump\n";
+        using (var p = new Play(Script()).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dumps = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
+            Assert.Contains("_labText Text \"剩余时间\"", dumps[1]);
+            Assert.Contains("_fntHpStage Text \"x2\"", dumps[1]);
+            Assert.Contains("_labMyRank Text \"1\"", dumps[2]);
+            Assert.Contains("_labRewardName1 Text \"50万金币\"", dumps[2]);
+            Assert.Contains("reward_5", dumps[3]);
+            Assert.Equal(1, p.Received("server_big_nian_get_reward"));
+        }
+        using (var p = new Play(Script("\"vip_level\":1,\"userId\":10001", "\"vip_level\":1,\"userId\":10003")).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.DoesNotContain("big_monster_reward", Last(p.Output));
+            Assert.Equal(0, p.Received("server_big_nian_get_reward"));
+        }
+    }
 }
