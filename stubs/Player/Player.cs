@@ -2,7 +2,7 @@
 // scene SceneManager.LoadScene names (a Canvas with the scene's script and the tagged roots the scripts look up), gives
 // the absent prefabs their root scripts and buttons (data/prefabs.txt), runs frames and follows a play script.
 // Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast] [--http-port N]
-// Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
+// Play script lines (a path may end in #n: the n-th same-named object): wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -138,7 +138,7 @@ namespace StandIn
         static void FitPrefabs()
         {
             foreach (var go in AllObjects().ToList())
-                if (go.isPlaceholder && prefabs.TryGetValue(go.name, out var lines)) Fit(go, lines);
+                if (go.isPlaceholder && Lines(go, go.name, out var lines)) Fit(go, lines);
         }
 
         // A blank prefab's clone gets its parts before its scripts wake, as the prefab file would give them
@@ -146,13 +146,17 @@ namespace StandIn
         static void FitClone(GameObject go)
         {
             var name = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
-            if (go.isPlaceholder && prefabs.TryGetValue(name, out var lines)) Fit(go, lines);
+            if (go.isPlaceholder && Lines(go, name, out var lines)) Fit(go, lines);
         }
+
+        // a prefab's lines: "bundle:name" ones where names clash between bundles (ui_artifact:main), else by name
+        static bool Lines(GameObject go, string name, out List<string[]> lines) =>
+            prefabs.TryGetValue(go.bundle + ":" + name, out lines) || prefabs.TryGetValue(name, out lines);
 
         static void Fit(GameObject go, List<string[]> lines)
         {
-            var rootType = GameType(lines[0][1]);
-            if (rootType == null || go.GetComponent(rootType) != null) return;
+            var rootType = GameType(lines[0][1]) ?? EngineType(lines[0][1]); // a prefab of engine parts only: its root's component
+            if (rootType == null || go.GetComponents<Component>().Any(rootType.IsInstanceOfType)) return;
             // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
             if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) return;
             // the prefab's objects and fields all exist before its scripts wake (a scroll view's Awake takes its first child)
@@ -174,7 +178,7 @@ namespace StandIn
                 var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
                 var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
                 var ownerType = GameType(m[0]);
-                var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
+                var owner = target.GetComponents<Component>().Concat(go.GetComponentsInChildren<Component>(true)).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c)); // the button's own script first
                 var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
                 if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
                 target.GetComponent<Button>().onClick.AddListener(() =>
@@ -231,7 +235,9 @@ namespace StandIn
             if (f == null || !f.FieldType.IsArray) { Debug.LogError("Player: prefabs.txt: no array " + string.Join(".", m)); return; }
             var et = f.FieldType.GetElementType();
             var arr = Array.CreateInstance(et, n);
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < n && et == typeof(Sprite); i++) // the sprites the prefab file refers to: blank ones
+                arr.SetValue(Sprite.Create(new Texture2D(1, 1) { name = m[1] + i }, new Rect(0, 0, 1, 1), Vector2.zero), i);
+            for (int i = 0; i < n && et != typeof(Sprite); i++)
             {
                 var child = target.transform.Find(m[1] + i).gameObject;
                 arr.SetValue(et == typeof(GameObject) ? child : (object)(child.GetComponent(et) ?? AddScript(child, et, 1)), i);
@@ -277,8 +283,18 @@ namespace StandIn
         /// <summary>Finds an active object by path ("Canvas/UIRoot/login/...") or by the end of its path or its name.</summary>
         public static GameObject Find(string path)
         {
+            int hash = path.LastIndexOf('#'); // path#n: the n-th (from 0) of the same-named objects, in screen order
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out var n))
+                return EngineLoop.Roots.SelectMany(r => InOrder(r.transform)).Where(g => g.activeInHierarchy)
+                    .Where(g => PathOf(g) == path.Substring(0, hash) || PathOf(g).EndsWith("/" + path.Substring(0, hash))).ElementAtOrDefault(n);
             var all = AllObjects().Where(g => g.activeInHierarchy).ToList();
             return all.FirstOrDefault(g => PathOf(g) == path) ?? all.FirstOrDefault(g => PathOf(g).EndsWith("/" + path));
+        }
+
+        static IEnumerable<GameObject> InOrder(Transform t)
+        {
+            yield return t.gameObject;
+            for (int i = 0; i < t.childCount; i++) foreach (var g in InOrder(t.GetChild(i))) yield return g;
         }
 
         static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;

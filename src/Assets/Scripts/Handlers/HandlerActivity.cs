@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Fish
 {
     // 活动与Boss: 金猪, 财神, 神牛, 大富翁, 弹珠
@@ -14,10 +16,193 @@ namespace Fish
             NetCenter.Listen("shenniu_boss_update", OnShenniu);
             NetCenter.Listen("game_weapon_privilege", obj => EventCenter.Trigger("weapon_privilege", obj));
             NetCenter.Listen("game_notify_monopoly_info", obj => EventCenter.Trigger("evt_monopoly_info", obj));
-            NetCenter.Listen("game_monopoly_map", obj => EventCenter.Trigger("evt_monopoly_map", obj));
+            NetCenter.Listen("game_monopoly_map", OnMonopolyMap);
             NetCenter.Listen("game_monopoly_move", obj => EventCenter.Trigger("evt_monopoly_spin_end", obj));
-            NetCenter.Listen("game_get_pinball_path", obj => EventCenter.Trigger("evt_ballinko_start", obj));
-            NetCenter.Listen("game_get_pinball_v1_path", obj => EventCenter.Trigger("evt_ballinko_start", obj));
+            NetCenter.Listen("game_enterCNYDefend", OnHuntShark);
+            NetCenter.Listen("game_hitNian", OnHuntSharkHit);
+            NetCenter.Listen("game_get_pirate_mission", OnCorsairMap);
+            NetCenter.Listen("game_pirate_move", OnCorsairMove);
+            NetCenter.Listen("game_get_pinball_info", OnBallinkoInfo);
+            NetCenter.Listen("game_get_pinball_path", OnBallinkoPath);
+            NetCenter.Listen("game_get_pinball_v1_path", OnBallinkoProPath);
+            NetCenter.Listen("game_pinball_v1_buy_result", OnBallinkoProBuy);
+            NetCenter.Listen("game_pinball_v1_refresh_nofree_game", obj => { SetBallinkoPro((MsgBallinkoProInfo)obj); EventCenter.Trigger("evt_ballinko_show_nofree"); });
+        }
+
+        // 大富翁: 地图(关卡, 指针/奖励/传送格, 终点, 棋子位置)存入 MonopolyData 再通知视图
+        static void OnMonopolyMap(object obj)
+        {
+            var msg = (MsgMonopolyMap)obj;
+            if (msg.code == 0)
+            {
+                MonopolyData.missionId = msg.mission_id;
+                MonopolyData.pointers = msg.pointers;
+                MonopolyData.rewards = msg.rewards;
+                MonopolyData.finalPos = msg.fianlIndex;
+                MonopolyData.transfers = msg.transfers;
+                MonopolyData.chessIndex = msg.pos;
+                MonopolyData.spin_num = msg.lottery_count;
+                MonopolyData.finalRewards = msg.finalRewards;
+                MonopolyData.mission_rewards = msg.missionRewards;
+                MonopolyData.addition = msg.addition;
+                MonopolyData.activityLeftSecond = msg.activityLeftSeconds;
+            }
+            EventCenter.Trigger("evt_monopoly_map", msg);
+        }
+
+        // 狩猎大白鲨: 鱼雷(大爆竹)数量和鲨鱼血量; 命中后播放受击并发奖
+        static void OnHuntShark(object obj)
+        {
+            var msg = (MsgNewYearBattle)obj;
+            var a = ActivityHuntShark.inst;
+            a.torpedo = msg.big_firecrackers;
+            a.can_get_bfirecracker = msg.can_get_bfirecracker;
+            a.fullHp = msg.nian_full_hp;
+            a.currHp = msg.nian_hp;
+            a.isReceived = msg.isReceived != 0;
+            a.vipPrivilege = msg.vipPrivilege;
+            a.fishDrop = msg.fishDrop;
+            EventCenter.Trigger("update_new_year_data");
+        }
+
+        static void OnHuntSharkHit(object obj)
+        {
+            var msg = (MsgNewYearHitNian)obj;
+            if (msg.reason != 0)
+            {
+                EventCenter.Trigger("evt_activity_unlock");
+                return;
+            }
+            var a = ActivityHuntShark.inst;
+            a.torpedo = msg.big_firecrackers;
+            a.fullHp = msg.nian_full_hp;
+            a.currHp = msg.nian_hp;
+            EventCenter.Trigger("run_beast_action", msg.rwx, -msg.damage, msg.artifactAddition);
+            EventCenter.Trigger("update_new_year_data");
+        }
+
+        // 海盗宝藏: 35 格地图, 船的位置, 各关奖金; 移动给下一格, 方向和奖励
+        static void OnCorsairMap(object obj)
+        {
+            var msg = (MsgCorsairMap)obj;
+            var d = GameCorsairData.inst;
+            d.mission = msg.mission;
+            d.level = msg.level;
+            d.pos = msg.pos;
+            d.score = msg.score;
+            d.totalGain = msg.totalGain;
+            d.leftSeconds = msg.leftSeconds;
+            d.levelGains = msg.levelGains;
+            d.map = msg.nodes;
+            d.isOver = msg.isOver;
+            d.totalBlood = msg.totalBlood;
+            d.leftBlood = msg.totalBlood - msg.hurt;
+            d.startTs = msg.startTs;
+            d.huntingLeftSeconds = msg.huntingLeftSeconds;
+            d.hitTimes = msg.hitTimes;
+            d.type = msg.type;
+            d.round = msg.round;
+            d.pirateRewardItems = msg.pirateItems;
+            EventCenter.Trigger("corsair_update_map");
+        }
+
+        static void OnCorsairMove(object obj)
+        {
+            var msg = (MsgCorsairMove)obj;
+            if (msg.code != 0)
+                return;
+            var d = GameCorsairData.inst;
+            d.prePos = d.pos;
+            d.pos = d.nextPos = msg.nextPos;
+            d.moveType = msg.moveType;
+            d.dir = new Vector2(msg.dirX, msg.dirY);
+            d.rewardItems = msg.items;
+            if (msg.isPirate)
+            {
+                d.isOver = msg.isOver;
+                d.totalBlood = msg.totalBlood;
+                d.leftBlood = msg.totalBlood - msg.hurt;
+                d.startTs = msg.startTs;
+                d.huntingLeftSeconds = msg.leftSeconds;
+                d.pirateRewardItems = msg.pirateItems;
+            }
+            EventCenter.Trigger("corsair_move");
+        }
+
+        // 弹珠: 服务器给球数, 奖池格子, 投球路径; 视图读 Ballinko.inst
+        static void OnBallinkoInfo(object obj)
+        {
+            var msg = (MsgBallinkoInfo)obj;
+            var b = Ballinko.inst;
+            b.ballinkoType = Ballinko.BallinkoType.Normal;
+            b.ballNum = msg.ballNum;
+            b.chipNum = msg.chipNum;
+            b.buckets = msg.bucketPool;
+            b.gameType = msg.gameType;
+            b.proPrice = msg.price;
+            b.proProductId = msg.product_id;
+            if (msg.ballNum > 0)
+                EventCenter.Trigger("evt_ballinko_show", "Normal");
+        }
+
+        static void OnBallinkoPath(object obj)
+        {
+            var msg = (MsgBallinkoReward)obj;
+            if (msg.code != 0)
+                return;
+            var b = Ballinko.inst;
+            b.beginBucket = msg.startPos;
+            b.endBucket = msg.endPos;
+            b.ballNum = msg.ballNum;
+            b.rewardChip = msg.chipNum;
+            b.chipNum = msg.totalChip;
+            EventCenter.Trigger("evt_ballinko_start", msg);
+        }
+
+        public static void SetBallinkoPro(MsgBallinkoProInfo msg)
+        {
+            var b = Ballinko.inst;
+            b.ballinkoType = Ballinko.BallinkoType.Pro;
+            b.ballNumPro = msg.ballNum;
+            b.chipNumPro = msg.chipNum;
+            b.bucketsPro = msg.bucketPool;
+            b.gameTypePro = msg.gameType;
+            b.ballAHit = msg.ballAHit; b.ballBHit = msg.ballBHit; b.ballCHit = msg.ballCHit;
+            b.ballAMaxHit = msg.ballAMaxHit; b.ballBMaxHit = msg.ballBMaxHit; b.ballCMaxHit = msg.ballCMaxHit;
+            b.rewardA = msg.rewardA; b.rewardB = msg.rewardB; b.rewardC = msg.rewardC;
+            b.proPrice = msg.price;
+            b.proProductId = msg.product_id;
+            b.remain_buy_count = msg.remain_buy_count;
+        }
+
+        static void OnBallinkoProPath(object obj)
+        {
+            var msg = (MsgBallinkoProReward)obj;
+            if (msg.code != 0)
+                return;
+            var b = Ballinko.inst;
+            b.beginBucketPro = msg.startPos;
+            b.endBucketPro = msg.endPos;
+            b.ballNumPro = msg.ballNum;
+            b.rewardChipPro = msg.chipNum;
+            b.chipNumPro = msg.totalChip;
+            b.itemListA = msg.rewardA;
+            b.itemListB = msg.rewardB;
+            b.isRewardA = msg.rewardA != null && msg.rewardA.Count > 0;
+            b.isRewardB = msg.rewardB != null && msg.rewardB.Count > 0;
+            b.ballCPath = msg.ballCPath;
+            b.ballCReward = msg.ballCReward;
+            b.ballCStart = msg.ballCStart;
+            b.ballCEnd = msg.ballCEnd;
+            EventCenter.Trigger("evt_ballinko_start", msg);
+        }
+
+        static void OnBallinkoProBuy(object obj)
+        {
+            var msg = (MsgBallinkoProBuyResult)obj;
+            Ballinko.inst.ballNumPro = msg.remain_count;
+            Ballinko.inst.remain_buy_count = msg.remain_buy_count;
+            EventCenter.Trigger("evt_ballinko_buy_result");
         }
 
         static void OnGoldPigStart(object obj)

@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fish;
+using Xunit;
+
+// Issue 17 (jobs 73-78): each activity from the program's start (the player in its own process, lobby.server's login
+// plus the activity's server script from stubs/Player/examples), then the rules the plays rest on.
+public class ActivitiesTests
+{
+    static Play Run(string server, string steps) => new Play(Play.Example("lobby.server") + "\n" + Play.Example(server)).Run(steps);
+
+    static string After(string output, int dump) // the text of the n-th dump (1-based)
+    {
+        var parts = output.Split(new[] { "> dump" }, StringSplitOptions.None);
+        return parts[dump].Split(new[] { "\n> " }, StringSplitOptions.None)[0];
+    }
+
+    // Job 74: the lobby's pop-up queue opens Ballinko Pro with one free ball; a drop goes to the server, whose path
+    // moves the ball and pays 8,000; a second drop while the ball moves is refused; the paid unlock then orders the
+    // conch pack the player lacks, which the SDK stand-in leaves unpaid.
+    [Fact]
+    public void BallinkoProFreeBallThenPaidUnlockLeftUnpaid()
+    {
+        using (var p = Run("ballinko.server", "until ballinko_heat_pro 90\nclick ballinko_heat_pro/normal/ballinkoButtons1\nclick ballinko_heat_pro/normal/ballinkoButtons2\n" +
+            "until ballinko_pro_reward 15\nwait 1\ndump\nclick ballinko_pro_reward/btnOK\nwait 5\nclick ballinko_heat_pro/ballinko_tip/btnOK\nwait 1\nclick message_box/btnOk\nwait 2\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            var dump = After(p.Output, 1);
+            Assert.Contains("textBall Text \"0\"", dump);
+            Assert.Contains("text Text \"8,000\"", dump);
+            Assert.Equal(1, p.Received("get_pinball_v1_path"));
+            Assert.True(p.Received("TY28TCONCH200") > 0, p.Log);
+            Assert.Contains("unpaid", p.Output);
+        }
+    }
+
+    // Job 73: in the table the server's ball info opens Ballinko; the drop's path ends in bucket 4 and pays 5,000.
+    [Fact]
+    public void BallinkoInTheTableDropsTheBallAndPays()
+    {
+        using (var p = Run("ballinko.server", "until ballinko_heat_pro 90\nclick lobby/btnQuickStart\nuntil ballinko_heat 40\nwait 1\ndump\n" +
+            "click ballinko_heat/normal/ballinkoButtons0\nclick ballinko_heat/normal/ballinkoButtons1\nuntil ballinko_pro_reward 15\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("bucketTexts0 Text \"2万\"", After(p.Output, 1));
+            Assert.Contains("textBall Text \"1\"", After(p.Output, 1));
+            var dump = After(p.Output, 2);
+            Assert.Contains("textGold Text \"5000\"", dump);
+            Assert.Contains("text Text \"5,000\"", dump);
+            Assert.Equal(1, p.Received("get_pinball_path"));
+        }
+    }
+
+    // Job 75: the lobby's Monopoly button opens the board of level 1 (the server's map, one dice); the roll goes to the
+    // server, whose 3 moves the token 1 -> 4 onto a reward cell paying 20,000; with no dice left the next roll is refused.
+    [Fact]
+    public void MonopolyRollMovesTheTokenAndPaysThenNoDiceRefused()
+    {
+        using (var p = Run("monopoly.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnMonopoly\nwait 2\ndump\nclick monopoly/board/button\nuntil monopoly_reward 10\n" +
+            "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("itemText Text \"剩余次数：1\"", After(p.Output, 1));
+            Assert.Contains("pointer_12", After(p.Output, 1));
+            Assert.Contains("goldText Text \"20,000\"", After(p.Output, 2));
+            Assert.Contains("monopoly_less_item", After(p.Output, 3));
+            Assert.Equal(1, p.Received("monopoly_move"));
+        }
+    }
+
+    // Job 76: the lobby's Corsair button opens the treasure map (the server's cells); a move spins the compass, sails to
+    // cell 1 and pays its 5,000 gold; with no compass left the next move is refused.
+    [Fact]
+    public void CorsairMoveSailsAndPaysThenNoCompassRefused()
+    {
+        using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnCorsair\nwait 2\ndump\nclick main/moveBtn\nuntil corsair_reward 10\n" +
+            "dump\nclick corsair_reward/btnClose\nclick main/moveBtn\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("gold_small", After(p.Output, 1));
+            Assert.Contains("counterText Text \"1\"", After(p.Output, 1));
+            Assert.Contains("item1 Image sprite=haidao_coin Text \"x5,000\"", After(p.Output, 2));
+            Assert.Contains("corsair_message_lessitem", After(p.Output, 3));
+            Assert.Equal(1, p.Received("pirate_move"));
+        }
+    }
+
+    // Job 78: the lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
+    // shark); a torpedo hit goes to the server, whose answer shows the damage, lowers the shark's hp and pays 30000;
+    // with no torpedo left the next hit is refused (the torpedo window opens instead).
+    [Fact]
+    public void HuntSharkTorpedoHitsThenNoTorpedoRefused()
+    {
+        using (var p = Run("hunt_shark.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnHuntShark\nuntil tab1 20\nwait 1\ndump\n" +
+            "click tab1/btnAttack1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            var before = After(p.Output, 1);
+            Assert.Contains("torpedo Text \"1\"", before);
+            Assert.Contains("progress Text \"1000000/1000000\"", before);
+            var after = After(p.Output, 2);
+            Assert.Contains("txtDamage Text \"120000\"", after);
+            Assert.Contains("progress Text \"880000/1000000\"", after);
+            Assert.Contains("num Text \"30000\"", after);
+            Assert.Contains("get_torpedo", after);
+            Assert.Equal(1, p.Received("hitNian"));
+        }
+    }
+
+    // Job 77 (its start): in the table the server's pig event start shows the pig coming with this room's prize pool.
+    [Fact]
+    public void GoldenPigEventStartsInTheTableWithTheRoomsPool()
+    {
+        using (var p = Run("golden_pig.server", "until btnQuickStart 90\nclick lobby/btnQuickStart\nuntil pig_coming 40\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("textPool Text \"1,200,000\"", After(p.Output, 1));
+        }
+    }
+
+    // Monopoly's board rule: cells run in a serpentine of 10 columns from the bottom row; cell 0 is the start pad.
+    [Fact]
+    public void MonopolyCellsRunInASerpentine()
+    {
+        var map = (MonopolyMap)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MonopolyMap));
+        Assert.Equal(new UnityEngine.Vector2(-472.5f, -262.5f), map.GetPt(1));
+        Assert.Equal(new UnityEngine.Vector2(472.5f, -262.5f), map.GetPt(10));
+        Assert.Equal(new UnityEngine.Vector2(472.5f, -157.5f), map.GetPt(11)); // row 2 runs back
+        Assert.Equal(new UnityEngine.Vector2(-472.5f, -157.5f), map.GetPt(20));
+        Assert.Equal(new UnityEngine.Vector2(-577.5f, -262.5f), map.GetPt(0));
+    }
+
+    // Ballinko's path rule: the server's replay bytes give the ball's positions (shorts /10) and its collisions.
+    [Fact]
+    public void BallTrackReadsTheReplay()
+    {
+        var s = new MemoryStream();
+        var w = new BinaryWriter(s);
+        foreach (var i in new[] { 1, 2, 7 }) w.Write(i);
+        w.Write(1f); w.Write(300f);
+        foreach (var i in new[] { 2, 0, 1, (int)EFixedBallType.RewardA, 0, 3, 1, (int)EFixedBallType.White, 5, 1, 2 }) w.Write(i);
+        w.Write((short)15); w.Write((short)-20); w.Write((short)0); w.Write((short)100);
+        var t = new BallTrack();
+        t.Parse(s.ToArray());
+        Assert.Equal(7, t.DeadIndex);
+        Assert.Equal(3, t.GetRewardBallTriggerNum(EFixedBallType.RewardA));
+        Assert.Equal(0, t.GetRewardBallTriggerNum(EFixedBallType.RewardB));
+        Assert.Throws<ArgumentException>(() => t.GetRewardBallTriggerNum(EFixedBallType.ObstacleBall));
+        Assert.Equal(EFixedBallType.White, t.TrackEvents.Single().BallType);
+        Assert.Equal(1, t.TrackEvents[0].Frame);
+        Assert.Equal(new UnityEngine.Vector2(1.5f, -2f), t.TrackPositions[0]);
+        Assert.Equal(10f, t.TrackPositions[1].y);
+    }
+}
