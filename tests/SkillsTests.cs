@@ -70,4 +70,27 @@ public class SkillsTests
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Last(p), "\n      1101\n").Count);
         }
     }
+
+    // Job 31: laser (5106, the bag's one laser) -> laser_use starts the beam effect; the touch fires it (shot), the beam
+    // crosses the fish (penetrate, 500 gold) and laser_release shows the win; a second laser with none left is refused.
+    [Fact]
+    public void LaserCrossesTheFishThenNoneLeftIsRefused()
+    {
+        var script = Server + "on table_call:skill:use: send [{\"cmd\":\"laser_use\",\"result\":{\"reason\":0,\"seatId\":1,\"skillId\":5106}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"itm\":{\"item:13106\":0}}}]\n"
+            + "on table_call:skill:penetrate: send {\"cmd\":\"laser_penetrate\",\"result\":{\"seatId\":1,\"fId\":${params.fId},\"isCatched\":true,\"gain\":{\"chip\":500}}}\n"
+            + "on table_call:skill:shot: after 3s send {\"cmd\":\"laser_release\",\"result\":{\"seatId\":1,\"win\":500}}\n";
+        using (var p = new Play(script).Run(AtTable + "click skills/laser\nwait 0.5\ntouch 640 360 touch\nwait 2\ndump\nwait 3\nclick skills/laser\nwait 0.5\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Equal(1, p.Received("\"subAction\":\"use\",\"skillId\":5106"));
+            Assert.Equal(1, p.Received("\"subAction\":\"shot\",\"skillId\":5106"));
+            Assert.True(p.Received("\"subAction\":\"penetrate\",\"skillId\":5106,\"fId\":1") > 0, p.Log);
+            Assert.Contains("    laser_1\n      e_shandian_leve01_mask\n", p.Output);
+            var last = Last(p);
+            Assert.Contains("laser Button\n        numText Text \"0\"", last);
+            Assert.Contains("gold_bigwin", last);
+            Assert.Contains("Text_Gold Text \"52500\"", last);
+            Assert.Contains("tips Text \"string_meiyoujiguang1\"", last);
+        }
+    }
 }

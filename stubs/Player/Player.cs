@@ -90,6 +90,7 @@ namespace StandIn
             if (name == "game" || name == "guide") canvas.GetComponent<Canvas>().worldCamera = GameObject.Find("Camera_Main").AddComponent<Camera>(); // the canvas's camera
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
+            canvas.SetActive(false); // the scene file's fields are set before the scripts wake
             // the scene file's own objects: prefabs.txt lines "@scene/<root object>/<path>..." (e.g. @game/Root3D/game_view)
             if (prefabs.TryGetValue("@" + name, out var own))
                 foreach (var l in own)
@@ -98,7 +99,6 @@ namespace StandIn
                     var root = EngineLoop.Roots.First(r => r.name == p[1]);
                     Apply(root, new[] { p.Length > 2 ? p[1] + "/" + p[2] : p[1] }.Concat(l.Skip(1)).ToArray())?.Invoke();
                 }
-            canvas.SetActive(false); // the scene file's fields are set before the scripts wake
             AddScript(canvas, type, 2);
             if (s.exit) AddScript(canvas, GameType("SceneExit"), 0);
             canvas.SetActive(true);

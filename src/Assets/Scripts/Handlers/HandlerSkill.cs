@@ -9,6 +9,8 @@ namespace Fish
         {
             NetCenter.Listen("laser_use", OnLaserUse);
             NetCenter.Listen("laser_release", OnLaserEnd);
+            NetCenter.Listen("laser_shot", OnLaserShot);
+            NetCenter.Listen("laser_penetrate", OnLaserHit);
             NetCenter.Listen("nbomb_use", OnNbombBegin);
             NetCenter.Listen("supper_nbomb_use", OnNbombBegin);
             NetCenter.Listen("nbomb_shot", OnNbombFire);
@@ -36,13 +38,50 @@ namespace Fish
         static void OnLaserUse(object obj)
         {
             var msg = (MsgLaserUse)obj;
-            if (msg.reason == 0)
-                EventCenter.Trigger("laser_begin", msg.seatId, msg.skillId);
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (msg.reason != 0 || player == null)
+                return;
+            // 激光炮: 座位上的激光特效等待瞄准(自己座位触摸松开时发射)
+            player.laserSkillId = msg.skillId;
+            if (msg.seatId == Game.seatId)
+                Game.play.isSkillLaser = true;
+            if (GameEffect.inst != null)
+            {
+                var go = new GameObject("laser_" + msg.seatId);
+                go.transform.SetParent(GameEffect.inst.transform, false);
+                go.AddComponent<GameEffectLaser>().Init(msg.seatId, msg.skillId);
+            }
+            EventCenter.Trigger("laser_begin", msg.seatId, msg.skillId);
+        }
+
+        // 别人的激光发射(自己的在触摸松开时已发射)
+        static void OnLaserShot(object obj)
+        {
+            var msg = (MsgLaserShot)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (msg.seatId != Game.seatId && player != null)
+                EventCenter.Trigger("laser_fire", msg.seatId, Position.Percent2ValueUI(msg.x, msg.y), player.laserSkillId);
+        }
+
+        static void OnLaserHit(object obj)
+        {
+            var msg = (MsgLaserHit)obj;
+            if (!msg.isCatched || GameView.inst == null)
+                return;
+            if (msg.seatId == Game.seatId)
+                foreach (var item in msg.items)
+                    if (item.itemId == 1)
+                        Me.SetGold(Me.HandlerGetGold() + item.itemCount);
+            EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, 0, msg.seatId == Game.seatId, 0);
+            GameView.inst.FishDie(msg.fId, CatchWay.fire, msg.seatId, msg.items);
         }
 
         static void OnLaserEnd(object obj)
         {
             var msg = (MsgLaserEnd)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (player != null)
+                player.laserSkillId = 0;
             EventCenter.Trigger("laser_end", msg.seatId, msg.win);
         }
 
