@@ -93,4 +93,28 @@ public class SkillsTests
             Assert.Contains("tips Text \"string_meiyoujiguang1\"", last);
         }
     }
+
+    // Job 32: nuclear bomb (5110, the bag's one bomb) -> nbomb_use waits for the touch (shot); the bomb falls, the client
+    // names the fish in range (explode) and nbomb_explode kills them with the win. With none left, VIP 1 is refused the bomb
+    // (VIP 2) and the super bomb (VIP 5): nothing more is sent.
+    [Fact]
+    public void NuclearBombKillsTheFishInRangeThenVipRefuses()
+    {
+        var script = Server + "on table_call:skill:use: send [{\"cmd\":\"nbomb_use\",\"result\":{\"reason\":0,\"seatId\":1,\"useDmd\":0}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"itm\":{\"item:13110\":0}}}]\n"
+            + "on table_call:skill:shot: send {\"cmd\":\"nbomb_shot\",\"result\":{\"seatId\":1,\"loc\":${params.loc}}}\n"
+            + "on table_call:skill:explode: send {\"cmd\":\"nbomb_explode\",\"result\":{\"seatId\":1,\"win\":800,\"catched\":{\"1\":800}}}\n";
+        using (var p = new Play(script).Run(AtTable + "click skills/nbomb\nwait 0.5\ntouch 640 360 touch\nwait 6\ndump\nclick skills/nbomb\nwait 0.3\ndump\nclick message_box/btnOk\nclick skills/super_nbomb\nwait 0.3\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Equal(1, p.Received("\"subAction\":\"use\""));
+            Assert.Equal(1, p.Received("\"subAction\":\"shot\",\"skillId\":5110"));
+            Assert.Equal(1, p.Received("\"subAction\":\"explode\",\"skillId\":5110,\"catched\":[1"));
+            var exploded = p.Output.Substring(p.Output.IndexOf("> dump"));
+            Assert.Contains("nbomb Button\n        numText Text \"0\"", exploded);
+            Assert.Contains("    gold_bigwin\n", exploded);
+            Assert.DoesNotContain("\n      1101\n", exploded);
+            Assert.Contains("tips Text \"string_xuyaoVIP2cainenggoumaihedanjinengo\"", exploded);
+            Assert.Contains("tips Text \"string_xuyaoVIP5cainenggoumaichaojihedanjinengo\"", Last(p));
+        }
+    }
 }

@@ -11,8 +11,8 @@ namespace Fish
             NetCenter.Listen("laser_release", OnLaserEnd);
             NetCenter.Listen("laser_shot", OnLaserShot);
             NetCenter.Listen("laser_penetrate", OnLaserHit);
-            NetCenter.Listen("nbomb_use", OnNbombBegin);
-            NetCenter.Listen("supper_nbomb_use", OnNbombBegin);
+            NetCenter.Listen("nbomb_use", obj => OnNbombBegin(obj, 5110));
+            NetCenter.Listen("supper_nbomb_use", obj => OnNbombBegin(obj, 5111));
             NetCenter.Listen("nbomb_shot", OnNbombFire);
             NetCenter.Listen("supper_nbomb_shot", OnNbombFire);
             NetCenter.Listen("nbomb_explode", OnNbombExplode);
@@ -85,11 +85,23 @@ namespace Fish
             EventCenter.Trigger("laser_end", msg.seatId, msg.win);
         }
 
-        static void OnNbombBegin(object obj)
+        // 核弹: 座位上的核弹特效等待触摸落点
+        static void OnNbombBegin(object obj, int skillId)
         {
             var msg = (MsgNbombBegin)obj;
-            if (msg.reason == 0)
-                EventCenter.Trigger("nbomb_begin", msg.seatId, msg.reason, msg.str, msg.isUseDiamond);
+            if (msg.reason != 0)
+            {
+                if (msg.seatId == Game.seatId)
+                    MessageTip2.Inst.Show(Config.Str(msg.str), MessageTip2.MessageTypes.skill);
+                return;
+            }
+            if (GameEffect.inst != null)
+            {
+                var go = new GameObject("nbomb_" + msg.seatId);
+                go.transform.SetParent(GameEffect.inst.transform, false);
+                go.AddComponent<GameEffectNbomb>().Init(msg.seatId, skillId);
+            }
+            EventCenter.Trigger("nbomb_begin", msg.seatId, skillId, msg.str, msg.isUseDiamond);
         }
 
         static void OnNbombFire(object obj)
@@ -101,6 +113,11 @@ namespace Fish
         static void OnNbombExplode(object obj)
         {
             var msg = (MsgNbombExplode)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.win);
+            if (GameView.inst != null)
+                foreach (var fId in msg.items.Keys)
+                    GameView.inst.FishDie(fId, CatchWay.fire, msg.seatId);
             EventCenter.Trigger("nbomb_explode", msg.seatId, msg.win, msg.items);
         }
 
