@@ -117,4 +117,18 @@ public class SkillsTests
             Assert.Contains("tips Text \"string_xuyaoVIP5cainenggoumaichaojihedanjinengo\"", Last(p));
         }
     }
+
+    // Job 33: auto fire from the dock's button: the window (auto fire on -> "start hanging up") starts it, and the cannon
+    // fires by itself (fire_verify with no touch).
+    [Fact]
+    public void AutoFireFiresWithoutTouches()
+    {
+        using (var p = new Play(Server).Run(AtTable + "click skill_auto\nuntil auto_fire 5\nclick auto_fire/groupAutoFire/on\nwait 0.3\ndump\nclick auto_fire/btnStart\nwait 2\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("btnText Text \"string_guajishezhikaishiguaji\"", p.Output);
+            Assert.DoesNotContain("    auto_fire\n", Last(p));
+            Assert.True(p.Received("fire_verify") >= 3, p.Log);
+        }
+    }
 }
