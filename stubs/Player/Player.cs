@@ -2,7 +2,7 @@
 // scene SceneManager.LoadScene names (a Canvas with the scene's script and the tagged roots the scripts look up), gives
 // the absent prefabs their root scripts and buttons (data/prefabs.txt), runs frames and follows a play script.
 // Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast] [--http-port N]
-// Play script lines: wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
+// Play script lines (a path may end in #n: the n-th same-named object): wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -138,7 +138,7 @@ namespace StandIn
         static void FitPrefabs()
         {
             foreach (var go in AllObjects().ToList())
-                if (go.isPlaceholder && prefabs.TryGetValue(go.name, out var lines)) Fit(go, lines);
+                if (go.isPlaceholder && Lines(go, go.name, out var lines)) Fit(go, lines);
         }
 
         // A blank prefab's clone gets its parts before its scripts wake, as the prefab file would give them
@@ -146,8 +146,12 @@ namespace StandIn
         static void FitClone(GameObject go)
         {
             var name = go.name.EndsWith("(Clone)") ? go.name.Substring(0, go.name.Length - 7) : go.name;
-            if (go.isPlaceholder && prefabs.TryGetValue(name, out var lines)) Fit(go, lines);
+            if (go.isPlaceholder && Lines(go, name, out var lines)) Fit(go, lines);
         }
+
+        // a prefab's lines: "bundle:name" ones where names clash between bundles (ui_artifact:main), else by name
+        static bool Lines(GameObject go, string name, out List<string[]> lines) =>
+            prefabs.TryGetValue(go.bundle + ":" + name, out lines) || prefabs.TryGetValue(name, out lines);
 
         static void Fit(GameObject go, List<string[]> lines)
         {
@@ -174,7 +178,7 @@ namespace StandIn
                 var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
                 var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
                 var ownerType = GameType(m[0]);
-                var owner = go.GetComponentsInChildren<Component>(true).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c));
+                var owner = target.GetComponents<Component>().Concat(go.GetComponentsInChildren<Component>(true)).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c)); // the button's own script first
                 var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
                 if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
                 target.GetComponent<Button>().onClick.AddListener(() =>
@@ -279,8 +283,18 @@ namespace StandIn
         /// <summary>Finds an active object by path ("Canvas/UIRoot/login/...") or by the end of its path or its name.</summary>
         public static GameObject Find(string path)
         {
+            int hash = path.LastIndexOf('#'); // path#n: the n-th (from 0) of the same-named objects, in screen order
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out var n))
+                return EngineLoop.Roots.SelectMany(r => InOrder(r.transform)).Where(g => g.activeInHierarchy)
+                    .Where(g => PathOf(g) == path.Substring(0, hash) || PathOf(g).EndsWith("/" + path.Substring(0, hash))).ElementAtOrDefault(n);
             var all = AllObjects().Where(g => g.activeInHierarchy).ToList();
             return all.FirstOrDefault(g => PathOf(g) == path) ?? all.FirstOrDefault(g => PathOf(g).EndsWith("/" + path));
+        }
+
+        static IEnumerable<GameObject> InOrder(Transform t)
+        {
+            yield return t.gameObject;
+            for (int i = 0; i < t.childCount; i++) foreach (var g in InOrder(t.GetChild(i))) yield return g;
         }
 
         static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
