@@ -70,4 +70,65 @@ public class SkillsTests
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Last(p), "\n      1101\n").Count);
         }
     }
+
+    // Job 31: laser (5106, the bag's one laser) -> laser_use starts the beam effect; the touch fires it (shot), the beam
+    // crosses the fish (penetrate, 500 gold) and laser_release shows the win; a second laser with none left is refused.
+    [Fact]
+    public void LaserCrossesTheFishThenNoneLeftIsRefused()
+    {
+        var script = Server + "on table_call:skill:use: send [{\"cmd\":\"laser_use\",\"result\":{\"reason\":0,\"seatId\":1,\"skillId\":5106}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"itm\":{\"item:13106\":0}}}]\n"
+            + "on table_call:skill:penetrate: send {\"cmd\":\"laser_penetrate\",\"result\":{\"seatId\":1,\"fId\":${params.fId},\"isCatched\":true,\"gain\":{\"chip\":500}}}\n"
+            + "on table_call:skill:shot: after 3s send {\"cmd\":\"laser_release\",\"result\":{\"seatId\":1,\"win\":500}}\n";
+        using (var p = new Play(script).Run(AtTable + "click skills/laser\nwait 0.5\ntouch 640 360 touch\nwait 2\ndump\nwait 3\nclick skills/laser\nwait 0.5\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Equal(1, p.Received("\"subAction\":\"use\",\"skillId\":5106"));
+            Assert.Equal(1, p.Received("\"subAction\":\"shot\",\"skillId\":5106"));
+            Assert.True(p.Received("\"subAction\":\"penetrate\",\"skillId\":5106,\"fId\":1") > 0, p.Log);
+            Assert.Contains("    laser_1\n      e_shandian_leve01_mask\n", p.Output);
+            var last = Last(p);
+            Assert.Contains("laser Button\n        numText Text \"0\"", last);
+            Assert.Contains("gold_bigwin", last);
+            Assert.Contains("Text_Gold Text \"52500\"", last);
+            Assert.Contains("tips Text \"string_meiyoujiguang1\"", last);
+        }
+    }
+
+    // Job 32: nuclear bomb (5110, the bag's one bomb) -> nbomb_use waits for the touch (shot); the bomb falls, the client
+    // names the fish in range (explode) and nbomb_explode kills them with the win. With none left, VIP 1 is refused the bomb
+    // (VIP 2) and the super bomb (VIP 5): nothing more is sent.
+    [Fact]
+    public void NuclearBombKillsTheFishInRangeThenVipRefuses()
+    {
+        var script = Server + "on table_call:skill:use: send [{\"cmd\":\"nbomb_use\",\"result\":{\"reason\":0,\"seatId\":1,\"useDmd\":0}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"itm\":{\"item:13110\":0}}}]\n"
+            + "on table_call:skill:shot: send {\"cmd\":\"nbomb_shot\",\"result\":{\"seatId\":1,\"loc\":${params.loc}}}\n"
+            + "on table_call:skill:explode: send {\"cmd\":\"nbomb_explode\",\"result\":{\"seatId\":1,\"win\":800,\"catched\":{\"1\":800}}}\n";
+        using (var p = new Play(script).Run(AtTable + "click skills/nbomb\nwait 0.5\ntouch 640 360 touch\nwait 6\ndump\nclick skills/nbomb\nwait 0.3\ndump\nclick message_box/btnOk\nclick skills/super_nbomb\nwait 0.3\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Equal(1, p.Received("\"subAction\":\"use\""));
+            Assert.Equal(1, p.Received("\"subAction\":\"shot\",\"skillId\":5110"));
+            Assert.Equal(1, p.Received("\"subAction\":\"explode\",\"skillId\":5110,\"catched\":[1"));
+            var exploded = p.Output.Substring(p.Output.IndexOf("> dump"));
+            Assert.Contains("nbomb Button\n        numText Text \"0\"", exploded);
+            Assert.Contains("    gold_bigwin\n", exploded);
+            Assert.DoesNotContain("\n      1101\n", exploded);
+            Assert.Contains("tips Text \"string_xuyaoVIP2cainenggoumaihedanjinengo\"", exploded);
+            Assert.Contains("tips Text \"string_xuyaoVIP5cainenggoumaichaojihedanjinengo\"", Last(p));
+        }
+    }
+
+    // Job 33: auto fire from the dock's button: the window (auto fire on -> "start hanging up") starts it, and the cannon
+    // fires by itself (fire_verify with no touch).
+    [Fact]
+    public void AutoFireFiresWithoutTouches()
+    {
+        using (var p = new Play(Server).Run(AtTable + "click skill_auto\nuntil auto_fire 5\nclick auto_fire/groupAutoFire/on\nwait 0.3\ndump\nclick auto_fire/btnStart\nwait 2\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("btnText Text \"string_guajishezhikaishiguaji\"", p.Output);
+            Assert.DoesNotContain("    auto_fire\n", Last(p));
+            Assert.True(p.Received("fire_verify") >= 3, p.Log);
+        }
+    }
 }

@@ -9,8 +9,10 @@ namespace Fish
         {
             NetCenter.Listen("laser_use", OnLaserUse);
             NetCenter.Listen("laser_release", OnLaserEnd);
-            NetCenter.Listen("nbomb_use", OnNbombBegin);
-            NetCenter.Listen("supper_nbomb_use", OnNbombBegin);
+            NetCenter.Listen("laser_shot", OnLaserShot);
+            NetCenter.Listen("laser_penetrate", OnLaserHit);
+            NetCenter.Listen("nbomb_use", obj => OnNbombBegin(obj, 5110));
+            NetCenter.Listen("supper_nbomb_use", obj => OnNbombBegin(obj, 5111));
             NetCenter.Listen("nbomb_shot", OnNbombFire);
             NetCenter.Listen("supper_nbomb_shot", OnNbombFire);
             NetCenter.Listen("nbomb_explode", OnNbombExplode);
@@ -36,21 +38,70 @@ namespace Fish
         static void OnLaserUse(object obj)
         {
             var msg = (MsgLaserUse)obj;
-            if (msg.reason == 0)
-                EventCenter.Trigger("laser_begin", msg.seatId, msg.skillId);
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (msg.reason != 0 || player == null)
+                return;
+            // 激光炮: 座位上的激光特效等待瞄准(自己座位触摸松开时发射)
+            player.laserSkillId = msg.skillId;
+            if (msg.seatId == Game.seatId)
+                Game.play.isSkillLaser = true;
+            if (GameEffect.inst != null)
+            {
+                var go = new GameObject("laser_" + msg.seatId);
+                go.transform.SetParent(GameEffect.inst.transform, false);
+                go.AddComponent<GameEffectLaser>().Init(msg.seatId, msg.skillId);
+            }
+            EventCenter.Trigger("laser_begin", msg.seatId, msg.skillId);
+        }
+
+        // 别人的激光发射(自己的在触摸松开时已发射)
+        static void OnLaserShot(object obj)
+        {
+            var msg = (MsgLaserShot)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (msg.seatId != Game.seatId && player != null)
+                EventCenter.Trigger("laser_fire", msg.seatId, Position.Percent2ValueUI(msg.x, msg.y), player.laserSkillId);
+        }
+
+        static void OnLaserHit(object obj)
+        {
+            var msg = (MsgLaserHit)obj;
+            if (!msg.isCatched || GameView.inst == null)
+                return;
+            if (msg.seatId == Game.seatId)
+                foreach (var item in msg.items)
+                    if (item.itemId == 1)
+                        Me.SetGold(Me.HandlerGetGold() + item.itemCount);
+            EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, 0, msg.seatId == Game.seatId, 0);
+            GameView.inst.FishDie(msg.fId, CatchWay.fire, msg.seatId, msg.items);
         }
 
         static void OnLaserEnd(object obj)
         {
             var msg = (MsgLaserEnd)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (player != null)
+                player.laserSkillId = 0;
             EventCenter.Trigger("laser_end", msg.seatId, msg.win);
         }
 
-        static void OnNbombBegin(object obj)
+        // 核弹: 座位上的核弹特效等待触摸落点
+        static void OnNbombBegin(object obj, int skillId)
         {
             var msg = (MsgNbombBegin)obj;
-            if (msg.reason == 0)
-                EventCenter.Trigger("nbomb_begin", msg.seatId, msg.reason, msg.str, msg.isUseDiamond);
+            if (msg.reason != 0)
+            {
+                if (msg.seatId == Game.seatId)
+                    MessageTip2.Inst.Show(Config.Str(msg.str), MessageTip2.MessageTypes.skill);
+                return;
+            }
+            if (GameEffect.inst != null)
+            {
+                var go = new GameObject("nbomb_" + msg.seatId);
+                go.transform.SetParent(GameEffect.inst.transform, false);
+                go.AddComponent<GameEffectNbomb>().Init(msg.seatId, skillId);
+            }
+            EventCenter.Trigger("nbomb_begin", msg.seatId, skillId, msg.str, msg.isUseDiamond);
         }
 
         static void OnNbombFire(object obj)
@@ -62,6 +113,11 @@ namespace Fish
         static void OnNbombExplode(object obj)
         {
             var msg = (MsgNbombExplode)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.win);
+            if (GameView.inst != null)
+                foreach (var fId in msg.items.Keys)
+                    GameView.inst.FishDie(fId, CatchWay.fire, msg.seatId);
             EventCenter.Trigger("nbomb_explode", msg.seatId, msg.win, msg.items);
         }
 
