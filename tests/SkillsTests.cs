@@ -131,4 +131,21 @@ public class SkillsTests
             Assert.True(p.Received("fire_verify") >= 3, p.Log);
         }
     }
+
+    // Job 34: drill: the crab (fish 50, caught and gone) gives a drill (drill_get); it flies to the seat and a touch before it is
+    // set is not taken; once set, the touch fires it (drill_fire 5115), and drill_over then drill_explode show the gain on the turntable.
+    [Fact]
+    public void DrillFiresOnceSetAndPaysOnTheTurntable()
+    {
+        var script = Server + "on game:quick_start: after 3s send {\"cmd\":\"drill_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"fishId\":50}}\n"
+            + "on table_call:skill:drill_fire: after 1s send {\"cmd\":\"drill_over\",\"result\":{\"seatId\":1,\"drill_fishId\":${params.drill_fishId}}}\n"
+            + "on table_call:skill:drill_fire: after 2s send {\"cmd\":\"drill_explode\",\"result\":{\"seatId\":1,\"gain\":800,\"drill_fishId\":${params.drill_fishId},\"loc\":[0,0],\"catchedFids\":{}}}\n";
+        using (var p = new Play(script).Run(AtTable + "until crab_ztp 20\ntouch 640 500 touch\nwait 0.3\ndump\nuntil cannon_drill 10\ntouch 640 500 touch\nwait 4.5\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Equal(1, p.Received("\"subAction\":\"drill_fire\",\"skillId\":5115,\"drill_fishId\":50"));
+            Assert.Contains("    drill_1\n      drill_panel\n      crab_ztp\n", p.Output.Substring(p.Output.IndexOf("> dump")));
+            Assert.Contains("gold_drill_turntable\n        num Text \"800\"", Last(p));
+        }
+    }
 }

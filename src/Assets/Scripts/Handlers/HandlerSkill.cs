@@ -30,6 +30,9 @@ namespace Fish
             NetCenter.Listen("sbomb_burst", OnSbombBurst);
             NetCenter.Listen("drammer_fire", OnHammerFire);
             NetCenter.Listen("rulaishenzhang_fire", OnRuLaiShenZhangFire);
+            NetCenter.Listen("drill_get", OnDrillGet);
+            NetCenter.Listen("drill_fire", OnDrillFire);
+            NetCenter.Listen("drill_hit", OnDrillHit);
             NetCenter.Listen("drill_over", OnDrillOver);
             NetCenter.Listen("drill_explode", OnDrillExplode);
             NetCenter.Listen("dragonplate_get", OnDragonPlate);
@@ -272,6 +275,39 @@ namespace Fish
             EventCenter.Trigger("rulaishenzhang_burst", msg.items, msg.seatId, msg.gain, msg.weaponId);
         }
 
+        // 钻头蟹: 在鱼的位置生成钻头, 飞到座位后等待发射(鱼已死则为1401蟹)
+        static void OnDrillGet(object obj)
+        {
+            var msg = (MsgDrillGet)obj;
+            if (GameEffect.inst == null || Game.players.Get(msg.seatId) == null)
+                return;
+            var fish = GameView.inst.GetFishByFishId(msg.fishId);
+            if (msg.seatId == Game.seatId)
+                Game.play.isSkillDrill = true;
+            var go = new GameObject("drill_" + msg.seatId);
+            go.transform.SetParent(GameEffect.inst.transform, false);
+            go.AddComponent<GameEffectDrill>().Init(msg.seatId, GameView.inst.GetFishPosUI(msg.fishId), msg.fishId, fish != null ? fish.fishResId : 1401);
+        }
+
+        // 别人的钻头发射(自己的在触摸松开时已发射)
+        static void OnDrillFire(object obj)
+        {
+            var msg = (MsgDrillFire)obj;
+            if (msg.reason == 0 && msg.seatId != Game.seatId)
+                EventCenter.Trigger("drill_fire", msg.seatId, Position.Percent2ValueUI(msg.x, msg.y), msg.drillFishId);
+        }
+
+        static void OnDrillHit(object obj)
+        {
+            var msg = (MsgDrillHit)obj;
+            if (msg.isCatched == 0 || GameView.inst == null)
+                return;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
+            EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, 0, msg.fishId, msg.items, msg.weaponId, msg.seatId == Game.seatId, 0);
+            GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId, msg.items);
+        }
+
         static void OnDrillOver(object obj)
         {
             var msg = (MsgDrillOver)obj;
@@ -281,6 +317,14 @@ namespace Fish
         static void OnDrillExplode(object obj)
         {
             var msg = (MsgDrillExplode)obj;
+            if (msg.seatId == Game.seatId)
+            {
+                Game.play.isSkillDrill = false;
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
+            }
+            if (GameView.inst != null)
+                foreach (var fId in msg.items.Keys)
+                    GameView.inst.FishDie(fId, (int)CatchWay.fire, msg.seatId);
             EventCenter.Trigger("drill_explode", msg.seatId, new Vector2(msg.x, msg.y), msg.items, msg.gain, msg.drillFishId, msg.weaponId);
         }
 
