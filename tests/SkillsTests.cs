@@ -148,4 +148,20 @@ public class SkillsTests
             Assert.Contains("gold_drill_turntable\n        num Text \"800\"", Last(p));
         }
     }
+
+    // Job 35: hammer: the caught crab (the table's fish) flies to the centre (drammer_get); when the hammer falls the client
+    // names the fish on screen (drammer_fire) and the answer's gain shows on the turntable.
+    [Fact]
+    public void HammerNamesTheFishAndPaysOnTheTurntable()
+    {
+        var script = Server + "on game:quick_start: after 3s send {\"cmd\":\"drammer_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"fishId\":1}}\n"
+            + "on table_call:skill:drammer_fire: send {\"cmd\":\"drammer_fire\",\"result\":{\"seatId\":1,\"gain\":900,\"catchedFids\":{}}}\n";
+        using (var p = new Play(script).Run(AtTable + "until hammer_1 20\nwait 3.5\ndump\nuntil gold_hammer_turntable 15\nwait 0.3\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("    hammer_1\n      hammer_panel\n      fishView\n", p.Output.Substring(p.Output.IndexOf("> dump")));
+            Assert.Equal(1, p.Received("\"subAction\":\"drammer_fire\",\"skillId\":0,\"fIds\":[1]"));
+            Assert.Contains("gold_hammer_turntable\n        num Text \"900\"", Last(p));
+        }
+    }
 }

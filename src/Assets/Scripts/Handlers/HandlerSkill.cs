@@ -28,6 +28,7 @@ namespace Fish
             NetCenter.Listen("storm_release", OnFuryRelease);
             NetCenter.Listen("sbomb_locs", obj => EventCenter.Trigger("sbomb_loc", ((MsgSbombLoc)obj).locs));
             NetCenter.Listen("sbomb_burst", OnSbombBurst);
+            NetCenter.Listen("drammer_get", OnHammerGet);
             NetCenter.Listen("drammer_fire", OnHammerFire);
             NetCenter.Listen("rulaishenzhang_fire", OnRuLaiShenZhangFire);
             NetCenter.Listen("drill_get", OnDrillGet);
@@ -263,9 +264,26 @@ namespace Fish
             EventCenter.Trigger("sbomb_burst", msg.seatId, msg.loc, msg.gain, msg.weaponId, msg.items);
         }
 
+        // 锤子蟹: 鱼飞到屏幕中央, 锤子落下时请求全屏的鱼
+        static void OnHammerGet(object obj)
+        {
+            var msg = (MsgHammerGet)obj;
+            var fish = GameView.inst == null ? null : GameView.inst.GetFishByFishId(msg.fishId);
+            if (fish == null || GameEffect.inst == null || Game.players.Get(msg.seatId) == null)
+                return;
+            var go = new GameObject("hammer_" + msg.seatId);
+            go.transform.SetParent(GameEffect.inst.transform, false);
+            go.AddComponent<GameEffectHammer>().Init(msg.seatId, msg.fishId, fish.fishResId);
+        }
+
         static void OnHammerFire(object obj)
         {
             var msg = (MsgHammerFire)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
+            if (GameView.inst != null)
+                foreach (var fId in msg.items.Keys)
+                    GameView.inst.FishDie(fId, CatchWay.fire, msg.seatId);
             EventCenter.Trigger("hammer_burst", msg.seatId, msg.gain, msg.weaponId, msg.items);
         }
 
