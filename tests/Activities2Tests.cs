@@ -82,4 +82,28 @@ public class Activities2Tests
             Assert.Equal(0, p.Received("server_big_nian_get_reward"));
         }
     }
+
+    // Job 80: at the table the pearl task window shows 30/100 for 5000 gold; the bankrupt pack button counts down and
+    // opens the pack; when its time is up the button hides itself and there is nothing to click.
+    [Fact]
+    public void PearlTaskAndBankruptPack()
+    {
+        const string steps = "until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\nuntil pearl_bankrupt_btn 30\nwait 2\ndump\n"
+            + "click pearl_bankrupt_btn\nwait 1\ndump\n";
+        using (var p = new Play(Script()).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dumps = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
+            Assert.Contains("sliderText Text \"30/100\"", dumps[1]);
+            Assert.Contains("txt_num Text \"5000\"", dumps[1]);
+            Assert.Contains("timeText Text \"00:09:5", dumps[1]);
+            Assert.Contains("activity_pearlgift_bankrupt", dumps[2]);
+        }
+        using (var p = new Play(Script("\"countdown\":600", "\"countdown\":0")).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\n"
+            + "until sliderText 30\nwait 2\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.DoesNotContain("timeText", Last(p.Output));
+        }
+    }
 }

@@ -19,6 +19,10 @@ namespace Fish
             NetCenter.Listen("game_big_nian_end", OnBigNianEnd);
             NetCenter.Listen("game_big_nian_dead", OnBigNianEnd);
             NetCenter.Listen("game_server_big_nian_get_reward", OnBigNianReward);
+            NetCenter.Listen("game_peal_present_open_check", obj => PearlGiftData.inst.isShowDock = ((MsgPearlGameShowDock)obj).isOpen);
+            NetCenter.Listen("game_notify_peal_task_info", OnPearlTask);
+            NetCenter.Listen("game_peal_present_discount_gift_info", OnPearlBankruptGift);
+            NetCenter.Listen("game_peal_present_free_discount_rewards", obj => { PearlGiftData.inst.msgPearlBankruptFreeGift = (MsgPearlBankruptFreeGift)obj; EventCenter.Trigger("ZHENZHU_BANKRUPT_FINISH_GIFT"); });
         }
 
         static AllMagicData MagicData() => AllMagicData.inst ?? (AllMagicData.inst = new AllMagicData());
@@ -57,6 +61,24 @@ namespace Fish
             EventCenter.Trigger("evt_activity_fish_reward", msg.activityId);
         }
     
+        // 珍珠任务: 桌内且活动开启时打开任务窗口, 已开则刷新
+        static void OnPearlTask(object obj)
+        {
+            PearlGiftData.inst.msgPearlGiftTaskInfo = (MsgPearlGiftTaskInfo)obj;
+            if (Game.playing && PearlGiftData.inst.isShowDock && UnityEngine.Object.FindObjectOfType(typeof(ActivityPearlGiftBoxGame)) == null)
+                UIPopup.Load("ui_activity_pearlgift", "activity_pearlgift_game");
+            EventCenter.Trigger("ZHENZHU_UPDATE_TASK");
+        }
+
+        // 破产折扣礼包: 桌内显示倒计时按钮
+        static void OnPearlBankruptGift(object obj)
+        {
+            PearlGiftData.inst.msgPearBankruptGift = (MsgPearlBankruptGift)obj;
+            var view = UnityEngine.GameObject.Find("Canvas/View");
+            if (Game.playing && view != null && UnityEngine.Object.FindObjectOfType(typeof(PearlBankruptBtn)) == null)
+                Asset.LoadPrefab(view.transform, "ui_activity_pearlgift", "pearl_bankrupt_btn");
+        }
+
         // 桌内年兽状态: 血量分三段, 总血量为各段之和
         static void OnBigNianInfo(object obj)
         {
