@@ -31,6 +31,7 @@ namespace StandIn
         // prefab name -> lines "path<TAB>Component" or "path<TAB>click<TAB>Component.Method" (paths start at the prefab)
         static readonly Dictionary<string, List<string[]>> prefabs = new Dictionary<string, List<string[]>>();
         static Assembly game;
+        static readonly HashSet<GameObject> scriptless = new HashSet<GameObject>();
         public static bool realTime;
 
         /// <summary>Prepares the run folder and builds scene boot (the first frame runs on the next Step).
@@ -142,8 +143,8 @@ namespace StandIn
 
         static void Fit(GameObject go, List<string[]> lines)
         {
-            var rootType = GameType(lines[0][1]);
-            if (rootType == null || go.GetComponent(rootType) != null) return;
+            var rootType = GameType(lines[0][1]); // a prefab without a root script (only inactive children) is fitted once
+            if (rootType == null ? !scriptless.Add(go) : go.GetComponent(rootType) != null) return;
             // loaded as another script (Asset.LoadPrefab<T>): a same-named prefab of another bundle (ui_common/notice, a red dot)
             if (go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Assembly == game && c.GetType().Name != "UIPopupProperty")) return;
             // the prefab's objects and fields all exist before its scripts wake (a scroll view's Awake takes its first child)
