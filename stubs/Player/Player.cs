@@ -122,8 +122,16 @@ namespace StandIn
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")) && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType)
                         && f.FieldType.Assembly == game && !f.FieldType.IsAbstract && f.GetValue(c) == null)
-                        f.SetValue(c, go.GetComponent(f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
+                        f.SetValue(c, go.GetComponent(f.FieldType) ?? Ancestor(go, f.FieldType) ?? AddScript(go.transform.Find(f.Name).gameObject, f.FieldType, depth - 1));
             return c;
+        }
+
+        // A part's reference to the script of the prefab it sits in (DailyTaskItem.dailyTask) is that script, not a new one.
+        static Component Ancestor(GameObject go, Type type)
+        {
+            for (var t = go.transform.parent; t != null; t = t.parent)
+                if (t.gameObject.GetComponent(type) is Component c) return c;
+            return null;
         }
 
         // The instantiated prefabs that have no file are blank: give them what prefabs.txt says.
@@ -315,10 +323,15 @@ namespace StandIn
             else if (w[0] == "type")
             {
                 string text = w.Length > 2 ? w[2] : "";
-                var tmp = go.GetComponent<TMPro.TMP_InputField>();
-                var field = go.GetComponent<InputField>();
+                // the field's own components only (GetComponent would add one to a blank object); a bare Text is the
+                // text component of an input field whose script reads the Text
+                var tmp = go.GetComponents<TMPro.TMP_InputField>().FirstOrDefault();
+                var field = go.GetComponents<InputField>().FirstOrDefault();
+                var label = go.GetComponents<Text>().FirstOrDefault();
                 if (tmp != null) { tmp.text = text; tmp.onEndEdit.Invoke(text); }
                 else if (field != null) { field.text = text; field.onEndEdit.Invoke(text); }
+                else if (label != null) label.text = text;
+                else { Console.WriteLine("no input field " + w[1]); return false; }
             }
             else { Console.WriteLine("unknown step " + w[0]); return false; }
             Step();
