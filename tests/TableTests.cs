@@ -48,16 +48,18 @@ public class TableTests
     }
 
     // Jobs 22 and 23: a touch fires a bullet (fire_verify); its hit is verified (catch_verify) and catch_success pays
-    // 30 gold that the seat shows once the coins have flown (fire_response's total 51999 + 30 per catch).
+    // 30 gold that the seat shows once the coins have flown (52000 + 30 a catch; fire_response gives no total).
     [Fact]
     public void TouchFiresAndCatchPaysGold()
     {
-        using (var p = Run("wait 3\ntouch 640 360 touch\nwait 0.5\ntouch 700 360 touch\nwait 0.5\ntouch 760 360 touch\nwait 4\ndump\n"))
+        var touches = "wait 3\n";
+        for (int x = 600; x <= 850; x += 50) touches += $"touch {x} 360 touch\nwait 0.6\n"; // where fish 1 swims by then
+        using (var p = Run(touches + "wait 5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
             Assert.True(p.Received("fire_verify") > 0, p.Log);
             Assert.True(p.Received("catch_verify") > 0, p.Log);
-            Assert.Matches("Text_Gold Text \"520[2-9]9\"", Last(p));
+            Assert.Matches("Text_Gold Text \"520[3-9]0\"", Last(p));
         }
     }
 
