@@ -3,6 +3,7 @@ using Xunit;
 
 // The lobby (issue 8) from the program's start: the auto login reaches the lobby on the stand-in server with the
 // lobby's script (stubs/Player/examples/lobby_jobs.server); the player runs in its own process.
+[Collection("play")]
 public class LobbyTests
 {
     const string Lobby = "until btnQuickStart 90\nwait 3\n";
@@ -17,7 +18,7 @@ public class LobbyTests
     {
         using (var p = Run("dump\n"))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Contains("textName Text \"Guest10001\"", p.Output);
             Assert.Contains("textVIP Text \"1\"", p.Output);
             Assert.Contains("textGold Text \"52000\"", p.Output);
@@ -33,7 +34,7 @@ public class LobbyTests
     {
         using (var p = Run("click lobby/btnMenu\nwait 0.5\nclick lobby/menu/btn0\nwait 1\ndump\n"))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             var d = Last(p);
             Assert.Contains("btn6 Button", d);
             Assert.Contains("mid Toggle on", d);
@@ -50,7 +51,7 @@ public class LobbyTests
     {
         using (var p = Run("dump\n"))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             var d = Last(p);
             var dock = d.Substring(d.IndexOf("dock_lobby"));
             Assert.Contains("left01\n        arena_btn", dock);
@@ -68,7 +69,7 @@ public class LobbyTests
     {
         using (var p = Run("click lobby_mode_new/room3\nwait 0.5\ndump\nclick lobby_mode_new/room2\nuntil player_battery 30\n"))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Contains("room3 Spine dark", p.Output);
             Assert.Contains("textTips Text \"需要10倍炮才能进入\"", p.Output);
             Assert.Equal(0, p.Received("\"roomId\":28003"));
@@ -84,7 +85,7 @@ public class LobbyTests
     {
         using (var p = Run("click lobby/btnGrowFund\nwait 4\ndump\nclick activity/scrollView/item\nwait 1\ndump\n"))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             var d = p.Output.Substring(p.Output.IndexOf("> dump"));
             Assert.Contains("label Text \"充值有礼\"", d);
             Assert.Contains("item(Clone) Toggle on", d);
@@ -102,7 +103,7 @@ public class LobbyTests
         var led = "on menu_list: after 1s send {\"cmd\":\"led\",\"result\":{\"scope\":\"hall\",\"text\":[{\"text\":\"金龙\"},{\"text\":\"来了\"}]}}\n";
         using (var p = Run("wait 1\ndump\n", led))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Contains("Text \"金龙来了\"", Last(p));
         }
     }

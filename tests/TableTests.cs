@@ -4,6 +4,7 @@ using Xunit;
 // The fishing table (issue 9) from the program's start: auto login -> lobby -> room 2 -> scene game, whose quick_start
 // the server (stubs/Player/examples/lobby_jobs.server) answers with table_info: the player (user 10001, 52000 gold) on
 // seat 1, the fish of track 1 (two fish on path 1, entering at 0 and 4 s, leaving at 15 and 19 s).
+[Collection("play")]
 public class TableTests
 {
     const string Table = "until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room2\nuntil player_battery 30\n";
