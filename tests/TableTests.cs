@@ -22,7 +22,7 @@ public class TableTests
             + "on game:quick_start: after 5s send {\"cmd\":\"leave\",\"result\":{\"gameId\":1,\"userId\":10002,\"seatId\":2}}\n";
         using (var p = Run("until \"4321\" 10\ndump\nwait 4\ndump\n", others))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Equal(1, p.Received("quick_start"));
             var sat = p.Output.Substring(p.Output.IndexOf("> dump"));
             Assert.Contains("player1\n      player_battery", sat.Replace("\r", ""));
@@ -40,7 +40,7 @@ public class TableTests
         var script = Play.Example("lobby_jobs.server").Replace("\"nowServerTime\":1000", "\"nowServerTime\":1012");
         using (var p = Run("dump\nwait 4\ndump\n", "", script))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             var first = p.Output.Substring(p.Output.IndexOf("> dump"));
             first = first.Substring(0, first.IndexOf("> wait"));
             Assert.Equal(2, Regex.Matches(first, @"\n +1101\r?\n").Count);
@@ -57,7 +57,7 @@ public class TableTests
         for (int x = 600; x <= 850; x += 50) touches += $"touch {x} 360 touch\nwait 0.6\n"; // where fish 1 swims by then
         using (var p = Run(touches + "wait 5\ndump\n"))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.True(p.Received("fire_verify") > 0, p.Log);
             Assert.True(p.Received("catch_verify") > 0, p.Log);
             Assert.Matches("Text_Gold Text \"520[3-9]0\"", Last(p));
@@ -70,7 +70,7 @@ public class TableTests
     {
         using (var p = Run("wait 1\ndump\nclick player_multiple/addBtn\nuntil textMultiple Text \"2\" 3\n"))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Contains("textMultiple Text \"1\"", p.Output);
             Assert.Equal(1, p.Received("gchg"));
         }
@@ -83,7 +83,7 @@ public class TableTests
         var broke = "on game:quick_start: after 1s send {\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"chip\":0}}}\n";
         using (var p = Run("wait 2\ntouch 640 360 touch\nwait 1\ndump\n", broke))
         {
-            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Contains("Text_Gold Text \"0\"", Last(p));
             Assert.Equal(0, p.Received("fire_verify"));
             Assert.Contains("bulletRoot\n", Last(p).Replace("\r", ""));
