@@ -44,6 +44,7 @@ public class LoginPathsTests
             Assert.Equal(1, Http(p, "csvc?", "mobile=13900139000", "vcode=123456"));
             Assert.Equal(1, p.Received("\"bind_user\",\"params\":{\"userId\":10003"));
             Assert.Contains("Player10003", Dumps(p).Last());
+            Assert.Contains("last_login_type\ttyAccount.vcode", File.ReadAllText(Path.Combine(p.RunDir, "prefs.txt")));
         }
     }
 
@@ -102,6 +103,9 @@ public class LoginPathsTests
             Assert.Equal(1, p.Log.Split('\n').Count(l => l.Contains("] send {\"cmd\":\"logout\"")));
             Assert.Contains("loginButtons", Dumps(p).Last());
             Assert.DoesNotContain("dock_lobby", Dumps(p).Last());
+            var prefs = File.ReadAllText(Path.Combine(p.RunDir, "prefs.txt")); // signed out: no stored token, no auto login
+            Assert.DoesNotContain("login_token", prefs);
+            Assert.Contains("disable_auto_login\t1", prefs);
         }
     }
 }
