@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -12,7 +13,8 @@ public class LoginPathsTests
 
     static int Http(Play p, params string[] parts) => p.Log.Split('\n').Count(l => l.StartsWith("http ") && parts.All(l.Contains));
 
-    static string[] Dumps(Play p) => p.Output.Split(new[] { "> dump\n" }, System.StringSplitOptions.None).Skip(1).ToArray();
+    static string[] Dumps(Play p) => p.Output.Split(new[] { "> dump\n" }, StringSplitOptions.None).Skip(1)
+        .Select(d => d.Split(new[] { "\n> " }, 2, StringSplitOptions.None)[0]).ToArray();
 
     // Job 3: the account button before agreeing is refused; phone + password -> checkpd -> lbtoken -> bind_user.
     [Fact]
