@@ -189,6 +189,13 @@ namespace StandIn
                 if (f == null) { Debug.LogError("Player: prefabs.txt: no field " + l[2]); return null; }
                 SetChildren(owner, f, target, l[3].Split(' '));
             }
+            else if (l[1] == "event") // path event Script.Method seconds: an event of the clip the object plays when it wakes (clips are absent)
+            {
+                var m = l[2].Split('.');
+                var owner = target.GetComponent(GameType(m[0])) as MonoBehaviour;
+                if (owner == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
+                return () => owner.Invoke(m[1], float.Parse(l[3], System.Globalization.CultureInfo.InvariantCulture));
+            }
             else if (l[1] == "inactive") target.SetActive(false);
             else if (l[1] == "array") FillArray(target, l[2].Split('.'), int.Parse(l[3]));
             else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
@@ -215,7 +222,8 @@ namespace StandIn
         static void SetChildren(Component owner, FieldInfo f, GameObject target, string[] names)
         {
             var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-            var items = names.Select(n => target.transform.Find(n).gameObject).Select(c => et == typeof(GameObject) ? c : (object)c.GetComponent(et)).ToArray();
+            var items = names.Select(n => n == "." ? target : target.transform.Find(n).gameObject) // ".": the object itself
+                .Select(c => et == typeof(GameObject) ? c : (object)c.GetComponent(et)).ToArray();
             if (!f.FieldType.IsArray) { f.SetValue(owner, items[0]); return; }
             var arr = Array.CreateInstance(et, items.Length);
             Array.Copy(items, arr, items.Length);
