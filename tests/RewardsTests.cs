@@ -93,6 +93,46 @@ public class RewardsTests
         }
     }
 
+    // Job 63: the newbie reward pushed on entering the table: its title opens the draw window; one draw, then the next
+    // needs more shots (the button closes the window, nothing asked).
+    [Fact]
+    public void NewbieRewardDrawsOnce()
+    {
+        using (var p = Run(Game + "until tapToLottery 10\nclick newbie_reward_title\nwait 1\ndump\nclick newbie_reward_view/btn\n" +
+            "until newbie_reward_pop2 10\nwait 0.5\ndump\nclick newbie_reward_view/btn\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            var d = Dumps(p);
+            Assert.Contains("textLeftCount Text \"2\"", d[0]);
+            Assert.Contains("textRewards1 Text \"0.5元\"", d[0]);
+            Assert.Contains("textBtn Text \"抽取话费红包\"", d[0]);
+            Assert.Contains("rewardNum Text \"0.5元\"", d[1]);
+            Assert.DoesNotContain("newbie_reward_view", d[2]);
+            Assert.Equal(1, p.Received("new_user_fowfmpqft_lottery"));
+        }
+    }
+
+    // Job 64: the newbie task pushed on entering the table shows after its start effect (animation event); the title bar's
+    // arrow switches to it; its reward is refused until a shot finishes the task, then claimed once and the bar goes back.
+    [Fact]
+    public void NewbieTaskRewardAfterFinishing()
+    {
+        using (var p = Run(Game + "until tipImg 15\nclick task_title/btnRight\nuntil jinduShuoming 5\nwait 0.5\ndump\n" +
+            "click newbie_task_title/panel/btnGet\ntouch 640 500 touch\nuntil \"20/20\" 10\nwait 1\ndump\nclick newbie_task_title/panel/btnGet\nwait 4\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            var d = Dumps(p);
+            Assert.Contains("jinduShuoming Text \"5/20\"", d[0]);
+            Assert.Contains("rewardCount Text \"x2000\"", d[0]);
+            Assert.DoesNotContain("eff_rwks_ziti", d[0]);
+            Assert.Contains("complete", d[1]);
+            Assert.DoesNotContain("newbie_task_title", d[2]);
+            Assert.Contains("newbie_reward_title", d[2]);
+            Assert.True(p.Received("fire_verify") > 0);
+            Assert.Equal(1, p.Received("new_user_task_reward"));
+        }
+    }
+
     // Job 65: 0 gold: the relief counts down in the lobby's dock (nothing asked meanwhile), then one click takes it.
     [Fact]
     public void BenefitCountdownThenRelief()
@@ -104,6 +144,7 @@ public class RewardsTests
             Assert.Contains("textTime Text \"00:0", Dumps(p)[0]);
             Assert.Contains("message_box", Dumps(p)[1]);
             Assert.DoesNotContain("benefit_lobby", Dumps(p)[1]);
+            Assert.Contains("textGold Text \"5000\"", Dumps(p)[1]); // the server's user_info after the relief
             Assert.Equal(1, p.Received("\"action\":\"get\""));
         }
     }
