@@ -9,10 +9,10 @@ namespace UnityEngine.Networking
 {
     internal static class Http
     {
-        /// <summary>Fetches url on a pool thread, then calls done(body, status code (0: no answer), error).</summary>
+        /// <summary>Fetches url on a thread of its own, then calls done(body, status code (0: no answer), error).</summary>
         internal static void Fetch(string url, string method, int timeoutSeconds, Action<byte[], long, string> done)
         {
-            ThreadPool.QueueUserWorkItem(_ =>
+            new Thread(() => // a thread of its own: blocked pool threads would starve the sockets' own callbacks
             {
                 try
                 {
@@ -29,7 +29,7 @@ namespace UnityEngine.Networking
                 {
                     done(null, 0, e is WebException w && w.Status == WebExceptionStatus.Timeout ? "Request timeout" : "Cannot connect to destination host: " + e.Message);
                 }
-            });
+            }) { IsBackground = true }.Start();
         }
         static byte[] Read(WebResponse r)
         {
