@@ -46,6 +46,11 @@ namespace StandIn
                 File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + httpPort + "/"));
             game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp")
                 ?? Assembly.Load("Assembly-CSharp");
+            // a program booted before in this process (tests) ends first: its socket closes, its objects and their
+            // coroutines go, and the game's own reload forgets its user, manifest and bundles (other static state stays)
+            foreach (var m in new[] { "NetCenter.Close", "NetCenter.Clear", "Me.ForceLogout", "Res.ResetManifest", "Asset.ReleaseAll" })
+                GameType(m.Split('.')[0]).GetMethod(m.Split('.')[1], BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null).Invoke(null, null);
+            foreach (var r in EngineLoop.Roots.ToList()) UnityEngine.Object.DestroyImmediate(r);
             prefabs.Clear();
             foreach (var l in File.ReadAllLines(Path.Combine(dataDir, "prefabs.txt")))
             {
@@ -90,6 +95,7 @@ namespace StandIn
             if (name == "game" || name == "guide") canvas.GetComponent<Canvas>().worldCamera = GameObject.Find("Camera_Main").AddComponent<Camera>(); // the canvas's camera
             new GameObject("EventSystem").AddComponent<EventSystem>();
             EventSystem.current = null;
+            canvas.SetActive(false); // the scene file's fields are set before the scripts wake
             // the scene file's own objects: prefabs.txt lines "@scene/<root object>/<path>..." (e.g. @game/Root3D/game_view)
             if (prefabs.TryGetValue("@" + name, out var own))
                 foreach (var l in own)
@@ -98,7 +104,6 @@ namespace StandIn
                     var root = EngineLoop.Roots.First(r => r.name == p[1]);
                     Apply(root, new[] { p.Length > 2 ? p[1] + "/" + p[2] : p[1] }.Concat(l.Skip(1)).ToArray())?.Invoke();
                 }
-            canvas.SetActive(false); // the scene file's fields are set before the scripts wake
             AddScript(canvas, type, 2);
             if (s.exit) AddScript(canvas, GameType("SceneExit"), 0);
             canvas.SetActive(true);
@@ -138,7 +143,8 @@ namespace StandIn
         static void FitPrefabs()
         {
             foreach (var go in AllObjects().ToList())
-                if (go.isPlaceholder && Lines(go, go.name, out var lines)) Fit(go, lines);
+                // (not a child named after its prefab: BtnCharge's field btnCharge in prefab btnCharge)
+                if (go.isPlaceholder && go.transform.parent?.name != go.name && Lines(go, go.name, out var lines)) Fit(go, lines);
         }
 
         // A blank prefab's clone gets its parts before its scripts wake, as the prefab file would give them

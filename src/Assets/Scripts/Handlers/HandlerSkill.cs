@@ -9,8 +9,10 @@ namespace Fish
         {
             NetCenter.Listen("laser_use", OnLaserUse);
             NetCenter.Listen("laser_release", OnLaserEnd);
-            NetCenter.Listen("nbomb_use", OnNbombBegin);
-            NetCenter.Listen("supper_nbomb_use", OnNbombBegin);
+            NetCenter.Listen("laser_shot", OnLaserShot);
+            NetCenter.Listen("laser_penetrate", OnLaserHit);
+            NetCenter.Listen("nbomb_use", obj => OnNbombBegin(obj, 5110));
+            NetCenter.Listen("supper_nbomb_use", obj => OnNbombBegin(obj, 5111));
             NetCenter.Listen("nbomb_shot", OnNbombFire);
             NetCenter.Listen("supper_nbomb_shot", OnNbombFire);
             NetCenter.Listen("nbomb_explode", OnNbombExplode);
@@ -26,8 +28,12 @@ namespace Fish
             NetCenter.Listen("storm_release", OnFuryRelease);
             NetCenter.Listen("sbomb_locs", obj => EventCenter.Trigger("sbomb_loc", ((MsgSbombLoc)obj).locs));
             NetCenter.Listen("sbomb_burst", OnSbombBurst);
+            NetCenter.Listen("drammer_get", OnHammerGet);
             NetCenter.Listen("drammer_fire", OnHammerFire);
             NetCenter.Listen("rulaishenzhang_fire", OnRuLaiShenZhangFire);
+            NetCenter.Listen("drill_get", OnDrillGet);
+            NetCenter.Listen("drill_fire", OnDrillFire);
+            NetCenter.Listen("drill_hit", OnDrillHit);
             NetCenter.Listen("drill_over", OnDrillOver);
             NetCenter.Listen("drill_explode", OnDrillExplode);
             NetCenter.Listen("dragonplate_get", OnDragonPlate);
@@ -36,21 +42,70 @@ namespace Fish
         static void OnLaserUse(object obj)
         {
             var msg = (MsgLaserUse)obj;
-            if (msg.reason == 0)
-                EventCenter.Trigger("laser_begin", msg.seatId, msg.skillId);
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (msg.reason != 0 || player == null)
+                return;
+            // 激光炮: 座位上的激光特效等待瞄准(自己座位触摸松开时发射)
+            player.laserSkillId = msg.skillId;
+            if (msg.seatId == Game.seatId)
+                Game.play.isSkillLaser = true;
+            if (GameEffect.inst != null)
+            {
+                var go = new GameObject("laser_" + msg.seatId);
+                go.transform.SetParent(GameEffect.inst.transform, false);
+                go.AddComponent<GameEffectLaser>().Init(msg.seatId, msg.skillId);
+            }
+            EventCenter.Trigger("laser_begin", msg.seatId, msg.skillId);
+        }
+
+        // 别人的激光发射(自己的在触摸松开时已发射)
+        static void OnLaserShot(object obj)
+        {
+            var msg = (MsgLaserShot)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (msg.seatId != Game.seatId && player != null)
+                EventCenter.Trigger("laser_fire", msg.seatId, Position.Percent2ValueUI(msg.x, msg.y), player.laserSkillId);
+        }
+
+        static void OnLaserHit(object obj)
+        {
+            var msg = (MsgLaserHit)obj;
+            if (!msg.isCatched || GameView.inst == null)
+                return;
+            if (msg.seatId == Game.seatId)
+                foreach (var item in msg.items)
+                    if (item.itemId == 1)
+                        Me.SetGold(Me.HandlerGetGold() + item.itemCount);
+            EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, 0, msg.seatId == Game.seatId, 0);
+            GameView.inst.FishDie(msg.fId, CatchWay.fire, msg.seatId, msg.items);
         }
 
         static void OnLaserEnd(object obj)
         {
             var msg = (MsgLaserEnd)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (player != null)
+                player.laserSkillId = 0;
             EventCenter.Trigger("laser_end", msg.seatId, msg.win);
         }
 
-        static void OnNbombBegin(object obj)
+        // 核弹: 座位上的核弹特效等待触摸落点
+        static void OnNbombBegin(object obj, int skillId)
         {
             var msg = (MsgNbombBegin)obj;
-            if (msg.reason == 0)
-                EventCenter.Trigger("nbomb_begin", msg.seatId, msg.reason, msg.str, msg.isUseDiamond);
+            if (msg.reason != 0)
+            {
+                if (msg.seatId == Game.seatId)
+                    MessageTip2.Inst.Show(Config.Str(msg.str), MessageTip2.MessageTypes.skill);
+                return;
+            }
+            if (GameEffect.inst != null)
+            {
+                var go = new GameObject("nbomb_" + msg.seatId);
+                go.transform.SetParent(GameEffect.inst.transform, false);
+                go.AddComponent<GameEffectNbomb>().Init(msg.seatId, skillId);
+            }
+            EventCenter.Trigger("nbomb_begin", msg.seatId, skillId, msg.str, msg.isUseDiamond);
         }
 
         static void OnNbombFire(object obj)
@@ -62,6 +117,11 @@ namespace Fish
         static void OnNbombExplode(object obj)
         {
             var msg = (MsgNbombExplode)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.win);
+            if (GameView.inst != null)
+                foreach (var fId in msg.items.Keys)
+                    GameView.inst.FishDie(fId, CatchWay.fire, msg.seatId);
             EventCenter.Trigger("nbomb_explode", msg.seatId, msg.win, msg.items);
         }
 
@@ -204,9 +264,26 @@ namespace Fish
             EventCenter.Trigger("sbomb_burst", msg.seatId, msg.loc, msg.gain, msg.weaponId, msg.items);
         }
 
+        // 锤子蟹: 鱼飞到屏幕中央, 锤子落下时请求全屏的鱼
+        static void OnHammerGet(object obj)
+        {
+            var msg = (MsgHammerGet)obj;
+            var fish = GameView.inst == null ? null : GameView.inst.GetFishByFishId(msg.fishId);
+            if (fish == null || GameEffect.inst == null || Game.players.Get(msg.seatId) == null)
+                return;
+            var go = new GameObject("hammer_" + msg.seatId);
+            go.transform.SetParent(GameEffect.inst.transform, false);
+            go.AddComponent<GameEffectHammer>().Init(msg.seatId, msg.fishId, fish.fishResId);
+        }
+
         static void OnHammerFire(object obj)
         {
             var msg = (MsgHammerFire)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
+            if (GameView.inst != null)
+                foreach (var fId in msg.items.Keys)
+                    GameView.inst.FishDie(fId, CatchWay.fire, msg.seatId);
             EventCenter.Trigger("hammer_burst", msg.seatId, msg.gain, msg.weaponId, msg.items);
         }
 
@@ -214,6 +291,39 @@ namespace Fish
         {
             var msg = (MsgRuLaiShenZhangFire)obj;
             EventCenter.Trigger("rulaishenzhang_burst", msg.items, msg.seatId, msg.gain, msg.weaponId);
+        }
+
+        // 钻头蟹: 在鱼的位置生成钻头, 飞到座位后等待发射(鱼已死则为1401蟹)
+        static void OnDrillGet(object obj)
+        {
+            var msg = (MsgDrillGet)obj;
+            if (GameEffect.inst == null || Game.players.Get(msg.seatId) == null)
+                return;
+            var fish = GameView.inst.GetFishByFishId(msg.fishId);
+            if (msg.seatId == Game.seatId)
+                Game.play.isSkillDrill = true;
+            var go = new GameObject("drill_" + msg.seatId);
+            go.transform.SetParent(GameEffect.inst.transform, false);
+            go.AddComponent<GameEffectDrill>().Init(msg.seatId, GameView.inst.GetFishPosUI(msg.fishId), msg.fishId, fish != null ? fish.fishResId : 1401);
+        }
+
+        // 别人的钻头发射(自己的在触摸松开时已发射)
+        static void OnDrillFire(object obj)
+        {
+            var msg = (MsgDrillFire)obj;
+            if (msg.reason == 0 && msg.seatId != Game.seatId)
+                EventCenter.Trigger("drill_fire", msg.seatId, Position.Percent2ValueUI(msg.x, msg.y), msg.drillFishId);
+        }
+
+        static void OnDrillHit(object obj)
+        {
+            var msg = (MsgDrillHit)obj;
+            if (msg.isCatched == 0 || GameView.inst == null)
+                return;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
+            EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, 0, msg.fishId, msg.items, msg.weaponId, msg.seatId == Game.seatId, 0);
+            GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId, msg.items);
         }
 
         static void OnDrillOver(object obj)
@@ -225,6 +335,14 @@ namespace Fish
         static void OnDrillExplode(object obj)
         {
             var msg = (MsgDrillExplode)obj;
+            if (msg.seatId == Game.seatId)
+            {
+                Game.play.isSkillDrill = false;
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
+            }
+            if (GameView.inst != null)
+                foreach (var fId in msg.items.Keys)
+                    GameView.inst.FishDie(fId, (int)CatchWay.fire, msg.seatId);
             EventCenter.Trigger("drill_explode", msg.seatId, new Vector2(msg.x, msg.y), msg.items, msg.gain, msg.drillFishId, msg.weaponId);
         }
 

@@ -1,0 +1,109 @@
+using System.Linq;
+using Xunit;
+
+// Jobs 79-83 (activities, part 2) from the program's start: the player process logs in as a guest to the lobby
+// (lobby.server) with stubs/Player/examples/activities2.server; each job starts where a player starts it.
+[Collection("engine")]
+public class Activities2Tests
+{
+    static string Script(params string[] replace)
+    {
+        var text = Play.Example("lobby.server") + Play.Example("activities2.server");
+        for (int i = 0; i + 1 < replace.Length; i += 2) text = text.Replace(replace[i], replace[i + 1]);
+        return text;
+    }
+
+    static string Last(string output) => output.Substring(output.LastIndexOf("> dump"));
+
+    // Job 79: the lobby's magic box button -> info -> reward list -> the window with the prizes; one spin lands on
+    // position 2 (5 locks shown, its mask on); with no spin left the button sends nothing.
+    [Fact]
+    public void MagicBoxSpinsOnceThenRefuses()
+    {
+        using (var p = new Play(Script()).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnMagicBox\nuntil activity_magicbox 20\nwait 1\n"
+            + "click activity_magicbox/slotBtn\nwait 6\ndump\nclick activity_magicbox/slotBtn\nwait 1\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dump = Last(p.Output).Replace("\r", "");
+            Assert.Contains("items1\n        img_light\n        mask\n        countText Text \"5\"", dump);
+            Assert.Contains("reward_5", dump);
+            Assert.Contains("label Text \"抽奖\"", dump);
+            Assert.Contains("后充值可再获得抽奖机会", dump); // the day's countdown to the next chance
+            Assert.True(p.Received("get_magicbox_rewards") == 1, p.Log);
+            Assert.Equal(1, p.Received("magicbox_slot"));
+        }
+    }
+
+    // Job 83: the activity centre's recharge tab at 35/35 claims its reward (2 locks, the button says taken); at 12/35
+    // the button is disabled and the click sends nothing.
+    [Fact]
+    public void RechargeGiftClaimedOnlyWhenReached()
+    {
+        const string steps = "until btnQuickStart 90\nwait 2\nclick lobby/btnGrowFund\nuntil charge_gift 20\nwait 1\nclick charge_gift/btnGet\nwait 1\ndump\n";
+        using (var p = new Play(Script()).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dump = Last(p.Output);
+            Assert.Contains("btnLabel Text \"已领取\"", dump);
+            Assert.Contains("percent Text \"35/35\"", dump);
+            Assert.Contains("reward_5", dump);
+            Assert.Equal(1, p.Received("\"reward\""));
+        }
+        using (var p = new Play(Script("\"rmbs\":35,\"rw\":0,\"satisfy\":1", "\"rmbs\":12,\"rw\":0,\"satisfy\":0")).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("btnLabel Text \"未达成\"", Last(p.Output));
+            Assert.Equal(0, p.Received("\"reward\""));
+        }
+    }
+
+    // Job 81: at the table the big monster's title counts down and its HP bar drops into stage 2 after my hit; at the
+    // end the rank rewards list me first and the claim gives 3 locks; off the ranking the button only closes.
+    [Fact]
+    public void BigMonsterRoundHpBarAndRankReward()
+    {
+        const string steps = "until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\nuntil monster_hp 30\nwait 5\ndump\n"
+            + "until big_monster_reward 20\nwait 1\ndump\nclick big_monster_reward/_btnxx\nwait 1\ndump\n";
+        using (var p = new Play(Script()).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dumps = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
+            Assert.Contains("_labText Text \"剩余时间\"", dumps[1]);
+            Assert.Contains("_fntHpStage Text \"x2\"", dumps[1]);
+            Assert.Contains("_labMyRank Text \"1\"", dumps[2]);
+            Assert.Contains("_labRewardName1 Text \"50万金币\"", dumps[2]);
+            Assert.Contains("reward_5", dumps[3]);
+            Assert.Equal(1, p.Received("server_big_nian_get_reward"));
+        }
+        using (var p = new Play(Script("\"vip_level\":1,\"userId\":10001", "\"vip_level\":1,\"userId\":10003")).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.DoesNotContain("big_monster_reward", Last(p.Output));
+            Assert.Equal(0, p.Received("server_big_nian_get_reward"));
+        }
+    }
+
+    // Job 80: at the table the pearl task window shows 30/100 for 5000 gold; the bankrupt pack button counts down and
+    // opens the pack; when its time is up the button hides itself and there is nothing to click.
+    [Fact]
+    public void PearlTaskAndBankruptPack()
+    {
+        const string steps = "until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\nuntil pearl_bankrupt_btn 30\nwait 2\ndump\n"
+            + "click pearl_bankrupt_btn\nwait 1\ndump\n";
+        using (var p = new Play(Script()).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dumps = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
+            Assert.Contains("sliderText Text \"30/100\"", dumps[1]);
+            Assert.Contains("txt_num Text \"5000\"", dumps[1]);
+            Assert.Contains("timeText Text \"00:09:5", dumps[1]);
+            Assert.Contains("activity_pearlgift_bankrupt", dumps[2]);
+        }
+        using (var p = new Play(Script("\"countdown\":600", "\"countdown\":0")).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\n"
+            + "until sliderText 30\nwait 2\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.DoesNotContain("timeText", Last(p.Output));
+        }
+    }
+}
