@@ -1,138 +1,93 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using Fish;
-using Path = System.IO.Path;
-using Player = StandIn.Player;
-using StandIn;
-using UnityEngine;
-using UnityEngine.SceneManagement;
+using System.Text.RegularExpressions;
 using Xunit;
 
-// The fishing table (issue 9): boots the program, connects to the stand-in server as user 900001 with 100 gold and
-// enters scene game, whose quick_start the server's script (tests/data/table.server) answers with table_info.
-public class TableFixture : IDisposable
+// The fishing table (issue 9) from the program's start: auto login -> lobby -> room 2 -> scene game, whose quick_start
+// the server (stubs/Player/examples/lobby_jobs.server) answers with table_info: the player (user 10001, 52000 gold) on
+// seat 1, the fish of track 1 (two fish on path 1, entering at 0 and 4 s, leaving at 15 and 19 s).
+[Collection("play")]
+public class TableTests
 {
-    public readonly List<string> log = new List<string>();
-    public readonly StandInServer server;
-    public readonly bool reached;
+    const string Table = "until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room2\nuntil player_battery 30\n";
 
-    public TableFixture()
-    {
-        var root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "data", "prefabs.txt"))) root = Path.GetDirectoryName(root);
-        var data = Path.Combine(root, "data");
-        server = new StandInServer(Script.Load(Path.Combine(root, "tests/data/table.server")), 0, 0, data);
-        server.Log = l => { lock (log) log.Add(l); };
-        server.Start();
-        Player.realTime = true; // fish and bullets move on the clock
-        Player.Boot(data, Path.Combine(Path.GetTempPath(), "fish-table-" + Guid.NewGuid().ToString("N")), server.HttpPort);
-        Player.Until("loginButtons", 60);
-        Me.userId = 900001;
-        Me.SetGold(100);
-        NetMonitor.Inst.Connect("127.0.0.1", server.Port);
-        Player.Until("socket", 0.5f);
-        Logic.enterRoomId = 28001; // the room the lobby enters
-        SceneLoading.LoadScene("game", "game");
-        reached = Player.Until("player_property", 30);
-    }
+    static Play Run(string steps, string extra = "", string script = null) =>
+        new Play((script ?? Play.Example("lobby_jobs.server")) + extra).Run(Table + steps);
 
-    public int Received(string what) { lock (log) return log.Count(l => l.Contains("recv") && l.Contains(what)); }
+    static string Last(Play p) => p.Output.Substring(p.Output.LastIndexOf("> dump"));
 
-    // leaves as the game's own logout does (SceneGame.OnSDKLogout), for the next fixture's boot
-    public void Dispose() { Game.Release(); NetMonitor.Inst.Close(); Me.ForceLogout(); server.Stop(); Player.realTime = false; }
-}
-
-[Collection("engine")]
-public class TableTests : IClassFixture<TableFixture>
-{
-    readonly TableFixture f;
-    public TableTests(TableFixture f) { this.f = f; }
-
-    static string Sit(int uid, int seat, long chip) =>
-        "{\"cmd\":\"sit\",\"result\":{\"gameId\":1,\"info\":{\"uid\":" + uid + ",\"sid\":" + seat + ",\"nm\":\"guest\",\"gLv\":2101,\"gLvNow\":2101,\"chip\":" + chip + ",\"crgId\":1,\"wingInfo\":{\"dress\":0}}}}";
-
-    // Job 20: quick_start -> table_info -> Game.Init and the seat views; another player sits and leaves.
+    // Job 20: table_info seats the player; another player sits (sit) on seat 2 and leaves (leave).
     [Fact]
     public void PlayersSitAndLeave()
     {
-        Assert.True(f.reached, string.Join("\n", f.log) + ScreenDump.Dump());
-        Assert.Equal(1, f.Received("quick_start"));
-        Assert.Equal(900001, Game.players.me.userId);
-        Assert.NotNull(Player.Find("player1/player_battery"));
-        f.server.Broadcast(Sit(900002, 2, 4321));
-        Assert.True(Player.Until("\"4321\"", 5), ScreenDump.Dump());
-        Assert.NotNull(Player.Find("player2/player_battery"));
-        f.server.Broadcast("{\"cmd\":\"leave\",\"result\":{\"gameId\":1,\"userId\":900002,\"seatId\":2}}");
-        Player.Run(0.2f);
-        Assert.Null(Game.players.Get(2));
-        Assert.Null(Player.Find("player2/player_battery"));
-        Assert.DoesNotContain("\"4321\"", ScreenDump.Dump());
+        var others = "on game:quick_start: after 2s send {\"cmd\":\"sit\",\"result\":{\"gameId\":1,\"info\":{\"uid\":10002,\"sid\":2,\"nm\":\"guest\",\"gLv\":2101,\"gLvNow\":2101,\"chip\":4321,\"crgId\":1,\"wingInfo\":{\"dress\":0}}}}\n"
+            + "on game:quick_start: after 5s send {\"cmd\":\"leave\",\"result\":{\"gameId\":1,\"userId\":10002,\"seatId\":2}}\n";
+        using (var p = Run("until \"4321\" 10\ndump\nwait 4\ndump\n", others))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Equal(1, p.Received("quick_start"));
+            var sat = p.Output.Substring(p.Output.IndexOf("> dump"));
+            Assert.Contains("player1\n      player_battery", sat.Replace("\r", ""));
+            Assert.Contains("player2\n      player_battery", sat.Replace("\r", ""));
+            Assert.Contains("Text_Gold Text \"52000\"", sat);
+            Assert.DoesNotContain("player2\n      player_battery", Last(p).Replace("\r", ""));
+            Assert.DoesNotContain("\"4321\"", Last(p));
+        }
     }
 
-    // Job 21: the fish of the script's track swim along path 1.
+    // Job 21: the fish swim track 1 to its end: 12 s into the track both fish swim; 4 s later the first has left (15 s).
     [Fact]
     public void FishSwimOnTheTrack()
     {
-        Assert.True(f.reached);
-        Assert.True(Player.Until("fishRoot/1101", 5) || Player.Find("fishRoot/1101") != null, ScreenDump.Dump());
-        var fish = GameView.inst.GetFishByFishId(1) ?? GameView.inst.GetFishByFishId(2);
-        Assert.NotNull(fish);
-        float x = fish.transform.position.x;
-        Player.Run(0.5f);
-        Assert.True(fish.transform.position.x > x, "fish moved right: " + x + " -> " + fish.transform.position.x);
+        var script = Play.Example("lobby_jobs.server").Replace("\"nowServerTime\":1000", "\"nowServerTime\":1012");
+        using (var p = Run("dump\nwait 4\ndump\n", "", script))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            var first = p.Output.Substring(p.Output.IndexOf("> dump"));
+            first = first.Substring(0, first.IndexOf("> wait"));
+            Assert.Equal(2, Regex.Matches(first, @"\n +1101\r?\n").Count);
+            Assert.Equal(1, Regex.Matches(Last(p), @"\n +1101\r?\n").Count);
+        }
     }
 
-    // Jobs 22 and 23: a touch fires a bullet (FireVerify to the server); its hit is verified and catch_success pays gold.
+    // Jobs 22 and 23: a touch fires a bullet (fire_verify); its hit is verified (catch_verify) and catch_success pays
+    // 30 gold that the seat shows once the coins have flown (52000 + 30 a catch; fire_response gives no total).
     [Fact]
     public void TouchFiresAndCatchPaysGold()
     {
-        Assert.True(f.reached);
-        int fired = f.Received("fire_verify");
-        for (int i = 0; i < 6 && f.Received("catch_verify") == 0; i++)
+        var touches = "wait 3\n";
+        for (int x = 600; x <= 850; x += 50) touches += $"touch {x} 360 touch\nwait 0.6\n"; // where fish 1 swims by then
+        using (var p = Run(touches + "wait 5\ndump\n"))
         {
-            // aim at a fish on the screen
-            var fish = Player.Find("fishRoot/1101");
-            Assert.NotNull(fish);
-            var pt = Position.UI2Screen(Position.View2UI(fish.transform.position));
-            Assert.True(Player.Do($"touch {pt.x} {pt.y} touch"));
-            Player.Run(0.8f);
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.True(p.Received("fire_verify") > 0, p.Log);
+            Assert.True(p.Received("catch_verify") > 0, p.Log);
+            Assert.Matches("Text_Gold Text \"520[3-9]0\"", Last(p));
         }
-        Assert.True(f.Received("fire_verify") > fired, string.Join("\n", f.log));
-        Assert.True(f.Received("catch_verify") > 0, string.Join("\n", f.log) + ScreenDump.Dump());
-        // the coins fly to the seat, then the seat's gold shows the catch: 99 (fire_response's total) + 30
-        Assert.True(Player.Until("Text_Gold Text \"129\"", 5), ScreenDump.Dump());
-        Assert.Equal(129, Me.HandlerGetGold());
     }
 
     // Job 24: the + button asks the server for the next multiple (gchg); its answer changes the cannon's multiple.
     [Fact]
     public void MultipleChangesThroughTheServer()
     {
-        Assert.True(f.reached);
-        int asked = f.Received("gchg");
-        Game.players.me.curWeapon.Change(2101);
-        Assert.True(Player.Do("click player_multiple/addBtn"));
-        Assert.True(Player.Until("textMultiple Text \"2\"", 3), ScreenDump.Dump());
-        Assert.Equal(asked + 1, f.Received("gchg"));
-        Assert.Equal(2102, Game.players.me.curWeapon.weaponId);
+        using (var p = Run("wait 1\ndump\nclick player_multiple/addBtn\nuntil textMultiple Text \"2\" 3\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("textMultiple Text \"1\"", p.Output);
+            Assert.Equal(1, p.Received("gchg"));
+        }
     }
 
-    // Logic.CanFire: without the gold a bullet costs, a touch fires nothing.
+    // Logic.CanFire: when the server's chg leaves the player without gold, a touch fires nothing.
     [Fact]
     public void FireWithoutGoldIsRefused()
     {
-        Assert.True(f.reached);
-        long gold = Me.HandlerGetGold();
-        Me.SetGold(0);
-        HandlerPlayerProperty.inst.SyncUserData();
-        int fired = f.Received("fire_verify");
-        Assert.True(Player.Do("touch 640 500 touch"));
-        Player.Run(0.5f);
-        Assert.Equal(fired, f.Received("fire_verify"));
-        Assert.Equal(0, Game.bulletManager.GetFireLength(Game.seatId));
-        Me.SetGold(gold);
-        HandlerPlayerProperty.inst.SyncUserData();
+        var broke = "on game:quick_start: after 1s send {\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"chip\":0}}}\n";
+        using (var p = Run("wait 2\ntouch 640 360 touch\nwait 1\ndump\n", broke))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("Text_Gold Text \"0\"", Last(p));
+            Assert.Equal(0, p.Received("fire_verify"));
+            Assert.Contains("bulletRoot\n", Last(p).Replace("\r", ""));
+            Assert.DoesNotContain("bullet_1", Last(p));
+        }
     }
 }
