@@ -16,15 +16,6 @@ public class GiftsTests
         return p.Run("until btnQuickStart 90\nwait 1\n" + steps + "quit\n");
     }
 
-    static string Dump(Play p, int n) // the n-th dump (from 0)
-    {
-        var parts = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
-        Assert.True(parts.Length > n + 1, p.Output);
-        var d = parts[n + 1];
-        int end = d.IndexOf("\n> ");
-        return end < 0 ? d : d.Substring(0, end);
-    }
-
     // Job 66: the dole's 6 pack is ordered and left unpaid by the SDK; once the server delivers a paid pack (its push
     // after the order) the draw gives x2 x3.
     [Fact]
@@ -34,11 +25,11 @@ public class GiftsTests
             "store_fish:order_transaction", "send {\"cmd\":\"store_fish\",\"result\":{\"action\":\"order_transaction\",\"code\":0,\"orderId\":\"ord-1\",\"prodId\":\"TY28TDOLE06\"}}\non x: after 1s send {\"cmd\":\"game\",\"result\":{\"action\":\"discount_gift_bkrpt\",\"code\":0,\"gift_info\":{\"end_ts\":4102444800,\"show_type\":0,\"need_to_lottery\":true,\"prodId\":\"TY28TDOLE06\",\"prodPrice\":6,\"chips\":60000,\"max_multiple\":5}}}"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("txtGold2 Text \"60,000\"", Dump(p, 0));
-            Assert.Contains("textTips Text \"支付未完成\"", Dump(p, 0));
-            Assert.DoesNotContain("btnLottery", Dump(p, 0));
-            Assert.Contains("txtMultiple Text \"x2 x3\"", Dump(p, 1));
-            Assert.Contains("360,000", Dump(p, 1));
+            Assert.Contains("txtGold2 Text \"60,000\"", p.Dump(0));
+            Assert.Contains("textTips Text \"支付未完成\"", p.Dump(0));
+            Assert.DoesNotContain("btnLottery", p.Dump(0));
+            Assert.Contains("txtMultiple Text \"x2 x3\"", p.Dump(1));
+            Assert.Contains("360,000", p.Dump(1));
             Assert.Equal(1, p.Received("TY28TDOLE06"));
         }
     }
@@ -50,8 +41,8 @@ public class GiftsTests
         using (var p = Run("wait 1\ndump\n", "game:discount_gift_bkrpt", "send {\"cmd\":\"game\",\"result\":{\"action\":\"discount_gift_bkrpt\",\"code\":0,\"gift_info\":{\"end_ts\":1}}}"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("3day_gift_btn", Dump(p, 0));
-            Assert.DoesNotContain("dole_btn", Dump(p, 0));
+            Assert.Contains("3day_gift_btn", p.Dump(0));
+            Assert.DoesNotContain("dole_btn", p.Dump(0));
         }
     }
 
@@ -62,9 +53,9 @@ public class GiftsTests
         using (var p = Run("click dock_lobby/left02/3day_gift_btn\nuntil btnGetReward 5\nclick 3day_gift/btnGetReward\nwait 2\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("num Text \"50000\"", Dump(p, 0));
-            Assert.Contains("btnNextDay", Dump(p, 0));
-            Assert.DoesNotContain("btnGetReward", Dump(p, 0));
+            Assert.Contains("num Text \"50000\"", p.Dump(0));
+            Assert.Contains("btnNextDay", p.Dump(0));
+            Assert.DoesNotContain("btnGetReward", p.Dump(0));
             Assert.Equal(1, p.Received("get_new_user_3day_gift_reward"));
         }
     }
@@ -77,7 +68,7 @@ public class GiftsTests
             "send {\"cmd\":\"game\",\"result\":{\"action\":\"get_new_user_3day_gift_info\",\"code\":0,\"show_type\":0,\"reward_day\":0,\"today_state\":1}}"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.DoesNotContain("btnGetReward", Dump(p, 0));
+            Assert.DoesNotContain("btnGetReward", p.Dump(0));
             Assert.Equal(0, p.Received("get_new_user_3day_gift_reward"));
         }
     }
@@ -89,8 +80,8 @@ public class GiftsTests
         using (var p = Run("click lobby/btnGrowthGift\nuntil titlePrice 5\nwait 0.5\nclick growth_gift/btnBuy\nwait 1\nclick growth_gift/btnGet\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("txtGet Text \"已领取\"", Dump(p, 0));
-            Assert.Contains("num Text \"60000\"", Dump(p, 0));
+            Assert.Contains("txtGet Text \"已领取\"", p.Dump(0));
+            Assert.Contains("num Text \"60000\"", p.Dump(0));
             Assert.True(p.Received("\"action\":\"buy\"") == 1 && p.Received("\"action\":\"get\"") == 1, p.Log);
         }
     }
@@ -102,7 +93,7 @@ public class GiftsTests
         using (var p = Run("click lobby/btnGrowthGift\nuntil titlePrice 5\nwait 0.5\nclick growth_gift/btnBuy\nwait 1\ndump\n", script: Gifts.Replace("\"conch\":300", "\"conch\":30")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("titlePrice Text \"60\"", Dump(p, 0));
+            Assert.Contains("titlePrice Text \"60\"", p.Dump(0));
             Assert.Equal(0, p.Received("\"action\":\"buy\""));
         }
     }
@@ -116,10 +107,10 @@ public class GiftsTests
             "click grow_up_fund/btnBuy\nuntil buy 5\nclick buy/btnBuy\nuntil btnOk 5\nclick message_box/btnOk\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("label Text \"成长基金\"", Dump(p, 0));
-            Assert.Contains("btnUp Button", Dump(p, 0)); // cannon 5 reached: its 20 diamonds claimable
-            Assert.DoesNotContain("btnUp Button", Dump(p, 1));
-            Assert.Contains("textTips Text \"支付未完成\"", Dump(p, 1));
+            Assert.Contains("label Text \"成长基金\"", p.Dump(0));
+            Assert.Contains("btnUp Button", p.Dump(0)); // cannon 5 reached: its 20 diamonds claimable
+            Assert.DoesNotContain("btnUp Button", p.Dump(1));
+            Assert.Contains("textTips Text \"支付未完成\"", p.Dump(1));
             Assert.Equal(1, p.Received("\"drawType\":2"));
             Assert.Equal(1, p.Received("TY28TCONCH200"));
         }
@@ -136,7 +127,7 @@ public class GiftsTests
         using (var p = Run(FreeCoin + "click free_coin_lottery/dice/btnGo\nuntil textGain 10\nwait 0.5\ndump\n", "activity_fish:update", Activities))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Matches("textGain Text \"12,?500\"", Dump(p, 0));
+            Assert.Matches("textGain Text \"12,?500\"", p.Dump(0));
             Assert.Equal(1, p.Received("\"get_free_coin_rewards\""));
         }
     }
@@ -149,10 +140,10 @@ public class GiftsTests
             "send {\"cmd\":\"game\",\"result\":{\"action\":\"get_free_coin_info\",\"res\":{\"wheel\":{\"current\":0},\"dice\":{\"current\":3},\"left_seconds\":60,\"baseChip\":3000}}}"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("counterGo", Dump(p, 0));
-            Assert.Contains("countersGo2", Dump(p, 0));
-            Assert.DoesNotContain("countersGo3", Dump(p, 0));
-            Assert.DoesNotContain("dice/btnGo", Dump(p, 0).Replace("\n            btnGo", "dice/btnGo"));
+            Assert.Contains("counterGo", p.Dump(0));
+            Assert.Contains("countersGo2", p.Dump(0));
+            Assert.DoesNotContain("countersGo3", p.Dump(0));
+            Assert.DoesNotContain("dice/btnGo", p.Dump(0).Replace("\n            btnGo", "dice/btnGo"));
         }
     }
 
@@ -163,7 +154,7 @@ public class GiftsTests
         using (var p = Run("click lobby/btnShare\nuntil btnShare 10\nclick share/btnShare\nuntil share_main 5\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("QRCodeImg RawImage", Dump(p, 0));
+            Assert.Contains("QRCodeImg RawImage", p.Dump(0));
             Assert.Equal(1, p.Received("\"page\":\"wx_share_3d_activity\""));
         }
     }

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using StandIn;
+using Xunit;
 
 // Runs the program from its start as a player would: the player (stubs/Player) in its own process, with a play script,
 // against a stand-in server in this process whose log shows what the client sent.
@@ -59,6 +60,16 @@ public class Play : IDisposable
 
     // The requests the server received whose log line holds text.
     public int Received(string text) { lock (log) return log.Count(l => l.Contains(text) && (l.Contains("] recv ") || l.StartsWith("http "))); }
+
+    // The n-th screen dump the player printed (from 0).
+    public string Dump(int n)
+    {
+        var parts = Output.Split(new[] { "> dump" }, StringSplitOptions.None);
+        Assert.True(parts.Length > n + 1, Output);
+        var d = parts[n + 1];
+        int end = d.IndexOf("\n> ");
+        return end < 0 ? d : d.Substring(0, end);
+    }
 
     public string Log { get { lock (log) return string.Join("\n", log); } }
 

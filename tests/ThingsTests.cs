@@ -16,15 +16,6 @@ public class ThingsTests
         return p.Run("until btnQuickStart 90\nwait 1\n" + steps + "quit\n");
     }
 
-    static string Dump(Play p, int n) // the n-th dump (from 0)
-    {
-        var parts = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
-        Assert.True(parts.Length > n + 1, p.Output);
-        var d = parts[n + 1];
-        int end = d.IndexOf("\n> ");
-        return end < 0 ? d : d.Substring(0, end);
-    }
-
     const string Bag = "click lobby/btnPack\nuntil bag_item 10\n";
 
     // Job 51: the bag lists the server's items; one lock is bought, the purple crystals sold, a laser given to 900002.
@@ -36,11 +27,11 @@ public class ThingsTests
             "type bag_send/userId 900002\nwait 1\ntype bag_send/itemNum 1\nclick bag_send/btnConfirm\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Equal(11, System.Text.RegularExpressions.Regex.Matches(Dump(p, 0), "bag_item Button").Count); // the 2 purple ones sold
-            Assert.Contains("_num Text \"6\"", Dump(p, 0)); // 5 locks + 1
-            Assert.Contains("textGold Text \"52400\"", Dump(p, 0));
-            Assert.Contains("itemName Text \"激光炮\"", Dump(p, 1));
-            Assert.DoesNotContain("bag_send", Dump(p, 1)); // given: the window closes
+            Assert.Equal(11, System.Text.RegularExpressions.Regex.Matches(p.Dump(0), "bag_item Button").Count); // the 2 purple ones sold
+            Assert.Contains("_num Text \"6\"", p.Dump(0)); // 5 locks + 1
+            Assert.Contains("textGold Text \"52400\"", p.Dump(0));
+            Assert.Contains("itemName Text \"激光炮\"", p.Dump(1));
+            Assert.DoesNotContain("bag_send", p.Dump(1)); // given: the window closes
             Assert.True(p.Received("\"action\":\"buy\"") == 1 && p.Received("\"action\":\"recycle\"") == 1, p.Log);
             Assert.Equal(1, p.Received("\"toUserId\":900002"));
         }
@@ -54,8 +45,8 @@ public class ThingsTests
             "game:verifyUserId", "{\"cmd\":\"game\",\"result\":{\"action\":\"verifyUserId\",\"code\":1}}"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("nobody", Dump(p, 0));
-            Assert.DoesNotContain("btnConfirm Button", Dump(p, 0));
+            Assert.Contains("nobody", p.Dump(0));
+            Assert.DoesNotContain("btnConfirm Button", p.Dump(0));
             Assert.Equal(1, p.Received("\"verifyUserId\":123"));
             Assert.Equal(0, p.Received("\"present\""));
         }
@@ -68,9 +59,9 @@ public class ThingsTests
         using (var p = Run("click lobby/btnMenu\nclick lobby/menu/btn3\nuntil mail_item 10\nclick mail_item\nwait 1\ndump\nclick mail/btnReceive\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("mailText Text \"　　购买60点券，获得60张点券\"", Dump(p, 0));
-            Assert.Contains("num Text \"1000\"", Dump(p, 0));
-            Assert.Contains("reward_5", Dump(p, 1));
+            Assert.Contains("mailText Text \"　　购买60点券，获得60张点券\"", p.Dump(0));
+            Assert.Contains("num Text \"1000\"", p.Dump(0));
+            Assert.Contains("reward_5", p.Dump(1));
             Assert.True(p.Received("\"action\":\"read\"") > 0 && p.Received("\"action\":\"receive\"") == 1, p.Log);
         }
     }
@@ -82,10 +73,10 @@ public class ThingsTests
         using (var p = Run("click lobby/btnVip\nuntil vip_cell 10\ndump\nclick vip_cell#1\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Equal(9, System.Text.RegularExpressions.Regex.Matches(Dump(p, 0), "vip_cell").Count);
-            Assert.Contains("slideVip Slider 0.3", Dump(p, 0)); // 300 of 1000
-            Assert.Contains("vipName Text \"VIP2特权\"", Dump(p, 1));
-            Assert.Contains("des1 Text \"赠送道具\"", Dump(p, 1));
+            Assert.Equal(9, System.Text.RegularExpressions.Regex.Matches(p.Dump(0), "vip_cell").Count);
+            Assert.Contains("slideVip Slider 0.3", p.Dump(0)); // 300 of 1000
+            Assert.Contains("vipName Text \"VIP2特权\"", p.Dump(1));
+            Assert.Contains("des1 Text \"赠送道具\"", p.Dump(1));
         }
     }
 
@@ -98,9 +89,9 @@ public class ThingsTests
         using (var p = Run(Rename + "click user_name/btnRandom\ndump\ntype user_name/userName NewName\nclick user_name/btnConfirm\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Matches("userName InputField \"(快乐的|勇敢的|幸运的|聪明的|安静的|热情的)", Dump(p, 0));
-            Assert.DoesNotContain("user_name", Dump(p, 1));
-            Assert.Contains("textName Text \"NewName\"", Dump(p, 1));
+            Assert.Matches("userName InputField \"(快乐的|勇敢的|幸运的|聪明的|安静的|热情的)", p.Dump(0));
+            Assert.DoesNotContain("user_name", p.Dump(1));
+            Assert.Contains("textName Text \"NewName\"", p.Dump(1));
             Assert.Equal(1, p.Received("\"name\":\"NewName\""));
         }
     }
@@ -112,7 +103,7 @@ public class ThingsTests
         using (var p = Run(Rename + "type user_name/userName 名字太长了名字太长\nclick user_name/btnConfirm\nwait 0.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("textTips Text \"名字最多七个字\"", Dump(p, 0));
+            Assert.Contains("textTips Text \"名字最多七个字\"", p.Dump(0));
             Assert.Equal(0, p.Received("\"setName\""));
         }
     }
@@ -125,11 +116,11 @@ public class ThingsTests
             "click equipment/btnChangeGun\nwait 1\nclick gun_item#1\nclick changeGun/btn\nwait 1\ndump\nclick equipment/btnClose\nclick lobby/btnHead\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("curWeapon Text \"1000\"", Dump(p, 0));
-            Assert.Contains("curForgeWeapon Text \"1500\"", Dump(p, 0));
-            Assert.Contains("btnText Text \"已装备\"", Dump(p, 1));
-            Assert.Contains("cannon_2", Dump(p, 1));
-            Assert.Contains("gunLevel Text \"1500炮\"", Dump(p, 2));
+            Assert.Contains("curWeapon Text \"1000\"", p.Dump(0));
+            Assert.Contains("curForgeWeapon Text \"1500\"", p.Dump(0));
+            Assert.Contains("btnText Text \"已装备\"", p.Dump(1));
+            Assert.Contains("cannon_2", p.Dump(1));
+            Assert.Contains("gunLevel Text \"1500炮\"", p.Dump(2));
             Assert.True(p.Received("\"wpForge\"") == 1 && p.Received("\"crgId\":2") == 1, p.Log);
         }
     }
@@ -141,8 +132,8 @@ public class ThingsTests
         using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnForge\nwait 0.5\ndump\n", script: Things.Replace("\"gunLevel\":2136", "\"gunLevel\":2105")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("textTips Text \"升级到1000倍炮开启锻造\"", Dump(p, 0));
-            Assert.DoesNotContain("forge", Dump(p, 0).Replace("btnForge", ""));
+            Assert.Contains("textTips Text \"升级到1000倍炮开启锻造\"", p.Dump(0));
+            Assert.DoesNotContain("forge", p.Dump(0).Replace("btnForge", ""));
         }
     }
 
@@ -153,9 +144,9 @@ public class ThingsTests
         using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnWing\nwait 1\ndump\nclick wing/btnEquip\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Dump(p, 0), "wing_item Button").Count);
-            Assert.Contains("wingDes Text \" ·自动锁定\\n ·狂暴加速\"", Dump(p, 0));
-            Assert.Contains("wearTip Text \"已装备\"", Dump(p, 1));
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(p.Dump(0), "wing_item Button").Count);
+            Assert.Contains("wingDes Text \" ·自动锁定\\n ·狂暴加速\"", p.Dump(0));
+            Assert.Contains("wearTip Text \"已装备\"", p.Dump(1));
             Assert.Equal(1, p.Received("\"wingID\":13901"));
         }
     }
@@ -167,10 +158,10 @@ public class ThingsTests
         using (var p = Run("until bottom01 10\nclick dock_lobby/bottom01/btn\nuntil btnUse 10\nwait 1\ndump\nclick main/btnUse\nwait 0.5\nclick message_box/btnOk\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("title Text \"炼金炉Lv1\"", Dump(p, 0));
-            Assert.Contains("count Text \"3/2\"", Dump(p, 0));
-            Assert.Contains("title Text \"炼金炉Lv2\"", Dump(p, 1));
-            Assert.Contains("currDesc Text \"补齐至2万\"", Dump(p, 1));
+            Assert.Contains("title Text \"炼金炉Lv1\"", p.Dump(0));
+            Assert.Contains("count Text \"3/2\"", p.Dump(0));
+            Assert.Contains("title Text \"炼金炉Lv2\"", p.Dump(1));
+            Assert.Contains("currDesc Text \"补齐至2万\"", p.Dump(1));
             Assert.Equal(1, p.Received("\"use_artifact\""));
         }
     }
@@ -182,8 +173,8 @@ public class ThingsTests
         using (var p = Run("until bottom01 10\nclick dock_lobby/bottom01/btn\nuntil btnUse 10\nwait 1\nclick main/item1\nwait 0.5\nclick main/btnUse\nwait 0.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("title Text \"聚宝盆\"", Dump(p, 0));
-            Assert.DoesNotContain("message_box", Dump(p, 0));
+            Assert.Contains("title Text \"聚宝盆\"", p.Dump(0));
+            Assert.DoesNotContain("message_box", p.Dump(0));
             Assert.Equal(0, p.Received("\"use_artifact\""));
         }
     }
