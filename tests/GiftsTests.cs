@@ -158,4 +158,19 @@ public class GiftsTests
             Assert.Equal(1, p.Received("\"page\":\"wx_share_3d_activity\""));
         }
     }
+
+    // Job 49: the server's push-notification gift (pushed after login) in the activity centre; taking it needs the
+    // notifications on, which the desktop SDK says are off: the player is asked to turn them on, nothing is claimed.
+    [Fact]
+    public void PushGiftAsksForNotifications()
+    {
+        using (var p = Run("click lobby/btnGrowFund\nuntil push_gift 20\nwait 1\nclick push_gift/GetButton\nwait 1\ndump\n", "activity_fish:update",
+            "send {\"cmd\":\"activity_fish\",\"result\":{\"action\":\"update\",\"info\":[{\"Id\":\"push_gift\",\"isOpen\":1,\"info\":{}}]}}"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("GetButton Button", p.Dump(0));
+            Assert.Contains("tips Text \"尚未开启推送通知，是否前往设置\"", p.Dump(0));
+            Assert.Equal(0, p.Received("get_push_gift_reward"));
+        }
+    }
 }

@@ -91,4 +91,56 @@ public class ShopTests
             Assert.Contains("textTips Text \"兑换码无效\"", p.Output);
         }
     }
+
+    // shop.server + shop2.server: a month member (300 conch, cannon 1000x) whose daily reward is due
+    static Play Member(string steps, string script = null)
+    {
+        var p = new Play(script ?? Play.Example("shop.server") + Play.Example("shop2.server")).Run(Lobby + steps + "dump\nquit\n");
+        Assert.True(p.ExitCode == 0 && p.Output.Contains("btnQuickStart"), p.Output + p.Log);
+        return p;
+    }
+
+    // Job 46: the lobby pops the due member reward, claimed as the server answers (3000 gold); the month card (300 conch)
+    // is ordered after the confirmation and left unpaid by the SDK: no membership bought, the window stays.
+    [Fact]
+    public void MemberRewardClaimedAndMonthCardLeftUnpaid()
+    {
+        using (var p = Member("click member_reward/btnReceive\nwait 1\ndump\nclick reward_5/btnClose\nclick lobby/btnMemberMonth\nwait 1\nclick member/btnBuy\nclick message_box/btnOk\nwait 1\n"))
+        {
+            Assert.Contains("num Text \"3000\"", p.Dump(0));
+            Assert.Contains("textGold Text \"55000\"", p.Dump(0));
+            Assert.Equal(1, p.Received("member_daily_reward"));
+            Assert.Equal(1, p.Received("\"prodId\":\"TY28M0000301\"}"));
+            Assert.Contains("textTips Text \"支付未完成\"", p.Dump(1));
+            Assert.Contains("btnText Text \"续费\"", p.Dump(1));
+        }
+    }
+
+    // Job 46: a member whose reward is taken today gets no reward window and cannot ask for it.
+    [Fact]
+    public void MemberRewardTakenIsNotOffered()
+    {
+        using (var p = Member("", Play.Example("shop.server") + Play.Example("shop2.server").Replace("\"canCheckin\":true", "\"canCheckin\":false")))
+        {
+            Assert.DoesNotContain("member_reward", p.Dump(0));
+            Assert.Equal(0, p.Received("member_daily_reward"));
+        }
+    }
+
+    // Job 48: the forge shows the cannon privileges and the promotion gift's countdown; the gift (30 conch) is ordered after
+    // the confirmation and left unpaid by the SDK.
+    [Fact]
+    public void WeaponPrivilegeShownAndGiftLeftUnpaid()
+    {
+        using (var p = Member("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnForge\nwait 1\nclick forge/privilege/btnPromotion\nwait 1\ndump\n" +
+            "click weapon_promotion/btnBuy\nclick message_box/btnOk\nwait 1\n"))
+        {
+            Assert.Contains("loopText Text \"自动开炮\"", p.Dump(0));
+            Assert.Contains("value Text \"3折\"", p.Dump(0));
+            Assert.Contains("counts0 Text \"300000\"", p.Dump(0));
+            Assert.Equal(1, p.Received("\"prodId\":\"TY28TWEAPON30\"}"));
+            Assert.Contains("textTips Text \"支付未完成\"", p.Dump(1));
+            Assert.Contains("weapon_promotion", p.Dump(1));
+        }
+    }
 }
