@@ -173,4 +173,37 @@ public class GiftsTests
             Assert.Equal(0, p.Received("get_push_gift_reward"));
         }
     }
+
+    // the table of tests/data/skills.server with a boss (1502, track_3) that the server says is caught 4 s after sitting down
+    static readonly string Boss = SkillsTests.Server.Replace("\"grpId\":\"track_2\"", "\"grpId\":\"track_3\"") +
+        "on game:quick_start: after 4s send {\"cmd\":\"catch_boss\",\"result\":{\"gameId\":44,\"seatId\":1,\"fId\":1,\"rounds\":0,\"awake_round\":5,\"max_rounds\":1,\"wpId\":2105,\"gain\":[{\"itemId\":1,\"count\":200000}]}}\n" +
+        "on game:five_star_praise: send {\"cmd\":\"game\",\"result\":{\"action\":\"tu_cao\",\"code\":0,\"userId\":10001}}\n";
+    const string AtBoss = "until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room1\n";
+
+    // Job 72: the server asks for a rating (pop_tu_cao); after the boss's big win the rating pops; the player's suggestion
+    // (a ticked reason and a text) reaches the server, whose answer thanks them.
+    [Fact]
+    public void RatingAfterABossSendsTheSuggestion()
+    {
+        using (var p = new Play(Boss + "on bind_user: send {\"cmd\":\"game\",\"result\":{\"action\":\"pop_tu_cao\",\"popType\":1}}\n").Run(AtBoss +
+            "until rating_main 60\nwait 0.5\ndump\nclick rating_main/btnSuggest\nwait 1\nclick rating_suggest/toggles0\ntype rating_suggest/suggest 太难了\nclick rating_suggest/btnSubmit\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("btnRating Button", p.Dump(0));
+            Assert.Equal(1, p.Received("\"type\":2,\"index\":[0],\"suggestion\":\"太难了\""));
+            Assert.Contains("textTips Text \"感谢您的反馈\"", p.Dump(1));
+        }
+    }
+
+    // Job 72: the server has not asked for a rating: the boss's big win pops none.
+    [Fact]
+    public void NoRatingUnlessTheServerAsks()
+    {
+        using (var p = new Play(Boss).Run(AtBoss + "until gold_bigwin 60\nwait 7\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.DoesNotContain("rating", p.Dump(0));
+            Assert.Equal(0, p.Received("five_star_praise"));
+        }
+    }
 }
