@@ -108,14 +108,31 @@ public class ActivitiesTests
         }
     }
 
-    // Job 77 (its start): in the table the server's pig event start shows the pig coming with this room's prize pool.
+    // Job 77: in the table the server's pig event start shows the pig coming with this room's pool; my catch of the pig
+    // (fish 1509) opens the slot and the server's answer drops the pool; the reels stop on 5,4,5 with their coins and
+    // the lucky window pays 110,000. When another seat catches it, its slot flies there and I get no lucky window.
     [Fact]
-    public void GoldenPigEventStartsInTheTableWithTheRoomsPool()
+    public void GoldenPigCaughtSpinsTheSlotAndPaysOnlyTheCatcher()
     {
-        using (var p = Run("golden_pig.server", "until btnQuickStart 90\nclick lobby/btnQuickStart\nuntil pig_coming 40\nwait 1\ndump\nquit\n"))
+        const string steps = "until btnQuickStart 90\nclick lobby/btnQuickStart\nuntil pig_coming 40\nwait 1\ntouch 660 360 touch\nuntil pig_slot 10\nwait 1.5\ndump\n";
+        using (var p = Run("golden_pig.server", steps + "wait 6\ndump\nuntil pig_lucky 10\nwait 0.5\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("textPool Text \"1,200,000\"", After(p.Output, 1));
+            Assert.Contains("fntPool Text \"1,0", After(p.Output, 1)); // 1,200,000 rolls down to this room's 1,090,000
+            var slot = After(p.Output, 2).Replace("\r", "");
+            Assert.Contains("slotMovie2\n        ani\n        icon1 Image sprite=golden_pig_tortoise", slot);
+            Assert.Contains("slotMovie3\n        ani\n        icon1 Image sprite=golden_pig_puffer", slot);
+            Assert.Contains("coin1 Text \"30000\"\n        coin2 Text \"30000\"\n        coin3 Text \"50000\"", slot);
+            Assert.Contains("pig_lucky\n      textPool Text \"110,000\"", After(p.Output, 3).Replace("\r", ""));
+            Assert.True(p.Received("catch_verify") > 0, p.Log);
+        }
+        var other = new Play(Play.Example("lobby.server") + "\n" + Play.Example("golden_pig.server").Replace("\"catch_success\",\"seatId\":1", "\"catch_success\",\"seatId\":2"));
+        using (var p = other.Run(steps + "wait 12\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.DoesNotContain("pig_slot", After(p.Output, 2));
+            Assert.DoesNotContain("pig_lucky", p.Output.Substring(p.Output.IndexOf("> wait 12")));
         }
     }
 
