@@ -106,4 +106,20 @@ public class Activities2Tests
             Assert.DoesNotContain("timeText", Last(p.Output));
         }
     }
+
+    // Job 83 (theme): the lobby's theme button opens the activity centre on the theme task tab (listed second by the
+    // server), not on the first; the tab's page is a Lua page (LuaComponent) whose script is not in src, so it is blank.
+    [Fact]
+    public void ThemeButtonOpensTheThemeTab()
+    {
+        var script = Script("\"satisfy\":1}}]", "\"satisfy\":1}},{\"Id\":\"theme_task\",\"name\":\"\",\"isOpen\":1,\"isNew\":1,\"info\":{}}]");
+        using (var p = new Play(script).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnTheme\nuntil activity 20\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dump = Last(p.Output).Replace("\r", "");
+            Assert.Contains("item Toggle off\n          icon\n          label Text \"充值有礼\"", dump);
+            Assert.Contains("Toggle on\n          icon\n          label Text \"双旦冲刺\"", dump);
+            Assert.Contains("contentRoot\n        theme_task\n", dump);
+        }
+    }
 }
