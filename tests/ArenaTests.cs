@@ -1,0 +1,67 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+// The arena (issue 18) from the program's start: the lobby's login (lobby_jobs.server, room 28010 listed: the dock
+// shows the arena button) and tests/data/arena.server: the match list, today's ranking, the hall of fame, yesterday's
+// ranking, the challenge, the table with 3 bullets whose catch scores 120, and the match result 14 s after entering.
+[Collection("play")]
+public class ArenaTests
+{
+    static string Script(string extra = "") =>
+        string.Join("\n", Play.Example("lobby_jobs.server").Split('\n').Where(l => !l.StartsWith("on catch_verify")))
+        + File.ReadAllText(Path.Combine(Play.Root, "tests", "data", "arena.server")) + extra;
+
+    const string Lobby = "until btnQuickStart 90\nwait 3\nclick arena_btn\nwait 1\n";
+
+    static string Part(string dump, string name) => dump.Substring(dump.IndexOf("  " + name + "\n"));
+
+    // Job 82: the arena button opens the lobby (today's top 3 and score lines, the player's score and rank); its rule,
+    // hall of fame and yesterday tabs; the challenge loads scene game on the arena path (match_enter for room 28010);
+    // the score and bullets show, the 3 bullets are spent (the 4th touch does not fire), and match_result ends it.
+    [Fact]
+    public void ArenaFromTheDockToTheEnd()
+    {
+        var steps = Lobby + "dump\nclick arena_main/btnRule\nclick arena_rule/btn2\nwait 0.5\ndump\nclick arena_rule/btnClose\n"
+            + "click arena_main/btnRanking\nwait 1\ndump\nclick arena_ranking/btnClose\nclick arena_main/btnYest\nwait 1\ndump\n"
+            + "click arena_yest/btnClose\nclick arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn\nuntil arena_score_left 30\nwait 3\ndump\n"
+            + "touch 600 360 touch\nwait 0.6\ntouch 650 360 touch\nwait 0.6\ntouch 700 360 touch\nwait 0.5\ndump\n"
+            + "touch 750 360 touch\nwait 1\nuntil arena_end 20\nwait 1\ndump\n";
+        using (var p = new Play(Script()).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            var lobby = Part(p.Dump(0), "arena_main");
+            Assert.Contains("textScore Text \"9100\"\n              cellName Text \"鲨鱼王\"\n              textNum Text \"x500\"", lobby);
+            Assert.Contains("cellName Text \"前10名所需积分\"", lobby);
+            Assert.Contains("textRank Text \"57\"", lobby);
+            Assert.Contains("text2", Part(p.Dump(1), "arena_rule"));
+            Assert.DoesNotContain("text1", Part(p.Dump(1), "arena_rule"));
+            Assert.Contains("textDate Text \"05.26-06.01\"", p.Dump(2));
+            Assert.Contains("cellName Text \"昨日冠军\"", Part(p.Dump(3), "arena_yest"));
+            Assert.Single(p.Log.Split('\n'), l => l.Contains("] recv ") && l.Contains("\"match_enter\"") && l.Contains("\"roomId\":28010"));
+            Assert.Contains("textBullet Text \"3\"", p.Dump(4));
+            Assert.Contains("Text_Score Text \"880\"", p.Dump(4)); // the rival's score by his cannon
+            Assert.Contains("arena_bullet_use_up", p.Dump(5));
+            Assert.Contains("textScore Text \"120\"", p.Dump(5));
+            Assert.Contains("textBullet Text \"0\"", p.Dump(5));
+            Assert.Equal(3, p.Received("fire_verify"));
+            var end = Part(p.Dump(6), "arena_end");
+            Assert.Contains("rank Text \"8\"", end);
+            Assert.Contains("rewardNum Text \"x100\"", end); // rank 4-10
+        }
+    }
+
+    // The challenge checks the scene's minimum gold (ct_scene arena: 50000): with 30000 it is refused with a message
+    // and match_enter is never sent.
+    [Fact]
+    public void ChallengeNeedsTheGold()
+    {
+        var poor = Play.Example("lobby_jobs.server").Split('\n').First(l => l.Contains("\"cmd\":\"user_info\"")).Replace("\"chip\":52000", "\"chip\":30000");
+        using (var p = new Play(Script(poor + "\n")).Run(Lobby + "click arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("tips Text \"非常抱歉，您需要持有至少100000金币才能报名参加大奖赛哦~\"", p.Dump(0));
+            Assert.Equal(0, p.Received("match_enter"));
+        }
+    }
+}
