@@ -17,14 +17,15 @@ public class ArenaTests
     static string Part(string dump, string name) => dump.Substring(dump.IndexOf("  " + name + "\n"));
 
     // Job 82: the arena button opens the lobby (today's top 3 and score lines, the player's score and rank); its rule,
-    // hall of fame and yesterday tabs; the challenge loads scene game on the arena path (match_enter for room 28010);
+    // hall of fame and yesterday tabs; the match tab's rank 5 reward is claimed (match_reward); the challenge loads scene game on the arena path (match_enter for room 28010);
     // the score and bullets show, the 3 bullets are spent (the 4th touch does not fire), and match_result ends it.
     [Fact]
     public void ArenaFromTheDockToTheEnd()
     {
         var steps = Lobby + "dump\nclick arena_main/btnRule\nclick arena_rule/btn2\nwait 0.5\ndump\nclick arena_rule/btnClose\n"
             + "click arena_main/btnRanking\nwait 1\ndump\nclick arena_ranking/btnClose\nclick arena_main/btnYest\nwait 1\ndump\n"
-            + "click arena_yest/btnClose\nclick arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn\nuntil arena_score_left 30\nwait 3\ndump\n"
+            + "click arena_yest/btnClose\nclick arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn#0\nwait 1\ndump\n"
+            + "click arena_reward_cell/btn#1\nuntil arena_score_left 30\nwait 3\ndump\n"
             + "touch 600 360 touch\nwait 0.6\ntouch 650 360 touch\nwait 0.6\ntouch 700 360 touch\nwait 0.5\ndump\n"
             + "touch 750 360 touch\nwait 1\nuntil arena_end 20\nwait 1\ndump\n";
         using (var p = new Play(Script()).Run(steps))
@@ -38,14 +39,18 @@ public class ArenaTests
             Assert.DoesNotContain("text1", Part(p.Dump(1), "arena_rule"));
             Assert.Contains("textDate Text \"05.26-06.01\"", p.Dump(2));
             Assert.Contains("cellName Text \"昨日冠军\"", Part(p.Dump(3), "arena_yest"));
+            Assert.Contains("reward Text \"3个锁定\"", p.Dump(4)); // yesterday's rank 5 claimed: match_reward shows 3 locks
+            Assert.Contains("reward_5", p.Dump(4));
+            Assert.Equal(1, p.Received("\"instId\":\"m-1\""));
+            Assert.Contains("btnText Text \"挑战\"", p.Dump(4));
             Assert.Single(p.Log.Split('\n'), l => l.Contains("] recv ") && l.Contains("\"match_enter\"") && l.Contains("\"roomId\":28010"));
-            Assert.Contains("textBullet Text \"3\"", p.Dump(4));
-            Assert.Contains("Text_Score Text \"880\"", p.Dump(4)); // the rival's score by his cannon
-            Assert.Contains("arena_bullet_use_up", p.Dump(5));
-            Assert.Contains("textScore Text \"120\"", p.Dump(5));
-            Assert.Contains("textBullet Text \"0\"", p.Dump(5));
+            Assert.Contains("textBullet Text \"3\"", p.Dump(5));
+            Assert.Contains("Text_Score Text \"880\"", p.Dump(5)); // the rival's score by his cannon
+            Assert.Contains("arena_bullet_use_up", p.Dump(6));
+            Assert.Contains("textScore Text \"120\"", p.Dump(6));
+            Assert.Contains("textBullet Text \"0\"", p.Dump(6));
             Assert.Equal(3, p.Received("fire_verify"));
-            var end = Part(p.Dump(6), "arena_end");
+            var end = Part(p.Dump(7), "arena_end");
             Assert.Contains("rank Text \"8\"", end);
             Assert.Contains("rewardNum Text \"x100\"", end); // rank 4-10
         }
@@ -57,7 +62,7 @@ public class ArenaTests
     public void ChallengeNeedsTheGold()
     {
         var poor = Play.Example("lobby_jobs.server").Split('\n').First(l => l.Contains("\"cmd\":\"user_info\"")).Replace("\"chip\":52000", "\"chip\":30000");
-        using (var p = new Play(Script(poor + "\n")).Run(Lobby + "click arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn\nwait 1\ndump\n"))
+        using (var p = new Play(Script(poor + "\n")).Run(Lobby + "click arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn#1\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Contains("tips Text \"非常抱歉，您需要持有至少100000金币才能报名参加大奖赛哦~\"", p.Dump(0));
