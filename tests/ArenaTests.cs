@@ -17,8 +17,9 @@ public class ArenaTests
     static string Part(string dump, string name) => dump.Substring(dump.IndexOf("  " + name + "\n"));
 
     // Job 82: the arena button opens the lobby (today's top 3 and score lines, the player's score and rank); its rule,
-    // hall of fame and yesterday tabs; the match tab's rank 5 reward is claimed (match_reward); the challenge loads scene game on the arena path (match_enter for room 28010);
-    // the score and bullets show, the 3 bullets are spent (the 4th touch does not fire), and match_result ends it.
+    // hall of fame and yesterday tabs; the match tab's rank 5 reward is claimed (match_reward); the challenge loads
+    // scene game on the arena path (match_enter for room 28010); score and bullets show, the 3 bullets are spent (the
+    // 4th touch does not fire), and match_result ends it with the rank's reward.
     [Fact]
     public void ArenaFromTheDockToTheEnd()
     {
@@ -61,8 +62,9 @@ public class ArenaTests
     [Fact]
     public void ChallengeNeedsTheGold()
     {
-        var poor = Play.Example("lobby_jobs.server").Split('\n').First(l => l.Contains("\"cmd\":\"user_info\"")).Replace("\"chip\":52000", "\"chip\":30000");
-        using (var p = new Play(Script(poor + "\n")).Run(Lobby + "click arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn#1\nwait 1\ndump\n"))
+        var poor = Play.Example("lobby_jobs.server").Split('\n').First(l => l.Contains("\"cmd\":\"user_info\""))
+            .Replace("\"chip\":52000", "\"chip\":30000") + "\n";
+        using (var p = new Play(Script(poor)).Run(Lobby + "click arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn#1\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Contains("tips Text \"非常抱歉，您需要持有至少100000金币才能报名参加大奖赛哦~\"", p.Dump(0));
