@@ -19,17 +19,11 @@ public class ArenaTests
     // Job 82: the arena button opens the lobby (today's top 3 and score lines, the player's score and rank); its rule,
     // hall of fame and yesterday tabs; the match tab's rank 5 reward is claimed (match_reward); the challenge loads
     // scene game on the arena path (match_enter for room 28010); score and bullets show, the 3 bullets are spent (the
-    // 4th touch does not fire), and match_result ends it with the rank's reward.
+    // 4th touch does not fire), and match_result ends it with the rank's reward (stubs/Player/examples/arena.play).
     [Fact]
     public void ArenaFromTheDockToTheEnd()
     {
-        var steps = Lobby + "dump\nclick arena_main/btnRule\nclick arena_rule/btn2\nwait 0.5\ndump\nclick arena_rule/btnClose\n"
-            + "click arena_main/btnRanking\nwait 1\ndump\nclick arena_ranking/btnClose\nclick arena_main/btnYest\nwait 1\ndump\n"
-            + "click arena_yest/btnClose\nclick arena_main/btnMatch\nwait 1\nclick arena_reward_cell/btn#0\nwait 1\ndump\n"
-            + "click arena_reward_cell/btn#1\nuntil arena_score_left 30\nwait 3\ndump\n"
-            + "touch 600 360 touch\nwait 0.6\ntouch 650 360 touch\nwait 0.6\ntouch 700 360 touch\nwait 0.5\ndump\n"
-            + "touch 750 360 touch\nwait 1\nuntil arena_end 20\nwait 1\ndump\n";
-        using (var p = new Play(Script()).Run(steps))
+        using (var p = new Play(Script()).Run(Play.Example("arena.play")))
         {
             Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             var lobby = Part(p.Dump(0), "arena_main");
