@@ -5,6 +5,7 @@
 //   on connect: send {...}                   on bind_user: send @user_info.json     on game:quick_start: after 2s send {...}
 //   after 3s: send {...}   (3 s after connect)   on game:leave: close   (closes the socket: the client gets socket_closed)
 //   http open/v4/user/ios/lbtoken: {"result":{"code":0,"userId":${userId},...}}   http fish3d/x: 503 {...} (that status)
+//   http fish3d/x?userId=10022: {...}   (only for a request whose query has those values; before the plain path's answer)
 // "on" matches a request's cmd:action:subAction (e.g. table_call:skill:use), then its cmd:action, then its cmd; "send" takes one JSON object, a JSON array of them, or @file
 // (relative to the script); ${path} is replaced from the request (JSON path, e.g. ${params.seatId}; for http, the query).
 // heart_beat is always answered with a "0000" frame. HTTP: scripted paths, fish3d/getconn (this server's tcp port),
@@ -201,6 +202,12 @@ namespace StandIn
 
         static string Short(string s) => s.Length <= 400 ? s : s.Substring(0, 400) + $"... ({s.Length} chars)";
 
+        static bool HttpKey(string k, string path, JObject query)
+        {
+            var p = k.Split('?');
+            return (path == p[0] || path.EndsWith("/" + p[0])) && (p.Length < 2 || p[1].Split('&').All(c => (string)query[c.Split('=')[0]] == c.Substring(c.IndexOf('=') + 1)));
+        }
+
         void HttpLoop()
         {
             while (true)
@@ -217,7 +224,7 @@ namespace StandIn
             string path = Uri.UnescapeDataString(c.Request.Url.AbsolutePath).TrimStart('/');
             var query = new JObject();
             foreach (string k in c.Request.QueryString.AllKeys) if (k != null) query[k] = c.Request.QueryString[k];
-            string key = script.http.Keys.FirstOrDefault(k => path == k || path.EndsWith("/" + k));
+            string key = script.http.Keys.Where(k => HttpKey(k, path, query)).OrderBy(k => !k.Contains("?")).FirstOrDefault();
             string json = null, file = null;
             if (Regex.IsMatch(path, @"(^|[/_])[pP]ay|[a-z]Pay")) json = "{\"code\":-1,\"msg\":\"unpaid\",\"result\":{\"code\":-1,\"info\":\"unpaid\"}}";
             else if (key != null) json = script.Text(script.http[key], query);
