@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Fish
@@ -49,7 +50,7 @@ namespace Fish
         {
             if (BackKey.inst._callbacks.Contains(cb))
             {
-                BackKey.inst._callbacks.Pop();
+                BackKey.inst._callbacks = new Stack<Callback>(BackKey.inst._callbacks.Where(c => c != cb).Reverse()); // 删掉它自己的, 不是栈顶的
             }
         }
     }
