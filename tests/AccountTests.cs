@@ -1,0 +1,85 @@
+using System.Linq;
+using Xunit;
+
+// Issues 7 and 8 from the program's start: the account choice after going back to the login screen signed in, the
+// real-name certification (the lobby pop-up queue's form, the play-time limit) and the back key on the desktop.
+[Collection("play")]
+public class AccountTests
+{
+    static Play Run(string server, string play) => new Play(server).Run(Play.Example(play));
+
+    static string Lobby(string extra) => Play.Example("lobby.server") + Play.Example(extra);
+
+    static int Http(Play p, params string[] parts) => p.Log.Split('\n').Count(l => l.StartsWith("http ") && parts.All(l.Contains));
+
+    // Job 8 (account choice): lbtoken lists two accounts; 10021's game server is down (getconn 500): back to the login
+    // screen, still signed in; the start view's other accounts lists both with their names; the second one's token
+    // signs in and reaches the lobby as 10022.
+    [Fact]
+    public void ChoosesAnotherAccountAfterGoingBackToLogin()
+    {
+        using (var p = Run(Play.Example("login/choice.server").Replace("send @", "send @login/"), "login/choice.play"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("userTxt Text \"10021 (Xiaoyu) Lv3\"", p.Dump(0));
+            Assert.Contains("userTxt Text \"10022 (Dayu) Lv9\"", p.Dump(0));
+            Assert.Equal(1, Http(p, "lbtoken?", "token=tk-10022"));
+            Assert.Equal(0, p.Received("\"bind_user\",\"params\":{\"userId\":10021"));
+            Assert.Equal(1, p.Received("\"bind_user\",\"params\":{\"userId\":10022"));
+            Assert.Contains("textName Text \"Player10022\"", p.Dump(1));
+        }
+    }
+
+    // Job 9 and the pop-up queue (job 16): not certified -> after Ballinko the queue opens the certification form
+    // (30 minutes left); a wrong ID number is refused before any request; the right one certifies, the reward cmd
+    // closes the form, the dock's certification button goes and the queue goes on to the hall notice.
+    [Fact]
+    public void CertificationFormInThePopupQueue()
+    {
+        using (var p = Run(Lobby("certification.server"), "certification.play"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("textLeftTime Text \"30:00\"", p.Dump(0));
+            Assert.Contains("btnCertification", p.Dump(0));
+            Assert.Equal(0, Http(p, "idcard=110105194912310021"));
+            Assert.Equal(1, Http(p, "doCertification?", "idcard=11010519491231002X", "name=%E5%BC%A0%E4%B8%89"));
+            Assert.Equal(1, p.Received("\"certificationReward\""));
+            var last = p.Dump(1);
+            Assert.Contains("webView WebView", last);
+            Assert.DoesNotContain("certification", last);
+            Assert.DoesNotContain("btnCertification", last);
+        }
+    }
+
+    // Job 9 (limits): a certified minor out of today's time: the queue stops at the limit tip (no Ballinko step); its
+    // exit closes the connection and goes back to the login screen.
+    [Fact]
+    public void PlayTimeLimitGoesBackToLogin()
+    {
+        using (var p = Run(Lobby("auth_limit.server"), "auth_limit.play"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("btnExit Button", p.Dump(0));
+            Assert.Equal(0, p.Received("get_pinball"));
+            Assert.Contains("scene_login", p.Dump(1));
+            Assert.DoesNotContain("lobby", p.Dump(1));
+        }
+    }
+
+    // Job 11 (back key): Escape closes the certification form (the queue goes on to the notice), then the notice;
+    // Escape on the bare lobby does nothing on the desktop (no exitSdk) and the program runs on.
+    [Fact]
+    public void EscapeClosesTheTopWindowThenNothing()
+    {
+        using (var p = Run(Lobby("certification.server"), "backkey.play"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("webView WebView", p.Dump(0));
+            Assert.DoesNotContain("step1", p.Dump(0));
+            Assert.DoesNotContain("notice", p.Dump(1).Substring(0, p.Dump(1).IndexOf("UIRoot")));
+            Assert.Contains("lobby_mode_new", p.Dump(1));
+            Assert.DoesNotContain("Application.Quit", p.Output);
+            Assert.Equal(0, Http(p, "doCertification"));
+        }
+    }
+}
