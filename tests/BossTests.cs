@@ -33,4 +33,22 @@ public class BossTests
             Assert.Contains("lock Button\n        numText Text \"7\"", last);
         }
     }
+
+    public static readonly string Server = SkillsTests.Server + System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Root, "tests", "data", "boss.server"));
+
+    // Job 36: boss 1502 swims in (add_group boss_1502) and is caught in 2 rounds (+1): each round's wave is shown to the
+    // server (boss_round_show), whose round_catch_gain rolls on the boss's round gain panel; then the big win shows the gain.
+    [Fact]
+    public void BossRoundsRollTheGainThenBigWin()
+    {
+        using (var p = new Play(Server).Run("until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room1\nuntil panel_round_rolling_number 40\nwait 4\ndump\nuntil gold_bigwin 20\nwait 2.5\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var rounds = p.Dump(0);
+            Assert.Contains("panel_1502\n        panel_round_rolling_number\n          text \"1,500\"", rounds);
+            Assert.DoesNotContain("\n      1502\n", rounds);
+            Assert.Equal(3, p.Received("\"action\":\"boss_round_show\""));
+            Assert.Contains("gold_bigwin\n      text Text \"3,000\"", p.Dump(1));
+        }
+    }
 }

@@ -30,6 +30,7 @@ namespace Fish
             HandlerEquipment.Register();
             HandlerGifts.Register();
             HandlerActivities2.Register();
+            HandlerBoss.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id

@@ -132,7 +132,11 @@ namespace Fish
         static void OnCatchBoss(object obj)
         {
             var msg = (MsgCatchBoss)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
             EventCenter.Trigger("catch_boss", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, msg.weaponId, msg.rounds, msg.gain, msg.isCarrierBall, msg.awake_round, msg.max_rounds, msg.boxId);
+            if (GameView.inst != null)
+                GameView.inst.FishDie(msg.fId, CatchWay.fire, msg.seatId, msg.items);
         }
 
         static void OnEvtBulletHitFish(params object[] arr)

@@ -8,12 +8,12 @@ namespace Fish
     {
         List<GAction> actions = new List<GAction>();
 
-        public void Run(GAction action)
+        public void Run(GAction action, GameObject target = null)
         {
             // 同一个动作正在执行时（如动作回调里再次执行自己），执行一份拷贝
             if (action.running)
                 action = action.Clone();
-            action.StartWithTarget(gameObject);
+            action.StartWithTarget(target ?? gameObject);
             actions.Add(action);
         }
 
