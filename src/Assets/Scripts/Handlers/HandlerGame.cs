@@ -28,6 +28,7 @@ namespace Fish
             NetCenter.Listen("wpForge", OnWeaponForge);
             NetCenter.Listen("lvup", OnLevelUp);
             NetCenter.Listen("lottery_task", OnLotteryTask);
+            NetCenter.Listen("game_update_lottery_types", obj => Activity.inst.lotteryType = ((MsgLotteryTypes)obj).lotteryType);
             NetCenter.Listen("miniGame_info", obj => MiniGame.Inst.SetMiniGameInfo((MsgMiniGameInfo)obj));
             NetCenter.Listen("mini_game_start", OnMiniGameStart);
             NetCenter.Listen("miniGame_draw", OnMiniGameDraw);
@@ -208,6 +209,8 @@ namespace Fish
         static void OnLotteryTask(object obj)
         {
             var msg = (MsgLotteryTask)obj;
+            if (msg.reason != 0 || msg.reward == null)
+                return;
             EventCenter.Trigger("lottery_result", msg.reason, msg.reward, msg.userId);
         }
 
