@@ -31,6 +31,7 @@ namespace Fish
             HandlerGifts.Register();
             HandlerActivities2.Register();
             HandlerArena.Register();
+            HandlerBoss.Register();
         }
 
         // 服务器道具名 -> 客户端道具Id

@@ -28,6 +28,7 @@ namespace Fish
             NetCenter.Listen("wpForge", OnWeaponForge);
             NetCenter.Listen("lvup", OnLevelUp);
             NetCenter.Listen("lottery_task", OnLotteryTask);
+            NetCenter.Listen("game_update_lottery_types", obj => Activity.inst.lotteryType = ((MsgLotteryTypes)obj).lotteryType);
             NetCenter.Listen("miniGame_info", obj => MiniGame.Inst.SetMiniGameInfo((MsgMiniGameInfo)obj));
             NetCenter.Listen("mini_game_start", OnMiniGameStart);
             NetCenter.Listen("miniGame_draw", OnMiniGameDraw);
@@ -132,7 +133,11 @@ namespace Fish
         static void OnCatchBoss(object obj)
         {
             var msg = (MsgCatchBoss)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
             EventCenter.Trigger("catch_boss", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, msg.weaponId, msg.rounds, msg.gain, msg.isCarrierBall, msg.awake_round, msg.max_rounds, msg.boxId);
+            if (GameView.inst != null)
+                GameView.inst.FishDie(msg.fId, CatchWay.fire, msg.seatId, msg.items);
         }
 
         static void OnEvtBulletHitFish(params object[] arr)
@@ -204,6 +209,8 @@ namespace Fish
         static void OnLotteryTask(object obj)
         {
             var msg = (MsgLotteryTask)obj;
+            if (msg.reason != 0 || msg.reward == null)
+                return;
             EventCenter.Trigger("lottery_result", msg.reason, msg.reward, msg.userId);
         }
 
