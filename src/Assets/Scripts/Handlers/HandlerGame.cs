@@ -179,12 +179,16 @@ namespace Fish
         static void OnWeaponUpgrade(object obj)
         {
             var msg = (MsgWeaponUpgrade)obj;
-            if (msg.reason != 0)
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (msg.reason != 0 || player == null)
                 return;
-            int oldWeaponId = Me.weaponId;
-            if (msg.userId == Me.userId)
+            // 升级后的炮: 解锁并换上
+            if (msg.seatId == Game.seatId)
                 Me.weaponId = msg.gLv;
-            EventCenter.Trigger("weapon_upgrade", msg.seatId, oldWeaponId, msg.gain == null ? 0 : msg.gain.chip);
+            player.maxWeapon.Change(msg.gLv);
+            player.curWeapon.Change(msg.gLv);
+            EventCenter.Trigger("multiple_changed", msg.seatId, player.curWeapon.multiple, false);
+            EventCenter.Trigger("weapon_upgrade", msg.seatId, msg.gLv, msg.gain == null ? 0 : msg.gain.chip);
         }
 
         static void OnWeaponForge(object obj)
