@@ -24,4 +24,27 @@ public class TableUiTests
             Assert.Contains("textDiamond Text \"10/50\"\n      textMulpitle Text \"20\"", last);
         }
     }
+
+    // Job 26: the side menu opens the fish book (fish tab on, its page for rooms below 6; the boss tab switches pages);
+    // an emoji goes out (table_chat isFace 1) and the server's echo plays it above the seat; a second one within 3 s is
+    // refused with a tip (nothing sent); a typed line comes back as a bubble.
+    [Fact]
+    public void MenuFishBookAndEmojiAtTheSeat()
+    {
+        var steps = SkillsTests.AtTable + "click dock_game/menu/btnShowMenu\nwait 0.5\nclick dock_game/menu/frame/btnFishBook\nwait 1\ndump\n"
+            + "click fish_book/group/tabBoss\nwait 0.3\ndump\nclick fish_book/btnClose\nwait 1\n"
+            + "click dock_game/emoji/button\nwait 0.5\nclick dock_game/emoji/panel/emoji1\nwait 1\ndump\n"
+            + "click dock_game/emoji/button\nwait 0.5\nclick dock_game/emoji/panel/emoji2\ntype dock_game/emoji/chatContent hello\nclick dock_game/emoji/panel/btnSend\nwait 1\ndump\n";
+        using (var p = new Play(Server).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("fish_book\n      btnClose Button\n      group\n        tabFish Toggle on\n        tabBoss Toggle off\n      fish\n        normal\n", p.Dump(0));
+            Assert.Contains("tabFish Toggle off\n        tabBoss Toggle on\n      boss\n", p.Dump(1));
+            Assert.Contains("  EffectRoot\n    goTurntable\n    emojiPrefab(Clone)\n", p.Dump(2));
+            Assert.Equal(1, p.Received("\"isFace\":1"));
+            Assert.Equal(1, p.Received("\"msg\":\"hello\",\"isFace\":0"));
+            Assert.Contains("textTips Text \"string_fayantaipinfanle\"", p.Dump(3));
+            Assert.Contains("msgPrefab(Clone)\n      text Text \"hello\"", p.Dump(3));
+        }
+    }
 }

@@ -15,6 +15,17 @@ namespace Fish
                 action = action.Clone();
             action.StartWithTarget(gameObject);
             actions.Add(action);
+            // 物体未激活时(动作里的 Show 会显示它)由 Timers 每帧推进, 激活后由 Update 推进
+            if (!gameObject.activeInHierarchy)
+                Timers.inst.Add(0, 0, StepHidden);
+        }
+
+        void StepHidden(object _)
+        {
+            if (this == null || gameObject.activeInHierarchy || actions.Count == 0)
+                Timers.inst.Remove(StepHidden);
+            else
+                Update();
         }
 
         public void StopAll()
