@@ -47,4 +47,27 @@ public class TableUiTests
             Assert.Contains("msgPrefab(Clone)\n      text Text \"hello\"", p.Dump(3));
         }
     }
+
+    // Job 35: the fish of track_3 (1402 gold bomb crab 20, 1409 Buddha 21, 1410 dragon 22) on the still path, 2 s after the table
+    const string Specials = "on game:quick_start: after 1s send {\"cmd\":\"add_group\",\"result\":{\"gameId\":1,\"groups\":[{\"grpId\":\"track_3\",\"enT\":0,\"fStartId\":20}]}}\n";
+
+    // Job 35: gold bomb: the caught crab (sbomb_get, one burst) counts down where it is, explodes and names the fish in range
+    // (sbomb_burst 5116, last place 0); the answer kills them and pays: the turntable shows the gain and the gold goes up.
+    [Fact]
+    public void GoldBombKillsTheFishInRangeAndPays()
+    {
+        var script = Server + Specials + "on game:quick_start: after 3s send {\"cmd\":\"sbomb_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"fishId\":20,\"burstTimes\":1}}\n"
+            + "on table_call:skill:sbomb_burst: send {\"cmd\":\"sbomb_burst\",\"result\":{\"userId\":10001,\"seatId\":1,\"loc\":${params.loc},\"wpId\":2105,\"gain\":{\"chip\":600},\"catchedFids\":{\"1\":600,\"20\":0}}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "until sbomb_1 10\nwait 1\ndump\nwait 4.5\ndump\nwait 4\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("    sbomb_1\n      fishView\n", p.Dump(0));
+            Assert.Contains("effect_warningcircle", p.Dump(0));
+            Assert.Equal(1, p.Received("\"subAction\":\"sbomb_burst\",\"skillId\":5116,\"fIds\":[1],\"loc\":0"));
+            Assert.Contains("gold_bomb_turntable Text \"600\"", p.Dump(1));
+            Assert.Contains("Text_Gold Text \"52600\"", p.Dump(1));
+            Assert.DoesNotContain("\n      1101\n", p.Dump(2));
+            Assert.DoesNotContain("\n      1402\n", p.Dump(2));
+        }
+    }
 }

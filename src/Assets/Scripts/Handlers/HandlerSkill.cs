@@ -27,9 +27,11 @@ namespace Fish
             NetCenter.Listen("storm_use", OnFuryUse);
             NetCenter.Listen("storm_release", OnFuryRelease);
             NetCenter.Listen("sbomb_locs", obj => EventCenter.Trigger("sbomb_loc", ((MsgSbombLoc)obj).locs));
+            NetCenter.Listen("sbomb_get", OnSbombGet);
             NetCenter.Listen("sbomb_burst", OnSbombBurst);
             NetCenter.Listen("drammer_get", OnHammerGet);
             NetCenter.Listen("drammer_fire", OnHammerFire);
+            NetCenter.Listen("rulaishenzhang_get", OnRuLaiShenZhangGet);
             NetCenter.Listen("rulaishenzhang_fire", OnRuLaiShenZhangFire);
             NetCenter.Listen("drill_get", OnDrillGet);
             NetCenter.Listen("drill_fire", OnDrillFire);
@@ -258,9 +260,26 @@ namespace Fish
             }
         }
 
+        // 地爆蟹: 鱼原地倒数后爆炸, 自己的座位定下之后的爆炸位置(sbomb_locs)
+        static void OnSbombGet(object obj)
+        {
+            var msg = (MsgSbombGet)obj;
+            var fish = GameView.inst == null ? null : GameView.inst.GetFishByFishId(msg.fishId);
+            if (fish == null || GameEffect.inst == null || Game.players.Get(msg.seatId) == null)
+                return;
+            var go = new GameObject("sbomb_" + msg.seatId);
+            go.transform.SetParent(GameEffect.inst.transform, false);
+            go.AddComponent<GameEffectBomb>().Init(msg.seatId, GameView.inst.GetFishPosUI(msg.fishId), msg.burstTimes, msg.fishId, fish.fishResId);
+        }
+
         static void OnSbombBurst(object obj)
         {
             var msg = (MsgSbombBurst)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
+            if (GameView.inst != null)
+                foreach (var fId in msg.items.Keys)
+                    GameView.inst.FishDie(fId, (int)CatchWay.fire, msg.seatId);
             EventCenter.Trigger("sbomb_burst", msg.seatId, msg.loc, msg.gain, msg.weaponId, msg.items);
         }
 
@@ -287,9 +306,23 @@ namespace Fish
             EventCenter.Trigger("hammer_burst", msg.seatId, msg.gain, msg.weaponId, msg.items);
         }
 
+        // 如来神掌: 鱼飞到中央出掌, 最后一掌请求全屏的鱼; 奖励在特效结束时加上
+        static void OnRuLaiShenZhangGet(object obj)
+        {
+            var msg = (MsgRuLaiShenZhangStart)obj;
+            if (GameEffect.inst == null || GameView.inst.GetFishByFishId(msg.fishId) == null || Game.players.Get(msg.seatId) == null)
+                return;
+            int evtId = msg.seatId == Game.seatId ? HandlerPlayerProperty.inst.RegisterPropertyEvent(0, msg.chip, ItemDef.Gold) : 0;
+            var go = new GameObject("rulaishenzhang_" + msg.seatId);
+            go.transform.SetParent(GameEffect.inst.transform, false);
+            go.AddComponent<GameEffectRuLaiShenZhang>().Init(msg.seatId, msg.fishId, msg.rounds, msg.chip, evtId);
+        }
+
         static void OnRuLaiShenZhangFire(object obj)
         {
             var msg = (MsgRuLaiShenZhangFire)obj;
+            if (msg.seatId == Game.seatId)
+                Me.SetGold(Me.HandlerGetGold() + msg.gain);
             EventCenter.Trigger("rulaishenzhang_burst", msg.items, msg.seatId, msg.gain, msg.weaponId);
         }
 
@@ -349,6 +382,18 @@ namespace Fish
         static void OnDragonPlate(object obj)
         {
             var msg = (MsgDragonPlate)obj;
+            // 龙盘: 死鱼处的盘飞到座位上转动, 停下后加上奖励
+            if (GameEffect.inst != null && Game.players.Get(msg.seatId) != null)
+            {
+                if (msg.seatId == Game.seatId)
+                    Me.SetGold(Me.HandlerGetGold() + msg.gain);
+                var go = new GameObject("dragonplate_" + msg.seatId);
+                go.transform.SetParent(GameEffect.inst.transform, false);
+                var plate = go.AddComponent<GameEffectFishDragonPlate>();
+                plate.fishId = msg.fishId;
+                plate.Init(msg.seatId, GameView.inst.GetFishPosUI(msg.fishId), msg.fishId, msg.scores, msg.index, msg.gain);
+                GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId);
+            }
             EventCenter.Trigger("dragonplate_get", msg.fishId, msg.seatId, msg.index, msg.gain, msg.scores);
         }
     }
