@@ -70,4 +70,24 @@ public class TableUiTests
             Assert.DoesNotContain("\n      1402\n", p.Dump(2));
         }
     }
+
+    // Job 35: Buddha palm: the caught 1409 (rulaishenzhang_get, 2 rounds, 900) flies to the centre, the palm falls and names the
+    // fish on screen (rulaishenzhang_fire 5121); the answer kills them, the panel counts up to 900 and the gold is paid at the end.
+    [Fact]
+    public void BuddhaPalmKillsTheScreenAndPaysAtTheEnd()
+    {
+        var script = Server + Specials + "on game:quick_start: after 3s send {\"cmd\":\"rulaishenzhang_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"gameId\":1,\"fishId\":21,\"rounds\":2,\"chip\":900}}\n"
+            + "on table_call:skill:rulaishenzhang_fire: send {\"cmd\":\"rulaishenzhang_fire\",\"result\":{\"userId\":10001,\"seatId\":1,\"gain\":900,\"wpId\":2105,\"catchedFids\":{\"1\":900,\"21\":0}}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "until rulaishenzhang_1 10\nwait 1\ndump\nwait 10\ndump\nwait 7\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("    rulaishenzhang_1\n      panel_1409 \"\"\n      fishView\n", p.Dump(0));
+            Assert.Equal(1, p.Received("\"subAction\":\"rulaishenzhang_fire\",\"skillId\":5121,\"fIds\":[1]"));
+            Assert.Contains("panel_1409 \"900\"", p.Dump(1));
+            Assert.Contains("Text_Gold Text \"52000\"", p.Dump(1));
+            Assert.DoesNotContain("rulaishenzhang_1", p.Dump(2));
+            Assert.DoesNotContain("\n      1101\n", p.Dump(2));
+            Assert.Contains("Text_Gold Text \"52900\"", p.Dump(2));
+        }
+    }
 }

@@ -312,7 +312,7 @@ namespace Fish
             var msg = (MsgRuLaiShenZhangStart)obj;
             if (GameEffect.inst == null || GameView.inst.GetFishByFishId(msg.fishId) == null || Game.players.Get(msg.seatId) == null)
                 return;
-            int evtId = msg.seatId == Game.seatId ? HandlerPlayerProperty.inst.RegisterPropertyEvent(0, msg.chip, ItemDef.Gold) : 0;
+            int evtId = msg.seatId == Game.seatId ? HandlerPlayerProperty.inst.RegisterPropertyEvent(30, msg.chip, ItemDef.Gold) : 0;
             var go = new GameObject("rulaishenzhang_" + msg.seatId);
             go.transform.SetParent(GameEffect.inst.transform, false);
             go.AddComponent<GameEffectRuLaiShenZhang>().Init(msg.seatId, msg.fishId, msg.rounds, msg.chip, evtId);
