@@ -90,4 +90,25 @@ public class TableUiTests
             Assert.Contains("Text_Gold Text \"52900\"", p.Dump(2));
         }
     }
+
+    // Job 35: dragon plate: the caught 1410 (dragonplate_get: prize 2 of the list, 700) dies; its plate flies to the seat with the
+    // server's scores, turns and stops on the prize (its blue mark), then the gold is paid and the plate goes.
+    [Fact]
+    public void DragonPlateStopsOnThePrizeAndPays()
+    {
+        var script = Server + Specials + "on game:quick_start: after 3s send {\"cmd\":\"dragonplate_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"gameId\":1,\"fishId\":22,\"choice_index\":2,\"gain\":700,"
+            + "\"score_list\":[[100],[200],[700],[400],[500],[600],[800],[900],[1000],[1100],[5000]]}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "until dragonplate_1 10\nwait 13\ndump\nwait 8\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var stopped = p.Dump(0);
+            Assert.Contains("    dragonplate_1\n      1410_plate\n        textBlueEffect0\n", stopped);
+            Assert.Contains("titleText Text \"5000\"", stopped);
+            Assert.Contains("texts2 Text \"700\"", stopped);
+            Assert.DoesNotContain("\n      1410\n", stopped);
+            Assert.Contains("Text_Gold Text \"52000\"", stopped);
+            Assert.DoesNotContain("dragonplate_1", p.Dump(1));
+            Assert.Contains("Text_Gold Text \"52700\"", p.Dump(1));
+        }
+    }
 }
