@@ -48,8 +48,8 @@ public class TableUiTests
         }
     }
 
-    // Job 35: the fish of track_3 (1402 gold bomb crab 20, 1409 Buddha 21, 1410 dragon 22) on the still path, 2 s after the table
-    const string Specials = "on game:quick_start: after 1s send {\"cmd\":\"add_group\",\"result\":{\"gameId\":1,\"groups\":[{\"grpId\":\"track_3\",\"enT\":0,\"fStartId\":20}]}}\n";
+    // Job 35: the fish of track_special (1402 gold bomb crab 20, 1409 Buddha 21, 1410 dragon 22) on the still path, 2 s after the table
+    const string Specials = "on game:quick_start: after 1s send {\"cmd\":\"add_group\",\"result\":{\"gameId\":1,\"groups\":[{\"grpId\":\"track_special\",\"enT\":0,\"fStartId\":20}]}}\n";
 
     // Job 35: gold bomb: the caught crab (sbomb_get, one burst) counts down where it is, explodes and names the fish in range
     // (sbomb_burst 5116, last place 0); the answer kills them and pays: the turntable shows the gain and the gold goes up.
