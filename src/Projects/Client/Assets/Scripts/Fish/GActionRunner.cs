@@ -8,13 +8,24 @@ namespace Fish
     {
         List<GAction> actions = new List<GAction>();
 
-        public void Run(GAction action, GameObject target = null)
+        public void Run(GAction action)
         {
             // 同一个动作正在执行时（如动作回调里再次执行自己），执行一份拷贝
             if (action.running)
                 action = action.Clone();
-            action.StartWithTarget(target ?? gameObject);
+            action.StartWithTarget(gameObject);
             actions.Add(action);
+            // 物体未激活时(动作里的 Show 会显示它)由 Timers 每帧推进, 激活后由 Update 推进
+            if (!gameObject.activeInHierarchy)
+                Timers.inst.Add(0, 0, StepHidden);
+        }
+
+        void StepHidden(object _)
+        {
+            if (this == null || gameObject.activeInHierarchy || actions.Count == 0)
+                Timers.inst.Remove(StepHidden);
+            else
+                Update();
         }
 
         public void StopAll()

@@ -1,0 +1,114 @@
+using System.IO;
+using Xunit;
+
+// Issue 10's table UI from the program's start (tests/data/skills.server + table_ui.server): the cannon upgrade, the menu,
+// the fish book, the emoji, and the special kill effects (gold bomb, Buddha palm, dragon plate).
+public class TableUiTests
+{
+    static readonly string Server = SkillsTests.Server + File.ReadAllText(Path.Combine(Play.Root, "tests", "data", "table_ui.server"));
+
+    // Job 25: 30 diamonds >= 20 for 2105 -> 2110: the panel sends gup; the answer changes the cannon (10), the server's chg
+    // takes the diamonds and pays 1000 gold; the next step (50 diamonds) is out of reach: a second click sends nothing.
+    [Fact]
+    public void CannonUpgradeSpendsDiamondsThenTooFewSendNothing()
+    {
+        using (var p = new Play(Server).Run(SkillsTests.AtTable + "dump\nclick dock_game/weapon_upgrade/panel\nwait 2\nclick dock_game/weapon_upgrade/panel\nwait 1\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("textDiamond Text \"30/20\"\n      textMulpitle Text \"10\"", p.Dump(0));
+            Assert.Equal(1, p.Received("\"action\":\"gup\""));
+            var last = SkillsTests.Last(p);
+            Assert.Contains("reward Text \"1000\"", last);
+            Assert.Contains("textMultiple Text \"10\"", last);
+            Assert.Contains("Text_Gold Text \"53000\"\n        Text_Diamond Text \"10\"", last);
+            Assert.Contains("textDiamond Text \"10/50\"\n      textMulpitle Text \"20\"", last);
+        }
+    }
+
+    // Job 26: the side menu opens the fish book (fish tab on, its page for rooms below 6; the boss tab switches pages);
+    // an emoji goes out (table_chat isFace 1) and the server's echo plays it above the seat; a second one within 3 s is
+    // refused with a tip (nothing sent); a typed line comes back as a bubble.
+    [Fact]
+    public void MenuFishBookAndEmojiAtTheSeat()
+    {
+        var steps = SkillsTests.AtTable + "click dock_game/menu/btnShowMenu\nwait 0.5\nclick dock_game/menu/frame/btnFishBook\nwait 1\ndump\n"
+            + "click fish_book/group/tabBoss\nwait 0.3\ndump\nclick fish_book/btnClose\nwait 1\n"
+            + "click dock_game/emoji/button\nwait 0.5\nclick dock_game/emoji/panel/emoji1\nwait 1\ndump\n"
+            + "click dock_game/emoji/button\nwait 0.5\nclick dock_game/emoji/panel/emoji2\ntype dock_game/emoji/chatContent hello\nclick dock_game/emoji/panel/btnSend\nwait 1\ndump\n";
+        using (var p = new Play(Server).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("fish_book\n      btnClose Button\n      group\n        tabFish Toggle on\n        tabBoss Toggle off\n      fish\n        normal\n", p.Dump(0));
+            Assert.Contains("tabFish Toggle off\n        tabBoss Toggle on\n      boss\n", p.Dump(1));
+            Assert.Contains("  EffectRoot\n    goTurntable\n    emojiPrefab(Clone)\n", p.Dump(2));
+            Assert.Equal(1, p.Received("\"isFace\":1"));
+            Assert.Equal(1, p.Received("\"msg\":\"hello\",\"isFace\":0"));
+            Assert.Contains("textTips Text \"string_fayantaipinfanle\"", p.Dump(3));
+            Assert.Contains("msgPrefab(Clone)\n      text Text \"hello\"", p.Dump(3));
+        }
+    }
+
+    // Job 35: the fish of track_special (1402 gold bomb crab 20, 1409 Buddha 21, 1410 dragon 22) on the still path, 2 s after the table
+    const string Specials = "on game:quick_start: after 1s send {\"cmd\":\"add_group\",\"result\":{\"gameId\":1,\"groups\":[{\"grpId\":\"track_special\",\"enT\":0,\"fStartId\":20}]}}\n";
+
+    // Job 35: gold bomb: the caught crab (sbomb_get, one burst) counts down where it is, explodes and names the fish in range
+    // (sbomb_burst 5116, last place 0); the answer kills them and pays: the turntable shows the gain and the gold goes up.
+    [Fact]
+    public void GoldBombKillsTheFishInRangeAndPays()
+    {
+        var script = Server + Specials + "on game:quick_start: after 3s send {\"cmd\":\"sbomb_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"fishId\":20,\"burstTimes\":1}}\n"
+            + "on table_call:skill:sbomb_burst: send {\"cmd\":\"sbomb_burst\",\"result\":{\"userId\":10001,\"seatId\":1,\"loc\":${params.loc},\"wpId\":2105,\"gain\":{\"chip\":600},\"catchedFids\":{\"1\":600,\"20\":0}}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "until sbomb_1 10\nwait 1\ndump\nwait 4.5\ndump\nwait 4\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("    sbomb_1\n      fishView\n", p.Dump(0));
+            Assert.Contains("effect_warningcircle", p.Dump(0));
+            Assert.Equal(1, p.Received("\"subAction\":\"sbomb_burst\",\"skillId\":5116,\"fIds\":[1],\"loc\":0"));
+            Assert.Contains("gold_bomb_turntable Text \"600\"", p.Dump(1));
+            Assert.Contains("Text_Gold Text \"52600\"", p.Dump(1));
+            Assert.DoesNotContain("\n      1101\n", p.Dump(2));
+            Assert.DoesNotContain("\n      1402\n", p.Dump(2));
+        }
+    }
+
+    // Job 35: Buddha palm: the caught 1409 (rulaishenzhang_get, 2 rounds, 900) flies to the centre, the palm falls and names the
+    // fish on screen (rulaishenzhang_fire 5121); the answer kills them, the panel counts up to 900 and the gold is paid at the end.
+    [Fact]
+    public void BuddhaPalmKillsTheScreenAndPaysAtTheEnd()
+    {
+        var script = Server + Specials + "on game:quick_start: after 3s send {\"cmd\":\"rulaishenzhang_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"gameId\":1,\"fishId\":21,\"rounds\":2,\"chip\":900}}\n"
+            + "on table_call:skill:rulaishenzhang_fire: send {\"cmd\":\"rulaishenzhang_fire\",\"result\":{\"userId\":10001,\"seatId\":1,\"gain\":900,\"wpId\":2105,\"catchedFids\":{\"1\":900,\"21\":0}}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "until rulaishenzhang_1 10\nwait 1\ndump\nwait 10\ndump\nwait 7\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("    rulaishenzhang_1\n      panel_1409 \"\"\n      fishView\n", p.Dump(0));
+            Assert.Equal(1, p.Received("\"subAction\":\"rulaishenzhang_fire\",\"skillId\":5121,\"fIds\":[1]"));
+            Assert.Contains("panel_1409 \"900\"", p.Dump(1));
+            Assert.Contains("Text_Gold Text \"52000\"", p.Dump(1));
+            Assert.DoesNotContain("rulaishenzhang_1", p.Dump(2));
+            Assert.DoesNotContain("\n      1101\n", p.Dump(2));
+            Assert.Contains("Text_Gold Text \"52900\"", p.Dump(2));
+        }
+    }
+
+    // Job 35: dragon plate: the caught 1410 (dragonplate_get: prize 2 of the list, 700) dies; its plate flies to the seat with the
+    // server's scores, turns and stops on the prize (its blue mark), then the gold is paid and the plate goes.
+    [Fact]
+    public void DragonPlateStopsOnThePrizeAndPays()
+    {
+        var script = Server + Specials + "on game:quick_start: after 3s send {\"cmd\":\"dragonplate_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"gameId\":1,\"fishId\":22,\"choice_index\":2,\"gain\":700,"
+            + "\"score_list\":[[100],[200],[700],[400],[500],[600],[800],[900],[1000],[1100],[5000]]}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "until dragonplate_1 10\nwait 13\ndump\nwait 8\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var stopped = p.Dump(0);
+            Assert.Contains("    dragonplate_1\n      1410_plate\n        textBlueEffect0\n", stopped);
+            Assert.Contains("titleText Text \"5000\"", stopped);
+            Assert.Contains("texts2 Text \"700\"", stopped);
+            Assert.DoesNotContain("\n      1410\n", stopped);
+            Assert.Contains("Text_Gold Text \"52000\"", stopped);
+            Assert.DoesNotContain("dragonplate_1", p.Dump(1));
+            Assert.Contains("Text_Gold Text \"52700\"", p.Dump(1));
+        }
+    }
+}
