@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // GAction 在引擎替身的帧循环上按 Time.deltaTime 推进
+[Collection("engine")]
 public class GActionTests
 {
     static void Frames(int n, float dt = 0.1f)
