@@ -67,12 +67,12 @@ public class Activities2Tests
         using (var p = new Play(Script()).Run(steps))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            var dumps = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
-            Assert.Contains("_labText Text \"剩余时间\"", dumps[1]);
-            Assert.Contains("_fntHpStage Text \"x2\"", dumps[1]);
-            Assert.Contains("_labMyRank Text \"1\"", dumps[2]);
-            Assert.Contains("_labRewardName1 Text \"50万金币\"", dumps[2]);
-            Assert.Contains("reward_5", dumps[3]);
+            var dumps = p.Dumps();
+            Assert.Contains("_labText Text \"剩余时间\"", dumps[0]);
+            Assert.Contains("_fntHpStage Text \"x2\"", dumps[0]);
+            Assert.Contains("_labMyRank Text \"1\"", dumps[1]);
+            Assert.Contains("_labRewardName1 Text \"50万金币\"", dumps[1]);
+            Assert.Contains("reward_5", dumps[2]);
             Assert.Equal(1, p.Received("server_big_nian_get_reward"));
         }
         using (var p = new Play(Script("\"vip_level\":1,\"userId\":10001", "\"vip_level\":1,\"userId\":10003")).Run(steps))
@@ -93,11 +93,11 @@ public class Activities2Tests
         using (var p = new Play(Script()).Run(steps))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            var dumps = p.Output.Split(new[] { "> dump" }, System.StringSplitOptions.None);
-            Assert.Contains("sliderText Text \"30/100\"", dumps[1]);
-            Assert.Contains("txt_num Text \"5000\"", dumps[1]);
-            Assert.Contains("timeText Text \"00:09:5", dumps[1]);
-            Assert.Contains("activity_pearlgift_bankrupt", dumps[2]);
+            var dumps = p.Dumps();
+            Assert.Contains("sliderText Text \"30/100\"", dumps[0]);
+            Assert.Contains("txt_num Text \"5000\"", dumps[0]);
+            Assert.Contains("timeText Text \"00:09:5", dumps[0]);
+            Assert.Contains("activity_pearlgift_bankrupt", dumps[1]);
         }
         using (var p = new Play(Script("\"countdown\":600", "\"countdown\":0")).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\n"
             + "until sliderText 30\nwait 2\ndump\n"))

@@ -10,12 +10,6 @@ public class ActivitiesTests
 {
     static Play Run(string server, string steps) => new Play(Play.Example("lobby.server") + "\n" + Play.Example(server)).Run(steps);
 
-    static string After(string output, int dump) // the text of the n-th dump (1-based)
-    {
-        var parts = output.Split(new[] { "> dump" }, StringSplitOptions.None);
-        return parts[dump].Split(new[] { "\n> " }, StringSplitOptions.None)[0];
-    }
-
     // Job 74: the lobby's pop-up queue opens Ballinko Pro with one free ball; a drop goes to the server, whose path
     // moves the ball and pays 8,000; a second drop while the ball moves is refused; the paid unlock then orders the
     // conch pack the player lacks, which the SDK stand-in leaves unpaid.
@@ -26,7 +20,7 @@ public class ActivitiesTests
             "until ballinko_pro_reward 15\nwait 1\ndump\nclick ballinko_pro_reward/btnOK\nwait 5\nclick ballinko_heat_pro/ballinko_tip/btnOK\nwait 1\nclick message_box/btnOk\nwait 2\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            var dump = After(p.Output, 1);
+            var dump = p.Dump(0);
             Assert.Contains("textBall Text \"0\"", dump);
             Assert.Contains("text Text \"8,000\"", dump);
             Assert.Equal(1, p.Received("get_pinball_v1_path"));
@@ -43,9 +37,9 @@ public class ActivitiesTests
             "click ballinko_heat/normal/ballinkoButtons0\nclick ballinko_heat/normal/ballinkoButtons1\nuntil ballinko_pro_reward 15\nwait 1\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("bucketTexts0 Text \"2万\"", After(p.Output, 1));
-            Assert.Contains("textBall Text \"1\"", After(p.Output, 1));
-            var dump = After(p.Output, 2);
+            Assert.Contains("bucketTexts0 Text \"2万\"", p.Dump(0));
+            Assert.Contains("textBall Text \"1\"", p.Dump(0));
+            var dump = p.Dump(1);
             Assert.Contains("textGold Text \"5000\"", dump);
             Assert.Contains("text Text \"5,000\"", dump);
             Assert.Equal(1, p.Received("get_pinball_path"));
@@ -61,10 +55,10 @@ public class ActivitiesTests
             "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("itemText Text \"剩余次数：1\"", After(p.Output, 1));
-            Assert.Contains("pointer_12", After(p.Output, 1));
-            Assert.Contains("goldText Text \"20,000\"", After(p.Output, 2));
-            Assert.Contains("monopoly_less_item", After(p.Output, 3));
+            Assert.Contains("itemText Text \"剩余次数：1\"", p.Dump(0));
+            Assert.Contains("pointer_12", p.Dump(0));
+            Assert.Contains("goldText Text \"20,000\"", p.Dump(1));
+            Assert.Contains("monopoly_less_item", p.Dump(2));
             Assert.Equal(1, p.Received("monopoly_move"));
         }
     }
@@ -78,10 +72,10 @@ public class ActivitiesTests
             "dump\nclick corsair_reward/btnClose\nclick main/moveBtn\nwait 1\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("gold_small", After(p.Output, 1));
-            Assert.Contains("counterText Text \"1\"", After(p.Output, 1));
-            Assert.Contains("item1 Image sprite=haidao_coin Text \"x5,000\"", After(p.Output, 2));
-            Assert.Contains("corsair_message_lessitem", After(p.Output, 3));
+            Assert.Contains("gold_small", p.Dump(0));
+            Assert.Contains("counterText Text \"1\"", p.Dump(0));
+            Assert.Contains("item1 Image sprite=haidao_coin Text \"x5,000\"", p.Dump(1));
+            Assert.Contains("corsair_message_lessitem", p.Dump(2));
             Assert.Equal(1, p.Received("pirate_move"));
         }
     }
@@ -96,10 +90,10 @@ public class ActivitiesTests
             "click tab1/btnAttack1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            var before = After(p.Output, 1);
+            var before = p.Dump(0);
             Assert.Contains("torpedo Text \"1\"", before);
             Assert.Contains("progress Text \"1000000/1000000\"", before);
-            var after = After(p.Output, 2);
+            var after = p.Dump(1);
             Assert.Contains("txtDamage Text \"120000\"", after);
             Assert.Contains("progress Text \"880000/1000000\"", after);
             Assert.Contains("num Text \"30000\"", after);
@@ -118,20 +112,20 @@ public class ActivitiesTests
         using (var p = Run("golden_pig.server", steps + "wait 6\ndump\nuntil pig_lucky 10\nwait 0.5\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("textPool Text \"1,200,000\"", After(p.Output, 1));
-            Assert.Contains("fntPool Text \"1,0", After(p.Output, 1)); // 1,200,000 rolls down to this room's 1,090,000
-            var slot = After(p.Output, 2).Replace("\r", "");
+            Assert.Contains("textPool Text \"1,200,000\"", p.Dump(0));
+            Assert.Contains("fntPool Text \"1,0", p.Dump(0)); // 1,200,000 rolls down to this room's 1,090,000
+            var slot = p.Dump(1).Replace("\r", "");
             Assert.Contains("slotMovie2\n        ani\n        icon1 Image sprite=golden_pig_tortoise", slot);
             Assert.Contains("slotMovie3\n        ani\n        icon1 Image sprite=golden_pig_puffer", slot);
             Assert.Contains("coin1 Text \"30000\"\n        coin2 Text \"30000\"\n        coin3 Text \"50000\"", slot);
-            Assert.Contains("pig_lucky\n      textPool Text \"110,000\"", After(p.Output, 3).Replace("\r", ""));
+            Assert.Contains("pig_lucky\n      textPool Text \"110,000\"", p.Dump(2).Replace("\r", ""));
             Assert.True(p.Received("catch_verify") > 0, p.Log);
         }
         var other = new Play(Play.Example("lobby.server") + "\n" + Play.Example("golden_pig.server").Replace("\"catch_success\",\"seatId\":1", "\"catch_success\",\"seatId\":2"));
         using (var p = other.Run(steps + "wait 12\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.DoesNotContain("pig_slot", After(p.Output, 2));
+            Assert.DoesNotContain("pig_slot", p.Dump(1));
             Assert.DoesNotContain("pig_lucky", p.Output.Substring(p.Output.IndexOf("> wait 12")));
         }
     }

@@ -6,9 +6,6 @@ using Xunit;
 [Collection("engine")]
 public class GuideTests
 {
-    // the screens the play script's dump steps printed, in order
-    static string[] Dumps(string output) => output.Split(new[] { "\n> " }, StringSplitOptions.None).Where(s => s.StartsWith("dump")).ToArray();
-
     // Job 41: a new player goes from the lobby to scene guide: fire, lock and freeze lessons (ct_guide), then a real room.
     [Fact]
     public void NewPlayerTutorialLeadsToARealRoom()
@@ -16,7 +13,7 @@ public class GuideTests
         using (var p = new Play(Play.Example("guide.server")).Run(Play.Example("guide.play").Replace("until ui_yindao_kaipao_tishi", "until player_property 60\nuntil Text_Gold")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            var dumps = Dumps(p.Output);
+            var dumps = p.Dumps();
             Assert.Contains("text Text \"欢迎来到捕鱼世界", dumps[0]);
             var end = dumps[1];
             Assert.Contains("恭喜你学会了捕鱼", end);
@@ -37,8 +34,8 @@ public class GuideTests
         using (var p = new Play(script).Run("until btnQuickStart 90\nwait 4\nclick lobby_mode_new/room1\nuntil ui_yindao_kaipao_tishi 60\ndump\ntouch 640 500 touch\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            var before = Dumps(p.Output)[0];
-            var after = Dumps(p.Output)[1];
+            var before = p.Dumps()[0];
+            var after = p.Dumps()[1];
             Assert.Contains("ui_yindao_click", before);
             Assert.DoesNotContain("skill_auto", before);
             Assert.DoesNotContain("ui_yindao", after);

@@ -13,8 +13,6 @@ public class LoginPathsTests
 
     static int Http(Play p, params string[] parts) => p.Log.Split('\n').Count(l => l.StartsWith("http ") && parts.All(l.Contains));
 
-    static string[] Dumps(Play p) => p.Output.Split(new[] { "> dump\n" }, StringSplitOptions.None).Skip(1)
-        .Select(d => d.Split(new[] { "\n> " }, 2, StringSplitOptions.None)[0]).ToArray();
 
     // Job 3: the account button before agreeing is refused; phone + password -> checkpd -> lbtoken -> bind_user.
     [Fact]
@@ -25,8 +23,8 @@ public class LoginPathsTests
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Equal(1, Http(p, "checkpd?", "mobile=13800138000", "password=abc123"));
             Assert.Equal(1, p.Received("\"bind_user\",\"params\":{\"userId\":10002"));
-            Assert.Contains("dock_lobby", Dumps(p).Last());
-            Assert.Contains("Player10002", Dumps(p).Last());
+            Assert.Contains("dock_lobby", p.Dumps().Last());
+            Assert.Contains("Player10002", p.Dumps().Last());
             Assert.Contains("last_login_type\ttyAccount", File.ReadAllText(Path.Combine(p.RunDir, "prefs.txt")));
         }
     }
@@ -40,12 +38,12 @@ public class LoginPathsTests
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Equal(1, Http(p, "ssvc?"));
             Assert.Equal(0, Http(p, "mobile=13900&"));
-            var countdown = Dumps(p)[0];
+            var countdown = p.Dumps()[0];
             Assert.Matches(new Regex("sendDisableTxt Text \"5\\d秒\""), countdown);
             Assert.DoesNotContain("sendBtn", countdown);
             Assert.Equal(1, Http(p, "csvc?", "mobile=13900139000", "vcode=123456"));
             Assert.Equal(1, p.Received("\"bind_user\",\"params\":{\"userId\":10003"));
-            Assert.Contains("Player10003", Dumps(p).Last());
+            Assert.Contains("Player10003", p.Dumps().Last());
             Assert.Contains("last_login_type\ttyAccount.vcode", File.ReadAllText(Path.Combine(p.RunDir, "prefs.txt")));
         }
     }
@@ -61,7 +59,7 @@ public class LoginPathsTests
             Assert.Equal(0, Http(p, "password=abcdefg"));
             Assert.Equal(1, Http(p, "changepd?", "mobile=13700137000", "password=abc1234", "vcode=654321"));
             Assert.Equal(1, Http(p, "checkpd?", "mobile=13700137000", "password=abc1234"));
-            Assert.Contains("Player10004", Dumps(p).Last());
+            Assert.Contains("Player10004", p.Dumps().Last());
         }
     }
 
@@ -72,12 +70,12 @@ public class LoginPathsTests
         using (var p = Run("reconnect"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("网络连接已断开", Dumps(p)[0]);
+            Assert.Contains("网络连接已断开", p.Dumps()[0]);
             Assert.Equal(1, Http(p, "getUserInfo"));
             Assert.Equal(2, p.Log.Split('\n').Count(l => l.Contains("] connect")));
             Assert.Equal(2, p.Received("\"bind_user\""));
-            Assert.Contains("dock_lobby", Dumps(p).Last());
-            Assert.DoesNotContain("message_box", Dumps(p).Last());
+            Assert.Contains("dock_lobby", p.Dumps().Last());
+            Assert.DoesNotContain("message_box", p.Dumps().Last());
         }
     }
 
@@ -90,8 +88,8 @@ public class LoginPathsTests
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("-> 503", p.Log);
             Assert.Equal(1, p.Log.Split('\n').Count(l => l.Contains("] connect")));
-            Assert.Contains("loginButtons", Dumps(p).Last());
-            Assert.DoesNotContain("dock_lobby", Dumps(p).Last());
+            Assert.Contains("loginButtons", p.Dumps().Last());
+            Assert.DoesNotContain("dock_lobby", p.Dumps().Last());
         }
     }
 
@@ -103,8 +101,8 @@ public class LoginPathsTests
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Equal(1, p.Log.Split('\n').Count(l => l.Contains("] send {\"cmd\":\"logout\"")));
-            Assert.Contains("loginButtons", Dumps(p).Last());
-            Assert.DoesNotContain("dock_lobby", Dumps(p).Last());
+            Assert.Contains("loginButtons", p.Dumps().Last());
+            Assert.DoesNotContain("dock_lobby", p.Dumps().Last());
             var prefs = File.ReadAllText(Path.Combine(p.RunDir, "prefs.txt")); // signed out: no stored token, no auto login
             Assert.DoesNotContain("login_token", prefs);
             Assert.Contains("disable_auto_login\t1", prefs);

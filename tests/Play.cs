@@ -61,14 +61,16 @@ public class Play : IDisposable
     // The requests the server received whose log line holds text.
     public int Received(string text) { lock (log) return log.Count(l => l.Contains(text) && (l.Contains("] recv ") || l.StartsWith("http "))); }
 
+    // The screen dumps the player printed, in order.
+    public string[] Dumps() => Output.Split(new[] { "> dump" }, StringSplitOptions.None).Skip(1)
+        .Select(d => d.Split(new[] { "\n> " }, 2, StringSplitOptions.None)[0]).ToArray();
+
     // The n-th screen dump the player printed (from 0).
     public string Dump(int n)
     {
-        var parts = Output.Split(new[] { "> dump" }, StringSplitOptions.None);
-        Assert.True(parts.Length > n + 1, Output);
-        var d = parts[n + 1];
-        int end = d.IndexOf("\n> ");
-        return end < 0 ? d : d.Substring(0, end);
+        var dumps = Dumps();
+        Assert.True(dumps.Length > n, Output);
+        return dumps[n];
     }
 
     public string Log { get { lock (log) return string.Join("\n", log); } }

@@ -13,8 +13,6 @@ public class RewardsTests
 
     static Play Run(string steps, string script = null) => new Play(script ?? Play.Example("rewards.server")).Run(steps);
 
-    static string[] Dumps(Play p) => p.Output.Split(new[] { "> dump\n" }, StringSplitOptions.None).Skip(1)
-        .Select(d => d.Split(new[] { "\n> " }, 2, StringSplitOptions.None)[0]).ToArray();
 
     // Job 58: the dock's achievement button (achievement_open) opens the categories and tasks; a reward is claimed once.
     [Fact]
@@ -24,8 +22,8 @@ public class RewardsTests
             "click detailScrollView/orignal/btn\nclick detailScrollView/orignal/btn\nuntil achievePro Text \"40/1000\" 10\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("textProcess Text \"30/100\"", Dumps(p)[0]);
-            Assert.Contains("achievePro Text \"30/1000\"", Dumps(p)[0]);
+            Assert.Contains("textProcess Text \"30/100\"", p.Dumps()[0]);
+            Assert.Contains("achievePro Text \"30/1000\"", p.Dumps()[0]);
             Assert.Equal(1, p.Received("get_achievement_reward"));
         }
     }
@@ -38,7 +36,7 @@ public class RewardsTests
             "click reward_5/btnClose\nclick daily_task/box1\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            var d = Dumps(p);
+            var d = p.Dumps();
             Assert.Contains("(100/100)", d[0]);
             Assert.Contains("(1/3)", d[0]);
             Assert.Contains("bubble1", d[0]); // box 2 can be opened
@@ -57,8 +55,8 @@ public class RewardsTests
             "until 4/30 5\nclick reward_5/btnClose\nclick sign_in/btnSign\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("txtDays Text \"3/30\"", Dumps(p)[0]);
-            Assert.Contains("已领取", Dumps(p)[1]);
+            Assert.Contains("txtDays Text \"3/30\"", p.Dumps()[0]);
+            Assert.Contains("已领取", p.Dumps()[1]);
             Assert.Equal(1, p.Received("checkin_new"));
         }
     }
@@ -71,9 +69,9 @@ public class RewardsTests
             "until got 5\nclick reward_5/btnClose\nclick festival_main/btnGet\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("txtDays Text \"2\"", Dumps(p)[0]);
-            Assert.Contains("txtDays Text \"3\"", Dumps(p)[1]);
-            Assert.Contains("已领取", Dumps(p)[1]);
+            Assert.Contains("txtDays Text \"2\"", p.Dumps()[0]);
+            Assert.Contains("txtDays Text \"3\"", p.Dumps()[1]);
+            Assert.Contains("已领取", p.Dumps()[1]);
             Assert.Equal(1, p.Received("new_year_checkin_reward"));
         }
     }
@@ -86,9 +84,9 @@ public class RewardsTests
             "click online_gift/GetButton\nuntil x2000 5\nclick reward_5/btnClose\nclick online_gift/GetButton\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("TxtCoinsNum Text \"x1000\"", Dumps(p)[0]);
-            Assert.DoesNotContain("GetButton", Dumps(p)[1]);
-            Assert.Contains("Countdown Text \"59:5", Dumps(p)[1]);
+            Assert.Contains("TxtCoinsNum Text \"x1000\"", p.Dumps()[0]);
+            Assert.DoesNotContain("GetButton", p.Dumps()[1]);
+            Assert.Contains("Countdown Text \"59:5", p.Dumps()[1]);
             Assert.Equal(1, p.Received("new_user_get_online_gift_reward"));
         }
     }
@@ -102,7 +100,7 @@ public class RewardsTests
             "until newbie_reward_pop2 10\nwait 0.5\ndump\nclick newbie_reward_view/btn\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            var d = Dumps(p);
+            var d = p.Dumps();
             Assert.Contains("textLeftCount Text \"2\"", d[0]);
             Assert.Contains("textRewards1 Text \"0.5元\"", d[0]);
             Assert.Contains("textBtn Text \"抽取话费红包\"", d[0]);
@@ -121,7 +119,7 @@ public class RewardsTests
             "click newbie_task_title/panel/btnGet\ntouch 640 500 touch\nuntil \"20/20\" 10\nwait 1\ndump\nclick newbie_task_title/panel/btnGet\nwait 4\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            var d = Dumps(p);
+            var d = p.Dumps();
             Assert.Contains("jinduShuoming Text \"5/20\"", d[0]);
             Assert.Contains("rewardCount Text \"x2000\"", d[0]);
             Assert.DoesNotContain("eff_rwks_ziti", d[0]);
@@ -141,10 +139,10 @@ public class RewardsTests
         using (var p = Run(Lobby + "dump\nwait 5\nclick benefit_lobby\nwait 1\ndump\n", script))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("textTime Text \"00:0", Dumps(p)[0]);
-            Assert.Contains("message_box", Dumps(p)[1]);
-            Assert.DoesNotContain("benefit_lobby", Dumps(p)[1]);
-            Assert.Contains("textGold Text \"5000\"", Dumps(p)[1]); // the server's user_info after the relief
+            Assert.Contains("textTime Text \"00:0", p.Dumps()[0]);
+            Assert.Contains("message_box", p.Dumps()[1]);
+            Assert.DoesNotContain("benefit_lobby", p.Dumps()[1]);
+            Assert.Contains("textGold Text \"5000\"", p.Dumps()[1]); // the server's user_info after the relief
             Assert.Equal(1, p.Received("\"action\":\"get\""));
         }
     }
