@@ -58,17 +58,21 @@ public class Activities2Tests
     }
 
     // Job 81: at the table the big monster's title counts down and its HP bar drops into stage 2 after my hit; at the
-    // end the rank rewards list me first and the claim gives 3 locks; off the ranking the button only closes.
+    // end the rank rewards list the three ranked players, me first, and the claim gives 3 locks; off the ranking the
+    // button only closes.
     [Fact]
     public void BigMonsterRoundHpBarAndRankReward()
     {
         const string steps = "until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\nuntil monster_hp 30\nwait 5\ndump\n"
             + "until big_monster_reward 20\nwait 1\ndump\nclick big_monster_reward/_btnxx\nwait 1\ndump\n";
-        using (var p = new Play(Script()).Run(steps))
+        using (var p = new Play(Script("\"userId\":10002,\"damage\":150000}]", "\"userId\":10002,\"damage\":150000},{\"userName\":\"Fisher3\",\"userIcon\":\"\",\"vip_level\":3,\"userId\":10003,\"damage\":90000}]",
+            "\"desc\":\"锁定\"}]}", "\"desc\":\"锁定\"}],\"3\":[{\"icon\":\"icon_gold2\",\"desc\":\"20万金币\"}]}")).Run(steps))
         {
             Assert.True(p.ExitCode == 0, p.Output);
             var dumps = p.Dumps();
             Assert.Contains("_labText Text \"剩余时间\"", dumps[0]);
+            Assert.Contains("_labName Text \"Fisher3\"", dumps[1]);
+            Assert.Contains("_labRewardName1 Text \"20万金币\"", dumps[1]);
             Assert.Contains("_fntHpStage Text \"x2\"", dumps[0]);
             Assert.Contains("_labMyRank Text \"1\"", dumps[1]);
             Assert.Contains("_labRewardName1 Text \"50万金币\"", dumps[1]);

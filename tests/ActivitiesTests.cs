@@ -8,7 +8,7 @@ using Xunit;
 // plus the activity's server script from stubs/Player/examples), then the rules the plays rest on.
 public class ActivitiesTests
 {
-    static Play Run(string server, string steps) => new Play(Play.Example("lobby.server") + "\n" + Play.Example(server)).Run(steps);
+    static Play Run(string server, string steps, string text = null) => new Play(Play.Example("lobby.server") + "\n" + (text ?? Play.Example(server))).Run(steps);
 
     // Job 74: the lobby's pop-up queue opens Ballinko Pro with one free ball; a drop goes to the server, whose path
     // moves the ball and pays 8,000; a second drop while the ball moves is refused; the paid unlock then orders the
@@ -46,15 +46,18 @@ public class ActivitiesTests
         }
     }
 
-    // Job 75: the lobby's Monopoly button opens the board of level 1 (the server's map, one dice); the roll goes to the
+    // Job 75: the lobby's Monopoly button opens the board of level 2 (the server's map, one dice); the roll goes to the
     // server, whose 3 moves the token 1 -> 4 onto a reward cell paying 20,000; with no dice left the next roll is refused.
     [Fact]
     public void MonopolyRollMovesTheTokenAndPaysThenNoDiceRefused()
     {
         using (var p = Run("monopoly.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnMonopoly\nwait 2\ndump\nclick monopoly/board/button\nuntil monopoly_reward 10\n" +
-            "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nquit\n"))
+            "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nquit\n",
+            Play.Example("monopoly.server").Replace("\"mission_id\":1,", "\"mission_id\":2,")
+                .Replace("\"count\":500000}]]", "\"count\":500000}],[{\"name\":\"user:chip\",\"count\":800000}]]")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("monopoly_map_2", p.Dump(0));
             Assert.Contains("itemText Text \"剩余次数：1\"", p.Dump(0));
             Assert.Contains("pointer_12", p.Dump(0));
             Assert.Contains("goldText Text \"20,000\"", p.Dump(1));

@@ -28,14 +28,18 @@ public class LobbyTests
     }
 
     // Jobs 13 and 19: the menu button opens the server's menu; its first entry (btn_music) opens the settings with
-    // quality 1 and fps 1 selected from PlayerPrefs and the volume sliders.
+    // quality 1 and fps 1 selected from PlayerPrefs and the volume sliders; the high quality asks first. Job 11: the
+    // lobby's back button asks before it quits.
     [Fact]
     public void MenuOpensTheSettings()
     {
-        using (var p = Run("click lobby/btnMenu\nwait 0.5\nclick lobby/menu/btn0\nwait 1\ndump\n"))
+        using (var p = Run("click lobby/btnMenu\nwait 0.5\nclick lobby/menu/btn0\nwait 1\ndump\nclick setting/groupQuality/high\nwait 0.5\ndump\n"
+            + "click message_box/btnCancel\nclick setting/anchor/btnClose\nwait 0.5\nclick lobby/btnBack\nwait 0.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
-            var d = Last(p);
+            Assert.Contains("tips Text \"上调画质可能导致游戏卡顿，确定上调吗？\"", p.Dump(1));
+            Assert.Contains("tips Text \"确定要退出游戏吗？\"", p.Dump(2));
+            var d = p.Dump(0);
             Assert.Contains("btn6 Button", d);
             Assert.Contains("mid Toggle on", d);
             Assert.Contains("low Toggle off", d);

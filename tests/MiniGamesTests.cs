@@ -22,12 +22,12 @@ public class MiniGamesTests
         using (var p = new Play(Lottery(5)).Run(OpenLottery + "click message_box/btnOk\nwait 3\nclick lottery_window/card2\nwait 2\ndump\nclick lottery_window/btnContinue\nwait 3\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            Assert.Contains("mainBtnText Text \"string_dianjichoujiang\"", p.Dump(0));
+            Assert.Contains("mainBtnText Text \"点击抽奖\"", p.Dump(0));
             Assert.Equal(1, p.Received("\"action\":\"lottery_task\""));
-            Assert.Contains("card2 Button Toggle on\n        name Text \"string_jinbi\"\n        ani\n        num Text \"10000\"", p.Dump(1));
+            Assert.Contains("card2 Button Toggle on\n        name Text \"金币\"\n        ani\n        num Text \"10000\"", p.Dump(1));
             var last = p.Dump(2);
             Assert.DoesNotContain("lottery_window", last);
-            Assert.Contains("lottery_card\n      name Text \"string_jinbi\"\n      ani\n      num Text \"10000\"", last);
+            Assert.Contains("lottery_card\n      name Text \"金币\"\n      ani\n      num Text \"10000\"", last);
             Assert.Contains("Text_Gold Text \"62000\"", last);
         }
     }
@@ -40,7 +40,7 @@ public class MiniGamesTests
         {
             Assert.True(p.ExitCode == 0, p.Output);
             Assert.Contains("fishSlideText Text \"3/5\"", p.Dump(0));
-            Assert.Contains("mainBtnText Text \"string_chakanjiangjinyu\"", p.Dump(0));
+            Assert.Contains("mainBtnText Text \"查看奖金鱼\"", p.Dump(0));
             Assert.Contains("\n    fish_book", p.Dump(1));
             Assert.Equal(0, p.Received("\"action\":\"lottery_task\""));
         }

@@ -131,7 +131,8 @@ public class RewardsTests
         }
     }
 
-    // Job 65: 0 gold: the relief counts down in the lobby's dock (nothing asked meanwhile), then one click takes it.
+    // Job 65: 0 gold: the relief counts down in the lobby's dock (nothing asked meanwhile), then one click takes it and
+    // the message tells its amount.
     [Fact]
     public void BenefitCountdownThenRelief()
     {
@@ -141,6 +142,7 @@ public class RewardsTests
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("textTime Text \"00:0", p.Dumps()[0]);
             Assert.Contains("message_box", p.Dumps()[1]);
+            Assert.Contains("tips Text \"恭喜获得5000金币\"", p.Dumps()[1]);
             Assert.DoesNotContain("benefit_lobby", p.Dumps()[1]);
             Assert.Contains("textGold Text \"5000\"", p.Dumps()[1]); // the server's user_info after the relief
             Assert.Equal(1, p.Received("\"action\":\"get\""));

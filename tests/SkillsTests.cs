@@ -12,7 +12,7 @@ public class SkillsTests
     public static string Last(Play p) => p.Output.Substring(p.Output.LastIndexOf("> dump"));
 
     // Job 27: lock (5101) -> focus_use and the bag's chg (5 -> 4 locks); a touched fish is locked (focus_fish), the cannon
-    // fires at it and the catch is verified; focus_release ends the skill.
+    // fires at it and the catch is verified; focus_release ends the skill. The lock shows the seat's tip (atlas_game's tips_fire).
     [Fact]
     public void LockUsesAnItemAndFiresAtTheTouchedFish()
     {
@@ -26,21 +26,25 @@ public class SkillsTests
             Assert.Equal(1, p.Received("\"subAction\":\"fish\",\"skillId\":5101,\"fId\":1"));
             Assert.True(p.Received("catch_verify") > 0, p.Log);
             Assert.Contains("lock Button\n        numText Text \"4\"", Last(p));
+            Assert.Contains("player_tips\n      bg\n      tips Image sprite=tips_fire\n", Last(p));
+            Assert.DoesNotContain("at Fish.PlayerTips", p.Output);
         }
     }
 
-    // Job 28: freeze (5102) -> skill_freeze stops the fish lines and starts the cool-down (2 -> 1 freezes); freeze_release ends it.
+    // Job 28: freeze (5102) -> skill_freeze stops the fish lines and starts the cool-down (2 -> 1 freezes), during which a
+    // second click only tips; freeze_release ends it.
     [Fact]
     public void FreezeStopsTheFishUntilReleased()
     {
         var script = Server + "on table_call:skill:use: send [{\"cmd\":\"skill_freeze\",\"result\":{\"reason\":0,\"seatId\":1,\"useDmd\":0,\"frozenTime\":1001}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"itm\":{\"item:13102\":1}}}]\n"
             + "on table_call:skill:use: after 2s send {\"cmd\":\"freeze_release\",\"result\":{\"releaseTime\":1003}}\n";
-        using (var p = new Play(script).Run(AtTable + "click skills/freeze\nwait 1\ndump\nwait 2\ndump\n"))
+        using (var p = new Play(script).Run(AtTable + "click skills/freeze\nwait 1\ndump\nclick skills/freeze\nwait 0.3\ndump\nwait 1.7\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
             Assert.Equal(1, p.Received("\"subAction\":\"use\",\"skillId\":5102"));
             var frozen = p.Output.Substring(p.Output.IndexOf("> dump"));
             Assert.Contains("freeze Button\n        numText Text \"1\"\n        maskImage Image fill=0.", frozen);
+            Assert.Contains("Text \"技能正在冷却中\"", p.Dump(1));
             Assert.Contains("freeze Button\n        numText Text \"1\"\n        maskImage Image fill=0\n", Last(p));
         }
     }
@@ -52,7 +56,7 @@ public class SkillsTests
         using (var p = new Play(Server).Run(AtTable + "click skills/fury\nwait 0.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            Assert.Contains("tips Text \"string_xuyaoVIP3cainenggoumaikuangbaojinengo\"", Last(p));
+            Assert.Contains("tips Text \"需要VIP3才能购买狂暴技能哦\"", Last(p));
             Assert.Equal(0, p.Received("\"action\":\"skill\""));
         }
     }
@@ -90,7 +94,7 @@ public class SkillsTests
             Assert.Contains("laser Button\n        numText Text \"0\"", last);
             Assert.Contains("gold_bigwin", last);
             Assert.Contains("Text_Gold Text \"52500\"", last);
-            Assert.Contains("tips Text \"string_meiyoujiguang1\"", last);
+            Assert.Contains("tips Text \"没有激光炮1，可在商城购买\"", last);
         }
     }
 
@@ -113,8 +117,8 @@ public class SkillsTests
             Assert.Contains("nbomb Button\n        numText Text \"0\"", exploded);
             Assert.Contains("    gold_bigwin\n", exploded);
             Assert.DoesNotContain("\n      1101\n", exploded);
-            Assert.Contains("tips Text \"string_xuyaoVIP2cainenggoumaihedanjinengo\"", exploded);
-            Assert.Contains("tips Text \"string_xuyaoVIP5cainenggoumaichaojihedanjinengo\"", Last(p));
+            Assert.Contains("tips Text \"需要VIP2才能购买核弹技能哦\"", exploded);
+            Assert.Contains("tips Text \"需要VIP5才能购买超级核弹技能哦\"", Last(p));
         }
     }
 
@@ -126,7 +130,7 @@ public class SkillsTests
         using (var p = new Play(Server).Run(AtTable + "click skill_auto\nuntil auto_fire 5\nclick auto_fire/groupAutoFire/on\nwait 0.3\ndump\nclick auto_fire/btnStart\nwait 2\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            Assert.Contains("btnText Text \"string_guajishezhikaishiguaji\"", p.Output);
+            Assert.Contains("btnText Text \"开始挂机\"", p.Output);
             Assert.DoesNotContain("    auto_fire\n", Last(p));
             Assert.True(p.Received("fire_verify") >= 3, p.Log);
         }

@@ -50,14 +50,17 @@ public class TableTests
 
     // Jobs 22 and 23: a touch fires a bullet (fire_verify); its hit is verified (catch_verify) and catch_success pays
     // 30 gold that the seat shows once the coins have flown (52000 + 30 a catch; fire_response gives no total).
+    // The seat's cannon skin is 109: its bullets are ct_paotai's bullet_109.
     [Fact]
     public void TouchFiresAndCatchPaysGold()
     {
         var touches = "wait 3\n";
         for (int x = 600; x <= 850; x += 50) touches += $"touch {x} 360 touch\nwait 0.6\n"; // where fish 1 swims by then
-        using (var p = Run(touches + "wait 5\ndump\n"))
+        var script = Play.Example("lobby_jobs.server").Replace("\"crgId\":1,\"wingInfo\":{\"dress\":0,\"remain", "\"crgId\":109,\"wingInfo\":{\"dress\":0,\"remain");
+        using (var p = Run(touches + "dump\nwait 5\ndump\n", "", script))
         {
             Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("      bullet_109\n", p.Dump(0).Replace("\r", ""));
             Assert.True(p.Received("fire_verify") > 0, p.Log);
             Assert.True(p.Received("catch_verify") > 0, p.Log);
             Assert.Matches("Text_Gold Text \"520[3-9]0\"", Last(p));

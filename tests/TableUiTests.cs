@@ -7,21 +7,25 @@ public class TableUiTests
 {
     static readonly string Server = SkillsTests.Server + File.ReadAllText(Path.Combine(Play.Root, "tests", "data", "table_ui.server"));
 
-    // Job 25: 30 diamonds >= 20 for 2105 -> 2110: the panel sends gup; the answer changes the cannon (10), the server's chg
-    // takes the diamonds and pays 1000 gold; the next step (50 diamonds) is out of reach: a second click sends nothing.
+    // Job 25: from cannon 2110 with 60 diamonds >= 50 for 2110 -> 2120: the panel sends gup; the answer changes the cannon
+    // (20), the server's chg takes the diamonds and pays 2000 gold; the next step (2120 -> 2130, 100 diamonds) is out of
+    // reach: a second click sends nothing.
     [Fact]
     public void CannonUpgradeSpendsDiamondsThenTooFewSendNothing()
     {
-        using (var p = new Play(Server).Run(SkillsTests.AtTable + "dump\nclick dock_game/weapon_upgrade/panel\nwait 2\nclick dock_game/weapon_upgrade/panel\nwait 1\ndump\n"))
+        var script = Server.Replace("\"diamond\":30,", "\"diamond\":60,").Replace("\"gLv\":2105,\"gLvNow\":2105,\"chip\":52000,\"dmd\":30", "\"gLv\":2110,\"gLvNow\":2110,\"chip\":52000,\"dmd\":60")
+            .Replace("\"gLv\":2110,\"reason\":0,\"seatId\":1,\"gain\":{\"chip\":1000},\"consume\":{\"dmd\":20}}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"diamond\":10,\"chip\":53000}",
+                "\"gLv\":2120,\"reason\":0,\"seatId\":1,\"gain\":{\"chip\":2000},\"consume\":{\"dmd\":50}}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"diamond\":10,\"chip\":54000}");
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "dump\nclick dock_game/weapon_upgrade/panel\nwait 2\nclick dock_game/weapon_upgrade/panel\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            Assert.Contains("textDiamond Text \"30/20\"\n      textMulpitle Text \"10\"", p.Dump(0));
+            Assert.Contains("textDiamond Text \"60/50\"\n      textMulpitle Text \"20\"", p.Dump(0));
             Assert.Equal(1, p.Received("\"action\":\"gup\""));
             var last = SkillsTests.Last(p);
-            Assert.Contains("reward Text \"1000\"", last);
-            Assert.Contains("textMultiple Text \"10\"", last);
-            Assert.Contains("Text_Gold Text \"53000\"\n        Text_Diamond Text \"10\"", last);
-            Assert.Contains("textDiamond Text \"10/50\"\n      textMulpitle Text \"20\"", last);
+            Assert.Contains("reward Text \"2000\"", last);
+            Assert.Contains("textMultiple Text \"20\"", last);
+            Assert.Contains("Text_Gold Text \"54000\"\n        Text_Diamond Text \"10\"", last);
+            Assert.Contains("textDiamond Text \"10/100\"\n      textMulpitle Text \"50\"", last);
         }
     }
 
@@ -43,7 +47,7 @@ public class TableUiTests
             Assert.Contains("  EffectRoot\n    goTurntable\n    emojiPrefab(Clone)\n", p.Dump(2));
             Assert.Equal(1, p.Received("\"isFace\":1"));
             Assert.Equal(1, p.Received("\"msg\":\"hello\",\"isFace\":0"));
-            Assert.Contains("textTips Text \"string_fayantaipinfanle\"", p.Dump(3));
+            Assert.Contains("textTips Text \"发言太频繁了\"", p.Dump(3));
             Assert.Contains("msgPrefab(Clone)\n      text Text \"hello\"", p.Dump(3));
         }
     }

@@ -82,13 +82,17 @@ public class ThingsTests
 
     const string Rename = "click lobby/btnHead\nuntil user_info 10\nclick user_info/btnChangeName\nuntil user_name 5\nwait 0.5\n";
 
-    // Job 54: the user info's rename: a random name from ct_user_name, then the typed one goes through.
+    // Job 54: the user info of a level-12 player (exp 300000: 95300 into level 12's 204800) shows the level and its bar;
+    // its rename: a random name from ct_user_name, then the typed one goes through.
     [Fact]
     public void RenameGoesThrough()
     {
-        using (var p = Run(Rename + "click user_name/btnRandom\ndump\ntype user_name/userName NewName\nclick user_name/btnConfirm\nwait 1\ndump\n"))
+        using (var p = Run(Rename + "click user_name/btnRandom\ndump\ntype user_name/userName NewName\nclick user_name/btnConfirm\nwait 1\ndump\n",
+            script: Things.Replace("\"exp\":120,\"level\":3,", "\"exp\":300000,\"level\":12,")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("textLevel Text \"Lv12\"", p.Dump(0));
+            Assert.Contains("textProgress Text \"95300/204800\"", p.Dump(0));
             Assert.Matches("userName InputField \"(快乐的|勇敢的|幸运的|聪明的|安静的|热情的)", p.Dump(0));
             Assert.DoesNotContain("user_name", p.Dump(1));
             Assert.Contains("textName Text \"NewName\"", p.Dump(1));
