@@ -90,4 +90,93 @@ public class TableTests
             Assert.DoesNotContain("bullet_1", Last(p));
         }
     }
+
+    // Job 20: my own leave ends the table: a room change (the newbie reward's "go" button: Logic.EnterRoom(28002)) leaves,
+    // returns to the lobby and goes on into room 28002; the menu's leave there returns to the lobby, which stays.
+    [Fact]
+    public void MyLeaveReturnsToTheLobbyAndOnIntoANewRoom()
+    {
+        var reward = "on game:quick_start: after 1s send {\"cmd\":\"new_user_envelopes\",\"result\":{\"action\":\"info\",\"rooms_order\":[28001,28002],\"info\":{\"fowfmpqft\":0,\"end_time\":600,\"show_type\":1,\"28001\":{\"lottery_count\":2,\"cost_chip\":0,\"cost_chip_conf\":[100,300],\"fowfmpqfts\":[0.3,0.5,1,2,5]}}}}\n";
+        var steps = "until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room1\nuntil newbie_reward_title 30\nwait 1\nclick newbie_reward_title\nwait 1\n"
+            + "click newbie_reward_view/btn\nuntil lobby_mode_new 10\nuntil player_battery 30\nwait 2\ndump\n"
+            + "click dock_game/menu/btnShowMenu\nwait 0.5\nclick dock_game/menu/frame/btnLeave\nwait 0.5\nclick message_box/btnOk\nwait 5\ndump\n";
+        using (var p = new Play(Play.Example("lobby_jobs.server") + reward).Run(steps))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Equal(2, p.Received("table_call\",\"params\":{\"action\":\"leave\""));
+            Assert.Equal(2, p.Received("\"action\":\"quick_start\""));
+            Assert.Equal(1, p.Received("\"roomId\":28002}}"));
+            Assert.Contains("player_battery", p.Dump(0));
+            Assert.Contains("lobby_mode_new", p.Dump(1));
+            Assert.DoesNotContain("player_battery", p.Dump(1));
+            Assert.DoesNotContain("xception", p.Output);
+        }
+    }
+
+    // Job 20: a leave for a user who is not at the table (99999 naming seat 2) leaves seat 2's player sitting.
+    [Fact]
+    public void LeaveOfAUserNotAtTheTableKeepsTheSeats()
+    {
+        var others = "on game:quick_start: after 2s send {\"cmd\":\"sit\",\"result\":{\"gameId\":1,\"info\":{\"uid\":10002,\"sid\":2,\"nm\":\"guest\",\"gLv\":2101,\"gLvNow\":2101,\"chip\":4321,\"crgId\":1,\"wingInfo\":{\"dress\":0}}}}\n"
+            + "on game:quick_start: after 4s send {\"cmd\":\"leave\",\"result\":{\"gameId\":1,\"userId\":99999,\"seatId\":2}}\n";
+        using (var p = Run("until \"4321\" 10\nwait 3\ndump\n", others))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("player2\n      player_battery", Last(p).Replace("\r", ""));
+            Assert.Contains("\"4321\"", Last(p));
+        }
+    }
+
+    // Job 23: each catch pays 30 gold, 5 diamonds and a settle box (id: the fish's): each box is asked for once
+    // (get_settle_box), and the diamonds stay on the seat's counter (30 + 5 a catch) after the property model's syncs.
+    [Fact]
+    public void CatchWithABoxAsksForItOnceAndItsDiamondsStay()
+    {
+        var script = Play.Example("lobby_jobs.server").Replace("\"items\":[{\"itemId\":1,\"count\":30}]",
+            "\"items\":[{\"itemId\":1,\"count\":30},{\"itemId\":2,\"count\":5},{\"itemId\":65535,\"count\":${fishId}}]");
+        var touches = "wait 3\n";
+        for (int x = 600; x <= 850; x += 50) touches += $"touch {x} 360 touch\nwait 0.6\n";
+        using (var p = Run(touches + "wait 6\ndump\n", "", script))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            int catches = p.Received("catch_verify");
+            Assert.True(catches > 0, p.Log);
+            Assert.Equal(catches, p.Received("\"action\":\"get_settle_box\""));
+            Assert.Contains($"Text_Diamond Text \"{30 + 5 * catches}\"", Last(p));
+        }
+    }
+
+    // Job 24: the server's chgGunCrg puts skin 2 on my seat: the seat's cannon is reloaded as cannon_2.
+    [Fact]
+    public void CannonSkinChangeShowsTheNewCannon()
+    {
+        var skin = "on game:quick_start: after 2s send {\"cmd\":\"chgGunCrg\",\"result\":{\"gameId\":1,\"userId\":10001,\"seatId\":1,\"reason\":0,\"crgId\":2}}\n";
+        using (var p = Run("dump\nwait 3\ndump\n", skin))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("weaponRoot\n          cannon_1\n", p.Dump(0).Replace("\r", ""));
+            Assert.Contains("weaponRoot\n          cannon_2\n", p.Dump(1).Replace("\r", ""));
+        }
+    }
+
+    // Job 40: seat 2 is this client's robot, told to fire locked on fish (fire_type 1). Its shots come back as broadcasts
+    // with the fish's place as a screen fraction: its first shot flies from seat 2 to the locked fish 1 (9 s into track 1,
+    // near the right edge; fish 2 swims near the centre) and hits it (catch_verify for seat 2); once the fish are gone it
+    // shoots at (0,0), and none of its shots goes out as mine (no fire_verify for seat 1).
+    [Fact]
+    public void OtherSeatsShotsFlyFromTheirSeatTowardThePoint()
+    {
+        var script = Play.Example("lobby_jobs.server").Replace("\"nowServerTime\":1000", "\"nowServerTime\":1009")
+            + "on game:quick_start: after 1s send {\"cmd\":\"sit\",\"result\":{\"gameId\":1,\"info\":{\"uid\":20001,\"sid\":2,\"nm\":\"Robot20001\",\"uLv\":5,\"gLv\":2105,\"gLvNow\":2105,\"chip\":80000,\"dmd\":0,\"crgId\":1,\"wingInfo\":{\"dress\":0,\"remain_seconds\":{}}}}}\n"
+            + "on game:quick_start: after 1s send {\"cmd\":\"game\",\"result\":{\"action\":\"send_robot_info\",\"gameId\":28,\"userId\":10001,\"robot_info\":[{\"robot_id\":20001,\"seat_id\":2}]}}\n"
+            + "on game:quick_start: after 2s send {\"cmd\":\"game\",\"result\":{\"action\":\"send_robot_fire_msg\",\"gameId\":28,\"userId\":20001,\"fire_type\":1,\"fire_interval\":6}}\n"
+            + "on fire_verify: send {\"cmd\":\"fire_broadcast\",\"seatId\":${seatId},\"bulletId\":${bulletId},\"weaponId\":${weaponId},\"x\":${x},\"y\":${y},\"gold\":1}\n";
+        using (var p = Run("wait 8\n", "", script))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Equal(1, p.Received("\"cmd\":\"catch_verify\",\"userId\":10001,\"tableId\":280020001,\"seatId\":2,\"bulletId\":1,\"weaponId\":2105,\"fishId\":1,"));
+            Assert.True(p.Received("\"seatId\":2,\"weaponId\":2105,\"x\":0.0,\"y\":0.0") > 0, p.Log);
+            Assert.Equal(0, p.Received("\"cmd\":\"fire_verify\",\"userId\":10001,\"tableId\":280020001,\"seatId\":1"));
+        }
+    }
 }

@@ -488,7 +488,7 @@ namespace Fish
                     continue;
                 }
 
-                if (bullet.ptUI.x == 0 && bullet.ptUI.y == 0)
+                if (seatId == Game.seatId && bullet.ptUI.x == 0 && bullet.ptUI.y == 0)
                 {
                     // 没有点位目标的子弹是自动射击
                     if (bullet.fishId > 0)

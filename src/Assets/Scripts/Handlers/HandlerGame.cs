@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Fish
@@ -56,10 +57,16 @@ namespace Fish
         static void OnLeave(object obj)
         {
             var msg = (MsgLeave)obj;
-            if (Game.players == null)
+            if (Game.players == null || Game.players.Get(msg.userId) == null)
                 return;
             Game.players.PlayerLeave(msg);
             EventCenter.Trigger("player_leave", msg.userId, msg.seatId);
+            // 自己离桌: 回大厅(大厅的 CheckAutoQuickStart 按 Logic.enterRoomId 进新房间)
+            if (msg.userId == Me.userId)
+            {
+                Game.Release();
+                SceneLoading.LoadScene("lobby", "lobby");
+            }
         }
 
         static void OnFishSync(object obj)
@@ -114,17 +121,14 @@ namespace Fish
                 return;
             var player = Game.players.Get(msg.seatId);
             if (player != null)
-                Game.bulletManager.Cache(msg.seatId, msg.bulletId, false, player.curWeapon, 0, new Vector2(msg.x, msg.y));
+                Game.bulletManager.Cache(msg.seatId, msg.bulletId, false, player.curWeapon, 0, Position.Percent2ValueUI(msg.x, msg.y));
         }
 
         static void OnCatchSuccess(object obj)
         {
             var msg = (MsgCatchSuccess)obj;
-            // 自己捕获的金币记入账上; 画面上的金币在金币飞到座位后才加(HandlerPlayerProperty)
-            if (msg.seatId == Game.seatId && msg.items != null)
-                foreach (var item in msg.items)
-                    if (item.itemId == 1)
-                        Me.SetGold(Me.HandlerGetGold() + item.itemCount);
+            if (msg.seatId == Game.seatId)
+                BookCatch(msg.items, msg.boxId);
             EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, msg.bulletId, msg.fishId, msg.items, msg.weaponId, msg.seatId == Game.seatId, msg.boxId);
             if (GameView.inst != null)
                 GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId, msg.items, msg.dirx, msg.diry);
@@ -134,10 +138,27 @@ namespace Fish
         {
             var msg = (MsgCatchBoss)obj;
             if (msg.seatId == Game.seatId)
-                Me.SetGold(Me.HandlerGetGold() + msg.gain);
+                BookCatch(msg.items, msg.boxId);
             EventCenter.Trigger("catch_boss", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, msg.weaponId, msg.rounds, msg.gain, msg.isCarrierBall, msg.awake_round, msg.max_rounds, msg.boxId);
             if (GameView.inst != null)
                 GameView.inst.FishDie(msg.fId, CatchWay.fire, msg.seatId, msg.items);
+        }
+
+        // 自己捕获所得记入账上: 金币钻石记入 Me, 道具记入背包(HandlerPlayerProperty 每秒按它们同步, 画面上的数量在特效
+        // 飞到座位后才加); 宝箱记下, 特效结束时领取(GameEffectSettleBox)
+        static void BookCatch(List<MsgCommonItem> items, int boxId)
+        {
+            GameEffectSettleBox.AddSettleBox(boxId);
+            var chg = new MsgChg { userId = Me.userId, ud = new MsgChg.Ud { chip = -1, diamond = Me.HandlerGetDiamond(), coupon = -1, charm = -1, conch = -1 } };
+            foreach (var item in items)
+                if (item.itemId == ItemId.COIN)
+                    Me.SetGold(Me.HandlerGetGold() + item.itemCount);
+                else if (item.itemId == ItemId.DIAMOND)
+                    chg.ud.diamond += item.itemCount;
+                else
+                    chg.itm[item.itemId] = (Bag.inst.GetItemInfoById(item.itemId)?.count ?? 0) + item.itemCount;
+            Me.ChangeData(chg);
+            Bag.inst.ChangeData(chg);
         }
 
         static void OnEvtBulletHitFish(params object[] arr)
@@ -173,6 +194,9 @@ namespace Fish
         static void OnChangeGun(object obj)
         {
             var msg = (MsgChangeGun)obj;
+            var player = Game.players == null ? null : Game.players.Get(msg.seatId);
+            if (player != null)
+                player.cannonId = msg.crgId;
             if (msg.userId == Me.userId)
             {
                 Weapon.inst.gunCrgId = msg.crgId;
