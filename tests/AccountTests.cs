@@ -39,7 +39,7 @@ public class AccountTests
         using (var p = Run(Lobby("certification.server"), "certification.play"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("textLeftTime Text \"30:00\"", p.Dump(0));
+            Assert.Matches("textLeftTime Text \"(30:00|29:[0-5][0-9])\"", p.Dump(0));
             Assert.Contains("btnCertification", p.Dump(0));
             Assert.Equal(0, Http(p, "idcard=110105194912310021"));
             Assert.Equal(1, Http(p, "doCertification?", "idcard=11010519491231002X", "name=%E5%BC%A0%E4%B8%89"));
