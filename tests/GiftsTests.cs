@@ -181,16 +181,16 @@ public class GiftsTests
     const string AtBoss = "until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room1\n";
 
     // Job 72: the server asks for a rating (pop_tu_cao); after the boss's big win the rating pops; the player's suggestion
-    // (a ticked reason and a text) reaches the server, whose answer thanks them.
+    // (two ticked reasons and a text) reaches the server, whose answer thanks them.
     [Fact]
     public void RatingAfterABossSendsTheSuggestion()
     {
         using (var p = new Play(Boss + "on bind_user: send {\"cmd\":\"game\",\"result\":{\"action\":\"pop_tu_cao\",\"popType\":1}}\n").Run(AtBoss +
-            "until rating_main 60\nwait 0.5\ndump\nclick rating_main/btnSuggest\nwait 1\nclick rating_suggest/toggles0\ntype rating_suggest/suggest 太难了\nclick rating_suggest/btnSubmit\nwait 1\ndump\nquit\n"))
+            "until rating_main 60\nwait 0.5\ndump\nclick rating_main/btnSuggest\nwait 1\nclick rating_suggest/toggles0\nclick rating_suggest/toggles2\ntype rating_suggest/suggest 太难了\nclick rating_suggest/btnSubmit\nwait 1\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("btnRating Button", p.Dump(0));
-            Assert.Equal(1, p.Received("\"type\":2,\"index\":[0],\"suggestion\":\"太难了\""));
+            Assert.Equal(1, p.Received("\"type\":2,\"index\":[0,2],\"suggestion\":\"太难了\""));
             Assert.Contains("textTips Text \"感谢您的反馈\"", p.Dump(1));
         }
     }

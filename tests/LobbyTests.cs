@@ -28,7 +28,8 @@ public class LobbyTests
     }
 
     // Jobs 13 and 19: the menu button opens the server's menu; its first entry (btn_music) opens the settings with
-    // quality 1 and fps 1 selected from PlayerPrefs and the volume sliders.
+    // quality 1 and fps 1 selected from PlayerPrefs and the volume sliders. Job 17: the mail entry's red dot
+    // (ui_common/notice, module_tip message 2) shows, the check-in's is off, and no hall notice web view is built.
     [Fact]
     public void MenuOpensTheSettings()
     {
@@ -41,6 +42,8 @@ public class LobbyTests
             Assert.Contains("low Toggle off", d);
             Assert.Contains("fps40 Toggle on", d);
             Assert.Contains("sliderMusic Slider 1", d);
+            Assert.Contains("btn2 Button\n          notice\n        btn3 Button\n          notice\n            dot\n        btn4", d);
+            Assert.DoesNotContain("WebView", p.Output);
         }
     }
 
@@ -79,7 +82,8 @@ public class LobbyTests
 
     // Job 18: the growth fund button opens the activity centre with the server's open activities that the config
     // knows (magicbox is not in cj_activity) as tabs, on the tab the button asked for (grow_up_fund) with its page;
-    // the charge tab's page is filled from its activity data (ActivityBase.Init).
+    // the charge tab's page is filled from its activity data (ActivityBase.Init). Job 17: the charge tab's red dot shows
+    // (module_tip charge 1), the growth fund's does not (0).
     [Fact]
     public void ActivityCentreListsTheOpenActivities()
     {
@@ -90,9 +94,27 @@ public class LobbyTests
             Assert.Contains("label Text \"充值有礼\"", d);
             Assert.Contains("item(Clone) Toggle on", d);
             Assert.Contains("grow_up_fund", d.Substring(d.IndexOf("contentRoot")));
+            Assert.Contains("label Text \"充值有礼\"\n          new\n          notice\n            dot\n", d.Replace("\r", ""));
+            Assert.Contains("label Text \"成长基金\"\n          notice\n      anchor", d.Replace("\r", ""));
             Assert.DoesNotContain("magicbox", d);
             Assert.Contains("percent Text \"12/35\"", Last(p));
             Assert.Contains("date Text \"05.01-05.31\"", Last(p));
+        }
+    }
+
+    // Job 16: game_data asks for the start video (show_ad_video, check-in and festival check-in open) and the hall notice
+    // is answered at once: the video plays, then the pop-up queue runs (Ballinko's step, then the festival check-in).
+    [Fact]
+    public void StartVideoThenThePopUpQueue()
+    {
+        var script = Play.Example("lobby_jobs.server").Replace("\"gunLevel\":2105}", "\"gunLevel\":2105,\"isNewYearCheckInOpen\":true}")
+            .Replace("\"autoHallNotice\":1,", "\"autoHallNotice\":1,\"checkIn\":0,\"show_ad_video\":1,");
+        using (var p = new Play(script).Run(Lobby + "dump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.DoesNotContain("NullReferenceException", p.Output);
+            Assert.Equal(1, p.Received("get_pinball_v1_info"));
+            Assert.Contains("Popup\n    festival_main", Last(p));
         }
     }
 

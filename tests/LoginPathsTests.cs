@@ -103,9 +103,11 @@ public class LoginPathsTests
             Assert.Equal(1, p.Log.Split('\n').Count(l => l.Contains("] send {\"cmd\":\"logout\"")));
             Assert.Contains("loginButtons", p.Dumps().Last());
             Assert.DoesNotContain("dock_lobby", p.Dumps().Last());
-            var prefs = File.ReadAllText(Path.Combine(p.RunDir, "prefs.txt")); // signed out: no stored token, no auto login
+            // signed out: no stored token; the login screen's Start (in the frame it is made) starts the settings' auto
+            // login type again (LoginUI.CheckAutoLogin -> SaveLoginType), which clears disable_auto_login
+            var prefs = File.ReadAllText(Path.Combine(p.RunDir, "prefs.txt"));
             Assert.DoesNotContain("login_token", prefs);
-            Assert.Contains("disable_auto_login\t1", prefs);
+            Assert.Contains("disable_auto_login\t0\nlast_login_type\ttyGuest", prefs.Replace("\r", ""));
         }
     }
 }

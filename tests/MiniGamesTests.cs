@@ -24,7 +24,7 @@ public class MiniGamesTests
             Assert.True(p.ExitCode == 0, p.Output);
             Assert.Contains("mainBtnText Text \"string_dianjichoujiang\"", p.Dump(0));
             Assert.Equal(1, p.Received("\"action\":\"lottery_task\""));
-            Assert.Contains("card2 Button Toggle on\n        name Text \"string_jinbi\"\n        ani\n        num Text \"10000\"", p.Dump(1));
+            Assert.Contains("card2 Button\n        name Text \"string_jinbi\"\n        ani\n        num Text \"10000\"", p.Dump(1));
             var last = p.Dump(2);
             Assert.DoesNotContain("lottery_window", last);
             Assert.Contains("lottery_card\n      name Text \"string_jinbi\"\n      ani\n      num Text \"10000\"", last);

@@ -55,15 +55,32 @@ public class ShopTests
         }
     }
 
-    // Job 45: the gift tab shows the server's shelves; the free pack is taken and credited as the server answers.
+    // Job 45: the gift tab shows the server's three shelves; the free pack is taken and credited as the server answers;
+    // the packs built as copies of the list's item answer their clicks too (the conch pack is ordered, the other free one taken).
     [Fact]
     public void FreeGiftStorePackIsCredited()
     {
-        using (var p = Run("click lobby/btnGold\nclick charge/btnClose\nwait 2\nclick shop_gift/scrollView/item/btn\nwait 1\n"))
+        using (var p = Run("click lobby/btnGold\nclick charge/btnClose\nwait 2\nclick shop_gift/scrollView/item/btn\nwait 1\nclick reward_5/btnClose\n" +
+            "click shop_gift/scrollView/item(Clone)/btn#0\nclick message_box/btnOk\nwait 1\nclick shop_gift/scrollView/item(Clone)/btn#1\nwait 1\n"))
         {
-            Assert.Equal(1, p.Received("gift_store_free_get"));
+            Assert.Equal(1, p.Received("\"productId\":\"TY28GIFTSTORE00001\""));
+            Assert.Equal(1, p.Received("\"prodId\":\"TY28GIFTSTORE00002\""));
+            Assert.Equal(1, p.Received("\"productId\":\"TY28GIFTSTORE00003\""));
             Assert.Contains("reward_5", p.Output);
             Assert.Contains("textGold Text \"57000\"", p.Output);
+        }
+    }
+
+    // Job 44: with the old first charge (penny_type 0) the gold button opens the first-charge offer's own window
+    // (FirstChargeCtrl, ui_first_rechange/main), not the Corsair map of the same prefab name: no pirate request.
+    [Fact]
+    public void OldFirstChargeOpensItsOwnWindow()
+    {
+        using (var p = new Play(Play.Example("shop.server").Replace("\"penny_type\":1", "\"penny_type\":0")).Run(Lobby + "click lobby/btnGold\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("Popup\n    main\n  PopTop", p.Dump(0).Replace("\r", ""));
+            Assert.Equal(0, p.Received("get_pirate_mission"));
         }
     }
 

@@ -49,13 +49,14 @@ public class TableTests
     }
 
     // Jobs 22 and 23: a touch fires a bullet (fire_verify); its hit is verified (catch_verify) and catch_success pays
-    // 30 gold that the seat shows once the coins have flown (52000 + 30 a catch; fire_response gives no total).
+    // 30 gold that the seat shows once the coins have flown (52000 + 30 a catch; here fire_response's totalGold is 0:
+    // no total, which the client ignores).
     [Fact]
     public void TouchFiresAndCatchPaysGold()
     {
         var touches = "wait 3\n";
         for (int x = 600; x <= 850; x += 50) touches += $"touch {x} 360 touch\nwait 0.6\n"; // where fish 1 swims by then
-        using (var p = Run(touches + "wait 5\ndump\n"))
+        using (var p = Run(touches + "wait 5\ndump\n", script: Play.Example("lobby_jobs.server").Replace("\"totalGold\":51999", "\"totalGold\":0")))
         {
             Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.True(p.Received("fire_verify") > 0, p.Log);

@@ -82,17 +82,20 @@ public class ThingsTests
 
     const string Rename = "click lobby/btnHead\nuntil user_info 10\nclick user_info/btnChangeName\nuntil user_name 5\nwait 0.5\n";
 
-    // Job 54: the user info's rename: a random name from ct_user_name, then the typed one goes through.
+    // Job 54: the user info's rename: a random name from ct_user_name, then the typed one goes through; the gender
+    // chosen before (girl, setSex 0) stays chosen while the other buttons are clicked.
     [Fact]
     public void RenameGoesThrough()
     {
-        using (var p = Run(Rename + "click user_name/btnRandom\ndump\ntype user_name/userName NewName\nclick user_name/btnConfirm\nwait 1\ndump\n"))
+        using (var p = Run(Rename.Replace("click user_info/btnChangeName", "click user_info/girlTog\nclick user_info/btnChangeName") + "click user_name/btnRandom\ndump\ntype user_name/userName NewName\nclick user_name/btnConfirm\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Matches("userName InputField \"(快乐的|勇敢的|幸运的|聪明的|安静的|热情的)", p.Dump(0));
             Assert.DoesNotContain("user_name", p.Dump(1));
             Assert.Contains("textName Text \"NewName\"", p.Dump(1));
             Assert.Equal(1, p.Received("\"name\":\"NewName\""));
+            Assert.Contains("girlTog Toggle on", p.Dump(1));
+            Assert.Equal(1, p.Received("\"setSex\""));
         }
     }
 

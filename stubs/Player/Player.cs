@@ -189,10 +189,7 @@ namespace StandIn
                 var owner = target.GetComponents<Component>().Concat(go.GetComponentsInChildren<Component>(true)).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c)); // the button's own script first
                 var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
                 if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
-                target.GetComponent<Button>().onClick.AddListener(() =>
-                {   // as in Unity, an exception in a click handler is logged and the player goes on
-                    try { method.Invoke(owner, args); } catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-                });
+                target.GetComponent<Button>().onClick.AddPersistentListener(owner, method, args); // clones keep it, as Unity's do
             }
             else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
             {

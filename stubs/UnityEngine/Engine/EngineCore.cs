@@ -292,7 +292,10 @@ namespace UnityEngine
             switch (v)
             {
                 case Object o: return map.TryGetValue(o, out var n) ? n : o;
-                case Events.UnityEventBase e: return Activator.CreateInstance(e.GetType(), true);
+                case Events.UnityEventBase e: // the persistent calls go with the copy, aimed at the copy's objects
+                    var ne = (Events.UnityEventBase)Activator.CreateInstance(e.GetType(), true);
+                    foreach (var (target, method, args) in e.persistent) ne.persistent.Add(((Object)Remap(target, map), method, args));
+                    return ne;
                 case Array a:
                     var na = (Array)a.Clone();
                     for (int i = 0; i < na.Length; i++) na.SetValue(Remap(na.GetValue(i), map), i);

@@ -16,6 +16,8 @@ namespace UnityEngine
         /// <summary>Called with each new clone before its scripts wake (the host gives absent prefabs their parts).</summary>
         public static System.Action<GameObject> Instantiated;
 
+        static bool Due(MonoBehaviour b) => !b.destroyed && b.awoken && !b.started && b.enabledCalled;
+
         public static void Step(float deltaSeconds)
         {
             Time.Advance(deltaSeconds);
@@ -24,12 +26,14 @@ namespace UnityEngine
             {
                 EngineCore.behaviours.RemoveAll(b => b.destroyed);
                 var bs = EngineCore.behaviours.ToArray();
-                foreach (var b in bs)
-                    if (!b.destroyed && b.awoken && !b.started && b.enabledCalled)
-                    {
-                        b.started = true;
-                        if (EngineCore.Call(b, "Start") is System.Collections.IEnumerator e) b.StartCoroutine(e);
-                    }
+                // the behaviours made during this pass (by a Start) start in it too, before the frame ends, as in Unity
+                for (var now = bs; now.Length > 0; now = EngineCore.behaviours.Skip(bs.Length).Where(Due).ToArray())
+                    foreach (var b in now)
+                        if (Due(b))
+                        {
+                            b.started = true;
+                            if (EngineCore.Call(b, "Start") is System.Collections.IEnumerator e) b.StartCoroutine(e);
+                        }
                 EngineCore.RunLater();
                 // FixedUpdate: as many fixed steps as the frame's time holds
                 for (fixedDebt += deltaSeconds; fixedDebt >= Time.fixedDeltaTime; fixedDebt -= Time.fixedDeltaTime)

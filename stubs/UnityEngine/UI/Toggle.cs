@@ -1,6 +1,8 @@
 // Stand-in for Unity UI's Toggle and ToggleGroup: a click flips isOn; a toggle with no group set uses the ToggleGroup
-// of its parent (how the game's prefabs wire them), and turning one on turns the others of the group off.
+// that its parent has (how the game's prefabs wire them; none is made on demand), and turning one on turns the others
+// of the group off.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -15,7 +17,7 @@ namespace UnityEngine.UI
 
         public ToggleGroup group
         {
-            get => m_Group != null ? m_Group : (transform.parent != null ? transform.parent.GetComponent<ToggleGroup>() : null);
+            get => m_Group != null ? m_Group : (transform.parent != null ? transform.parent.gameObject.GetComponents<ToggleGroup>().FirstOrDefault() : null);
             set { m_Group = value; if (value != null && !value.registered.Contains(this)) value.registered.Add(this); }
         }
 
@@ -53,7 +55,7 @@ namespace UnityEngine.UI
             var list = registered.FindAll(t => t != null && t.group == this);
             for (int i = 0; i < transform.childCount; i++)
             {
-                var t = transform.GetChild(i).GetComponent<Toggle>();
+                var t = transform.GetChild(i).gameObject.GetComponents<Toggle>().FirstOrDefault();
                 if (t != null && t.group == this && !list.Contains(t)) list.Add(t);
             }
             return list;
