@@ -183,11 +183,11 @@ namespace StandIn
             var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
             if (l[1] == "click")
             {
-                var m = l[2].Split('.', '(', ')'); // Script.Method or Script.Method(3): the int argument the onClick gives
-                var args = m.Length > 2 && m[2] != "" ? new object[] { int.Parse(m[2]) } : null;
+                var m = l[2].Split('.', '(', ')'); // Script.Method, Script.Method(3) or Script.Method("3"): the int or string argument the onClick gives
+                var args = m.Length > 2 && m[2] != "" ? new object[] { m[2].StartsWith("\"") ? (object)m[2].Trim('"') : int.Parse(m[2]) } : null;
                 var ownerType = GameType(m[0]);
                 var owner = target.GetComponents<Component>().Concat(go.GetComponentsInChildren<Component>(true)).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c)); // the button's own script first
-                var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { typeof(int) }, null);
+                var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { args[0].GetType() }, null);
                 if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
                 target.GetComponent<Button>().onClick.AddListener(() =>
                 {   // as in Unity, an exception in a click handler is logged and the player goes on

@@ -19,6 +19,8 @@ namespace Fish
             NetCenter.Listen("game_big_nian_end", OnBigNianEnd);
             NetCenter.Listen("game_big_nian_dead", OnBigNianEnd);
             NetCenter.Listen("game_server_big_nian_get_reward", OnBigNianReward);
+            NetCenter.Listen("game_get_bigNianInfo", OnBigNianIntro);
+            NetCenter.Listen("game_big_nian_rank_info", OnBigNianRankInfo);
             NetCenter.Listen("game_peal_present_open_check", obj => PearlGiftData.inst.isShowDock = ((MsgPearlGameShowDock)obj).isOpen);
             NetCenter.Listen("game_notify_peal_task_info", OnPearlTask);
             NetCenter.Listen("game_peal_present_discount_gift_info", OnPearlBankruptGift);
@@ -120,6 +122,25 @@ namespace Fish
             EventCenter.Trigger("big_monster_del_title");
             EventCenter.Trigger("big_monster_del_hp");
             EventCenter.Trigger("big_monster_tips", msg.catchUserId != 0 ? 2 : 3, msg.rankInfo, msg.mineDamage, msg.startDate, msg.endDate);
+        }
+
+        // 年兽介绍(标题上的按钮): 开放日期供历史排名翻页, 弹出介绍窗口(开始/截止时间)
+        static void OnBigNianIntro(object obj)
+        {
+            var msg = (MsgBigMonsterInfo)obj;
+            if (msg.code != 0)
+                return;
+            NianMonster.inst.openDateList = msg.dayList;
+            EventCenter.Trigger("big_monster_intro", msg.startDate, msg.endDate);
+        }
+
+        // 历史排名: 当日各场的排名(按场次时间), 打开或刷新历史窗口
+        static void OnBigNianRankInfo(object obj)
+        {
+            var msg = (MsgBigMonsterRankInfo)obj;
+            NianMonster.inst.bigMonsterRanks = msg.bigMonsterRanks;
+            NianMonster.inst.ransKeyList = msg._bigMonsterRanksKey;
+            EventCenter.Trigger("big_monster_history");
         }
 
         static void OnBigNianReward(object obj)

@@ -1,3 +1,5 @@
+using Newtonsoft.Json.Linq;
+
 namespace Fish
 {
     // 装备: 炮台解锁/更换, 翅膀信息, VIP 说明等服务器配置
@@ -7,6 +9,7 @@ namespace Fish
         {
             NetCenter.Listen("game_activeGunCrg", OnActiveGun);
             NetCenter.Listen("game_update_wing_info", OnWingInfo);
+            NetCenter.Listen("game_set_wing_state", OnWingState);
             NetCenter.Listen("game_get_game_config", OnGameConfig);
             EventCenter.Listen("login_finish", arr =>
             {
@@ -35,6 +38,14 @@ namespace Fish
             if (msg.code != 0)
                 return;
             Wing.inst.InitWingsInfo(msg.wingExpire, msg.wingState);
+        }
+
+        // 翅膀技能开关的结果: 服务器的 state 0/1 即本地的 1/2 (同 update_wing_info 的 wing_effect_state)
+        static void OnWingState(object obj)
+        {
+            var result = (JObject)((JObject)obj)["result"];
+            if ((int)result["code"] == 0)
+                Wing.inst.SetWingState((int)result["wingId"] - 10000, (int)result["state"] + 1);
         }
 
         static void OnGameConfig(object obj)
