@@ -13,14 +13,15 @@ public class AccountTests
     static int Http(Play p, params string[] parts) => p.Log.Split('\n').Count(l => l.StartsWith("http ") && parts.All(l.Contains));
 
     // Job 8 (account choice): lbtoken lists two accounts; 10021's game server is down (getconn 500): back to the login
-    // screen, still signed in; the start view's other accounts lists both with their names; the second one's token
-    // signs in and reaches the lobby as 10022.
+    // screen, still signed in; the start view's customer service button opens AIHelp (job 11); its other accounts lists
+    // both with their names; the second one's token signs in and reaches the lobby as 10022.
     [Fact]
     public void ChoosesAnotherAccountAfterGoingBackToLogin()
     {
         using (var p = Run(Play.Example("login/choice.server").Replace("send @", "send @login/"), "login/choice.play"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("AIhelpService: customer service for Xiaoyu (10021)", p.Output);
             Assert.Contains("userTxt Text \"10021 (Xiaoyu) Lv3\"", p.Dump(0));
             Assert.Contains("userTxt Text \"10022 (Dayu) Lv9\"", p.Dump(0));
             Assert.Equal(1, Http(p, "lbtoken?", "token=tk-10022"));

@@ -83,6 +83,35 @@ public class Activities2Tests
         }
     }
 
+    // Job 81: the big monster's title at the table has its intro button: get_bigNianInfo opens the intro; its history
+    // asks today's ranks (big_nian_rank_info) and lists the last round (me first, its catcher's name); back one round
+    // shows the first; back again is the first round of the first day.
+    [Fact]
+    public void BigMonsterIntroAndHistory()
+    {
+        var script = Script("after 8s send {\"cmd\":\"game\",\"result\":{\"action\":\"big_nian_end\"", "after 80s send {\"cmd\":\"game\",\"result\":{\"action\":\"big_nian_end\"")
+            + "on game:get_bigNianInfo: send {\"cmd\":\"game\",\"result\":{\"action\":\"get_bigNianInfo\",\"gameId\":2011,\"userId\":10001,\"code\":0,\"startDate\":\"1777593600\",\"endDate\":\"1780185600\",\"dayList\":[\"20260501\",\"20260502\"]}}\n"
+            + "on game:big_nian_rank_info: send {\"cmd\":\"game\",\"result\":{\"action\":\"big_nian_rank_info\",\"gameId\":2011,\"userId\":10001,\"rankInfo\":{"
+            + "\"1777600800\":{\"catchUserId\":0,\"catchUserName\":\"\",\"catchUserVipLevel\":0,\"rank\":[{\"userName\":\"Fisher3\",\"userIcon\":\"\",\"vip_level\":3,\"userId\":10003,\"damage\":90000}]},"
+            + "\"1777608000\":{\"catchUserId\":10002,\"catchUserName\":[\"Fisher2\"],\"catchUserVipLevel\":2,\"rank\":[{\"userName\":\"Guest10001\",\"userIcon\":\"\",\"vip_level\":1,\"userId\":10001,\"damage\":300000},"
+            + "{\"userName\":\"Fisher2\",\"userIcon\":\"\",\"vip_level\":2,\"userId\":10002,\"damage\":150000}]}}}}\n";
+        using (var p = new Play(script).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnQuickStart\nuntil big_monster_title 30\nwait 1\nclick big_monster_title/btnIntro\nuntil big_monster_intro 5\nwait 0.5\ndump\n"
+            + "click big_monster_intro/btnRecents\nuntil big_monster_recents 5\nwait 0.5\ndump\nclick big_monster_recents/_btnPre\nwait 0.5\ndump\nclick big_monster_recents/_btnPre\nwait 0.5\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            var dumps = p.Dumps();
+            Assert.Contains("big_monster_intro\n      btnRecents Button", dumps[0]);
+            Assert.Equal(1, p.Received("\"action\":\"big_nian_rank_info\""));
+            Assert.DoesNotContain("big_monster_intro", dumps[1]);
+            Assert.Contains("_labName Text \"Guest10001\"", dumps[1]);
+            Assert.Contains("_labDamage Text \"150000\"", dumps[1]);
+            Assert.Contains("_bigPrizeGroup\n      _labVip Text \"VIP2\"\n      _labName Text \"Fisher2\"", dumps[1]);
+            Assert.Contains("_labName Text \"Fisher3\"", dumps[2]);
+            Assert.DoesNotContain("_labName Text \"Guest10001\"", dumps[2]);
+            Assert.Contains("textTips Text \"string_diyiqi\"", dumps[3]);
+        }
+    }
+
     // Job 80: at the table the pearl task window shows 30/100 for 5000 gold; the bankrupt pack button counts down and
     // opens the pack; when its time is up the button hides itself and there is nothing to click.
     [Fact]

@@ -48,6 +48,24 @@ public class TableUiTests
         }
     }
 
+    // Job 26: another player (seat 2): the info panel is hidden until his seat's button shows his name, id and cannon;
+    // an expression from it is thrown at seat 2 (table_call:smile) and the server's echo flies it there.
+    [Fact]
+    public void PlayerInfoPanelThrowsAnExpression()
+    {
+        var script = Server.Replace("\"crgId\":1,\"wingInfo\":{\"dress\":0,\"remain_seconds\":{}}}]", "\"crgId\":1,\"wingInfo\":{\"dress\":0,\"remain_seconds\":{}}},"
+            + "{\"uid\":10002,\"sid\":2,\"nm\":\"Fisher2\",\"uLv\":7,\"gLv\":2110,\"gLvNow\":2110,\"chip\":8000,\"dmd\":0,\"crgId\":1,\"wingInfo\":{\"dress\":0,\"remain_seconds\":{}}}]")
+            + "on table_call:smile: send {\"cmd\":\"table_smile\",\"result\":{\"gameId\":1,\"code\":0,\"seatId\":1,\"toSeatId\":${params.toSeatId},\"smileId\":${params.smileId}}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "dump\nclick player/btn2\nwait 0.5\nclick player/panel/expression1\nwait 0.3\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.DoesNotContain("    panel\n      expression1", p.Dump(0));
+            Assert.Contains("name Text \"Fisher2\"\n      level Text \"7\"\n      weapon Text \"10\"\n      uid Text \"10002\"", p.Dump(1));
+            Assert.Equal(1, p.Received("\"smileId\":11301,\"toSeatId\":2"));
+            Assert.Contains("    expression_11301\n", p.Dump(1));
+        }
+    }
+
     // Job 35: the fish of track_special (1402 gold bomb crab 20, 1409 Buddha 21, 1410 dragon 22) on the still path, 2 s after the table
     const string Specials = "on game:quick_start: after 1s send {\"cmd\":\"add_group\",\"result\":{\"gameId\":1,\"groups\":[{\"grpId\":\"track_special\",\"enT\":0,\"fStartId\":20}]}}\n";
 

@@ -96,6 +96,33 @@ public class ThingsTests
         }
     }
 
+    // Jobs 54 and 8: user info's avatar window: the third avatar is sent (user:setPurl) and the answer closes it; the
+    // upgrade button (game_data openUserUpgrade, no phone yet) opens the phone step: the code is asked for (its button
+    // counts down), the bind goes to the SDK and its answer to bindPhoneReward, which closes the form.
+    [Fact]
+    public void AvatarChangedAndGuestUpgradedByPhone()
+    {
+        var script = Things.Replace("\"tradeStatus\":1,", "\"tradeStatus\":1,\"openUserUpgrade\":1,")
+            + "on user:setPurl: send {\"cmd\":\"user\",\"result\":{\"action\":\"setPurl\",\"code\":0,\"purl\":\"${params.purl}\"}}\n"
+            + "http open/v5/user/ios/senscode: {\"result\":{\"code\":0}}\nhttp open/v6/user/ios/dobbsnid: {\"result\":{\"code\":0,\"token\":\"tk-10001\"}}\n"
+            + "on game:bindPhoneReward: send {\"cmd\":\"game\",\"result\":{\"action\":\"bindPhoneReward\",\"code\":0}}\n";
+        using (var p = Run("click lobby/btnHead\nuntil user_info 10\nclick user_info/btnHead\nuntil user_info_head 5\nwait 0.5\ndump\nclick user_info_head/head3\nwait 1\ndump\n"
+            + "click user_info/accountUpgrade\nuntil step2 5\ntype certification/phone 13800138000\nclick certification/btnCode\nwait 2\ndump\n"
+            + "type certification/code 123456\nclick certification/step2/btnOk\nwait 2\ndump\n", script: script))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("head6 Button", p.Dump(0));
+            Assert.Equal(1, p.Received("\"purl\":\"https://avatars.example/u2d/avatar/3.png\""));
+            Assert.DoesNotContain("user_info_head", p.Dump(1));
+            Assert.Contains("accountUpgrade Button", p.Dump(1));
+            Assert.Matches("btnText Text \"5[0-9]秒\"", p.Dump(2));
+            Assert.Equal(1, p.Received("senscode?"));
+            Assert.Equal(1, p.Received("snsId=mobile%3A13800138000"));
+            Assert.Equal(1, p.Received("\"bindPhoneReward\""));
+            Assert.DoesNotContain("certification", p.Dump(3));
+        }
+    }
+
     // Job 54: a name over 14 (a Chinese character counts 2) is refused before it is sent.
     [Fact]
     public void LongNameIsRefused()
@@ -137,16 +164,23 @@ public class ThingsTests
         }
     }
 
-    // Job 56: the wing page lists the server's wings; the angel wing is dressed.
+    // Job 56: the wing page lists the server's wings; its skill toggle (off: the wing's state 1) turns the skill on
+    // (set_wing_state 1), the answer sets state 2, so the page shows it on again and turning it off sends 0; the angel wing is dressed.
     [Fact]
     public void WingDressed()
     {
-        using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnWing\nwait 1\ndump\nclick wing/btnEquip\nwait 1\ndump\n"))
+        var script = Things + "on game:set_wing_state: send {\"cmd\":\"game\",\"result\":{\"action\":\"set_wing_state\",\"code\":0,\"wingId\":${params.wingId},\"state\":${params.state}}}\n";
+        using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnWing\nwait 1\ndump\nclick wing/toggleSkill\nwait 1\nclick wing_item#0\nwait 0.5\ndump\n"
+            + "click wing/toggleSkill\nwait 1\nclick wing/btnEquip\nwait 1\ndump\n", script: script))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(p.Dump(0), "wing_item Button").Count);
             Assert.Contains("wingDes Text \" ·自动锁定\\n ·狂暴加速\"", p.Dump(0));
-            Assert.Contains("wearTip Text \"已装备\"", p.Dump(1));
+            Assert.Contains("toggleSkill Toggle off", p.Dump(0));
+            Assert.Contains("toggleSkill Toggle on", p.Dump(1));
+            Assert.Equal(1, p.Received("\"wingId\":13901,\"state\":1"));
+            Assert.Equal(1, p.Received("\"wingId\":13901,\"state\":0"));
+            Assert.Contains("wearTip Text \"已装备\"", p.Dump(2));
             Assert.Equal(1, p.Received("\"wingID\":13901"));
         }
     }

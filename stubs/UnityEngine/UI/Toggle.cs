@@ -1,6 +1,8 @@
 // Stand-in for Unity UI's Toggle and ToggleGroup: a click flips isOn; a toggle with no group set uses the ToggleGroup
-// of its parent (how the game's prefabs wire them), and turning one on turns the others of the group off.
+// of its parent (how the game's prefabs wire them; a blank parent gets one only for toggles that have sibling toggles),
+// and turning one on turns the others of the group off.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -15,7 +17,8 @@ namespace UnityEngine.UI
 
         public ToggleGroup group
         {
-            get => m_Group != null ? m_Group : (transform.parent != null ? transform.parent.GetComponent<ToggleGroup>() : null);
+            get => m_Group != null ? m_Group : transform.parent == null ? null : transform.parent.gameObject.components.OfType<ToggleGroup>().FirstOrDefault()
+                ?? (transform.parent.children.Any(c => c != transform && c.gameObject.components.OfType<Toggle>().Any()) ? transform.parent.GetComponent<ToggleGroup>() : null);
             set { m_Group = value; if (value != null && !value.registered.Contains(this)) value.registered.Add(this); }
         }
 
@@ -53,7 +56,7 @@ namespace UnityEngine.UI
             var list = registered.FindAll(t => t != null && t.group == this);
             for (int i = 0; i < transform.childCount; i++)
             {
-                var t = transform.GetChild(i).GetComponent<Toggle>();
+                var t = transform.GetChild(i).gameObject.components.OfType<Toggle>().FirstOrDefault();
                 if (t != null && t.group == this && !list.Contains(t)) list.Add(t);
             }
             return list;
