@@ -56,7 +56,7 @@ namespace UnityEngine.UI
             var list = registered.FindAll(t => t != null && t.group == this);
             for (int i = 0; i < transform.childCount; i++)
             {
-                var t = transform.GetChild(i).gameObject.components.OfType<Toggle>().FirstOrDefault();
+                var t = transform.GetChild(i).GetComponent<Toggle>();
                 if (t != null && t.group == this && !list.Contains(t)) list.Add(t);
             }
             return list;
