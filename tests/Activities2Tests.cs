@@ -112,7 +112,7 @@ public class Activities2Tests
             Assert.Contains("_bigPrizeGroup\n      _labVip Text \"VIP2\"\n      _labName Text \"Fisher2\"", dumps[1]);
             Assert.Contains("_labName Text \"Fisher3\"", dumps[2]);
             Assert.DoesNotContain("_labName Text \"Guest10001\"", dumps[2]);
-            Assert.Contains("textTips Text \"string_diyiqi\"", dumps[3]);
+            Assert.Contains("textTips Text \"已经是第一期了\"", dumps[3]);
         }
     }
 
