@@ -13,12 +13,15 @@ public class LobbyTests
     static string Last(Play p) => Regex.Replace(p.Output.Substring(p.Output.LastIndexOf("> dump")), @"\r", "");
 
     // Job 12: the lobby shows the player's name, VIP and gold; its start asks the server for the menu and hall notice.
+    // Job 16: the hall data sent at bind_user (first fish day, automatic hall notice) outlives the login scene: the
+    // hall notice pops by itself.
     [Fact]
     public void LobbyShowsThePlayer()
     {
         using (var p = Run("dump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("  Popup\n    notice\n", Last(p));
             Assert.Contains("textName Text \"Guest10001\"", p.Output);
             Assert.Contains("textVIP Text \"1\"", p.Output);
             Assert.Contains("textGold Text \"52000\"", p.Output);
@@ -93,6 +96,23 @@ public class LobbyTests
             Assert.DoesNotContain("magicbox", d);
             Assert.Contains("percent Text \"12/35\"", Last(p));
             Assert.Contains("date Text \"05.01-05.31\"", Last(p));
+        }
+    }
+
+    // Job 16: the pop-up queue (tests/data/queue.server): the festival check-in pops first; closing it pops the sign-in,
+    // closing that pops the flap-face page that the server's flap_your_face answer asks for (its notice part), once.
+    [Fact]
+    public void PopUpQueueGoesFromTheFestivalCheckInToTheFlapFacePage()
+    {
+        var script = System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Root, "tests", "data", "queue.server"));
+        using (var p = new Play(script).Run(Lobby + "dump\nclick festival_main/btnClose\nwait 1\ndump\nclick sign_in/btnClose\nwait 2\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("  Popup\n    festival_main\n", p.Dump(0));
+            Assert.Contains("  Popup\n    sign_in\n", p.Dump(1));
+            Assert.Contains("  Popup\n    activity\n", p.Dump(2));
+            Assert.Contains("      anchor_notice\n", p.Dump(2));
+            Assert.Equal(1, p.Received("\"isPopup\":true"));
         }
     }
 

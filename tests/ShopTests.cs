@@ -67,6 +67,28 @@ public class ShopTests
         }
     }
 
+    // Job 45: the gift store's first pack priced in conch (buy_type exchange) is exchanged (store_fish:buy) and credited
+    // as the server answers; the shelf the server then sends holds a money-priced pack, whose order goes to the SDK and
+    // stays unpaid.
+    [Fact]
+    public void GiftStoreConchPackIsExchangedAndMoneyPackStaysUnpaid()
+    {
+        var script = Play.Example("shop.server").Replace("\"price\":0,", "\"price\":6,").Replace("\"buy_type\":\"free\"", "\"buy_type\":\"exchange\"") +
+            "on store_fish:buy: after 2s send {\"cmd\":\"game\",\"result\":{\"action\":\"get_gift_store\",\"gift_list\":[{\"productId\":\"TY28GIFTSTORE00003\"," +
+            "\"bought_count\":0,\"all_count\":1,\"pic\":\"gift_gold\",\"tips\":{},\"price\":6,\"items\":[{\"itemId\":\"user:diamond\",\"count\":60}],\"buy_type\":\"direct\"}]}}\n";
+        var buy = "click shop_gift/scrollView/item/btn\nclick message_box/btnOk\nwait 1\ndump\n";
+        using (var p = new Play(script).Run(Lobby + "click lobby/btnGold\nclick charge/btnClose\nwait 2\n" + buy + "wait 2\n" + buy + "quit\n"))
+        {
+            Assert.True(p.ExitCode == 0 && p.Output.Contains("btnQuickStart"), p.Output + p.Log);
+            Assert.Equal(1, p.Received("\"action\":\"buy\""));
+            Assert.Equal(1, p.Received("\"prodId\":\"TY28GIFTSTORE00001\",\"orderId\""));
+            Assert.Contains("textGold Text \"252000\"", p.Dump(0));
+            Assert.DoesNotContain("支付未完成", p.Dump(0));
+            Assert.Equal(1, p.Received("\"prodId\":\"TY28GIFTSTORE00003\"}"));
+            Assert.Contains("textTips Text \"支付未完成\"", p.Dump(1));
+        }
+    }
+
     // Jobs 46, 47: the week membership window opens; the medal shop lists the server's medal product, an exchange is
     // confirmed, done through store_fish:buy and shown.
     [Fact]

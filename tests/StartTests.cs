@@ -5,6 +5,7 @@ using Xunit;
 public class StartTests
 {
     // Job 1: boot -> loading (status.txt, manifest and the login group's bundles from the CDN) -> login with LoginUI.
+    // Job 91: the boot and login BI reports are posted to cj_public.json's BIReportUrl (this server's HTTP port).
     [Fact]
     public void BootSyncsFromTheCdnAndShowsTheLoginView()
     {
@@ -16,6 +17,8 @@ public class StartTests
             Assert.True(p.Received("/cdn/1.0.0/windows/ui_login") > 0);
             Assert.True(File.Exists(Path.Combine(p.RunDir, "persistent", "1.0.0", "ui_login")));
             Assert.Contains("leftLoginBtn", p.Output); // settings.json: left tyAccount, auto tyGuest
+            Assert.Equal(1, p.Received("POST /bi/report {\"eventId\":120001,"));
+            Assert.Equal(1, p.Received("POST /bi/report {\"eventId\":120002,"));
         }
     }
 

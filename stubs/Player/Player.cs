@@ -35,16 +35,16 @@ namespace StandIn
         public static bool realTime;
 
         /// <summary>Prepares the run folder and builds scene boot (the first frame runs on the next Step).
-        /// httpPort: the stand-in server's HTTP port, written into the run's settings (else settings.json's own).</summary>
+        /// httpPort: the stand-in server's HTTP port, written into the run's settings and cj_public.json (BIReportUrl) (else their own).</summary>
         public static void Boot(string dataDir, string runDir, int httpPort = 0)
         {
             foreach (var r in EngineLoop.Roots.ToList()) UnityEngine.Object.DestroyImmediate(r); // a new start of the program
             runDir = Path.GetFullPath(runDir);
             Environment.SetEnvironmentVariable("FISH_RUN_DIR", runDir);
             Copy(Path.Combine(dataDir, "StreamingAssets"), Path.Combine(runDir, "StreamingAssets"));
-            var settings = Path.Combine(runDir, "StreamingAssets", "settings.json");
-            if (httpPort > 0)
-                File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + httpPort + "/"));
+            foreach (var settings in new[] { Path.Combine(runDir, "StreamingAssets", "settings.json"), Path.Combine(runDir, "StreamingAssets", "config", "cj_public.json") })
+                if (httpPort > 0)
+                    File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings), @"//127\.0\.0\.1:\d+/", "//127.0.0.1:" + httpPort + "/"));
             game = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == "Assembly-CSharp")
                 ?? Assembly.Load("Assembly-CSharp");
             // a program booted before in this process (tests) ends first: its socket closes, its objects and their

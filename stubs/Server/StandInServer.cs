@@ -10,7 +10,7 @@
 // (relative to the script); ${path} is replaced from the request (JSON path, e.g. ${params.seatId}; for http, the query).
 // heart_beat is always answered with a "0000" frame. HTTP: scripted paths, fish3d/getconn (this server's tcp port),
 // pay paths always unpaid, other open/ and fish3d/ paths {"code":-1,...}, anything else a file under --www or 404.
-// Every request and every message sent is logged, one line each.
+// Every request (with a POST's body) and every message sent is logged, one line each.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -241,7 +241,8 @@ namespace StandIn
             byte[] data = json != null ? Encoding.UTF8.GetBytes(json) : file != null ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("not found");
             c.Response.StatusCode = json != null || file != null ? status : 404;
             c.Response.ContentType = json != null ? "application/json" : "application/octet-stream";
-            Log($"http {c.Request.HttpMethod} {c.Request.Url.PathAndQuery} -> {c.Response.StatusCode} {(json != null ? Short(json) : null) ?? (file != null ? data.Length + " bytes" : "")}");
+            string body = c.Request.HasEntityBody ? " " + Short(new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd()) : "";
+            Log($"http {c.Request.HttpMethod} {c.Request.Url.PathAndQuery}{body} -> {c.Response.StatusCode} {(json != null ? Short(json) : null) ?? (file != null ? data.Length + " bytes" : "")}");
             try
             {
                 c.Response.ContentLength64 = data.Length;

@@ -46,6 +46,7 @@ namespace Fish
 
         public void OnBtnClose()
         {
+            LobbyPopNotice.inst.ShowNotice();
             CloseWindow();
         }
     }

@@ -50,6 +50,7 @@ namespace Fish
 
         public void OnBtnClose()
         {
+            LobbyPopNotice.inst.ShowNotice();
             CloseWindow();
         }
     }

@@ -1,4 +1,5 @@
 using System.Text;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Fish
@@ -30,6 +31,36 @@ namespace Fish
             if (args.Length % 2 == 1)
                 sb.Append(' ').Append(args[args.Length - 1]);
             Debug.Log(sb.ToString());
+            string url = Config.BIReportUrl();
+            if (url != "")
+                Post(url, new JObject { ["eventId"] = eventId, ["userId"] = Me.userId, ["clientId"] = Global.clientId,
+                    ["params"] = sb.ToString().Substring(("BI " + eventId).Length).Trim() }.ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        // 上报发到 cj_public 的 BIReportUrl, 在线程池里发, 不等结果
+        static void Post(string url, string json)
+        {
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    var req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
+                    req.Method = "POST";
+                    req.ContentType = "application/json";
+                    req.Timeout = 5000;
+                    byte[] data = Encoding.UTF8.GetBytes(json);
+                    using (var s = req.GetRequestStream())
+                        s.Write(data, 0, data.Length);
+                    req.GetResponse().Close();
+                }
+                catch (System.Net.WebException e) when (e.Response == null)
+                {
+                    Debug.LogWarningFormat("BI report to {0} failed: {1}", url, e.Message);
+                }
+                catch (System.Exception)
+                {
+                }
+            });
         }
 
         // 每台设备只报一次

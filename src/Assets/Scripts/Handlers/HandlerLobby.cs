@@ -9,6 +9,7 @@ namespace Fish
         {
             NetCenter.Listen("menu_list", OnMenuList);
             NetCenter.Listen("user_hallNotice", OnHallNotice);
+            NetCenter.Listen("game_flap_your_face", OnFlapYourFace);
             NetCenter.Listen("activity_fish_update", OnActivityUpdate);
             NetCenter.Listen("game_get_pinball_v1_info", OnBallinkoProInfo);
             foreach (var led in new[] { "led", "led_killboss", "led_grabingEvlp", "led_prepareGrabEvlp", "led_severRestart", "led_killPhonefareBoss",
@@ -54,7 +55,17 @@ namespace Fish
             var msg = (MsgLobbyNotice)obj;
             if (msg.notice != "")
                 Hall.notice_url = msg.notice;
+            if (HandlerLogin.hallData != null)
+                LobbyPopNotice.inst.InitGameData(HandlerLogin.hallData);
             EventCenter.Trigger("evt_notice_init", msg);
+        }
+
+        // 甩脸页: 服务器说要不要弹、有几条公告; 大厅弹窗队列和活动中心读它
+        static void OnFlapYourFace(object obj)
+        {
+            var msg = (MsgFlapYourFace)obj;
+            NoticeFlapData.inst.needFlapFace = msg.needFlapFace;
+            NoticeFlapData.inst.noticeCount = msg.noticeCount;
         }
 
         // 活动中心的页签: 服务器开放的活动, 页面的 bundle/prefab 取自 cj_activity

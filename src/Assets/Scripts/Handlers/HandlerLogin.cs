@@ -3,6 +3,9 @@ namespace Fish
     // 登录: bind_user 之后服务器推送 user_info, game_data, room_list, item_list
     public class HandlerLogin
     {
+        // 大厅的 game_data(9999): 登录场景结束时 LobbyPopNotice.Release 会清掉, 大厅公告到达时再交给它
+        public static MsgGameData hallData;
+
         public static void Register()
         {
             NetCenter.Listen("user_info", OnUserInfo);
@@ -30,6 +33,7 @@ namespace Fish
             Certificate.inst.SetGameData(msg);
             GoldenPig.inst.InitGameData(msg);
             LobbyPopNotice.inst.InitGameData(msg);
+            if (msg.gameId == 9999) hallData = msg;
             Lottery.inst.SetLotteryData(msg);
             ShopData.inst.SetGameData(msg);
             Store.inst.SetGameData(msg);

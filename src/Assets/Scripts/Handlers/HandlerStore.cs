@@ -37,7 +37,8 @@ namespace Fish
                 return;
             }
             var product = ShopData.inst.GetProduct(msg.prodId);
-            if (product != null && (product.buyType == ShopData.BuyType.ConchExChange || product.type == ShopData.ProductType.HuanQu))
+            var pack = ShopGiftData.inst.packages?.Find(p => p.prodId == msg.prodId);   // 礼包商城的货架
+            if (product != null && (product.buyType == ShopData.BuyType.ConchExChange || product.type == ShopData.ProductType.HuanQu) || pack != null && pack.buyType == "exchange")
             {
                 NetSender.StoreFishBuy(msg.prodId, msg.orderId);
                 return;

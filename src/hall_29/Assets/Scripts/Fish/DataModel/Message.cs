@@ -666,6 +666,8 @@ namespace Fish {
 				return new MsgFestivalCheckInInfo(jobj);
 			case "game_new_year_checkin_reward":
 				return new MsgFestivalCheckInRewards(jobj);
+			case "game_flap_your_face":
+				return new MsgFlapYourFace(jobj);
 			case "game_notify_peal_task_info":
 				return new MsgPearlGiftTaskInfo(jobj);
 			case "game_peal_present_reward":
