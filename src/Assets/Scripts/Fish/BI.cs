@@ -46,6 +46,7 @@ namespace Fish
                 {
                     var req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
                     req.Method = "POST";
+                    req.KeepAlive = false;
                     req.ContentType = "application/json";
                     req.Timeout = 5000;
                     byte[] data = Encoding.UTF8.GetBytes(json);
@@ -53,12 +54,12 @@ namespace Fish
                         s.Write(data, 0, data.Length);
                     req.GetResponse().Close();
                 }
-                catch (System.Net.WebException e) when (e.Response == null)
+                catch (System.Net.WebException e)
                 {
-                    Debug.LogWarningFormat("BI report to {0} failed: {1}", url, e.Message);
-                }
-                catch (System.Exception)
-                {
+                    if (e.Response != null)
+                        e.Response.Close();     // 有应答(如 404): 上报不看结果, 只放掉连接
+                    else
+                        Debug.LogWarningFormat("BI report to {0} failed: {1}", url, e.Message);
                 }
             });
         }
