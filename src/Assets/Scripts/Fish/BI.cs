@@ -1,4 +1,7 @@
+using System.Collections.Concurrent;
+using System.Net;
 using System.Text;
+using System.Threading;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 
@@ -37,31 +40,44 @@ namespace Fish
                     ["params"] = sb.ToString().Substring(("BI " + eventId).Length).Trim() }.ToString(Newtonsoft.Json.Formatting.None));
         }
 
-        // 上报发到 cj_public 的 BIReportUrl, 在线程池里发, 不等结果
+        // 上报发到 cj_public 的 BIReportUrl: 一条后台线程逐条发, 不等结果, 只占一条连接
+        static readonly BlockingCollection<string[]> reports = new BlockingCollection<string[]>();
+        static Thread sender;
+
         static void Post(string url, string json)
         {
-            System.Threading.Tasks.Task.Run(() =>
+            if (sender == null)
+            {
+                sender = new Thread(SendReports) { IsBackground = true };
+                sender.Start();
+            }
+            reports.Add(new[] { url, json });
+        }
+
+        static void SendReports()
+        {
+            foreach (var report in reports.GetConsumingEnumerable())
             {
                 try
                 {
-                    var req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
+                    var req = (HttpWebRequest)WebRequest.Create(report[0]);
                     req.Method = "POST";
                     req.KeepAlive = false;
                     req.ContentType = "application/json";
                     req.Timeout = 5000;
-                    byte[] data = Encoding.UTF8.GetBytes(json);
+                    byte[] data = Encoding.UTF8.GetBytes(report[1]);
                     using (var s = req.GetRequestStream())
                         s.Write(data, 0, data.Length);
                     req.GetResponse().Close();
                 }
-                catch (System.Net.WebException e)
+                catch (WebException e)
                 {
                     if (e.Response != null)
                         e.Response.Close();     // 有应答(如 404): 上报不看结果, 只放掉连接
                     else
-                        Debug.LogWarningFormat("BI report to {0} failed: {1}", url, e.Message);
+                        Debug.LogWarningFormat("BI report to {0} failed: {1}", report[0], e.Message);
                 }
-            });
+            }
         }
 
         // 每台设备只报一次
