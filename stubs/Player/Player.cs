@@ -41,6 +41,7 @@ namespace StandIn
             foreach (var r in EngineLoop.Roots.ToList()) UnityEngine.Object.DestroyImmediate(r); // a new start of the program
             runDir = Path.GetFullPath(runDir);
             Environment.SetEnvironmentVariable("FISH_RUN_DIR", runDir);
+            System.Net.ServicePointManager.DefaultConnectionLimit = 64; // Unity has no 2-connections-per-host limit: in force before the first request
             Copy(Path.Combine(dataDir, "StreamingAssets"), Path.Combine(runDir, "StreamingAssets"));
             foreach (var settings in new[] { Path.Combine(runDir, "StreamingAssets", "settings.json"), Path.Combine(runDir, "StreamingAssets", "config", "cj_public.json") })
                 if (httpPort > 0)

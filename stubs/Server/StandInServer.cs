@@ -141,7 +141,19 @@ namespace StandIn
                 var b = new byte[n];
                 for (int got = 0, r; got < n; got += r)
                     if ((r = ns.Read(b, got, n - got)) <= 0) return null;
+                QuickAck();
                 return b;
+            }
+
+            // A request with no script line gets no answer to carry its ACK: Linux then delays the ACK up to 40 ms and the
+            // client's next request waits for it (Nagle). TCP_QUICKACK (re-armed after each read) ACKs at once.
+            [System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
+            static extern int setsockopt(IntPtr fd, int level, int name, ref int value, int size);
+            void QuickAck()
+            {
+                int one = 1;
+                try { if (Environment.OSVersion.Platform == PlatformID.Unix) setsockopt(client.Client.Handle, 6 /* IPPROTO_TCP */, 12 /* TCP_QUICKACK */, ref one, 4); }
+                catch (Exception) { }
             }
 
             void Handle(JObject req)
