@@ -13,12 +13,15 @@ public class LobbyTests
     static string Last(Play p) => Regex.Replace(p.Output.Substring(p.Output.LastIndexOf("> dump")), @"\r", "");
 
     // Job 12: the lobby shows the player's name, VIP and gold; its start asks the server for the menu and hall notice.
+    // Job 16: the hall data sent at bind_user (first fish day, automatic hall notice) outlives the login scene: the
+    // hall notice pops by itself.
     [Fact]
     public void LobbyShowsThePlayer()
     {
         using (var p = Run("dump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("  Popup\n    notice\n", Last(p));
             Assert.Contains("textName Text \"Guest10001\"", p.Output);
             Assert.Contains("textVIP Text \"1\"", p.Output);
             Assert.Contains("textGold Text \"52000\"", p.Output);
@@ -30,7 +33,7 @@ public class LobbyTests
     // Jobs 13 and 19: the menu button opens the server's menu; its first entry (btn_music) opens the settings with
     // quality 1 and fps 1 selected from PlayerPrefs and the volume sliders; the high quality asks first. Job 11: the
     // lobby's back button asks before it quits. Job 17: the mail entry's red dot (ui_common/notice, module_tip
-    // message 2) shows, the check-in's is off, and no hall notice web view is built.
+    // message 2) shows, the check-in's is off, and no hall notice web view is built under them.
     [Fact]
     public void MenuOpensTheSettings()
     {
@@ -47,7 +50,7 @@ public class LobbyTests
             Assert.Contains("fps40 Toggle on", d);
             Assert.Contains("sliderMusic Slider 1", d);
             Assert.Contains("btn2 Button\n          notice\n        btn3 Button\n          notice\n            dot\n        btn4", d);
-            Assert.DoesNotContain("WebView", p.Output);
+            Assert.Equal(2, d.Split(new[] { "WebView" }, System.StringSplitOptions.None).Length); // the hall notice that pops (job 16) only
         }
     }
 
@@ -119,6 +122,23 @@ public class LobbyTests
             Assert.DoesNotContain("NullReferenceException", p.Output);
             Assert.Equal(1, p.Received("get_pinball_v1_info"));
             Assert.Contains("Popup\n    festival_main", Last(p));
+        }
+    }
+
+    // Job 16: the pop-up queue (tests/data/queue.server): the festival check-in pops first; closing it pops the sign-in,
+    // closing that pops the flap-face page that the server's flap_your_face answer asks for (its notice part), once.
+    [Fact]
+    public void PopUpQueueGoesFromTheFestivalCheckInToTheFlapFacePage()
+    {
+        var script = System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Root, "tests", "data", "queue.server"));
+        using (var p = new Play(script).Run(Lobby + "dump\nclick festival_main/btnClose\nwait 1\ndump\nclick sign_in/btnClose\nwait 2\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("  Popup\n    festival_main\n", p.Dump(0));
+            Assert.Contains("  Popup\n    sign_in\n", p.Dump(1));
+            Assert.Contains("  Popup\n    activity\n", p.Dump(2));
+            Assert.Contains("      anchor_notice\n", p.Dump(2));
+            Assert.Equal(1, p.Received("\"isPopup\":true"));
         }
     }
 

@@ -10,7 +10,7 @@
 // (relative to the script); ${path} is replaced from the request (JSON path, e.g. ${params.seatId}; for http, the query).
 // heart_beat is always answered with a "0000" frame. HTTP: scripted paths, fish3d/getconn (this server's tcp port),
 // pay paths always unpaid, other open/ and fish3d/ paths {"code":-1,...}, anything else a file under --www or 404.
-// Every request and every message sent is logged, one line each.
+// Every request (with a POST's body) and every message sent is logged, one line each.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -141,7 +141,19 @@ namespace StandIn
                 var b = new byte[n];
                 for (int got = 0, r; got < n; got += r)
                     if ((r = ns.Read(b, got, n - got)) <= 0) return null;
+                QuickAck();
                 return b;
+            }
+
+            // A request with no script line gets no answer to carry its ACK: Linux then delays the ACK up to 40 ms and the
+            // client's next request waits for it (Nagle). TCP_QUICKACK (re-armed after each read) ACKs at once.
+            [System.Runtime.InteropServices.DllImport("libc", SetLastError = true)]
+            static extern int setsockopt(IntPtr fd, int level, int name, ref int value, int size);
+            void QuickAck()
+            {
+                int one = 1;
+                try { if (Environment.OSVersion.Platform == PlatformID.Unix) setsockopt(client.Client.Handle, 6 /* IPPROTO_TCP */, 12 /* TCP_QUICKACK */, ref one, 4); }
+                catch (Exception) { }
             }
 
             void Handle(JObject req)
@@ -241,7 +253,8 @@ namespace StandIn
             byte[] data = json != null ? Encoding.UTF8.GetBytes(json) : file != null ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("not found");
             c.Response.StatusCode = json != null || file != null ? status : 404;
             c.Response.ContentType = json != null ? "application/json" : "application/octet-stream";
-            Log($"http {c.Request.HttpMethod} {c.Request.Url.PathAndQuery} -> {c.Response.StatusCode} {(json != null ? Short(json) : null) ?? (file != null ? data.Length + " bytes" : "")}");
+            string body = c.Request.HasEntityBody ? " " + Short(new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd()) : "";
+            Log($"http {c.Request.HttpMethod} {c.Request.Url.PathAndQuery}{body} -> {c.Response.StatusCode} {(json != null ? Short(json) : null) ?? (file != null ? data.Length + " bytes" : "")}");
             try
             {
                 c.Response.ContentLength64 = data.Length;
