@@ -42,6 +42,7 @@ namespace StandIn
             runDir = Path.GetFullPath(runDir);
             Environment.SetEnvironmentVariable("FISH_RUN_DIR", runDir);
             System.Net.ServicePointManager.DefaultConnectionLimit = 64; // Unity has no 2-connections-per-host limit: in force before the first request
+            System.Threading.ThreadPool.SetMinThreads(32, 32); // the game's HTTP requests (Task.Run, HttpWebRequest) start at once, not after the pool grows
             Copy(Path.Combine(dataDir, "StreamingAssets"), Path.Combine(runDir, "StreamingAssets"));
             foreach (var settings in new[] { Path.Combine(runDir, "StreamingAssets", "settings.json"), Path.Combine(runDir, "StreamingAssets", "config", "cj_public.json") })
                 if (httpPort > 0)
