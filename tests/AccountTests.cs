@@ -8,7 +8,9 @@ public class AccountTests
 {
     static Play Run(string server, string play) => new Play(server).Run(Play.Example(play));
 
-    static string Lobby(string extra) => Play.Example("lobby.server") + Play.Example(extra);
+    // the lobby comes 1 s after the login's answers, as after a real loading: the real-name answer (HTTP) is in by then
+    static string Lobby(string extra) => Play.Example("lobby.server").Replace("on bind_user: send {\"cmd\":\"room_list\"", "on bind_user: after 1s send {\"cmd\":\"room_list\"")
+        + Play.Example(extra);
 
     static int Http(Play p, params string[] parts) => p.Log.Split('\n').Count(l => l.StartsWith("http ") && parts.All(l.Contains));
 
@@ -61,7 +63,7 @@ public class AccountTests
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("btnExit Button", p.Dump(0));
-            Assert.Equal(0, p.Received("get_pinball"));
+            Assert.True(0 == p.Received("get_pinball"), p.Output + "\nSERVERLOG\n" + p.Log);
             Assert.Contains("scene_login", p.Dump(1));
             Assert.DoesNotContain("lobby", p.Dump(1));
         }
