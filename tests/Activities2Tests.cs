@@ -109,8 +109,9 @@ public class Activities2Tests
             Assert.DoesNotContain("big_monster_intro", dumps[1]);
             Assert.Contains("_labName Text \"Guest10001\"", dumps[1]);
             Assert.Contains("_labDamage Text \"150000\"", dumps[1]);
-            Assert.Contains("_bigPrizeGroup\n      _labVip Text \"VIP2\"\n      _labName Text \"Fisher2\"", dumps[1]);
+            Assert.Contains("_bigPrizeGroup\n        _labVip Text \"VIP2\"\n        _labName Text \"Fisher2\"", dumps[1]);
             Assert.Contains("_labName Text \"Fisher3\"", dumps[2]);
+            Assert.DoesNotContain("Fisher2", dumps[2]); // no catcher: the catcher's group hides with its name
             Assert.DoesNotContain("_labName Text \"Guest10001\"", dumps[2]);
             Assert.Contains("textTips Text \"已经是第一期了\"", dumps[3]);
         }

@@ -48,19 +48,22 @@ public class RewardsTests
     }
 
     // Job 59: all 100 points and boxes 1-4 taken: box 5 opens the lucky box (its 8 prizes from ct_dailyquest_lucky); its
-    // button asks for reward level 5, the answer's position runs the flash, then the prize shows and the box closes.
+    // button asks for reward level 5, the answer's position runs the flash, which stops on that card (position 6: the sixth,
+    // whose frame is the yellow one), then the prize shows and the box closes.
     [Fact]
     public void DailyTaskLuckyBoxDraws()
     {
-        var script = Play.Example("rewards.server").Replace("\"totalValue\":45,", "\"totalValue\":100,").Replace("\"gotReward\":[1]}", "\"gotReward\":[1,2,3,4]}");
+        var script = Play.Example("rewards.server").Replace("\"totalValue\":45,", "\"totalValue\":100,").Replace("\"gotReward\":[1]}", "\"gotReward\":[1,2,3,4]}")
+            .Replace("\"position_id\":3,", "\"position_id\":6,");
         using (var p = Run(Lobby + "click lobby/btnGrowFund\nuntil daily_task 5\nwait 1\nclick daily_task/box4\nuntil lottery 5\nwait 0.5\ndump\n"
-            + "click lottery/btnGo\nwait 2\ndump\nwait 8\ndump\n", script))
+            + "click lottery/btnGo\nwait 1.5\ndump\nwait 8.5\ndump\n", script))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("counts7 Text \"80\"", p.Dump(0));
             Assert.Contains("loopFlash\n        imgs0", p.Dump(0));
             Assert.Equal(1, p.Received("\"rewardLevel\":5"));
             Assert.Contains("      btnGo\n", p.Dump(1)); // no more a button once clicked
+            Assert.Contains("imgs7\n        activity_lucky_strike_select_cheng", p.Dump(1));
             Assert.Contains("num Text \"40\"", p.Dump(2));
             Assert.DoesNotContain("lottery", p.Dump(2));
         }

@@ -64,6 +64,7 @@ public class TableUiTests
         {
             Assert.True(p.ExitCode == 0, p.Output);
             Assert.DoesNotContain("    panel\n      expression1", p.Dump(0));
+            Assert.DoesNotContain("btn3 Button", p.Dump(0)); // an empty seat has no button
             Assert.Contains("name Text \"Fisher2\"\n      level Text \"7\"\n      weapon Text \"10\"\n      uid Text \"10002\"", p.Dump(1));
             Assert.Equal(1, p.Received("\"smileId\":11301,\"toSeatId\":2"));
             Assert.Contains("    expression_11301\n", p.Dump(1));

@@ -62,8 +62,8 @@ namespace Fish
             }
             ActivityDailyTask.inst.gifts = msg.gifts;
             SetBoxes(msg.gotReward);
-            if (msg.rewardLevel == 5)
-                EventCenter.Trigger("evt_daily_box_bigreward", msg.position_id - 1);
+            if (msg.rewardLevel == 5) // 抽中格子 position_id 即 ct_dailyquest_lucky 的 id (1..8), LoopFlash 从第 1 格转到它
+                EventCenter.Trigger("evt_daily_box_bigreward", msg.position_id);
             else
                 EventCenter.Trigger("evt_daily_task_box_getreward");
         }
