@@ -48,11 +48,12 @@ public class ActivitiesTests
 
     // Job 75: the lobby's Monopoly button opens the board of level 2 (the server's map, one dice); the roll goes to the
     // server, whose 3 moves the token 1 -> 4 onto a reward cell paying 20,000; with no dice left the next roll is refused.
+    // The level button lists both levels' rewards, the current level 2 first.
     [Fact]
     public void MonopolyRollMovesTheTokenAndPaysThenNoDiceRefused()
     {
         using (var p = Run("monopoly.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnMonopoly\nwait 2\ndump\nclick monopoly/board/button\nuntil monopoly_reward 10\n" +
-            "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nquit\n",
+            "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nclick monopoly/btnLevel\nwait 1\ndump\nquit\n",
             Play.Example("monopoly.server").Replace("\"mission_id\":1,", "\"mission_id\":2,")
                 .Replace("\"count\":500000}]]", "\"count\":500000}],[{\"name\":\"user:chip\",\"count\":800000}]]")))
         {
@@ -62,6 +63,7 @@ public class ActivitiesTests
             Assert.Contains("pointer_12", p.Dump(0));
             Assert.Contains("goldText Text \"20,000\"", p.Dump(1));
             Assert.Contains("monopoly_less_item", p.Dump(2));
+            Assert.Matches("content\n +item Button\n +oneGo\n +levelRewardText_one Text \"800,000\"(.|\n)*item Button\n +oneGo\n +levelRewardText_one Text \"500,000\"", p.Dump(3).Replace("\r", ""));
             Assert.Equal(1, p.Received("monopoly_move"));
         }
     }
