@@ -131,13 +131,14 @@ public class TableTests
         }
     }
 
-    // Job 23: each catch pays 30 gold, 5 diamonds and a settle box (id: the fish's): each box is asked for once
-    // (get_settle_box), and the diamonds stay on the seat's counter (30 + 5 a catch) after the property model's syncs.
+    // Job 23: each catch pays 30 gold, 5 diamonds, 2 locks and a settle box (id: the fish's): each box is asked for once
+    // (get_settle_box), and the diamonds stay on the seat's counter (30 + 5 a catch) and the locks in the bag (5 + 2 a
+    // catch) after the property model's syncs.
     [Fact]
     public void CatchWithABoxAsksForItOnceAndItsDiamondsStay()
     {
         var script = Play.Example("lobby_jobs.server").Replace("\"items\":[{\"itemId\":1,\"count\":30}]",
-            "\"items\":[{\"itemId\":1,\"count\":30},{\"itemId\":2,\"count\":5},{\"itemId\":65535,\"count\":${fishId}}]");
+            "\"items\":[{\"itemId\":1,\"count\":30},{\"itemId\":2,\"count\":5},{\"itemId\":3101,\"count\":2},{\"itemId\":65535,\"count\":${fishId}}]");
         var touches = "wait 3\n";
         for (int x = 600; x <= 850; x += 50) touches += $"touch {x} 360 touch\nwait 0.6\n";
         using (var p = Run(touches + "wait 6\ndump\n", "", script))
@@ -147,6 +148,7 @@ public class TableTests
             Assert.True(catches > 0, p.Log);
             Assert.Equal(catches, p.Received("\"action\":\"get_settle_box\""));
             Assert.Contains($"Text_Diamond Text \"{30 + 5 * catches}\"", Last(p));
+            Assert.Contains($"lock Button\n        numText Text \"{5 + 2 * catches}\"", Last(p).Replace("\r", ""));
         }
     }
 
