@@ -85,12 +85,13 @@ public class ActivitiesTests
 
     // Job 78: the lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
     // shark); a torpedo hit goes to the server, whose answer shows the damage, lowers the shark's hp and pays 30000;
-    // with no torpedo left the next hit is refused (the torpedo window opens instead).
+    // with no torpedo left the next hit is refused (the torpedo window opens instead). Its rank tab then takes the shark
+    // tab's place (one group).
     [Fact]
     public void HuntSharkTorpedoHitsThenNoTorpedoRefused()
     {
         using (var p = Run("hunt_shark.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnHuntShark\nuntil tab1 20\nwait 1\ndump\n" +
-            "click tab1/btnAttack1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nquit\n"))
+            "click tab1/btnAttack1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nclick hunt_shark/rank1\nwait 1\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             var before = p.Dump(0);
@@ -102,6 +103,7 @@ public class ActivitiesTests
             Assert.Contains("num Text \"30000\"", after);
             Assert.Contains("get_torpedo", after);
             Assert.Equal(1, p.Received("hitNian"));
+            Assert.Contains("shark Toggle off\n          rank1 Toggle on\n          rank2 Toggle off\n          tab\n            tab2\n", p.Dump(2).Replace("\r", ""));
         }
     }
 

@@ -36,12 +36,14 @@ public class MiniGamesTests
     [Fact]
     public void LotteryBeforeTheTaskIsCompleteIsNotDrawn()
     {
-        using (var p = new Play(Lottery(3)).Run(OpenLottery + "wait 1\ndump\n"))
+        using (var p = new Play(Lottery(3)).Run(OpenLottery + "click lottery_window/toggle4\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
             Assert.Contains("fishSlideText Text \"3/5\"", p.Dump(0));
             Assert.Contains("mainBtnText Text \"查看奖金鱼\"", p.Dump(0));
             Assert.Contains("\n    fish_book", p.Dump(1));
+            Assert.Contains("toggle2 Toggle on", p.Dump(0)); // the pool's grade tab, then the one clicked (one group)
+            Assert.Contains("toggle2 Toggle off\n      toggle3 Toggle off\n      toggle4 Toggle on", p.Dump(1).Replace("\r", ""));
             Assert.Equal(0, p.Received("\"action\":\"lottery_task\""));
         }
     }

@@ -28,12 +28,13 @@ public class RewardsTests
         }
     }
 
-    // Job 59: activity centre -> daily tasks: progress from daily_quest_update, box 2 opened once (box 1 was taken).
+    // Job 59: activity centre -> daily tasks: progress from daily_quest_update, box 2 opened once (box 1 was taken);
+    // the boxes not reached show their tip, one at a time (one group).
     [Fact]
     public void DailyTaskProgressAndBoxClaim()
     {
         using (var p = Run(Lobby + "click lobby/btnGrowFund\nuntil daily_task 5\nwait 1\ndump\nclick daily_task/box1\nwait 1\ndump\n" +
-            "click reward_5/btnClose\nclick daily_task/box1\nwait 1\ndump\n"))
+            "click reward_5/btnClose\nclick daily_task/box1\nwait 1\ndump\nclick daily_task/box3\nclick daily_task/box2\nwait 0.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             var d = p.Dumps();
@@ -44,6 +45,9 @@ public class RewardsTests
             Assert.DoesNotContain("bubble1", d[2]);
             Assert.Equal(1, p.Received("\"rewardLevel\":2"));
             Assert.Equal(0, p.Received("\"rewardLevel\":1"));
+            Assert.Contains("box2 Toggle on\n          box3 Toggle off", d[3].Replace("\r", ""));
+            Assert.Contains("          tip2\n", d[3].Replace("\r", ""));
+            Assert.DoesNotContain("tip3", d[3]);
         }
     }
 

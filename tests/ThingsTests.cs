@@ -83,12 +83,12 @@ public class ThingsTests
     const string Rename = "click lobby/btnHead\nuntil user_info 10\nclick user_info/btnChangeName\nuntil user_name 5\nwait 0.5\n";
 
     // Job 54: the user info of a level-12 player (exp 300000: 95300 into level 12's 204800) shows the level and its bar;
-    // its rename: a random name from ct_user_name, then the typed one goes through; the gender chosen before (girl,
-    // setSex 0) stays chosen while the other buttons are clicked.
+    // its rename: a random name from ct_user_name, then the typed one goes through; the gender chosen before (boy, then
+    // girl: setSex 1 and 0, one group) stays chosen while the other buttons are clicked.
     [Fact]
     public void RenameGoesThrough()
     {
-        using (var p = Run(Rename.Replace("click user_info/btnChangeName", "click user_info/girlTog\nclick user_info/btnChangeName") + "click user_name/btnRandom\ndump\ntype user_name/userName NewName\nclick user_name/btnConfirm\nwait 1\ndump\n",
+        using (var p = Run(Rename.Replace("click user_info/btnChangeName", "click user_info/boyTog\nclick user_info/girlTog\nclick user_info/btnChangeName") + "click user_name/btnRandom\ndump\ntype user_name/userName NewName\nclick user_name/btnConfirm\nwait 1\ndump\n",
             script: Things.Replace("\"exp\":120,\"level\":3,", "\"exp\":300000,\"level\":12,")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
@@ -98,8 +98,8 @@ public class ThingsTests
             Assert.DoesNotContain("user_name", p.Dump(1));
             Assert.Contains("textName Text \"NewName\"", p.Dump(1));
             Assert.Equal(1, p.Received("\"name\":\"NewName\""));
-            Assert.Contains("girlTog Toggle on", p.Dump(1));
-            Assert.Equal(1, p.Received("\"setSex\""));
+            Assert.Contains("boyTog Toggle off\n      girlTog Toggle on", p.Dump(1).Replace("\r", ""));
+            Assert.Equal(2, p.Received("\"setSex\""));
         }
     }
 
