@@ -12,13 +12,16 @@ public class TableTests
     static Play Run(string steps, string extra = "", string script = null) =>
         new Play((script ?? Play.Example("lobby_jobs.server")) + extra).Run(Table + steps);
 
+    // another player (10002, 4321 gold) sits on seat 2, 2 s after quick_start
+    const string SitOnSeat2 = "on game:quick_start: after 2s send {\"cmd\":\"sit\",\"result\":{\"gameId\":1,\"info\":{\"uid\":10002,\"sid\":2,\"nm\":\"guest\",\"gLv\":2101,\"gLvNow\":2101,\"chip\":4321,\"crgId\":1,\"wingInfo\":{\"dress\":0}}}}\n";
+
     static string Last(Play p) => p.Output.Substring(p.Output.LastIndexOf("> dump"));
 
     // Job 20: table_info seats the player; another player sits (sit) on seat 2 and leaves (leave).
     [Fact]
     public void PlayersSitAndLeave()
     {
-        var others = "on game:quick_start: after 2s send {\"cmd\":\"sit\",\"result\":{\"gameId\":1,\"info\":{\"uid\":10002,\"sid\":2,\"nm\":\"guest\",\"gLv\":2101,\"gLvNow\":2101,\"chip\":4321,\"crgId\":1,\"wingInfo\":{\"dress\":0}}}}\n"
+        var others = SitOnSeat2
             + "on game:quick_start: after 5s send {\"cmd\":\"leave\",\"result\":{\"gameId\":1,\"userId\":10002,\"seatId\":2}}\n";
         using (var p = Run("until \"4321\" 10\ndump\nwait 4\ndump\n", others))
         {
@@ -121,7 +124,7 @@ public class TableTests
     [Fact]
     public void LeaveOfAUserNotAtTheTableKeepsTheSeats()
     {
-        var others = "on game:quick_start: after 2s send {\"cmd\":\"sit\",\"result\":{\"gameId\":1,\"info\":{\"uid\":10002,\"sid\":2,\"nm\":\"guest\",\"gLv\":2101,\"gLvNow\":2101,\"chip\":4321,\"crgId\":1,\"wingInfo\":{\"dress\":0}}}}\n"
+        var others = SitOnSeat2
             + "on game:quick_start: after 4s send {\"cmd\":\"leave\",\"result\":{\"gameId\":1,\"userId\":99999,\"seatId\":2}}\n";
         using (var p = Run("until \"4321\" 10\nwait 3\ndump\n", others))
         {
