@@ -48,12 +48,16 @@ public class ActivitiesTests
 
     // Job 75: the lobby's Monopoly button opens the board of level 2 (the server's map, one dice); the roll goes to the
     // server, whose 3 moves the token 1 -> 4 onto a reward cell paying 20,000; with no dice left the next roll is refused.
-    // The level button lists both levels' rewards, the current level 2 first.
+    // The level button lists both levels' rewards, the current level 2 first. The roll ends the daily task (3/3), whose
+    // window opens by itself; taking its 2 dice raises the dice count; its button opens it again, a level's enter closes
+    // the level list.
     [Fact]
     public void MonopolyRollMovesTheTokenAndPaysThenNoDiceRefused()
     {
         using (var p = Run("monopoly.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnMonopoly\nwait 2\ndump\nclick monopoly/board/button\nuntil monopoly_reward 10\n" +
-            "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nclick monopoly/btnLevel\nwait 1\ndump\nquit\n",
+            "dump\nclick monopoly_reward/btnGet\nwait 1\nclick monopoly_less_item/btnClose\nclick monopoly/board/button\nwait 1\ndump\nclick monopoly/btnLevel\nwait 1\ndump\n" +
+            "click monopoly_level/btnClose\nclick monopoly_treasure/button\nuntil monopoly_reward 5\nwait 1\ndump\nclick monopoly_reward/btnGet\nclick monopoly_treasure/btnClose\n" +
+            "click monopoly/btnDailyReward\nclick monopoly/btnLevel\nwait 1\nclick monopoly_level/content/item/btnEnter\nwait 1\ndump\nquit\n",
             Play.Example("monopoly.server").Replace("\"mission_id\":1,", "\"mission_id\":2,")
                 .Replace("\"count\":500000}]]", "\"count\":500000}],[{\"name\":\"user:chip\",\"count\":800000}]]")))
         {
@@ -63,25 +67,58 @@ public class ActivitiesTests
             Assert.Contains("pointer_12", p.Dump(0));
             Assert.Contains("goldText Text \"20,000\"", p.Dump(1));
             Assert.Contains("monopoly_less_item", p.Dump(2));
-            Assert.Matches("content\n +item Button\n +oneGo\n +levelRewardText_one Text \"800,000\"(.|\n)*item Button\n +oneGo\n +levelRewardText_one Text \"500,000\"", p.Dump(3).Replace("\r", ""));
+            Assert.Matches("content\n +item\n +btnEnter Button\n +oneGo\n +levelRewardText_one Text \"800,000\"(.|\n)*item\n +btnEnter Button\n +oneGo\n +levelRewardText_one Text \"500,000\"", p.Dump(3).Replace("\r", ""));
             Assert.Equal(1, p.Received("monopoly_move"));
+            Assert.Contains("dailyRewardtext Text \"3/3\"\n        itemText Text \"30,000\"\n        getRewardImage", p.Dump(0).Replace("\r", ""));
+            Assert.Contains("tomorrowImage", p.Dump(4));
+            Assert.Contains("goldText Text \"30,000\"", p.Dump(4));
+            Assert.Equal(1, p.Received("monopoly_task_get"));
+            Assert.Contains("monopoly_treasure", p.Dump(5));
+            Assert.DoesNotContain("monopoly_level", p.Dump(5));
         }
     }
 
     // Job 76: the lobby's Corsair button opens the treasure map (the server's cells); a move spins the compass, sails to
-    // cell 1 and pays its 5,000 gold; with no compass left the next move is refused.
+    // cell 1 and pays its 5,000 gold; with no compass left the next move is refused. The server's compass cap tip shows
+    // on the lobby's button; the daily exchange (3/3, not taken) opens from its button and pays its 30,000.
     [Fact]
     public void CorsairMoveSailsAndPaysThenNoCompassRefused()
     {
         using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnCorsair\nwait 2\ndump\nclick main/moveBtn\nuntil corsair_reward 10\n" +
-            "dump\nclick corsair_reward/btnClose\nclick main/moveBtn\nwait 1\ndump\nquit\n"))
+            "dump\nclick corsair_reward/btnClose\nclick main/moveBtn\nwait 1\ndump\n" +
+            "click corsair_message_lessitem/btnClose\nclick main/btnDailyReward\nwait 1\ndump\nclick corsair_treasure/button\nuntil corsair_reward 5\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("gold_small", p.Dump(0));
             Assert.Contains("counterText Text \"1\"", p.Dump(0));
+            Assert.Contains("shangxianGo", p.Dump(0));
+            Assert.Contains("dailyRewardtext Text \"3/3\"", p.Dump(0));
             Assert.Contains("item1 Image sprite=haidao_coin Text \"x5,000\"", p.Dump(1));
             Assert.Contains("corsair_message_lessitem", p.Dump(2));
+            Assert.DoesNotContain("shangxianGo", p.Dump(2));
             Assert.Equal(1, p.Received("pirate_move"));
+            Assert.Contains("corsair_treasure\n        button Button\n        btnClose Button\n        dailyRewardSlider\n        dailyRewardtext Text \"3/3\"\n        totalCountText Text \"3\"\n        itemIcon Image sprite=haidao_coin\n        getRewardImage", p.Dump(3).Replace("\r", ""));
+            Assert.Contains("item1 Image sprite=haidao_coin Text \"x30,000\"", p.Dump(4));
+            Assert.Contains("tomorrowImage", p.Dump(4));
+        }
+    }
+
+    // Job 76: the map's ship stands on a live pirate shark with one cannon shot left; the shot goes to the server, whose
+    // answer lowers the shark's blood; the shark lives, so the failure message shows and its OK button closes it.
+    [Fact]
+    public void CorsairHuntLastShotLeavesTheSharkAliveShowsTheFailure()
+    {
+        using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnCorsair\nuntil hunting_game 10\nwait 1\nclick hunting_game/attackBtn\nwait 1.5\ndump\n" +
+            "until corsair_message_faild 5\ndump\nclick corsair_message_faild/btnOk\nwait 1\ndump\nquit\n",
+            Play.Example("corsair.server").Replace("\"pos\":0,", "\"pos\":4,").Replace(",8]}}}", ",8],\"pirate\":{\"isOver\":false,\"totalBlood\":10000," +
+                "\"hurt\":4000,\"hitTimes\":9,\"leftSeconds\":600,\"killRewards\":[{\"name\":\"user:chip\",\"count\":50000},{\"name\":\"user:chip\",\"count\":100000}]}}}}")))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("bloodText Text \"3500/10000\"", p.Dump(0));
+            Assert.Contains("attackBloodText Text \"-2500\"", p.Dump(0));
+            Assert.Contains("corsair_message_faild\n          btnClose Button\n          btnOk Button", p.Dump(1).Replace("\r", ""));
+            Assert.DoesNotContain("corsair_message_faild", p.Dump(2));
+            Assert.Equal(1, p.Received("attack_pirate"));
         }
     }
 

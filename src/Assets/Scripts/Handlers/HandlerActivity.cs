@@ -18,10 +18,16 @@ namespace Fish
             NetCenter.Listen("game_notify_monopoly_info", obj => EventCenter.Trigger("evt_monopoly_info", obj));
             NetCenter.Listen("game_monopoly_map", OnMonopolyMap);
             NetCenter.Listen("game_monopoly_move", obj => EventCenter.Trigger("evt_monopoly_spin_end", obj));
+            NetCenter.Listen("game_monopoly_task_notify", OnMonopolyDailyNotify);
+            NetCenter.Listen("game_monopoly_task_get", OnMonopolyDailyGet);
             NetCenter.Listen("game_enterCNYDefend", OnHuntShark);
             NetCenter.Listen("game_hitNian", OnHuntSharkHit);
             NetCenter.Listen("game_get_pirate_mission", OnCorsairMap);
             NetCenter.Listen("game_pirate_move", OnCorsairMove);
+            NetCenter.Listen("game_attack_pirate", OnCorsairAttack);
+            NetCenter.Listen("game_notify_pirate_info", OnCorsairNotifyInfo);
+            NetCenter.Listen("game_notify_pirate_daily_reward", OnCorsairDailyNotify);
+            NetCenter.Listen("game_get_pirate_daily_reward", OnCorsairDailyGet);
             NetCenter.Listen("game_get_pinball_info", OnBallinkoInfo);
             NetCenter.Listen("game_get_pinball_path", OnBallinkoPath);
             NetCenter.Listen("game_get_pinball_v1_path", OnBallinkoProPath);
@@ -48,6 +54,33 @@ namespace Fish
                 MonopolyData.activityLeftSecond = msg.activityLeftSeconds;
             }
             EventCenter.Trigger("evt_monopoly_map", msg);
+        }
+
+        // 大富翁每日任务: 进度, 奖励, 是否已领; 领取后奖励放进 dailyRewardItem (奖励面板凭它的 evtId 加道具)
+        static void OnMonopolyDailyNotify(object obj)
+        {
+            var msg = (MsgMonopolyNotifyDailyReward)obj;
+            if (msg.code != 0)
+                return;
+            MonopolyData.dailyRewardTotalCount = msg.totalCount;
+            MonopolyData.dailyRewardDayUseCount = msg.dayUseCount;
+            MonopolyData.dailyRewardLeftSeconds = msg.leftSeconds;
+            MonopolyData.alreadyGet = msg.recvFlag;
+            MonopolyData.dailyTaskId = msg.task_id;
+            if (msg.items.Count > 0)
+                MonopolyData.dailyRewardItem = msg.items[0];
+            EventCenter.Trigger("monopoly_notify_daily_reward");
+        }
+
+        static void OnMonopolyDailyGet(object obj)
+        {
+            var msg = (MsgMonopolyGetDailyReward)obj;
+            if (msg.code != 0)
+                return;
+            MonopolyData.alreadyGet = true;
+            if (msg.items.Count > 0)
+                MonopolyData.dailyRewardItem = msg.items[0];
+            EventCenter.Trigger("monopoly_get_daily_reward");
         }
 
         // 狩猎大白鲨: 鱼雷(大爆竹)数量和鲨鱼血量; 命中后播放受击并发奖
@@ -127,6 +160,59 @@ namespace Fish
                 d.pirateRewardItems = msg.pirateItems;
             }
             EventCenter.Trigger("corsair_move");
+        }
+
+        // 追猎海盗: 一次炮击后的剩余血量, 攻击类型, 伤害, 是否双倍, 打死的奖励
+        static void OnCorsairAttack(object obj)
+        {
+            var msg = (MsgCorsairHuntingAttack)obj;
+            if (msg.code != 0)
+                return;
+            var d = GameCorsairData.inst;
+            d.leftBlood = msg.leftBlood;
+            d.attackType = msg.attackType;
+            d.hitValue = msg.hitValue;
+            d.isDouble = msg.isDouble;
+            d.rewardItems = msg.items;
+            EventCenter.Trigger("corsair_hunting_attack");
+        }
+
+        // 捕鱼掉落罗盘, 每日上限提示
+        static void OnCorsairNotifyInfo(object obj)
+        {
+            var msg = (MsgCorsairNotifyItem)obj;
+            var d = GameCorsairData.inst;
+            d.isGetItem = msg.isGetReward;
+            d.itemCount = msg.itemCount;
+            d.itemTotalCount = msg.itemTotalCount;
+            d.isShowTip = msg.isShowTip;
+            d.fishId = msg.fishId;
+            EventCenter.Trigger("corsair_notify_info");
+        }
+
+        // 每日兑换: 进度, 剩余时间, 是否已领, 奖励
+        static void OnCorsairDailyNotify(object obj)
+        {
+            var msg = (MsgCorsairNotifyDailyReward)obj;
+            var d = GameCorsairData.inst;
+            d.dailyRewardTotalCount = msg.totalCount;
+            d.dailyRewardDayUseCount = msg.dayUseCount;
+            d.dailyRewardLeftSeconds = msg.leftSeconds;
+            d.alreadyGet = msg.recvFlag;
+            if (msg.items.Count > 0)
+                d.dailyRewardItem = msg.items[0];
+            EventCenter.Trigger("corsair_notify_daily_reward");
+        }
+
+        static void OnCorsairDailyGet(object obj)
+        {
+            var msg = (MsgCorsairGetDailyReward)obj;
+            if (msg.code != 0)
+                return;
+            var d = GameCorsairData.inst;
+            d.alreadyGet = true;
+            d.rewardItems = msg.items;
+            EventCenter.Trigger("corsair_get_daily_reward");
         }
 
         // 弹珠: 服务器给球数, 奖池格子, 投球路径; 视图读 Ballinko.inst

@@ -276,6 +276,7 @@ namespace Fish
                 case ItemDef.monopolyDice:
                     monopoly_dice += count;
                     EventCenter.Trigger("item_info_chg");
+                    EventCenter.Trigger("evt_monopoly_item_change");
                     break;
                 default:
                     break;
