@@ -84,22 +84,23 @@ public class ActivitiesTests
     [Fact]
     public void CorsairMoveSailsAndPaysThenNoCompassRefused()
     {
-        using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnCorsair\nwait 2\ndump\nclick main/moveBtn\nuntil corsair_reward 10\n" +
+        using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\ndump\nclick lobby/btnCorsair\nwait 2\ndump\nclick main/moveBtn\nuntil corsair_reward 10\n" +
             "dump\nclick corsair_reward/btnClose\nclick main/moveBtn\nwait 1\ndump\n" +
             "click corsair_message_lessitem/btnClose\nclick main/btnDailyReward\nwait 1\ndump\nclick corsair_treasure/button\nuntil corsair_reward 5\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
-            Assert.Contains("gold_small", p.Dump(0));
-            Assert.Contains("counterText Text \"1\"", p.Dump(0));
-            Assert.Contains("shangxianGo", p.Dump(0));
-            Assert.Contains("dailyRewardtext Text \"3/3\"", p.Dump(0));
-            Assert.Contains("item1 Image sprite=haidao_coin Text \"x5,000\"", p.Dump(1));
-            Assert.Contains("corsair_message_lessitem", p.Dump(2));
-            Assert.DoesNotContain("shangxianGo", p.Dump(2));
+            Assert.Contains("gold_small", p.Dump(1));
+            Assert.Contains("counterText Text \"1\"", p.Dump(1));
+            Assert.DoesNotContain("shangxianGo", p.Dump(0));
+            Assert.Contains("shangxianGo", p.Dump(1));
+            Assert.Contains("dailyRewardtext Text \"3/3\"", p.Dump(1));
+            Assert.Contains("item1 Image sprite=haidao_coin Text \"x5,000\"", p.Dump(2));
+            Assert.Contains("corsair_message_lessitem", p.Dump(3));
+            Assert.DoesNotContain("shangxianGo", p.Dump(3));
             Assert.Equal(1, p.Received("pirate_move"));
-            Assert.Contains("corsair_treasure\n        button Button\n        btnClose Button\n        dailyRewardSlider\n        dailyRewardtext Text \"3/3\"\n        totalCountText Text \"3\"\n        itemIcon Image sprite=haidao_coin\n        getRewardImage", p.Dump(3).Replace("\r", ""));
-            Assert.Contains("item1 Image sprite=haidao_coin Text \"x30,000\"", p.Dump(4));
-            Assert.Contains("tomorrowImage", p.Dump(4));
+            Assert.Contains("corsair_treasure\n        button Button\n        btnClose Button\n        dailyRewardSlider\n        dailyRewardtext Text \"3/3\"\n        totalCountText Text \"3\"\n        itemIcon Image sprite=haidao_coin\n        getRewardImage", p.Dump(4).Replace("\r", ""));
+            Assert.Contains("item1 Image sprite=haidao_coin Text \"x30,000\"", p.Dump(5));
+            Assert.Contains("tomorrowImage", p.Dump(5));
         }
     }
 
