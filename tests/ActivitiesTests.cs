@@ -87,13 +87,15 @@ public class ActivitiesTests
 
     // Job 78: the lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
     // shark); a torpedo hit goes to the server, whose answer shows the damage, lowers the shark's hp and pays 30000;
-    // with no torpedo left the next hit is refused (the torpedo window opens instead). Its rank tab then takes the shark
-    // tab's place (one group).
+    // with no torpedo left the next hit is refused (the torpedo window opens instead), where 19 torpedoes (10 +10 -1) are
+    // bought for 1140 conch and the server's count shows. Its rank tab then takes the shark tab's place (one group) with
+    // the server's hero rank, and the damage rank tab the server's rank of Feb 12.
     [Fact]
     public void HuntSharkTorpedoHitsThenNoTorpedoRefused()
     {
         using (var p = Run("hunt_shark.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnHuntShark\nuntil tab1 20\nwait 1\ndump\n" +
-            "click tab1/btnAttack1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nclick hunt_shark/rank1\nwait 1\ndump\nquit\n"))
+            "click tab1/btnAttack1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nwait 3\nclick get_torpedo/btnAdd10\nclick get_torpedo/btnSub\n" +
+            "click get_torpedo/btnBuy\nuntil btnOk 5\nclick message_box/btnOk\nwait 1\ndump\nclick hunt_shark/rank1\nwait 1\ndump\nclick hunt_shark/rank2\nwait 1\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             var before = p.Dump(0);
@@ -105,7 +107,19 @@ public class ActivitiesTests
             Assert.Contains("num Text \"30000\"", after);
             Assert.Contains("get_torpedo", after);
             Assert.Equal(1, p.Received("hitNian"));
-            Assert.Contains("shark Toggle off\n          rank1 Toggle on\n          rank2 Toggle off\n          tab\n            tab2\n", p.Dump(2).Replace("\r", ""));
+            var bought = p.Dump(2);
+            Assert.Contains("\"buyCount\":19", p.Log);
+            Assert.Contains("torpedo Text \"19\"", bought);
+            Assert.Contains("tips Text \"飞弹购买成功\"", bought);
+            Assert.DoesNotContain("get_torpedo", bought);
+            var hero = p.Dump(3).Replace("\r", "");
+            Assert.Contains("shark Toggle off\n          rank1 Toggle on\n          rank2 Toggle off\n          tab\n            tab2\n", hero);
+            Assert.Contains("name Text \"SharkKing\"\n                  vip Text \"VIP6\"", hero);
+            Assert.Contains("myScore Text \"120000\"", hero);
+            Assert.Contains("descs0 Text \"月卡30天\"\n              descs1 Text \"5\"", hero);
+            var hurt = p.Dump(4).Replace("\r", "");
+            Assert.Contains("count Text \"x3\"\n                  userName Text \"Reef\"\n                  score Text \"180000\"", hurt);
+            Assert.Contains("month Text \"2\"\n              day Text \"12\"\n              maxHurt Text \"120000\"\n              rank Text \"3\"", hurt);
         }
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Fish
@@ -20,6 +21,9 @@ namespace Fish
             NetCenter.Listen("game_monopoly_move", obj => EventCenter.Trigger("evt_monopoly_spin_end", obj));
             NetCenter.Listen("game_enterCNYDefend", OnHuntShark);
             NetCenter.Listen("game_hitNian", OnHuntSharkHit);
+            NetCenter.Listen("game_getFirecracker", OnHuntSharkTorpedo);
+            NetCenter.Listen("game_getCNYRank", OnHuntSharkHeroRank);
+            NetCenter.Listen("game_getCNYSingleDamageRank", OnHuntSharkHurtRank);
             NetCenter.Listen("game_get_pirate_mission", OnCorsairMap);
             NetCenter.Listen("game_pirate_move", OnCorsairMove);
             NetCenter.Listen("game_get_pinball_info", OnBallinkoInfo);
@@ -79,6 +83,62 @@ namespace Fish
             a.currHp = msg.nian_hp;
             EventCenter.Trigger("run_beast_action", msg.rwx, -msg.damage, msg.artifactAddition);
             EventCenter.Trigger("update_new_year_data");
+        }
+
+        // 领取/点券兑换鱼雷的结果: 更新鱼雷数量, 领取窗口提示成功并关闭
+        static void OnHuntSharkTorpedo(object obj)
+        {
+            var msg = (MsgGetFireCracker)obj;
+            if (msg.reason != 0)
+                return;
+            ActivityHuntShark.inst.torpedo = msg.big_firecrackers;
+            EventCenter.Trigger("update_new_year_data");
+            EventCenter.Trigger("get_fire_result");
+        }
+
+        // 英雄榜: 我的名次和积分, 榜单, 各名次的奖励依次排开
+        static void OnHuntSharkHeroRank(object obj)
+        {
+            var msg = (MsgSeckillingRank)obj;
+            var a = ActivityHuntShark.inst;
+            a.myRank = msg.myself.rank;
+            a.myScore = msg.myself.score;
+            a.heros = msg.rankDatas;
+            a.heroItems = new List<MsgSeckillingRank.RankRewardClass>();
+            foreach (var items in msg.rankRewardForClientShow)
+                a.heroItems.AddRange(items);
+            EventCenter.Trigger("update_ranking_data");
+        }
+
+        // 单次伤害榜: 统计日期, 我的最大伤害和名次; 每个名次的奖励和今日/昨日上榜的玩家
+        static void OnHuntSharkHurtRank(object obj)
+        {
+            var res = ((MsgHeroRankData)obj).res;
+            var a = ActivityHuntShark.inst;
+            var date = Utils.GetDateTime(res.nowTs);
+            a.month = date.Month;
+            a.day = date.Day;
+            a.maxHurt = res.ownScore;
+            a.rank = res.ownRank;
+            a.hurtItems = HurtItems(res.everydaySuperRewardForClientShow, res.nowRanks);
+            a.yesterday = HurtItems(res.everydaySuperRewardForClientShow, res.ysRanks);
+            EventCenter.Trigger("activity_cnysingdamagerank");
+        }
+
+        static List<ActivityHuntShark.HurtItem> HurtItems(List<MsgHeroRankData.ResClass.RewardInfoClass> rewards, List<MsgHeroRankData.ResClass.UserInfoClass> users)
+        {
+            var list = new List<ActivityHuntShark.HurtItem>();
+            for (int i = 0; i < rewards.Count; i++)
+            {
+                var item = new ActivityHuntShark.HurtItem { rank = i + 1, itemIcon = Config.GetItemIcon(rewards[i].name), itemCount = rewards[i].count, userName = "" };
+                if (i < users.Count)
+                {
+                    item.userName = users[i].un;
+                    item.score = users[i].score;
+                }
+                list.Add(item);
+            }
+            return list;
         }
 
         // 海盗宝藏: 35 格地图, 船的位置, 各关奖金; 移动给下一格, 方向和奖励
