@@ -29,12 +29,16 @@ public class ActivitiesTests
         }
     }
 
-    // Job 73: in the table the server's ball info opens Ballinko; the drop's path ends in bucket 4 and pays 5,000.
+    // Job 73: in the table the server's ball info opens Ballinko; the drop's path ends in bucket 4 and pays 5,000. Its
+    // paid unlock, bought with the player's 100 conch and delivered by the server, takes the unlock offer away.
     [Fact]
     public void BallinkoInTheTableDropsTheBallAndPays()
     {
         using (var p = Run("ballinko.server", "until ballinko_heat_pro 90\nclick lobby/btnQuickStart\nuntil ballinko_heat 40\nwait 1\ndump\n" +
-            "click ballinko_heat/normal/ballinkoButtons0\nclick ballinko_heat/normal/ballinkoButtons1\nuntil ballinko_pro_reward 15\nwait 1\ndump\nquit\n"))
+            "click ballinko_heat/normal/ballinkoButtons0\nclick ballinko_heat/normal/ballinkoButtons1\nuntil ballinko_pro_reward 15\nwait 1\ndump\n" +
+            "click ballinko_pro_reward/btnOK\nuntil ballinko_tip 10\nclick ballinko_heat/ballinko_tip/btnOK\nuntil btnOk 5\nclick message_box/btnOk\nwait 1\ndump\nquit\n",
+            Play.Example("ballinko.server") + "\non bind_user: send {\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"conch\":100}}}\n" +
+            "on store_fish:order_transaction: send {\"cmd\":\"prod_delivery\",\"result\":{\"prodId\":\"${params.prodId}\",\"orderId\":\"ord-1\",\"content2\":{}}}\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("bucketTexts0 Text \"2万\"", p.Dump(0));
@@ -43,6 +47,8 @@ public class ActivitiesTests
             Assert.Contains("textGold Text \"5000\"", dump);
             Assert.Contains("text Text \"5,000\"", dump);
             Assert.Equal(1, p.Received("get_pinball_path"));
+            Assert.Contains("\"prodId\":\"TY28TPINBALL6\"", p.Log);
+            Assert.DoesNotContain("ballinko_tip", p.Dump(2));
         }
     }
 

@@ -98,6 +98,8 @@ namespace Fish
                 EventCenter.Trigger("noble_gift_buy", prodId);
             if (prodId == weaponGiftProdId || type == ShopData.ProductType.GunGift)
                 EventCenter.Trigger("weapon_gift_buy", prodId);
+            if (prodId == Ballinko.inst.proProductId)
+                EventCenter.Trigger("evt_ballinko_show_pro");
             EventCenter.Trigger("shop_charge_success", prodId, chip);
         }
 
