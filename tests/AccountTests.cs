@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -16,7 +17,8 @@ public class AccountTests
 
     // Job 8 (account choice): lbtoken lists two accounts; 10021's game server is down (getconn 500): back to the login
     // screen, still signed in; the start view's customer service button opens AIHelp (job 11); its other accounts lists
-    // both with their names; the second one's token signs in and reaches the lobby as 10022.
+    // both with their names (the list's close only hides it: no sign-in starts); the second one's token signs in and
+    // reaches the lobby as 10022.
     [Fact]
     public void ChoosesAnotherAccountAfterGoingBackToLogin()
     {
@@ -24,12 +26,14 @@ public class AccountTests
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("AIhelpService: customer service for Xiaoyu (10021)", p.Output);
-            Assert.Contains("userTxt Text \"10021 (Xiaoyu) Lv3\"", p.Dump(0));
-            Assert.Contains("userTxt Text \"10022 (Dayu) Lv9\"", p.Dump(0));
+            Assert.DoesNotContain("accountPanel", p.Dump(0));
+            Assert.Contains("otherBtn Button", p.Dump(0));
+            Assert.Contains("userTxt Text \"10021 (Xiaoyu) Lv3\"", p.Dump(1));
+            Assert.Contains("userTxt Text \"10022 (Dayu) Lv9\"", p.Dump(1));
             Assert.Equal(1, Http(p, "lbtoken?", "token=tk-10022"));
             Assert.Equal(0, p.Received("\"bind_user\",\"params\":{\"userId\":10021"));
             Assert.Equal(1, p.Received("\"bind_user\",\"params\":{\"userId\":10022"));
-            Assert.Contains("textName Text \"Player10022\"", p.Dump(1));
+            Assert.Contains("textName Text \"Player10022\"", p.Dump(2));
         }
     }
 
@@ -51,6 +55,45 @@ public class AccountTests
             Assert.Contains("webView WebView", last);
             Assert.DoesNotContain("certification", last);
             Assert.DoesNotContain("btnCertification", last);
+        }
+    }
+
+    // Job 9 in a room, not certified: the dock's button opens the form (its back button shown: new_certification); its
+    // close asks first: "back" keeps the form, "exit" closes both; the back button closes it.
+    [Fact]
+    public void CertificationInARoomAsksBeforeClosing()
+    {
+        var script = File.ReadAllText(Path.Combine(Play.Root, "tests", "data", "skills.server"))
+            .Replace("\"verified\":true,\"is_adult\":true,\"age\":30,\"nextCheckTime\":600}", "\"verified\":false,\"is_adult\":false,\"age\":0,\"nextCheckTime\":600,\"remaining_time\":1800}")
+            + "\non user:hallNotice: send {\"cmd\":\"game_data\",\"result\":{\"gameId\":9999,\"userId\":10001,\"gdata\":{\"new_certification\":1,\"menuWords\":{\"communicate\":\"\"}}}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "click btnCertification\nuntil step1 5\nclick certification/btnClose\nwait 0.5\ndump\n" +
+            "click auth_limit_tip1/loginLimit/btnBackAuth\nwait 0.5\ndump\nclick certification/btnClose\nwait 0.5\nclick auth_limit_tip1/loginLimit/btnExitGame\n" +
+            "wait 0.5\ndump\nclick btnCertification\nuntil step1 5\nclick certification/btnBack\nwait 0.5\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("loginLimit", p.Dump(0));
+            Assert.DoesNotContain("auth_limit_tip1", p.Dump(1));
+            Assert.Contains("step1", p.Dump(1));
+            Assert.DoesNotContain("auth_limit_tip1", p.Dump(2));
+            Assert.DoesNotContain("step1", p.Dump(2));
+            Assert.DoesNotContain("step1", p.Dump(3));
+        }
+    }
+
+    // Job 9 (the recharge limit): not certified and short of conch, a pack's conch prompt goes to the conch tab with the
+    // certification tip, whose "certify now" opens the form.
+    [Fact]
+    public void ShortOfConchTheTipOpensCertification()
+    {
+        var script = Play.Example("shop.server").Replace("\"conch\":100,", "\"conch\":10,")
+            + "\nhttp fish3d/user/getCertificationInfo: {\"result\":{\"code\":0,\"result\":{\"verified\":false,\"is_adult\":false,\"age\":0,\"nextCheckTime\":600,\"remaining_time\":1800}}}\n";
+        using (var p = new Play(script).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnGold\nclick charge/btnClose\nwait 1\nclick shop/btnGold\nwait 1\n" +
+            "click shop_item/btnItem\nclick message_box/btnOk\nuntil rechargeLimit 5\nclick auth_limit_tip1/rechargeLimit/btnAuthNow\nwait 1\ndump\nquit\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("step1", p.Dump(0));
+            Assert.DoesNotContain("auth_limit_tip1", p.Dump(0));
+            Assert.Equal(0, p.Received("store_fish"));
         }
     }
 

@@ -16,17 +16,20 @@ public class Activities2Tests
     static string Last(string output) => output.Substring(output.LastIndexOf("> dump"));
 
     // Job 79: the lobby's magic box button -> info -> reward list -> the window with the prizes; one spin lands on
-    // position 2 (5 locks shown, its mask on); with no spin left the button sends nothing.
+    // position 2 (5 locks shown, its mask on); with no spin left the button sends nothing. The rule button opens the
+    // rules, closed by a click on them.
     [Fact]
     public void MagicBoxSpinsOnceThenRefuses()
     {
         using (var p = new Play(Script()).Run("until btnQuickStart 90\nwait 2\nclick lobby/btnMagicBox\nuntil activity_magicbox 20\nwait 1\n"
+            + "click activity_magicbox/btnRule\nuntil magicbox_rule 2\nclick magicbox_rule\n"
             + "click activity_magicbox/slotBtn\nwait 6\ndump\nclick activity_magicbox/slotBtn\nwait 1\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
             var dump = Last(p.Output).Replace("\r", "");
             Assert.Contains("items1\n        img_light\n        mask\n        countText Text \"5\"", dump);
             Assert.Contains("reward_5", dump);
+            Assert.DoesNotContain("magicbox_rule", dump);
             Assert.Contains("label Text \"抽奖\"", dump);
             Assert.Contains("后充值可再获得抽奖机会", dump); // the day's countdown to the next chance
             Assert.True(p.Received("get_magicbox_rewards") == 1, p.Log);

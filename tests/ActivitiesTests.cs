@@ -12,12 +12,13 @@ public class ActivitiesTests
 
     // Job 74: the lobby's pop-up queue opens Ballinko Pro with one free ball; a drop goes to the server, whose path
     // moves the ball and pays 8,000; a second drop while the ball moves is refused; the paid unlock then orders the
-    // conch pack the player lacks, which the SDK stand-in leaves unpaid.
+    // conch pack the player lacks, which the SDK stand-in leaves unpaid; the board's close button closes it.
     [Fact]
     public void BallinkoProFreeBallThenPaidUnlockLeftUnpaid()
     {
         using (var p = Run("ballinko.server", "until ballinko_heat_pro 90\nclick ballinko_heat_pro/normal/ballinkoButtons1\nclick ballinko_heat_pro/normal/ballinkoButtons2\n" +
-            "until ballinko_pro_reward 15\nwait 1\ndump\nclick ballinko_pro_reward/btnOK\nwait 5\nclick ballinko_heat_pro/ballinko_tip/btnOK\nwait 1\nclick message_box/btnOk\nwait 2\nquit\n"))
+            "until ballinko_pro_reward 15\nwait 1\ndump\nclick ballinko_pro_reward/btnOK\nwait 5\nclick ballinko_heat_pro/ballinko_tip/btnOK\nwait 1\nclick message_box/btnOk\nwait 2\n" +
+            "click ballinko_heat_pro/normal/btnClose\nwait 0.5\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             var dump = p.Dump(0);
@@ -26,6 +27,7 @@ public class ActivitiesTests
             Assert.Equal(1, p.Received("get_pinball_v1_path"));
             Assert.True(p.Received("TY28TCONCH200") > 0, p.Log);
             Assert.Contains("unpaid", p.Output);
+            Assert.DoesNotContain("ballinkoButtons1", p.Dump(1));
         }
     }
 
@@ -86,14 +88,15 @@ public class ActivitiesTests
     }
 
     // Job 78: the lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
-    // shark); a torpedo hit goes to the server, whose answer shows the damage, lowers the shark's hp and pays 30000;
+    // shark); a torpedo hit goes to the server, whose answer shows the damage (a click on the locked centre meanwhile
+    // says the activity is running), lowers the shark's hp and pays 30000;
     // with no torpedo left the next hit is refused (the torpedo window opens instead). Its rank tab then takes the shark
     // tab's place (one group).
     [Fact]
     public void HuntSharkTorpedoHitsThenNoTorpedoRefused()
     {
         using (var p = Run("hunt_shark.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnHuntShark\nuntil tab1 20\nwait 1\ndump\n" +
-            "click tab1/btnAttack1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nclick hunt_shark/rank1\nwait 1\ndump\nquit\n"))
+            "click tab1/btnAttack1\nwait 0.5\nclick activity/lockMask\nuntil 活动进行中 1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nclick hunt_shark/rank1\nwait 1\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             var before = p.Dump(0);
@@ -111,7 +114,8 @@ public class ActivitiesTests
 
     // Job 77: in the table the server's pig event start shows the pig coming with this room's pool; my catch of the pig
     // (fish 1509) opens the slot and the server's answer drops the pool; the reels stop on 5,4,5 with their coins and
-    // the lucky window pays 110,000. When another seat catches it, its slot flies there and I get no lucky window.
+    // the lucky window pays 110,000. When another seat catches it, its slot flies there and I get no lucky window; the
+    // title's intro button opens the intro, its close closes it.
     [Fact]
     public void GoldenPigCaughtSpinsTheSlotAndPaysOnlyTheCatcher()
     {
@@ -129,9 +133,10 @@ public class ActivitiesTests
             Assert.True(p.Received("catch_verify") > 0, p.Log);
         }
         var other = new Play(Play.Example("lobby.server") + "\n" + Play.Example("golden_pig.server").Replace("\"catch_success\",\"seatId\":1", "\"catch_success\",\"seatId\":2"));
-        using (var p = other.Run(steps + "wait 12\ndump\nquit\n"))
+        using (var p = other.Run(steps + "click pig_title/btnIntro\nuntil pig_intro 2\nclick pig_intro/btnClose\nwait 12\ndump\nquit\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.DoesNotContain("pig_intro", p.Dump(1));
             Assert.DoesNotContain("pig_slot", p.Dump(1));
             Assert.DoesNotContain("pig_lucky", p.Output.Substring(p.Output.IndexOf("> wait 12")));
         }

@@ -29,13 +29,15 @@ public class LoginPathsTests
         }
     }
 
-    // Job 4: a 5-digit phone is refused before any request; the code is sent once, the button counts down, the code logs in.
+    // Job 4: the panel's guest button asks for a guest sign-in (creategt, refused here); a 5-digit phone is refused before
+    // any request; the code is sent once, the button counts down, the code logs in.
     [Fact]
     public void CodeLoginWithCountdown()
     {
         using (var p = Run("vcode"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Equal(3, Http(p, "creategt?")); // the start's auto login and the agreement's, then the button's
             Assert.Equal(1, Http(p, "ssvc?"));
             Assert.Equal(0, Http(p, "mobile=13900&"));
             var countdown = p.Dumps()[0];

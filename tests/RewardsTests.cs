@@ -15,16 +15,21 @@ public class RewardsTests
 
 
     // Job 58: the dock's achievement button (achievement_open) opens the categories and tasks; a reward is claimed once.
+    // A sub-category's click selects it, a task's click unfolds its details, the category's click folds its list.
     [Fact]
     public void AchievementOpensAndARewardIsClaimedOnce()
     {
         using (var p = Run(Game + "until btnAchievement 10\nwait 0.5\nclick btnAchievement/Button\nuntil ach_catch_1000 10\nwait 1\ndump\n" +
-            "click detailScrollView/orignal/btn\nclick detailScrollView/orignal/btn\nuntil achievePro Text \"40/1000\" 10\nwait 1\ndump\n"))
+            "click detailScrollView/orignal/btn\nclick detailScrollView/orignal/btn\nuntil achievePro Text \"40/1000\" 10\nwait 1\ndump\n" +
+            "click sub_detail/orignal\nclick detailScrollView/orignal\nwait 0.5\ndump\nclick mainScroll/orignal\nwait 0.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("textProcess Text \"30/100\"", p.Dumps()[0]);
             Assert.Contains("achievePro Text \"30/1000\"", p.Dumps()[0]);
             Assert.Equal(1, p.Received("get_achievement_reward"));
+            Assert.Contains("textName Text \"ach_sub_1\"\n                selected", p.Dump(2).Replace("\r", ""));
+            Assert.Contains("detailNode", p.Dump(2));
+            Assert.DoesNotContain("sub_detail", p.Dump(3));
         }
     }
 

@@ -15,16 +15,20 @@ public class ShopTests
 
     // Job 43: the gold button (first charge not bought) -> the first-charge pack; closing it opens the shop, whose chip
     // tab lists the server's products; a chip pack paid in conch is exchanged (store_fish:buy) and credited by the chg.
+    // Its VIP button closes it and opens the VIP window.
     [Fact]
     public void ShopShowsServerProductsAndConchExchangeIsCredited()
     {
-        using (var p = Run("click lobby/btnGold\nclick charge/btnClose\nwait 1\nclick shop/btnGold\nwait 1\nclick shop_item/btnItem\nclick message_box/btnOk\nwait 1\n"))
+        using (var p = Run("click lobby/btnGold\nclick charge/btnClose\nwait 1\nclick shop/btnGold\nwait 1\nclick shop_item/btnItem\nclick message_box/btnOk\nwait 1\n" +
+            "dump\nclick shop/btnVip\nwait 1\n"))
         {
             Assert.Contains("textName Text \"20万金币\"", p.Output);
             Assert.Contains("textPrice Text \"20点券\"", p.Output);
             Assert.Equal(1, p.Received("\"action\":\"buy\""));
             Assert.Contains("textGold Text \"252000\"", p.Output);
             Assert.Contains("textConch Text \"80\"", p.Output);
+            Assert.Contains("    vip\n      btnLeft Button", p.Dump(1).Replace("\r", ""));
+            Assert.DoesNotContain("shop_item", p.Dump(1));
         }
     }
 

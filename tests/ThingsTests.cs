@@ -18,13 +18,15 @@ public class ThingsTests
 
     const string Bag = "click lobby/btnPack\nuntil bag_item 10\n";
 
-    // Job 51: the bag lists the server's items; one lock is bought, the purple crystals sold, a laser given to 900002.
+    // Job 51: the bag lists the server's items; one lock is bought, the purple crystals sold, a laser given to 900002;
+    // the phone card's exchange window is cancelled.
     [Fact]
     public void BagBuysSellsAndGives()
     {
         using (var p = Run(Bag + "click bag/btnBuy\nuntil bag_buy 5\nclick bag_buy/btnOK\nwait 1\nclick bag_item#7\nclick bag/btnSell\n" +
             "until bag_sell 5\nclick bag_sell/btnOK\nwait 1\ndump\nclick bag_item#6\nclick bag/btnGive\nuntil bag_send 5\n" +
-            "type bag_send/userId 900002\nwait 1\ntype bag_send/itemNum 1\nclick bag_send/btnConfirm\nwait 1\ndump\n"))
+            "type bag_send/userId 900002\nwait 1\ntype bag_send/itemNum 1\nclick bag_send/btnConfirm\nwait 1\ndump\n" +
+            "click bag_item#10\nclick bag/btnExchange\nuntil bag_card 5\nclick bag_card/btnCancel\nwait 0.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Equal(11, System.Text.RegularExpressions.Regex.Matches(p.Dump(0), "bag_item Button").Count); // the 2 purple ones sold
@@ -32,6 +34,8 @@ public class ThingsTests
             Assert.Contains("textGold Text \"52400\"", p.Dump(0));
             Assert.Contains("itemName Text \"激光炮\"", p.Dump(1));
             Assert.DoesNotContain("bag_send", p.Dump(1)); // given: the window closes
+            Assert.Contains("itemName Text \"话费卡\"", p.Dump(2));
+            Assert.DoesNotContain("bag_card", p.Dump(2));
             Assert.True(p.Received("\"action\":\"buy\"") == 1 && p.Received("\"action\":\"recycle\"") == 1, p.Log);
             Assert.Equal(1, p.Received("\"toUserId\":900002"));
         }
@@ -207,14 +211,17 @@ public class ThingsTests
         }
     }
 
-    // Job 57: an artifact not yet got cannot be used: its button stays off and nothing is sent.
+    // Job 57: an artifact not yet got cannot be used: its button stays off and nothing is sent. Its description opens
+    // and its close closes it.
     [Fact]
     public void ArtifactNotGotIsNotUsed()
     {
-        using (var p = Run("until bottom01 10\nclick dock_lobby/bottom01/btn\nuntil btnUse 10\nwait 1\nclick main/item1\nwait 0.5\nclick main/btnUse\nwait 0.5\ndump\n"))
+        using (var p = Run("until bottom01 10\nclick dock_lobby/bottom01/btn\nuntil btnUse 10\nwait 1\nclick main/item1\nwait 0.5\nclick main/btnUse\nwait 0.5\n" +
+            "click main/btnDesc\nclick main/desc/btnClose\nwait 0.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("title Text \"聚宝盆\"", p.Dump(0));
+            Assert.DoesNotContain("\n      desc\n", p.Dump(0).Replace("\r", ""));
             Assert.DoesNotContain("message_box", p.Dump(0));
             Assert.Equal(0, p.Received("\"use_artifact\""));
         }
