@@ -37,6 +37,24 @@ public class ThingsTests
         }
     }
 
+    // Job 51: the give's and the sale's counts move with - and + (round from the least to the most), and a held + adds more
+    // (the laser, 3, sellable here): give 1 -> 3 (-), held + -> 2; sale 3 -> 1 (+), held + -> 3, - -> 2 sold.
+    [Fact]
+    public void BagCountsMoveWithPlusMinusAndAHeldPlus()
+    {
+        using (var p = Run(Bag + "click bag_item#6\nclick bag/btnGive\nuntil bag_send 5\nclick bag_send/btnSub\ndump\nhold bag_send/btnAdd 0.8\ndump\n" +
+            "click bag_send/btnCancel\nclick bag/btnSell\nuntil bag_sell 5\nclick bag_sell/btnAdd\ndump\nhold bag_sell/btnAdd 0.8\ndump\nclick bag_sell/btnSub\nclick bag_sell/btnOK\nwait 1\n",
+            script: Things + "on bind_user: send {\"cmd\":\"game_data\",\"result\":{\"gameId\":9999,\"userId\":10001,\"gdata\":{\"fishFirst\":1,\"menuWords\":{},\"tradeStatus\":1,\"present_limit_items\":[],\"sell_items\":{\"3106\":1}}}}\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("itemNum InputField \"3\"", p.Dump(0));
+            Assert.Contains("itemNum InputField \"2\"", p.Dump(1));
+            Assert.Contains("_chipNum Text \"5000\"\n      _sellNum Text \"1\"", p.Dump(2));
+            Assert.Contains("_sellNum Text \"3\"", p.Dump(3));
+            Assert.Equal(1, p.Received("\"count\":2,\"itemId\":13106"));
+        }
+    }
+
     // Job 51: a give to an ID the server refuses shows "nobody" and offers no confirm.
     [Fact]
     public void GiveToARefusedIdIsRefused()

@@ -3,6 +3,7 @@
 // the absent prefabs their root scripts and buttons (data/prefabs.txt), runs frames and follows a play script.
 // Usage: mono Player.exe <play script> [--data DIR] [--run DIR] [--fast] [--http-port N]
 // Play script lines (a path may end in #n: the n-th same-named object): wait <s> | click <path> | type <path> <text> | touch <x> <y> [path] | key <KeyCode> | dump | until <text> [s] | quit
+//   | hold <path> <s> [off] (a held button: lifted over it, or slid off first) | slide <path> <value> (a slider dragged to the value)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -183,15 +184,18 @@ namespace StandIn
         {
             var path = l[0].Substring(l[0].IndexOf('/') + 1);
             var target = l[0].Contains("/") ? go.transform.Find(path).gameObject : go;
-            if (l[1] == "click")
+            if (l[1] == "click" || l[1] == "on")
             {
-                var m = l[2].Split('.', '(', ')'); // Script.Method, Script.Method(3) or Script.Method("3"): the int or string argument the onClick gives
+                var m = l[l[1] == "on" ? 3 : 2].Split('.', '(', ')'); // Script.Method, Script.Method(3) or Script.Method("3"): the int or string argument the onClick gives
                 var args = m.Length > 2 && m[2] != "" ? new object[] { m[2].StartsWith("\"") ? (object)m[2].Trim('"') : int.Parse(m[2]) } : null;
                 var ownerType = GameType(m[0]);
                 var owner = target.GetComponents<Component>().Concat(go.GetComponentsInChildren<Component>(true)).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c)); // the button's own script first
                 var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { args[0].GetType() }, null);
                 if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
-                target.GetComponent<Button>().onClick.AddPersistentListener(owner, method, args); // clones keep it, as Unity's do
+                // path on Component.event Script.Method: another event of the object's component (ButtonPress.onLongPress, Slider.onValueChanged, InputField.onEndEdit)
+                var e = l[1] == "click" ? target.GetComponent<Button>().onClick : Member(target.GetComponent(GameType(l[2].Split('.')[0]) ?? EngineType(l[2].Split('.')[0])), l[2].Split('.')[1]) as UnityEngine.Events.UnityEventBase;
+                if (e == null) { Debug.LogError("Player: prefabs.txt: no event " + l[2]); return null; }
+                e.AddPersistentListener(owner, method, args); // clones keep it, as Unity's do
             }
             else if (l[1] == "fill") // path fill Script.field child1 child2 ...: the field holds that child (an array: those children)
             {
@@ -201,19 +205,21 @@ namespace StandIn
                 if (f == null) { Debug.LogError("Player: prefabs.txt: no field " + l[2]); return null; }
                 SetChildren(owner, f, target, l[3].Split(' '));
             }
-            else if (l[1] == "event") // path event Script.Method seconds: an event of the clip the object plays when it wakes (clips are absent)
+            else if (l[1] == "event") // path event Script.Method seconds [start]: an event of the clip the object plays when it wakes (clips are absent)
             {
                 var m = l[2].Split('.');
                 var owner = target.GetComponent(GameType(m[0])) as MonoBehaviour;
                 if (owner == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
-                return () => owner.Invoke(m[1], float.Parse(l[3], System.Globalization.CultureInfo.InvariantCulture));
+                // start: the clip plays when the object's Animator plays that state or a parameter takes that value (aniType=1)
+                if (l.Length > 4) target.GetComponent<Animator>().AddClipEvent(l[4], () => owner.Invoke(m[1], float.Parse(l[3], System.Globalization.CultureInfo.InvariantCulture)));
+                else return () => owner.Invoke(m[1], float.Parse(l[3], System.Globalization.CultureInfo.InvariantCulture));
             }
             else if (l[1] == "inactive") target.SetActive(false);
             else if (l[1] == "array") FillArray(target, l[2].Split('.'), int.Parse(l[3]));
-            else if (GameType(l[1]) == null && EngineType(l[1]) is Type et) { if (target.GetComponent(et) == null) target.AddComponent(et); }
             else
             {
-                var c = AddScript(target, GameType(l[1]), 1); // deeper scripts are listed (a blank child would shift a list's items)
+                var et = GameType(l[1]) == null ? EngineType(l[1]) : null; // an engine component: its own (Toggle, Slider maxValue=10)
+                var c = et != null ? target.GetComponent(et) ?? target.AddComponent(et) : AddScript(target, GameType(l[1]), 1); // deeper scripts are listed (a blank child would shift a list's items)
                 if (l.Length < 3) return null;
                 return () =>
                 {
@@ -221,6 +227,7 @@ namespace StandIn
                     foreach (var kv in l.Skip(2).Select(a => a.Split(new[] { '=' }, 2)))
                     {
                         var f = c?.GetType().GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (f == null && c?.GetType().GetProperty(kv[0]) is PropertyInfo pi) { pi.SetValue(c, Convert.ChangeType(kv[1], pi.PropertyType, System.Globalization.CultureInfo.InvariantCulture)); continue; }
                         if (f == null) { Debug.LogError($"Player: prefabs.txt: no {l[1]}.{kv[0]}"); continue; }
                         if (f.FieldType.IsArray) SetChildren(c, f, target, kv[1].Split(','));
                         else f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
@@ -229,6 +236,10 @@ namespace StandIn
             }
             return null;
         }
+
+        // A component's field or property by name (an event: ButtonPress.onLongPress is a field, Slider.onValueChanged a property).
+        static object Member(Component c, string name) =>
+            c?.GetType().GetField(name)?.GetValue(c) ?? c?.GetType().GetProperty(name)?.GetValue(c);
 
         // A field that holds the named children of target (an array field: all of them; else the first).
         static void SetChildren(Component owner, FieldInfo f, GameObject target, string[] names)
@@ -351,6 +362,19 @@ namespace StandIn
             var go = Find(w[1]);
             if (go == null) { Console.WriteLine("no active object " + w[1]); return false; }
             if (w[0] == "click") EventSystem.SimulateClick(go);
+            else if (w[0] == "hold" || w[0] == "slide")
+            {
+                // hold <path> <s> [off]: the finger stays s seconds on the object, then lifts over it (a click) or slides off first;
+                // slide <path> <value>: the finger drags the slider to the value and lifts
+                var a = w[2].Split(' ');
+                var pd = new PointerEventData(EventSystem.current);
+                EventSystem.Execute<IPointerDownHandler>(go, h => h.OnPointerDown(pd));
+                if (w[0] == "hold") Run(float.Parse(a[0], System.Globalization.CultureInfo.InvariantCulture));
+                else if (go.GetComponents<Slider>().FirstOrDefault() is Slider sl && sl.interactable) sl.value = float.Parse(a[0], System.Globalization.CultureInfo.InvariantCulture);
+                if (a.Length > 1 && a[1] == "off") EventSystem.Execute<IPointerExitHandler>(go, h => h.OnPointerExit(pd));
+                EventSystem.Execute<IPointerUpHandler>(go, h => h.OnPointerUp(pd));
+                if (w[0] == "hold" && a.Length == 1) EventSystem.Execute<IPointerClickHandler>(go, h => h.OnPointerClick(pd));
+            }
             else if (w[0] == "type")
             {
                 string text = w.Length > 2 ? w[2] : "";
@@ -359,10 +383,10 @@ namespace StandIn
                 var tmp = go.GetComponents<TMPro.TMP_InputField>().FirstOrDefault();
                 var field = go.GetComponents<InputField>().FirstOrDefault();
                 var label = go.GetComponents<Text>().FirstOrDefault();
+                if (label != null) label.text = text; // (beside an input field: the field's text component, read at its end of editing)
                 if (tmp != null) { tmp.text = text; tmp.onEndEdit.Invoke(text); }
                 else if (field != null) { field.text = text; field.onEndEdit.Invoke(text); }
-                else if (label != null) label.text = text;
-                else { Console.WriteLine("no input field " + w[1]); return false; }
+                else if (label == null) { Console.WriteLine("no input field " + w[1]); return false; }
             }
             else { Console.WriteLine("unknown step " + w[0]); return false; }
             Step();

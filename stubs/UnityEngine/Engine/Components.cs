@@ -17,13 +17,17 @@ namespace UnityEngine
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed { get; set; } = 1;
         public RuntimeAnimatorController runtimeAnimatorController { get; set; } = new RuntimeAnimatorController();
-        public void Play(string stateName) => state = stateName;
-        public void Play(string stateName, int layer) => state = stateName;
-        public void Play(string stateName, int layer, float normalizedTime) => state = stateName;
-        public void CrossFade(string stateName, float transitionDuration) => state = stateName;
-        public void CrossFade(string stateName, float transitionDuration, int layer) => state = stateName;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public void SetBool(string name, bool value) => parameters[name] = value;
+        // the clips' events the host wires (prefabs.txt): a clip that starts when a state plays ("open") or a parameter takes a value ("aniType=1")
+        readonly List<(string start, System.Action call)> clipEvents = new List<(string, System.Action)>();
+        public void AddClipEvent(string start, System.Action call) => clipEvents.Add((start, call));
+        void Started(string start) { foreach (var e in clipEvents.ToArray()) if (e.start == start) e.call(); }
+        public void Play(string stateName) => Started(state = stateName);
+        public void Play(string stateName, int layer) => Started(state = stateName);
+        public void Play(string stateName, int layer, float normalizedTime) => Started(state = stateName);
+        public void CrossFade(string stateName, float transitionDuration) => Started(state = stateName);
+        public void CrossFade(string stateName, float transitionDuration, int layer) => Started(state = stateName);
+        public void SetInteger(string name, int value) { parameters[name] = value; Started(name + "=" + value); }
+        public void SetBool(string name, bool value) { parameters[name] = value; Started(name + "=" + (value ? "true" : "false")); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
     }
 
