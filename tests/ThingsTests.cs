@@ -160,20 +160,24 @@ public class ThingsTests
         }
     }
 
-    // Job 55: cannon 1000x is forged into 1500x (the user info shows it), and cannon 2 is equipped.
+    // Job 55: cannon 1000x is forged into 1500x (the user info shows it); at the success effect's end (animation event) the
+    // window shows 1500x -> 2000x and forges again; cannon 2 is equipped.
     [Fact]
     public void CannonForgedAndChanged()
     {
-        using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnForge\nwait 1\ndump\nclick forge/btnForge\nwait 3\n" +
+        using (var p = Run("click lobby/btnGun\nuntil equipment 10\nclick equipment/btnForge\nwait 1\ndump\nclick forge/btnForge\nwait 3.5\ndump\nclick forge/btnForge\nwait 3.5\n" +
             "click equipment/btnChangeGun\nwait 1\nclick gun_item#1\nclick changeGun/btn\nwait 1\ndump\nclick equipment/btnClose\nclick lobby/btnHead\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("curWeapon Text \"1000\"", p.Dump(0));
             Assert.Contains("curForgeWeapon Text \"1500\"", p.Dump(0));
-            Assert.Contains("btnText Text \"已装备\"", p.Dump(1));
-            Assert.Contains("cannon_2", p.Dump(1));
-            Assert.Contains("gunLevel Text \"1500炮\"", p.Dump(2));
-            Assert.True(p.Received("\"wpForge\"") == 1 && p.Received("\"crgId\":2") == 1, p.Log);
+            Assert.Contains("      forge\n        btnForge Button\n", p.Dump(1));
+            Assert.Contains("curForgeWeapon Text \"2000\"", p.Dump(1));
+            Assert.Contains("curWeapon Text \"1500\"", p.Dump(1));
+            Assert.Contains("btnText Text \"已装备\"", p.Dump(2));
+            Assert.Contains("cannon_2", p.Dump(2));
+            Assert.Contains("gunLevel Text \"1500炮\"", p.Dump(3));
+            Assert.True(p.Received("\"wpForge\"") == 2 && p.Received("\"crgId\":2") == 1, p.Log);
         }
     }
 
