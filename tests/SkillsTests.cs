@@ -123,21 +123,26 @@ public class SkillsTests
     }
 
     // Job 33: auto fire from the dock's button: the window (auto fire on -> "start hanging up") starts it, and the cannon
-    // fires by itself (fire_verify with no touch). Its choices: auto fury with no fury item is refused with a tip, auto
-    // lock (turning fury off) takes 2 locks, the month card button opens the card, and the start uses the lock (5101).
+    // fires by itself (fire_verify with no touch). Its choices: auto lock's slider takes 3 of the 5 locks (and the window
+    // closes unstarted), auto fury with no fury item is refused with a tip, auto lock (turning fury off) takes 2 locks,
+    // the month card button opens the card, and the start uses the lock (5101).
     [Fact]
     public void AutoFireFiresWithoutTouches()
     {
         var script = Server + "on game:u3d_prod_list: send {\"cmd\":\"game\",\"result\":{\"action\":\"u3d_prod_list\",\"tabs\":[{\"items\":[[\"月卡\",\"\",\"icon_member\",10301,\"\",\"\",\"\",0,\"TY28M0000301\",3,\"direct\",30,1]]}]}}\n";
-        using (var p = new Play(script).Run(AtTable + "click skill_auto\nuntil auto_fire 5\nclick auto_fire/groupAutoFire/on\nwait 0.3\ndump\n"
+        using (var p = new Play(script).Run(AtTable + "click skill_auto\nuntil auto_fire 5\nclick auto_fire/groupAutoLock/on\nslide auto_fire/sliderLock 3\ndump\n"
+            + "click auto_fire/btnClose\nwait 0.3\ndump\nclick skill_auto\nuntil auto_fire 5\nclick auto_fire/groupAutoFire/on\nwait 0.3\ndump\n"
             + "click auto_fire/groupAutoFury/on\nclick auto_fire/btnFuryAdd\nwait 0.3\ndump\nclick auto_fire/groupAutoLock/on\nclick auto_fire/btnLockAdd\nclick auto_fire/btnLockAdd\nwait 0.3\ndump\n"
             + "click auto_fire/btnMonthCard\nuntil member 5\nwait 0.5\ndump\nclick member/btnClose\nclick auto_fire/btnStart\nwait 2\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("sliderLock Slider 3", p.Dump(0));
+            Assert.Contains("textLock Text \"锁定剩余:3\"", p.Dump(0));
+            Assert.DoesNotContain("    auto_fire\n", p.Dump(1));
             Assert.Contains("btnText Text \"开始挂机\"", p.Output);
-            Assert.Contains("textTips Text \"狂暴道具不足\"", p.Dump(1));
-            Assert.Contains("groupAutoLock\n        off Toggle off Text \"\"\n        on Toggle on Text \"\"\n      groupAutoFury\n        off Toggle on", p.Dump(2));
-            Assert.Contains("    member\n      btnBuy Button", p.Dump(3));
+            Assert.Contains("textTips Text \"狂暴道具不足\"", p.Dump(3));
+            Assert.Contains("groupAutoLock\n        off Toggle off Text \"\"\n        on Toggle on Text \"\"\n      groupAutoFury\n        off Toggle on", p.Dump(4));
+            Assert.Contains("    member\n      btnBuy Button", p.Dump(5));
             Assert.Equal(1, p.Received("\"subAction\":\"use\",\"skillId\":5101"));
             Assert.DoesNotContain("    auto_fire\n", Last(p));
             Assert.True(p.Received("fire_verify") >= 3, p.Log);
