@@ -14,7 +14,8 @@ public class LoginPathsTests
     static int Http(Play p, params string[] parts) => p.Log.Split('\n').Count(l => l.StartsWith("http ") && parts.All(l.Contains));
 
 
-    // Job 3: the account button before agreeing is refused; phone + password -> checkpd -> lbtoken -> bind_user.
+    // Job 3: the account button before agreeing is refused; a wrong phone is told at the end of its editing (the login
+    // button does not check it); phone + password -> checkpd -> lbtoken -> bind_user.
     [Fact]
     public void PasswordLogin()
     {
