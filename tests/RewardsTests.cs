@@ -118,12 +118,13 @@ public class RewardsTests
     }
 
     // Job 63: the newbie reward pushed on entering the table: its title opens the draw window; one draw, then the next
-    // needs more shots (the button closes the window, nothing asked).
+    // needs more shots (the button closes the window, nothing asked); the draw's pop-up, tapped, plays its effect, at whose
+    // end (animation event) it asks the reward info again and goes.
     [Fact]
     public void NewbieRewardDrawsOnce()
     {
         using (var p = Run(Game + "until tapToLottery 10\nclick newbie_reward_title\nwait 1\ndump\nclick newbie_reward_view/btn\n" +
-            "until newbie_reward_pop2 10\nwait 0.5\ndump\nclick newbie_reward_view/btn\nwait 1\ndump\n"))
+            "until newbie_reward_pop2 10\nwait 0.5\ndump\nclick newbie_reward_view/btn\nwait 1\ndump\nclick newbie_reward_pop2\nwait 4.5\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             var d = p.Dumps();
@@ -132,6 +133,8 @@ public class RewardsTests
             Assert.Contains("textBtn Text \"抽取话费红包\"", d[0]);
             Assert.Contains("rewardNum Text \"0.5元\"", d[1]);
             Assert.DoesNotContain("newbie_reward_view", d[2]);
+            Assert.DoesNotContain("newbie_reward_pop2", d[3]);
+            Assert.Equal(1, p.Received("new_user_fowfmpqft_info"));
             Assert.Equal(1, p.Received("new_user_fowfmpqft_lottery"));
         }
     }
