@@ -98,19 +98,22 @@ public class GiftsTests
         }
     }
 
-    // Job 69: the growth fund page of the activity centre: the reached diamonds are claimed; the fund's coupon pack is
+    // Job 69: the growth fund page of the activity centre: the list scrolls to the claimable cannon, the left arrow back to
+    // the start, where the arrow goes (the list's scroll); the reached diamonds are claimed; the fund's coupon pack is
     // ordered and left unpaid by the SDK.
     [Fact]
     public void GrowthFundClaimedAndPurchaseLeftUnpaid()
     {
-        using (var p = Run("click lobby/btnGrowFund\nuntil btnGetAll 20\nwait 1\ndump\nclick grow_up_fund/btnGetAll\nwait 1\nclick reward_5/btnClose\n" +
+        using (var p = Run("click lobby/btnGrowFund\nuntil btnGetAll 20\nwait 1\ndump\nclick grow_up_fund/btnLeft\nwait 1\ndump\nclick grow_up_fund/btnGetAll\nwait 1\nclick reward_5/btnClose\n" +
             "click grow_up_fund/btnBuy\nuntil buy 5\nclick buy/btnBuy\nuntil btnOk 5\nclick message_box/btnOk\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("label Text \"成长基金\"", p.Dump(0));
             Assert.Contains("btnUp Button", p.Dump(0)); // cannon 5 reached: its 20 diamonds claimable
-            Assert.DoesNotContain("btnUp Button", p.Dump(1));
-            Assert.Contains("textTips Text \"支付未完成\"", p.Dump(1));
+            Assert.Contains("btnLeft Button", p.Dump(0));
+            Assert.DoesNotContain("btnLeft Button", p.Dump(1));
+            Assert.DoesNotContain("btnUp Button", p.Dump(2));
+            Assert.Contains("textTips Text \"支付未完成\"", p.Dump(2));
             Assert.Equal(1, p.Received("\"drawType\":2"));
             Assert.Equal(1, p.Received("TY28TCONCH200"));
         }

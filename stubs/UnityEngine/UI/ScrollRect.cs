@@ -1,5 +1,6 @@
 // Stand-in for Unity UI's ScrollRect: the normalized position moves the content over the part of it that overflows
-// this rect (sizeDelta), and a drag moves the content; both tell onValueChanged. No inertia, no elasticity.
+// this rect (sizeDelta), and a drag moves the content; both tell onValueChanged, and so does a content that something
+// else moved (a tween), in LateUpdate as Unity's does. No inertia, no elasticity.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -35,13 +36,23 @@ namespace UnityEngine.UI
                 if (value.x == m_Pos.x && value.y == m_Pos.y) return;
                 m_Pos = value;
                 var r = Range();
-                if (content != null) content.anchoredPosition = new Vector2(-r.x * value.x, r.y * (1f - value.y));
+                if (content != null) m_Prev = content.anchoredPosition = new Vector2(-r.x * value.x, r.y * (1f - value.y));
                 onValueChanged.Invoke(m_Pos);
             }
         }
 
         public float horizontalNormalizedPosition { get => m_Pos.x; set => normalizedPosition = new Vector2(value, m_Pos.y); }
         public float verticalNormalizedPosition { get => m_Pos.y; set => normalizedPosition = new Vector2(m_Pos.x, value); }
+
+        Vector2 m_Prev;
+        void LateUpdate()
+        {
+            if (content == null || content.anchoredPosition.x == m_Prev.x && content.anchoredPosition.y == m_Prev.y) return;
+            m_Prev = content.anchoredPosition;
+            var r = Range();
+            m_Pos = new Vector2(r.x > 0f ? -m_Prev.x / r.x : m_Pos.x, r.y > 0f ? 1f - m_Prev.y / r.y : m_Pos.y);
+            onValueChanged.Invoke(m_Pos);
+        }
 
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnEndDrag(PointerEventData eventData) { }
@@ -53,7 +64,7 @@ namespace UnityEngine.UI
             var d = eventData.delta;
             content.anchoredPosition = new Vector2(horizontal ? p.x + d.x : p.x, vertical ? p.y + d.y : p.y);
             var r = Range();
-            p = content.anchoredPosition;
+            m_Prev = p = content.anchoredPosition;
             m_Pos = new Vector2(r.x > 0f ? -p.x / r.x : m_Pos.x, r.y > 0f ? 1f - p.y / r.y : m_Pos.y);
             onValueChanged.Invoke(m_Pos);
         }
