@@ -191,7 +191,7 @@ namespace StandIn
                 var ownerType = GameType(m[0]);
                 var owner = target.GetComponents<Component>().Concat(go.GetComponentsInChildren<Component>(true)).FirstOrDefault(c => ownerType != null && ownerType.IsInstanceOfType(c)); // the button's own script first
                 var method = owner?.GetType().GetMethod(m[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args == null ? Type.EmptyTypes : new[] { args[0].GetType() }, null);
-                if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[2]); return null; }
+                if (method == null) { Debug.LogError("Player: prefabs.txt: no " + l[l[1] == "on" ? 3 : 2]); return null; }
                 // path on Component.event Script.Method: another event of the object's component (ButtonPress.onLongPress, Slider.onValueChanged, InputField.onEndEdit)
                 var e = l[1] == "click" ? target.GetComponent<Button>().onClick : Member(target.GetComponent(GameType(l[2].Split('.')[0]) ?? EngineType(l[2].Split('.')[0])), l[2].Split('.')[1]) as UnityEngine.Events.UnityEventBase;
                 if (e == null) { Debug.LogError("Player: prefabs.txt: no event " + l[2]); return null; }
