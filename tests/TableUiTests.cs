@@ -7,25 +7,43 @@ public class TableUiTests
 {
     static readonly string Server = SkillsTests.Server + File.ReadAllText(Path.Combine(Play.Root, "tests", "data", "table_ui.server"));
 
-    // Job 25: from cannon 2110 with 60 diamonds >= 50 for 2110 -> 2120: the panel sends gup; the answer changes the cannon
-    // (20), the server's chg takes the diamonds and pays 2000 gold; the next step (2120 -> 2130, 100 diamonds) is out of
-    // reach: a second click sends nothing.
+    // Job 25: from cannon 2110 with 60 diamonds >= 50 for 2110 -> 2114: the panel sends gup; the answer changes the cannon
+    // (15), the server's chg takes the diamonds and pays 2000 gold; 2114 unlocks the 300 room: its window pops (times_300show)
+    // and its close button closes it. The next step (2114 -> 2120, 80 diamonds) is out of reach: a second click sends nothing.
     [Fact]
     public void CannonUpgradeSpendsDiamondsThenTooFewSendNothing()
     {
         var script = Server.Replace("\"diamond\":30,", "\"diamond\":60,").Replace("\"gLv\":2105,\"gLvNow\":2105,\"chip\":52000,\"dmd\":30", "\"gLv\":2110,\"gLvNow\":2110,\"chip\":52000,\"dmd\":60")
             .Replace("\"gLv\":2110,\"reason\":0,\"seatId\":1,\"gain\":{\"chip\":1000},\"consume\":{\"dmd\":20}}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"diamond\":10,\"chip\":53000}",
-                "\"gLv\":2120,\"reason\":0,\"seatId\":1,\"gain\":{\"chip\":2000},\"consume\":{\"dmd\":50}}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"diamond\":10,\"chip\":54000}");
-        using (var p = new Play(script).Run(SkillsTests.AtTable + "dump\nclick dock_game/weapon_upgrade/panel\nwait 2\nclick dock_game/weapon_upgrade/panel\nwait 1\ndump\n"))
+                "\"gLv\":2114,\"reason\":0,\"seatId\":1,\"gain\":{\"chip\":2000},\"consume\":{\"dmd\":50}}},{\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"ud\":{\"diamond\":10,\"chip\":54000}");
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "dump\nclick dock_game/weapon_upgrade/panel\nwait 2\ndump\nclick unlock_fishroom/closeBtn\nwait 0.5\nclick dock_game/weapon_upgrade/panel\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            Assert.Contains("textDiamond Text \"60/50\"\n      textMulpitle Text \"20\"", p.Dump(0));
+            Assert.Contains("textDiamond Text \"60/50\"\n      textMulpitle Text \"15\"", p.Dump(0));
             Assert.Equal(1, p.Received("\"action\":\"gup\""));
+            Assert.Contains("    unlock_fishroom\n      closeBtn Button\n      goBtn Button\n      times_300show\n      anchor\n", p.Dump(1));
             var last = SkillsTests.Last(p);
+            Assert.DoesNotContain("unlock_fishroom", last);
             Assert.Contains("reward Text \"2000\"", last);
-            Assert.Contains("textMultiple Text \"20\"", last);
+            Assert.Contains("textMultiple Text \"15\"", last);
             Assert.Contains("Text_Gold Text \"54000\"\n        Text_Diamond Text \"10\"", last);
-            Assert.Contains("textDiamond Text \"10/100\"\n      textMulpitle Text \"50\"", last);
+            Assert.Contains("textDiamond Text \"10/80\"\n      textMulpitle Text \"20\"", last);
+        }
+    }
+
+    // Job 25: the unlock window's go button sends the player to the 300 room: the table is left and the lobby quick-starts
+    // into room 28002.
+    [Fact]
+    public void UnlockedRoomWindowGoesToTheNewRoom()
+    {
+        var script = Server.Replace("\"gLv\":2110,\"reason\"", "\"gLv\":2114,\"reason\"").Replace("\"diamond\":30,", "\"diamond\":90,")
+            .Replace("\"gLv\":2105,\"gLvNow\":2105,\"chip\":52000,\"dmd\":30", "\"gLv\":2110,\"gLvNow\":2110,\"chip\":52000,\"dmd\":90")
+            + "on table_call:leave: send {\"cmd\":\"leave\",\"result\":{\"gameId\":1,\"userId\":10001,\"seatId\":1}}\n";
+        using (var p = new Play(script).Run(SkillsTests.AtTable + "click dock_game/weapon_upgrade/panel\nwait 2\nclick unlock_fishroom/goBtn\nuntil lobby_mode_new 10\nuntil player_battery 30\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Equal(1, p.Received("\"action\":\"leave\""));
+            Assert.Equal(1, p.Received("\"roomId\":28002,\"isUnlockNewRoom\":1}}"));
         }
     }
 
