@@ -50,14 +50,18 @@ public class SkillsTests
     }
 
     // Job 29: fury (5104) with no fury item and VIP 1 is refused by the client (VIP 3 needed to pay diamonds): nothing is sent.
+    // A VIP change to 5 (game_vip_level_up) redraws the fury icon (icon_fury1 -> icon_fury2).
     [Fact]
     public void FuryWithoutItemNeedsVip3()
     {
-        using (var p = new Play(Server).Run(AtTable + "click skills/fury\nwait 0.5\ndump\n"))
+        var script = Server + "on game:quick_start: after 6s send {\"cmd\":\"game_vip_level_up\",\"result\":{\"gameId\":28,\"userId\":10001,\"vipLevel\":5}}\n";
+        using (var p = new Play(script).Run(AtTable + "click skills/fury\nwait 0.5\ndump\nuntil icon_fury2 10\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            Assert.Contains("tips Text \"需要VIP3才能购买狂暴技能哦\"", Last(p));
+            Assert.Contains("tips Text \"需要VIP3才能购买狂暴技能哦\"", p.Dump(0));
+            Assert.Contains("fury Button\n        iconImage Image sprite=icon_fury1\n", p.Dump(0));
             Assert.Equal(0, p.Received("\"action\":\"skill\""));
+            Assert.Contains("fury Button\n        iconImage Image sprite=icon_fury2\n", Last(p));
         }
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Fish
@@ -28,6 +29,7 @@ namespace Fish
             NetCenter.Listen("gup", OnWeaponUpgrade);
             NetCenter.Listen("wpForge", OnWeaponForge);
             NetCenter.Listen("lvup", OnLevelUp);
+            NetCenter.Listen("game_vip_level_up", OnVipLevelUp);
             NetCenter.Listen("lottery_task", OnLotteryTask);
             NetCenter.Listen("game_update_lottery_types", obj => Activity.inst.lotteryType = ((MsgLotteryTypes)obj).lotteryType);
             NetCenter.Listen("miniGame_info", obj => MiniGame.Inst.SetMiniGameInfo((MsgMiniGameInfo)obj));
@@ -232,6 +234,16 @@ namespace Fish
                 return;
             Me.level = msg.uLv;
             EventCenter.Trigger("lvup_old", msg.uLv, msg.gain.chip, msg.gain.dmd, msg.gain.items);
+        }
+
+        // VIP 升级: 自己的 VIP 等级变了, 狂暴按钮按它换图标(桌上各人的 vipLv 由 PlayerInfoDock 记下)
+        static void OnVipLevelUp(object obj)
+        {
+            var result = (JObject)((JObject)obj)["result"];
+            if ((long)result["userId"] != Me.userId)
+                return;
+            Me.vipLevel = (int)result["vipLevel"];
+            EventCenter.Trigger("evt_vip_info_change");
         }
 
         static void OnLotteryTask(object obj)
