@@ -80,7 +80,8 @@ public class SkillsTests
     }
 
     // Job 31: laser (5106, the bag's one laser) -> laser_use starts the beam effect; the touch fires it (shot), the beam
-    // crosses the fish (penetrate, 500 gold) and laser_release shows the win; a second laser with none left is refused.
+    // crosses the fish (penetrate, 500 gold: the laser's catch, whose drop holds no gold back for the coins' flight) and
+    // laser_release shows the win; a second laser with none left is refused.
     [Fact]
     public void LaserCrossesTheFishThenNoneLeftIsRefused()
     {
@@ -94,6 +95,7 @@ public class SkillsTests
             Assert.Equal(1, p.Received("\"subAction\":\"shot\",\"skillId\":5106"));
             Assert.True(p.Received("\"subAction\":\"penetrate\",\"skillId\":5106,\"fId\":1") > 0, p.Log);
             Assert.Contains("    laser_1\n      e_shandian_leve01_mask\n", p.Output);
+            Assert.Contains("Text_Gold Text \"52500\"", p.Dump(0));
             var last = Last(p);
             Assert.Contains("laser Button\n        numText Text \"0\"", last);
             Assert.Contains("gold_bigwin", last);

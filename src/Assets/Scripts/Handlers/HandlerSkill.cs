@@ -78,7 +78,7 @@ namespace Fish
                 foreach (var item in msg.items)
                     if (item.itemId == 1)
                         Me.SetGold(Me.HandlerGetGold() + item.itemCount);
-            EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, 0, msg.seatId == Game.seatId, 0);
+            EventCenter.Trigger("inner_laser_hit_fish", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, 0, msg.seatId == Game.seatId, 0);
             GameView.inst.FishDie(msg.fId, CatchWay.fire, msg.seatId, msg.items);
         }
 
