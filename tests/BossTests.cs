@@ -16,6 +16,21 @@ public class BossTests
         }
     }
 
+    // Issue 33: my hit on the big monster (big_nian_lose_hp naming fish 1: 800 gold, 4 diamonds) drops its rewards from
+    // the fish as a catch does (big_monster_drop): the coins and diamonds fly to the seat and are paid.
+    [Fact]
+    public void BigMonsterHitDropsItsRewards()
+    {
+        var script = SkillsTests.Server + "on game:quick_start: after 3s send {\"cmd\":\"game\",\"result\":{\"action\":\"big_nian_lose_hp\",\"gameId\":2011,\"catchUserId\":10001,"
+            + "\"lose\":20000,\"fishId\":1,\"leftHp\":980000,\"rewards\":[{\"name\":\"user:chip\",\"count\":800},{\"name\":\"user:diamond\",\"count\":4}]}}\n";
+        using (var p = new Play(script).Run("until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room1\nuntil gold_fly 30\ndump\nwait 4\ndump\n"))
+        {
+            Assert.True(p.ExitCode == 0, p.Output);
+            Assert.Contains("    gold_fly\n    diamond_fly\n", p.Dump(0));
+            Assert.Contains("Text_Gold Text \"52800\"\n        Text_Diamond Text \"34\"", SkillsTests.Last(p));
+        }
+    }
+
     // Job 39: lvup -> the level-up panel (level 4: 5 diamonds, 2 locks, 1 freeze); the server's chg pays the diamonds and
     // the get button closes the panel.
     [Fact]

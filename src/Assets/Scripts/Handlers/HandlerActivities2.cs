@@ -111,6 +111,13 @@ namespace Fish
             var msg = (MsgBigMonsterLoseHp)obj;
             NianMonster.inst.bigNianHp = msg.leftHp;
             EventCenter.Trigger("big_monster_update_hp", msg.fishId, msg.catchUserId, msg.lose, msg.leftHp);
+            // 打中年兽的玩家: 奖励从年兽身上掉落, 自己的记入账上
+            var player = Game.players == null ? null : Game.players.Get(msg.catchUserId);
+            if (player == null)
+                return;
+            if (player.seatId == Game.seatId)
+                HandlerGame.BookCatch(msg._rewards, 0);
+            EventCenter.Trigger("big_monster_drop", CatchWay.fire, player.seatId, 0, msg.fishId, msg._rewards, player.curWeapon.weaponId, player.seatId == Game.seatId);
         }
 
         // 结束: 去掉标题和血条, 提示后弹出排名奖励

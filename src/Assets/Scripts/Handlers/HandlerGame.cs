@@ -148,7 +148,7 @@ namespace Fish
 
         // 自己捕获所得记入账上: 金币钻石记入 Me, 道具记入背包(HandlerPlayerProperty 每秒按它们同步, 画面上的数量在特效
         // 飞到座位后才加); 宝箱记下, 特效结束时领取(GameEffectSettleBox)
-        static void BookCatch(List<MsgCommonItem> items, int boxId)
+        internal static void BookCatch(List<MsgCommonItem> items, int boxId)
         {
             GameEffectSettleBox.AddSettleBox(boxId);
             var chg = new MsgChg { userId = Me.userId, ud = new MsgChg.Ud { chip = -1, diamond = Me.HandlerGetDiamond(), coupon = -1, charm = -1, conch = -1 } };
