@@ -94,6 +94,7 @@ public class TableUiTests
 
     // Job 35: gold bomb: the caught crab (sbomb_get, one burst) counts down where it is, explodes and names the fish in range
     // (sbomb_burst 5116, last place 0); the answer kills them and pays: the turntable shows the gain and the gold goes up.
+    // The special fish came on screen with their entrance banners (special_fish_coming: boss_coming_1402 ...).
     [Fact]
     public void GoldBombKillsTheFishInRangeAndPays()
     {
@@ -104,6 +105,8 @@ public class TableUiTests
             Assert.True(p.ExitCode == 0, p.Output);
             Assert.Contains("    sbomb_1\n      fishView\n", p.Dump(0));
             Assert.Contains("effect_warningcircle", p.Dump(0));
+            Assert.Contains("  EffectUpperRoot\n    boss_coming_", p.Dump(0));
+            Assert.Contains("    boss_coming_1402\n", p.Dump(0));
             Assert.Equal(1, p.Received("\"subAction\":\"sbomb_burst\",\"skillId\":5116,\"fIds\":[1],\"loc\":0"));
             Assert.Contains("gold_bomb_turntable Text \"600\"", p.Dump(1));
             Assert.Contains("Text_Gold Text \"52600\"", p.Dump(1));

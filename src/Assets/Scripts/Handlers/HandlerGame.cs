@@ -38,6 +38,8 @@ namespace Fish
             NetCenter.Listen("miniGame_spin", OnMiniGameSpin);
             // 子弹打中鱼: 自己的子弹向服务器校验
             EventCenter.Listen("inner_bullet_hit_fish", OnEvtBulletHitFish);
+            // 鱼游进屏幕: 特殊鱼的出场特效(GameEffectFish 按鱼种挑选)
+            EventCenter.Listen("inner_fish_in_screen", (object[] arr) => EventCenter.Trigger("special_fish_coming", arr));
         }
 
         static void OnTableInfo(object obj)
