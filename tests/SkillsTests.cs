@@ -50,14 +50,18 @@ public class SkillsTests
     }
 
     // Job 29: fury (5104) with no fury item and VIP 1 is refused by the client (VIP 3 needed to pay diamonds): nothing is sent.
+    // A VIP change to 5 (game_vip_level_up) redraws the fury icon (icon_fury1 -> icon_fury2).
     [Fact]
     public void FuryWithoutItemNeedsVip3()
     {
-        using (var p = new Play(Server).Run(AtTable + "click skills/fury\nwait 0.5\ndump\n"))
+        var script = Server + "on game:quick_start: after 6s send {\"cmd\":\"game_vip_level_up\",\"result\":{\"gameId\":28,\"userId\":10001,\"vipLevel\":5}}\n";
+        using (var p = new Play(script).Run(AtTable + "click skills/fury\nwait 0.5\ndump\nuntil icon_fury2 10\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output);
-            Assert.Contains("tips Text \"需要VIP3才能购买狂暴技能哦\"", Last(p));
+            Assert.Contains("tips Text \"需要VIP3才能购买狂暴技能哦\"", p.Dump(0));
+            Assert.Contains("fury Button\n        iconImage Image sprite=icon_fury1\n", p.Dump(0));
             Assert.Equal(0, p.Received("\"action\":\"skill\""));
+            Assert.Contains("fury Button\n        iconImage Image sprite=icon_fury2\n", Last(p));
         }
     }
 
@@ -76,7 +80,8 @@ public class SkillsTests
     }
 
     // Job 31: laser (5106, the bag's one laser) -> laser_use starts the beam effect; the touch fires it (shot), the beam
-    // crosses the fish (penetrate, 500 gold) and laser_release shows the win; a second laser with none left is refused.
+    // crosses the fish (penetrate, 500 gold: the laser's catch, whose drop holds no gold back for the coins' flight) and
+    // laser_release shows the win; a second laser with none left is refused.
     [Fact]
     public void LaserCrossesTheFishThenNoneLeftIsRefused()
     {
@@ -90,6 +95,7 @@ public class SkillsTests
             Assert.Equal(1, p.Received("\"subAction\":\"shot\",\"skillId\":5106"));
             Assert.True(p.Received("\"subAction\":\"penetrate\",\"skillId\":5106,\"fId\":1") > 0, p.Log);
             Assert.Contains("    laser_1\n      e_shandian_leve01_mask\n", p.Output);
+            Assert.Contains("Text_Gold Text \"52500\"", p.Dump(0));
             var last = Last(p);
             Assert.Contains("laser Button\n        numText Text \"0\"", last);
             Assert.Contains("gold_bigwin", last);

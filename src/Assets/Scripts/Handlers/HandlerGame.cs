@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Fish
@@ -28,6 +29,7 @@ namespace Fish
             NetCenter.Listen("gup", OnWeaponUpgrade);
             NetCenter.Listen("wpForge", OnWeaponForge);
             NetCenter.Listen("lvup", OnLevelUp);
+            NetCenter.Listen("game_vip_level_up", OnVipLevelUp);
             NetCenter.Listen("lottery_task", OnLotteryTask);
             NetCenter.Listen("game_update_lottery_types", obj => Activity.inst.lotteryType = ((MsgLotteryTypes)obj).lotteryType);
             NetCenter.Listen("miniGame_info", obj => MiniGame.Inst.SetMiniGameInfo((MsgMiniGameInfo)obj));
@@ -36,6 +38,8 @@ namespace Fish
             NetCenter.Listen("miniGame_spin", OnMiniGameSpin);
             // 子弹打中鱼: 自己的子弹向服务器校验
             EventCenter.Listen("inner_bullet_hit_fish", OnEvtBulletHitFish);
+            // 鱼游进屏幕: 特殊鱼的出场特效(GameEffectFish 按鱼种挑选)
+            EventCenter.Listen("inner_fish_in_screen", (object[] arr) => EventCenter.Trigger("special_fish_coming", arr));
         }
 
         static void OnTableInfo(object obj)
@@ -146,7 +150,7 @@ namespace Fish
 
         // 自己捕获所得记入账上: 金币钻石记入 Me, 道具记入背包(HandlerPlayerProperty 每秒按它们同步, 画面上的数量在特效
         // 飞到座位后才加); 宝箱记下, 特效结束时领取(GameEffectSettleBox)
-        static void BookCatch(List<MsgCommonItem> items, int boxId)
+        internal static void BookCatch(List<MsgCommonItem> items, int boxId)
         {
             GameEffectSettleBox.AddSettleBox(boxId);
             var chg = new MsgChg { userId = Me.userId, ud = new MsgChg.Ud { chip = -1, diamond = Me.HandlerGetDiamond(), coupon = -1, charm = -1, conch = -1 } };
@@ -232,6 +236,16 @@ namespace Fish
                 return;
             Me.level = msg.uLv;
             EventCenter.Trigger("lvup_old", msg.uLv, msg.gain.chip, msg.gain.dmd, msg.gain.items);
+        }
+
+        // VIP 升级: 自己的 VIP 等级变了, 狂暴按钮按它换图标(桌上各人的 vipLv 由 PlayerInfoDock 记下)
+        static void OnVipLevelUp(object obj)
+        {
+            var result = (JObject)((JObject)obj)["result"];
+            if ((long)result["userId"] != Me.userId)
+                return;
+            Me.vipLevel = (int)result["vipLevel"];
+            EventCenter.Trigger("evt_vip_info_change");
         }
 
         static void OnLotteryTask(object obj)
