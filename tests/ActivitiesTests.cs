@@ -136,13 +136,15 @@ public class ActivitiesTests
     // says the activity is running), lowers the shark's hp and pays 30000;
     // with no torpedo left the next hit is refused (the torpedo window opens instead), where 19 torpedoes (10 +10 -1) are
     // bought for 1140 conch and the server's count shows. Its rank tab then takes the shark tab's place (one group) with
-    // the server's hero rank, and the damage rank tab the server's rank of Feb 12.
+    // the server's hero rank, and the damage rank tab the server's rank of Feb 12; a chg of the torpedoes meanwhile shows on the shark tab.
     [Fact]
     public void HuntSharkTorpedoHitsThenNoTorpedoRefused()
     {
         using (var p = Run("hunt_shark.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnHuntShark\nuntil tab1 20\nwait 1\ndump\n" +
             "click tab1/btnAttack1\nwait 0.5\nclick activity/lockMask\nuntil 活动进行中 1\nuntil reward_5 10\nclick tab1/btnAttack1\nwait 1\ndump\nwait 3\nclick get_torpedo/btnAdd10\nclick get_torpedo/btnSub\n" +
-            "click get_torpedo/btnBuy\nuntil btnOk 5\nclick message_box/btnOk\nwait 1\ndump\nclick hunt_shark/rank1\nwait 1\ndump\nclick hunt_shark/rank2\nwait 1\ndump\nquit\n"))
+            "click get_torpedo/btnBuy\nuntil btnOk 5\nclick message_box/btnOk\nwait 1\ndump\nclick hunt_shark/rank1\nwait 1\ndump\nclick hunt_shark/rank2\nwait 1\ndump\n" +
+            "click hunt_shark/shark\nwait 1\ndump\nquit\n", Play.Example("hunt_shark.server") +
+            "\non game:getCNYRank: after 1s send {\"cmd\":\"chg\",\"result\":{\"gameId\":9999,\"userId\":10001,\"itm\":{\"item:13122\":7}}}"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             var before = p.Dump(0);
@@ -167,6 +169,7 @@ public class ActivitiesTests
             var hurt = p.Dump(4).Replace("\r", "");
             Assert.Contains("count Text \"x3\"\n                  userName Text \"Reef\"\n                  score Text \"180000\"", hurt);
             Assert.Contains("month Text \"2\"\n              day Text \"12\"\n              maxHurt Text \"120000\"\n              rank Text \"3\"", hurt);
+            Assert.Contains("torpedo Text \"7\"", p.Dump(5)); // a chg of the torpedo item (3122) while the window is open
         }
     }
 

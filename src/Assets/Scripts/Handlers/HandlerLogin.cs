@@ -61,6 +61,7 @@ namespace Fish
             var msg = (MsgChg)obj;
             Me.ChangeData(msg);
             Bag.inst.ChangeData(msg);
+            ActivityHuntShark.inst.ChangeData(msg);
             if (msg.userId == Me.userId)
                 HandlerPlayerProperty.inst.SyncUserData();
         }
