@@ -88,13 +88,14 @@ public class ActivitiesTests
 
     // Job 76: the lobby's Corsair button opens the treasure map (the server's cells); a move spins the compass, sails to
     // cell 1 and pays its 5,000 gold; with no compass left the next move is refused. The server's compass cap tip shows
-    // on the lobby's button; the daily exchange (3/3, not taken) opens from its button and pays its 30,000.
+    // on the lobby's button; the daily exchange (3/3, not taken) opens from its button and pays 20 diamonds and 30,000.
     [Fact]
     public void CorsairMoveSailsAndPaysThenNoCompassRefused()
     {
         using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\ndump\nclick lobby/btnCorsair\nwait 2\ndump\nclick main/moveBtn\nuntil corsair_reward 10\n" +
             "dump\nclick corsair_reward/btnClose\nclick main/moveBtn\nwait 1\ndump\n" +
-            "click corsair_message_lessitem/btnClose\nclick main/btnDailyReward\nwait 1\ndump\nclick corsair_treasure/button\nuntil corsair_reward 5\ndump\nquit\n"))
+            "click corsair_message_lessitem/btnClose\nclick main/btnDailyReward\nwait 1\ndump\nclick corsair_treasure/button\nuntil corsair_reward 5\ndump\nquit\n",
+            Play.Example("corsair.server").Replace("\"code\":0,\"res\":{\"rewards\":[", "\"code\":0,\"res\":{\"rewards\":[{\"name\":\"user:diamond\",\"count\":20},")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("gold_small", p.Dump(1));
@@ -107,7 +108,7 @@ public class ActivitiesTests
             Assert.DoesNotContain("shangxianGo", p.Dump(3));
             Assert.Equal(1, p.Received("pirate_move"));
             Assert.Contains("corsair_treasure\n        button Button\n        btnClose Button\n        dailyRewardSlider\n        dailyRewardtext Text \"3/3\"\n        totalCountText Text \"3\"\n        itemIcon Image sprite=haidao_coin\n        getRewardImage", p.Dump(4).Replace("\r", ""));
-            Assert.Contains("item1 Image sprite=haidao_coin Text \"x30,000\"", p.Dump(5));
+            Assert.Contains("item2 Image sprite=haidao_coin Text \"x30,000\"", p.Dump(5)); // after the 20 diamonds (no diamond icon in the atlas)
             Assert.Contains("tomorrowImage", p.Dump(5));
         }
     }

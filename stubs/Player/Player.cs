@@ -227,7 +227,12 @@ namespace StandIn
                     foreach (var kv in l.Skip(2).Select(a => a.Split(new[] { '=' }, 2)))
                     {
                         var f = c?.GetType().GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                        if (f == null && c?.GetType().GetProperty(kv[0]) is PropertyInfo pi) { pi.SetValue(c, Convert.ChangeType(kv[1], pi.PropertyType, System.Globalization.CultureInfo.InvariantCulture)); continue; }
+                        if (f == null && c?.GetType().GetProperty(kv[0]) is PropertyInfo pi) // (a Sprite: a blank one of that name, Image sprite=icon)
+                        {
+                            pi.SetValue(c, pi.PropertyType == typeof(Sprite) ? Sprite.Create(new Texture2D(1, 1) { name = kv[1] }, new Rect(0, 0, 1, 1), Vector2.zero)
+                                : Convert.ChangeType(kv[1], pi.PropertyType, System.Globalization.CultureInfo.InvariantCulture));
+                            continue;
+                        }
                         if (f == null) { Debug.LogError($"Player: prefabs.txt: no {l[1]}.{kv[0]}"); continue; }
                         if (f.FieldType.IsArray) SetChildren(c, f, target, kv[1].Split(','));
                         else f.SetValue(c, Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
