@@ -132,6 +132,21 @@ public class ActivitiesTests
         }
     }
 
+    // Job 76: a move onto a pirate shark starts the hunt with the move's pirate: its blood and the shots it has taken.
+    [Fact]
+    public void CorsairMoveOntoAPirateStartsItsHunt()
+    {
+        using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnCorsair\nwait 2\nclick main/moveBtn\nuntil hunting_game 10\nwait 2\ndump\nquit\n",
+            Play.Example("corsair.server").Replace("\"pos\":0,", "\"pos\":3,").Replace("\"nextPos\":1,\"moveType\":1,\"dir\":[1,0],\"rewards\":[{\"name\":\"user:chip\",\"count\":5000}]",
+                "\"nextPos\":4,\"moveType\":1,\"dir\":[1,0],\"rewards\":[],\"pirate\":{\"isOver\":false,\"totalBlood\":8000,\"hurt\":1000,\"hitTimes\":4,\"leftSeconds\":600," +
+                "\"killRewards\":[{\"name\":\"user:chip\",\"count\":40000},{\"name\":\"user:chip\",\"count\":90000}]}")))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + p.Log);
+            Assert.Contains("bloodText Text \"7000/8000\"", p.Dump(0));
+            Assert.Contains("attackCounterText Text \"6\"", p.Dump(0));
+        }
+    }
+
     // Job 78: the lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
     // shark); a torpedo hit goes to the server, whose answer shows the damage (a click on the locked centre meanwhile
     // says the activity is running), lowers the shark's hp and pays 30000;

@@ -217,6 +217,9 @@ namespace Fish
                 d.leftBlood = msg.totalBlood - msg.hurt;
                 d.startTs = msg.startTs;
                 d.huntingLeftSeconds = msg.leftSeconds;
+                d.hitTimes = msg.hitTimes;
+                d.type = msg.type;
+                d.round = msg.round;
                 d.pirateRewardItems = msg.pirateItems;
             }
             EventCenter.Trigger("corsair_move");
