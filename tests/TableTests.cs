@@ -83,6 +83,19 @@ public class TableTests
         }
     }
 
+    // Job 24: at the player's highest cannon (2000x, 2138) the + shows the next one (2500x, not owned) at once, and the
+    // next + asks for the room's lowest (Config.GetNextWeaponId walks ct_weapon up to PlayerInfo's 2149).
+    [Fact]
+    public void MultipleAtTheHighestCannonShowsTheNextThenWraps()
+    {
+        var script = Play.Example("lobby_jobs.server").Replace("\"gLv\":2105,\"gLvNow\":2101", "\"gLv\":2138,\"gLvNow\":2138");
+        using (var p = Run("wait 1\nclick player_multiple/addBtn\nuntil textMultiple Text \"2500\" 3\nclick player_multiple/addBtn\nwait 1\n", script: script))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Equal(1, p.Received("\"gLv\":2101"));
+        }
+    }
+
     // Logic.CanFire: when the server's chg leaves the player without gold, a touch fires nothing.
     [Fact]
     public void FireWithoutGoldIsRefused()
