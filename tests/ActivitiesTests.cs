@@ -150,7 +150,7 @@ public class ActivitiesTests
     // Job 78: the lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
     // shark); a torpedo hit goes to the server, whose answer shows the damage (a click on the locked centre meanwhile
     // says the activity is running), lowers the shark's hp and pays 30000;
-    // with no torpedo left the next hit is refused (the torpedo window opens instead), where 19 torpedoes (10 +10 -1) are
+    // with no torpedo left the next hit is refused (the torpedo window opens instead, on 10 for 600 conch), where 19 torpedoes (10 +10 -1) are
     // bought for 1140 conch and the server's count shows. Its rank tab then takes the shark tab's place (one group) with
     // the server's hero rank, and the damage rank tab the server's rank of Feb 12; a chg of the torpedoes meanwhile shows on the shark tab.
     [Fact]
@@ -171,6 +171,7 @@ public class ActivitiesTests
             Assert.Contains("progress Text \"880000/1000000\"", after);
             Assert.Contains("num Text \"30000\"", after);
             Assert.Contains("get_torpedo", after);
+            Assert.Contains("couponCount Text \"600\"", after); // 10 torpedoes at 60 conch when it opens
             Assert.Equal(1, p.Received("hitNian"));
             var bought = p.Dump(2);
             Assert.Contains("\"buyCount\":19", p.Log);
