@@ -88,14 +88,15 @@ public class ActivitiesTests
 
     // Job 76: the lobby's Corsair button opens the treasure map (the server's cells); a move spins the compass, sails to
     // cell 1 and pays its 5,000 gold; with no compass left the next move is refused. The server's compass cap tip shows
-    // on the lobby's button; the daily exchange (3/3, not taken) opens from its button and pays 20 diamonds and 30,000.
+    // on the lobby's button; the daily exchange (3/3, not taken) opens from its button and pays 20 diamonds, 2 compasses
+    // and 30,000, each with its icon and count.
     [Fact]
     public void CorsairMoveSailsAndPaysThenNoCompassRefused()
     {
         using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\ndump\nclick lobby/btnCorsair\nwait 2\ndump\nclick main/moveBtn\nuntil corsair_reward 10\n" +
             "dump\nclick corsair_reward/btnClose\nclick main/moveBtn\nwait 1\ndump\n" +
             "click corsair_message_lessitem/btnClose\nclick main/btnDailyReward\nwait 1\ndump\nclick corsair_treasure/button\nuntil corsair_reward 5\ndump\nquit\n",
-            Play.Example("corsair.server").Replace("\"code\":0,\"res\":{\"rewards\":[", "\"code\":0,\"res\":{\"rewards\":[{\"name\":\"user:diamond\",\"count\":20},")))
+            Play.Example("corsair.server").Replace("\"code\":0,\"res\":{\"rewards\":[", "\"code\":0,\"res\":{\"rewards\":[{\"name\":\"user:diamond\",\"count\":20},{\"name\":\"item:13559\",\"count\":2},")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("gold_small", p.Dump(1));
@@ -108,17 +109,20 @@ public class ActivitiesTests
             Assert.DoesNotContain("shangxianGo", p.Dump(3));
             Assert.Equal(1, p.Received("pirate_move"));
             Assert.Contains("corsair_treasure\n        button Button\n        btnClose Button\n        dailyRewardSlider\n        dailyRewardtext Text \"3/3\"\n        totalCountText Text \"3\"\n        itemIcon Image sprite=haidao_coin\n        getRewardImage", p.Dump(4).Replace("\r", ""));
-            Assert.Contains("item2 Image sprite=haidao_coin Text \"x30,000\"", p.Dump(5)); // after the 20 diamonds (no diamond icon in the atlas)
+            Assert.Contains("item1 Image sprite=icon_diamond4 Text \"x20\"", p.Dump(5));
+            Assert.Contains("item2 Image sprite=haidao_icon_zhinanzhen_l@2x Text \"x2\"", p.Dump(5));
+            Assert.Contains("item3 Image sprite=haidao_coin Text \"x30,000\"", p.Dump(5));
             Assert.Contains("tomorrowImage", p.Dump(5));
         }
     }
 
-    // Job 76: the map's ship stands on a live pirate shark with one cannon shot left; the shot goes to the server, whose
-    // answer lowers the shark's blood; the shark lives, so the failure message shows and its OK button closes it.
+    // Job 76: the map's ship stands on a live pirate shark with one cannon shot left; the shot, held 0.3 s (the needle
+    // swings from 350° down to 260°: 良, attack type 2), goes to the server, whose answer shows that prompt and lowers the
+    // shark's blood; the shark lives, so the failure message shows and its OK button closes it.
     [Fact]
     public void CorsairHuntLastShotLeavesTheSharkAliveShowsTheFailure()
     {
-        using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnCorsair\nuntil hunting_game 10\nwait 1\nclick hunting_game/attackBtn\nwait 1.5\ndump\n" +
+        using (var p = Run("corsair.server", "until btnQuickStart 90\nwait 1\nclick lobby/btnCorsair\nuntil hunting_game 10\nwait 1\nhold hunting_game/attackBtn 0.3\nwait 1.5\ndump\n" +
             "until corsair_message_faild 5\ndump\nclick corsair_message_faild/btnOk\nwait 1\ndump\nquit\n",
             Play.Example("corsair.server").Replace("\"pos\":0,", "\"pos\":4,").Replace(",8]}}}", ",8],\"pirate\":{\"isOver\":false,\"totalBlood\":10000," +
                 "\"hurt\":4000,\"hitTimes\":9,\"leftSeconds\":600,\"killRewards\":[{\"name\":\"user:chip\",\"count\":50000},{\"name\":\"user:chip\",\"count\":100000}]}}}}")))
@@ -126,6 +130,8 @@ public class ActivitiesTests
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("bloodText Text \"3500/10000\"", p.Dump(0));
             Assert.Contains("attackBloodText Text \"-2500\"", p.Dump(0));
+            Assert.Contains("prompting_images2", p.Dump(0));
+            Assert.Contains("\"attackType\":2", p.Log);
             Assert.Contains("corsair_message_faild\n          btnClose Button\n          btnOk Button", p.Dump(1).Replace("\r", ""));
             Assert.DoesNotContain("corsair_message_faild", p.Dump(2));
             Assert.Equal(1, p.Received("attack_pirate"));

@@ -242,9 +242,17 @@ namespace StandIn
             return null;
         }
 
-        // A component's field or property by name (an event: ButtonPress.onLongPress is a field, Slider.onValueChanged a property).
-        static object Member(Component c, string name) =>
-            c?.GetType().GetField(name)?.GetValue(c) ?? c?.GetType().GetProperty(name)?.GetValue(c);
+        // A component's field or property by name (an event: ButtonPress.onLongPress is a field, Slider.onValueChanged a property);
+        // an EventTrigger's event (PointerDown): the callback of a new entry of it, as the prefab's entry list holds it.
+        static object Member(Component c, string name)
+        {
+            if (c is EventTrigger t && Enum.TryParse(name, out EventTriggerType id))
+            {
+                t.triggers.Add(new EventTrigger.Entry { eventID = id });
+                return t.triggers.Last().callback;
+            }
+            return c?.GetType().GetField(name)?.GetValue(c) ?? c?.GetType().GetProperty(name)?.GetValue(c);
+        }
 
         // A field that holds the named children of target (an array field: all of them; else the first).
         static void SetChildren(Component owner, FieldInfo f, GameObject target, string[] names)
