@@ -27,7 +27,7 @@ public class Activities2Tests
         {
             Assert.True(p.ExitCode == 0, p.Output);
             var dump = Last(p.Output).Replace("\r", "");
-            Assert.Contains("items1\n        img_light\n        mask\n        countText Text \"5\"", dump);
+            Assert.Contains("items1\n        img_item Image sprite=icon_lock\n        img_light\n        mask\n        countText Text \"5\"", dump);
             Assert.Contains("reward_5", dump);
             Assert.DoesNotContain("magicbox_rule", dump);
             Assert.Contains("label Text \"抽奖\"", dump);
