@@ -57,8 +57,8 @@ public class ActivitiesTests
     // Job 75: the lobby's Monopoly button opens the board of level 2 (the server's map, one dice); the roll goes to the
     // server, whose 3 moves the token 1 -> 4 onto a reward cell paying 20,000; with no dice left the next roll is refused.
     // The level button lists both levels' rewards, the current level 2 first. The roll ends the daily task (3/3), whose
-    // window opens by itself; taking its 2 dice raises the dice count; its button opens it again, a level's enter closes
-    // the level list.
+    // window opens by itself; taking its 3 dice shows them with their count; its button opens it again, a level's enter
+    // closes the level list.
     [Fact]
     public void MonopolyRollMovesTheTokenAndPaysThenNoDiceRefused()
     {
@@ -67,7 +67,8 @@ public class ActivitiesTests
             "click monopoly_level/btnClose\nclick monopoly_treasure/button\nuntil monopoly_reward 5\nwait 1\ndump\nclick monopoly_reward/btnGet\nclick monopoly_treasure/btnClose\n" +
             "click monopoly/btnDailyReward\nclick monopoly/btnLevel\nwait 1\nclick monopoly_level/content/item/btnEnter\nwait 1\ndump\nquit\n",
             Play.Example("monopoly.server").Replace("\"mission_id\":1,", "\"mission_id\":2,")
-                .Replace("\"count\":500000}]]", "\"count\":500000}],[{\"name\":\"user:chip\",\"count\":800000}]]")))
+                .Replace("\"count\":500000}]]", "\"count\":500000}],[{\"name\":\"user:chip\",\"count\":800000}]]")
+                .Replace("\"code\":0,\"reward\":[{\"name\":\"user:chip\",\"count\":30000}]}}\n", "\"code\":0,\"reward\":[{\"name\":\"item:13564\",\"count\":3}]}}\n")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("monopoly_map_2", p.Dump(0));
@@ -79,7 +80,7 @@ public class ActivitiesTests
             Assert.Equal(1, p.Received("monopoly_move"));
             Assert.Contains("dailyRewardtext Text \"3/3\"\n        itemText Text \"30,000\"\n        getRewardImage", p.Dump(0).Replace("\r", ""));
             Assert.Contains("tomorrowImage", p.Dump(4));
-            Assert.Contains("goldText Text \"30,000\"", p.Dump(4));
+            Assert.Matches("item1 Text \"3\"\n +frame\n +Image Image sprite=icon_monopoly_dice", p.Dump(4).Replace("\r", ""));
             Assert.Equal(1, p.Received("monopoly_task_get"));
             Assert.Contains("monopoly_treasure", p.Dump(5));
             Assert.DoesNotContain("monopoly_level", p.Dump(5));
