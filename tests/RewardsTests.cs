@@ -112,12 +112,13 @@ public class RewardsTests
     public void OnlineGiftClaimThenCountdown()
     {
         using (var p = Run(Game + "until online_gift_entry 10\nwait 0.5\nclick online_gift_entry/ClickButton\nuntil GetButton 5\nwait 0.5\ndump\n" +
-            "click online_gift/GetButton\nuntil x2000 5\nclick reward_5/btnClose\nclick online_gift/GetButton\nwait 1\ndump\n"))
+            "click online_gift/GetButton\nuntil x2000 5\ndump\nclick reward_5/btnClose\nclick online_gift/GetButton\nwait 1\ndump\n"))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("TxtCoinsNum Text \"x1000\"", p.Dumps()[0]);
-            Assert.DoesNotContain("GetButton", p.Dumps()[1]);
-            Assert.Contains("Countdown Text \"59:5", p.Dumps()[1]);
+            Assert.Matches("icon Image sprite=icon_gold5\n +num Text \"1000\"", p.Dumps()[1].Replace("\r", "")); // GameRewardItem: gold by name
+            Assert.DoesNotContain("GetButton", p.Dumps()[2]);
+            Assert.Contains("Countdown Text \"59:5", p.Dumps()[2]);
             Assert.Equal(1, p.Received("new_user_get_online_gift_reward"));
         }
     }
