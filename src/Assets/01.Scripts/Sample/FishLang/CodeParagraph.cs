@@ -38,11 +38,11 @@ namespace Fish.CS
                 for (int i = 0, len = codes.Count; i < len; i++)
                 {
                     Code code = codes[i];
-                    code.Execute();
+                    object result = code.Execute();
                     if (code.exit != Exit.None)
                     {
                         exit = code.exit;
-                        return null;
+                        return result;
                     }
                 }
                 testAfter.Execute();
@@ -99,11 +99,11 @@ namespace Fish.CS
                     for (int j = 0, len = codes.Count; j < len; j++)
                     {
                         Code code = codes[j];
-                        code.Execute();
+                        object result = code.Execute();
                         if (code.exit != Exit.None)
                         {
                             exit = code.exit;
-                            return null;
+                            return result;
                         }
                     }
                     break;
@@ -139,11 +139,11 @@ namespace Fish.CS
                 for (int i = 0, len = codes.Count; i < len; i++)
                 {
                     Code code = codes[i];
-                    code.Execute();
+                    object result = code.Execute();
                     if (code.exit != Exit.None)
                     {
                         exit = code.exit;
-                        return null;
+                        return result;
                     }
                 }
                 v = (bool)Evaluator.Eval(engine, condition);
