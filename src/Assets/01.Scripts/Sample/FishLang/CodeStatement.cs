@@ -14,7 +14,7 @@ namespace Fish.CS
                 exit = Exit.Break;
                 return;
             }
-            string regStr = "return\\s*(.*);";
+            string regStr = "^\\s*return\\b\\s*(.*);";
             Match match = Regex.Match(source, regStr);
             if (match.Success)
             {
