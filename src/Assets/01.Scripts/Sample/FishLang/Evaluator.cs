@@ -26,7 +26,7 @@ namespace Fish.CS
             {
                 return false;
             }
-            if (source[0] == '"' && source[source.Length - 1] == '"')
+            if (source[0] == '"' && source[source.Length - 1] == '"' && source.IndexOf('"', 1) == source.Length - 1)
             {
                 return source.Substring(1, source.Length - 2);
             }
@@ -45,7 +45,7 @@ namespace Fish.CS
             }
             string funcPattern = "^(\\w+)\\s*\\((.*)\\);?$";
             Match match = Regex.Match(source, funcPattern);
-            if (match.Success)
+            if (match.Success && IsBalanced(match.Groups[2].Value))
             {
                 string funcName = match.Groups[1].Value;
                 string args = match.Groups[2].Value;
@@ -58,6 +58,28 @@ namespace Fish.CS
                 return v;
             }
             return source;
+        }
+
+        private static bool IsBalanced(string s)
+        {
+            int depth = 0;
+            bool quoted = false;
+            foreach (char c in s)
+            {
+                if (c == '"')
+                {
+                    quoted = !quoted;
+                }
+                else if (!quoted && c == '(')
+                {
+                    depth++;
+                }
+                else if (!quoted && c == ')' && --depth < 0)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         public static object Eval(Engine engine, JToken jtoken)
@@ -87,11 +109,16 @@ namespace Fish.CS
             int next = 0;
             int pos = 0;
             int count = 0;
+            bool quoted = false;
 
             while (pos < arguments.Length)
             {
                 char c = arguments[pos++];
-                if (c == '(')
+                if (c == '"')
+                {
+                    quoted = !quoted;
+                }
+                else if (c == '(')
                 {
                     count++;
                 }
@@ -107,7 +134,7 @@ namespace Fish.CS
                         string str = arguments.Substring(next, pos - next).Trim();
                         list.Add(str);
                     }
-                    else if(c == ',')
+                    else if(c == ',' && !quoted)
                     {
                         string str = arguments.Substring(next, pos - next - 1).Trim();
                         list.Add(str);
