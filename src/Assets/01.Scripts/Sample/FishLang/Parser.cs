@@ -207,7 +207,15 @@ namespace Fish.CS
             while (index < list.Count)
             {
                 string str = list[index];
-                if (str.StartsWith("if") || str.StartsWith("else"))
+                bool isIf = StartsWithWord(str, "if");
+                if (isIf && sb.Length > 0)
+                {
+                    list.Insert(index, sb.ToString());
+                    sb.Clear();
+                    index++;
+                    continue;
+                }
+                if (isIf || StartsWithWord(str, "else"))
                 {
                     sb.Append(str);
                     list.RemoveAt(index);
@@ -226,12 +234,17 @@ namespace Fish.CS
             }
         }
 
+        private static bool StartsWithWord(string str, string word)
+        {
+            return str.StartsWith(word) && (str.Length == word.Length || !(char.IsLetterOrDigit(str[word.Length]) || str[word.Length] == '_'));
+        }
+
         private static Code BuildParagraph(Engine engine, string source)
         {
             int index = source.IndexOf('\n');
             string head = source.Substring(0, index);
             string body = source.Substring(index + 1, source.Length - index - 1);
-            if (source.StartsWith("if"))
+            if (StartsWithWord(source, "if"))
             {
                 return new CodeParagraphIf(engine, source);
             }
