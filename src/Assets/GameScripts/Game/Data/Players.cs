@@ -63,6 +63,7 @@ namespace Fish
 			var playerInfo = new PlayerInfo(msg.player);
 			if (players.ContainsKey(playerInfo.userId))
 			{
+				players.Remove(players[playerInfo.userId].seatId);
 				players.Remove(playerInfo.userId);
 				players.Remove(playerInfo.seatId);
 			}
