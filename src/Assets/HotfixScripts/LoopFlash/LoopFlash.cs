@@ -300,6 +300,7 @@ namespace Fish
                 sq.Append(img.DOFade(0, 0.2f));
                 sq.Append(img.DOFade(1, 0.2f));
                 sq.Append(img.DOFade(0, 0.2f));
+                sq.AppendCallback(OnFinish);
 
                 Audio.PlayEffect("lucky_strike_purple");
 
