@@ -55,7 +55,7 @@ namespace Fish
             }
             else
             {
-                return string.Format(Config.Str("string_Xxiaoshiqian"), seconds / 86400L);
+                return string.Format(Config.Str("string_Xxiaoshiqian"), seconds / 3600L);
             }
         }
     }
