@@ -50,7 +50,7 @@ namespace Fish
 				{
 					if (HandlerPlayerProperty.inst.gold > 0)
 					{
-						GameObject.Destroy(benefitLobby);
+						GameObject.Destroy(benefitLobby.gameObject);
 						benefitLobby = null;
 					}
 				}
@@ -63,7 +63,7 @@ namespace Fish
 			int playerId = (int)arr[0];
             if (playerId == Me.userId && benefitLobby != null)
             {
-				GameObject.Destroy(benefitLobby);
+				GameObject.Destroy(benefitLobby.gameObject);
 				benefitLobby = null;
             }
 		}
