@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Fish
 {
@@ -34,12 +35,12 @@ namespace Fish
 
                 ConfigBossEffect _value = new ConfigBossEffect();
                 _value.fishId = fishId;
-                _value.roundTime = float.Parse(value["roundTime"]);
-                _value.extendRoundTime = float.Parse(value["extendRoundTime"]);
-                _value.explodeTime = float.Parse(value["explodeTime"]);
-                _value.extendExplodeTime = float.Parse(value["extendExplodeTime"]);
-                _value.explodeFishDieDelayTime = float.Parse(value["explodeFishDieDelayTime"]);
-                _value.extendExplodeFishDieDelayTime = float.Parse(value["extendExplodeFishDieDelayTime"]);
+                _value.roundTime = float.Parse(value["roundTime"], CultureInfo.InvariantCulture);
+                _value.extendRoundTime = float.Parse(value["extendRoundTime"], CultureInfo.InvariantCulture);
+                _value.explodeTime = float.Parse(value["explodeTime"], CultureInfo.InvariantCulture);
+                _value.extendExplodeTime = float.Parse(value["extendExplodeTime"], CultureInfo.InvariantCulture);
+                _value.explodeFishDieDelayTime = float.Parse(value["explodeFishDieDelayTime"], CultureInfo.InvariantCulture);
+                _value.extendExplodeFishDieDelayTime = float.Parse(value["extendExplodeFishDieDelayTime"], CultureInfo.InvariantCulture);
                 _value.effectPrefab = value["effectPrefab"];
                 _value.explodePrefab = value["explodePrefab"];
                 _value.carrierPrefab = value["carrierPrefab"];
