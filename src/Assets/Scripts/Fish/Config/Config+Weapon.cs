@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Fish
 {
@@ -32,7 +33,7 @@ namespace Fish
                     weaponId = weaponId,
                     weaponCost = int.Parse(value["weapon_cost"]),
                     multiple = int.Parse(value["multiple"]),
-                    cooldown = float.Parse(value["cool_down"]),
+                    cooldown = float.Parse(value["cool_down"], CultureInfo.InvariantCulture),
                     bulletSpeed = int.Parse(value["bullet_speed"]),
                     weaponName = value["weapon_name"],
                     addition = int.Parse(value["addition"]),
