@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Fish
 {
@@ -40,7 +41,7 @@ namespace Fish
                 item.wingPicture = value["wing_picture"];
                 item.wingSpine = value["wing_spine"];
                 item.obtain = value["obtain"];
-                item.ui_scale = float.Parse(value["ui_scale"]);
+                item.ui_scale = float.Parse(value["ui_scale"], CultureInfo.InvariantCulture);
                 configWingsDic.Add(wingId, item);
             }
         }
