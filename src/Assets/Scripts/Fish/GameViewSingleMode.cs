@@ -434,6 +434,7 @@ namespace Fish
 						{
 							list2.Add(fishNode.fishId);
 							list.RemoveAt(l);
+							break;
 						}
 					}
 				}
