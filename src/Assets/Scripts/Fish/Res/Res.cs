@@ -242,7 +242,7 @@ namespace Fish {
 							fileInfo.path = Res.GetStreamingAssetsFilePath(fileInfo.file);
 							continue;
 						}
-						else if (fileInfo.md5.Equals(GetFileMD5FromPersistentDataPath(fileInfo.file)))
+						else if (String.Equals(fileInfo.md5, GetFileMD5FromPersistentDataPath(fileInfo.file), StringComparison.OrdinalIgnoreCase))
 						{
 							fileInfo.state = FILE_STATE_READY;
 							fileInfo.path = Res.GetPersistentFilePath(fileInfo.file);
