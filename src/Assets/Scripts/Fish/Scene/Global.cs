@@ -72,12 +72,28 @@ namespace Fish
         static void LoadSettings()
         {
             string path = System.IO.Path.Combine(Application.streamingAssetsPath, "settings.json");
+            string text;
+#if UNITY_ANDROID && !UNITY_EDITOR
+            using (UnityEngine.Networking.UnityWebRequest req = UnityEngine.Networking.UnityWebRequest.Get(path))
+            {
+                UnityEngine.Networking.UnityWebRequestAsyncOperation op = req.SendWebRequest();
+                while (!op.isDone) { }
+                if (!string.IsNullOrEmpty(req.error))
+                {
+                    Debug.LogError("settings not found: " + path);
+                    return;
+                }
+                text = req.downloadHandler.text;
+            }
+#else
             if (!System.IO.File.Exists(path))
             {
                 Debug.LogError("settings not found: " + path);
                 return;
             }
-            foreach (JProperty p in JObject.Parse(System.IO.File.ReadAllText(path)).Properties())
+            text = System.IO.File.ReadAllText(path);
+#endif
+            foreach (JProperty p in JObject.Parse(text).Properties())
             {
                 FieldInfo f = typeof(Global).GetField(p.Name, BindingFlags.Public | BindingFlags.Static);
                 if (f != null)
