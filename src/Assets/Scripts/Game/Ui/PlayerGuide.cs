@@ -141,6 +141,7 @@ namespace Fish
             {
                 FireGuide();
                 timer = 0;
+                TouchEngine.Remove(listener);
                 InitTouchListener();
             }
         }
