@@ -42,6 +42,7 @@ namespace Fish
                 DayInfo dayInfo = new DayInfo();
                 dayInfo.day = String(jobjDay, "day");
                 dayInfo.value = Int(jobjDay, "value");
+                dayInfo.target = Int(jobjDay, "target");
                 dayInfo.state = Int(jobjDay, "state");
                 days.Add(i, dayInfo);
             }
