@@ -173,6 +173,10 @@ namespace Fish
 
             TouchEngine.Remove(listener);
             alreadyFire = true;
+            if (countdownText != null)
+            {
+                Destroy(countdownText.transform.parent.gameObject);
+            }
         }
 
         private void OnEventDrillFire(params object[] arr)
@@ -528,7 +532,7 @@ namespace Fish
 
             List<int> result = GameView.inst.GetFishesInRangeEvenly(posView, 6f, 1.5f);
 
-            pos = Position.Value2PercentUI(Position.View2UI(pos));
+            pos = Position.Value2PercentUI(pos);
             NetSender.DrillExplode(result, pos, drillFishId, skillId, seatId);
         }
 
