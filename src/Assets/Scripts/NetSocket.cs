@@ -91,12 +91,14 @@ namespace Fish
             cbError = null;
             if (sendThread != null)
             {
-                sendThread.Abort();
+                if (sendThread != Thread.CurrentThread)
+                    sendThread.Abort();
                 sendThread = null;
             }
             if (recvThread != null)
             {
-                recvThread.Abort();
+                if (recvThread != Thread.CurrentThread)
+                    recvThread.Abort();
                 recvThread = null;
             }
 
@@ -137,7 +139,11 @@ namespace Fish
         #region 发送消息线程
         void StartSend()
         {
-            sendEvent.Reset();
+            lock (sendBufferList)
+            {
+                if (sendBufferList.Count == 0)
+                    sendEvent.Reset();
+            }
             ThreadStart threadStart = new ThreadStart(SendProc);
             sendThread = new Thread(threadStart);
             sendThread.IsBackground = true;
@@ -227,6 +233,8 @@ namespace Fish
                 {
                     buff = sendBufferList[0];
                     sendBufferList.RemoveAt(0);
+                    if (sendBufferList.Count > 0)
+                        sendEvent.Set();
                 }
             }
             if (buff != null)
