@@ -56,8 +56,8 @@ namespace Fish {
             this.gains = gains;
             this.floatNumberTimes = floatNumberTimes;
             this.step = step;
-            gain = gains[step];
-            floatNumberTime = floatNumberTimes[step];
+            gain = gains[0];
+            floatNumberTime = floatNumberTimes[0];
         }
 
         /// <summary>
