@@ -46,7 +46,7 @@ namespace Fish
         public void OnAuthLaterBtnClick()
         {
             Destroy(gameObject);
-            Asset.LoadPrefab<LoginUI>(transform.Find("UIRoot"), "ui_login", "login").Login();
+            Asset.LoadPrefab<LoginUI>(GameObject.Find("UIRoot").transform, "ui_login", "login").Login();
         }
 
         public void OnAuthNowBtnClick()
