@@ -19,6 +19,7 @@ namespace Fish
             this.code = Int(result, "code");
             this.actId = Int(result, "actId");
             this.rewards = new Dictionary<int, int>();
+            if (code != 0) return;
             JArray reward = (JArray)result.GetValue("reward");
             JObject item = (JObject)reward[0];
             int count = Int(item, "count");
