@@ -45,6 +45,10 @@ namespace Fish
 
         public static T Show<T>(string bundleName, string prefabName) where T : Component
         {
+            if (inst == null)
+            {
+                return null;
+            }
             if (inst.CheckWindowExist(prefabName))
             {
                 Debug.Log("Window is Exist!");
