@@ -374,10 +374,10 @@ namespace Fish
 
             this.activity_icon_show = Int(result, "activity_icon_show", 0);
 
-            if (result["cmTbMatch"] != null)
+            if (result["cmTbMatch"] != null && result["cmTbMatch"].Type == JTokenType.Object)
             {
                 JObject cmTBMatchObj = (JObject)result.GetValue("cmTbMatch");
-                if (cmTBMatchObj.Type != JTokenType.None || cmTBMatchObj.Type != JTokenType.Null || cmTBMatchObj.Type != JTokenType.Undefined)
+                if (cmTBMatchObj.Type != JTokenType.None && cmTBMatchObj.Type != JTokenType.Null && cmTBMatchObj.Type != JTokenType.Undefined)
                 {
                     this.cmTBMatch = new CTTableMatch();
                     this.cmTBMatch.state = Int(cmTBMatchObj, "state", -10);
