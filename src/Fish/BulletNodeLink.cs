@@ -15,7 +15,7 @@ namespace Fish
             LinkFish();
 
             string netName = "net_108_violent";
-            Transform net = Asset.LoadPrefab<Transform>(transform.parent, "ui_fire", netName);
+            net = Asset.LoadPrefab<Transform>(transform.parent, "ui_fire", netName);
             net.localPosition = catchPos;
 
         }
