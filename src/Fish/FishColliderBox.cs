@@ -22,7 +22,7 @@ namespace Fish
             sz = size.z * 0.5f * scale.z;
             sqrDistMax = sx * sx + sy * sy + sz * sz;
             float m = Mathf.Min(Mathf.Min(sx, sy), sz);
-            sqrDistMin = m * m + m * m;
+            sqrDistMin = m * m;
             sqrDistMaxXY = sx * sx + sy * sy;
         }
 
