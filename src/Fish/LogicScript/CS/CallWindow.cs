@@ -184,7 +184,7 @@ namespace Fish.CS
                 {
                     argStr += ", ";
                 }
-                argStr += array[i].ToString();
+                argStr += array[i] == null ? "null" : array[i].ToString();
             }
             Debug.Log(argStr);
             return null;
