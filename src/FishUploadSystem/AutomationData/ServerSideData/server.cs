@@ -305,6 +305,9 @@ namespace Fish
         {
             JObject result = (JObject)msgObj.GetValue("result");
             this.code = Int(result, "code");
+            if (code != 0)
+                return;
+
             JArray reward = (JArray)result.GetValue("reward");
             for (int i = 0; i < reward.Count; i++)
             {
