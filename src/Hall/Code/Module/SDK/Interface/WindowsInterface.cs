@@ -100,7 +100,7 @@ namespace Fish
             windowSdkInfo.userToken = oprInfo.GetValue("UserToken").Value<string>();
             windowSdkInfo.userId = oprInfo.GetValue("UserID").Value<string>();
             windowSdkInfo.authYId = oprInfo.GetValue("AuthYid").Value<string>();
-            Debug.Log("Token00: " + windowSdkInfo.userToken + " userId = " + windowSdkInfo.userId + " authYid = " + windowSdkInfo.authYId);
+            Debug.Log("Token00: login info received");
         }
         void _parseSdkGetToken(JObject msg)
         {
@@ -110,7 +110,7 @@ namespace Fish
             var windowSdkInfo = WindowSdkInfo.instance;
             var oprInfo = JObject.Parse(msg.GetValue(WindowsCmd.OPR_INFO).Value<string>());
             windowSdkInfo.userToken = oprInfo.GetValue("token").Value<string>();
-            Debug.Log("Token11 : " + windowSdkInfo.userToken);
+            Debug.Log("Token11 : token received");
             oprInfo.Add("ch_yid", windowSdkInfo.authYId);
             oprInfo.Add("ch_login_name", windowSdkInfo.loginName);
             oprInfo.Add("ch_user_name", windowSdkInfo.userName);
