@@ -52,7 +52,7 @@ namespace Fish
 
         public static void Clear()
         {
-            for (int i = inst.transform.childCount - 1; i > 0; i--)
+            for (int i = inst.transform.childCount - 1; i >= 0; i--)
             {
                 Destroy(inst.transform.GetChild(i).gameObject);
             }
