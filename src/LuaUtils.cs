@@ -327,7 +327,7 @@ namespace Fish
         {
             if (_events.ContainsKey(evt))
             {
-                var list = _events[evt];
+                var list = new List<LuaFunction>(_events[evt]);
                 for (int i = 0, n = list.Count; i < n; i++)
                 {
                     list[i].Call(arr);
@@ -339,7 +339,7 @@ namespace Fish
         {
             if (_msgs.ContainsKey(cmd))
             {
-                var list = _msgs[cmd];
+                var list = new List<LuaFunction>(_msgs[cmd]);
                 for (int i = 0, n = list.Count; i < n; i++)
                 {
                     list[i].Call(obj);
