@@ -28,6 +28,7 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             EngineCore.invokes.Add(new EngineCore.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
         public void CancelInvoke(string methodName) => EngineCore.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        public bool IsInvoking(string methodName) => EngineCore.invokes.Exists(i => i.owner == this && i.method == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

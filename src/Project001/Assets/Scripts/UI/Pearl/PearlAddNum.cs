@@ -43,7 +43,7 @@ namespace Fish
             else
             {
                 listAdd.Add(new AddAction(num, action));
-                if (!_anim.enabled)
+                if (!_anim.enabled && !IsInvoking("DelayExe"))
                 {
                     //避免奖励提示过于频繁
                     Invoke("DelayExe", 0.02f);
