@@ -37,7 +37,7 @@ namespace Fish
             maxScore.text = result.topScore.ToString();
             artAdd.text = result.artifactAdd + "%";
             rank.text = result.rank.ToString();
-            if (result.rank > 0)
+            if (result.rank > 0 && result.rank <= 100)
             {
                 var reward = Config.GetArenaReward(1);
                 if (result.rank >= 1 && result.rank <= 3)
