@@ -38,7 +38,7 @@ namespace Fish
             int countCs = GetDiamondFlyCount(count);
             
             DiamondRecovery(countCs);
-            Invoke("FinishFunc", 1.8f + 0.15f * count + _time);
+            Invoke("FinishFunc", 1.8f + 0.15f * countCs + _time);
             Destroy(animator, 5f);
         }
 
