@@ -186,7 +186,7 @@ namespace Fish {
                 //道具 
                 case 9: GetItem(); break;
             }
-            moveBtn.gameObject.SetActive(true);
+            if (mapNodes[data.pos].item != 7) moveBtn.gameObject.SetActive(true);
             HideMapItem(data.pos);
             DealButtonPos(data.pos);
         }
