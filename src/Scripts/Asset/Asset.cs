@@ -35,7 +35,10 @@ namespace Fish
                 if (bundleName.StartsWith("atlas_"))
                 {
                     AssetBundleInfo assetBundleInfo = LoadAssetBundle(bundleName);
-                    LoadSprites(assetBundleInfo, bundleName);
+                    if (assetBundleInfo != null)
+                    {
+                        LoadSprites(assetBundleInfo, bundleName);
+                    }
                 }
                 else
                 {
@@ -65,7 +68,10 @@ namespace Fish
         {
             foreach (var item in bundles)
             {
-                item.Value.assetBundle.Unload(false);
+                if (item.Value.assetBundle != null)
+                {
+                    item.Value.assetBundle.Unload(false);
+                }
             }
             bundles.Clear();
         }
@@ -76,7 +82,10 @@ namespace Fish
             AssetBundleInfo assetBundleInfo;
             if (bundles.TryGetValue(bundleName, out assetBundleInfo))
             {
-                assetBundleInfo.assetBundle.Unload(false);
+                if (assetBundleInfo.assetBundle != null)
+                {
+                    assetBundleInfo.assetBundle.Unload(false);
+                }
                 bundles.Remove(bundleName);
             }
         }
@@ -261,6 +270,11 @@ namespace Fish
                 if (assetBundleInfo.assetBundle == null)
                 {
                     Debug.LogWarningFormat("Load AssetBundle Failed: {0}", bundleName);
+                    bundles.Remove(bundleName);
+                    if (result != null)
+                    {
+                        result.Invoke(null);
+                    }
                     yield break;
                 }
             }
@@ -270,6 +284,14 @@ namespace Fish
                 {
                     yield return StartCoroutine(assetBundleInfo.LoadEnumerator());
                     assetBundleInfo.assetBundle = assetBundleInfo.request.assetBundle;
+                    if (assetBundleInfo.assetBundle == null)
+                    {
+                        if (result != null)
+                        {
+                            result.Invoke(null);
+                        }
+                        yield break;
+                    }
                 }
             }
 
@@ -283,6 +305,10 @@ namespace Fish
                 asset = request.asset;
                 if (asset == null)
                 {
+                    if (result != null)
+                    {
+                        result.Invoke(null);
+                    }
                     yield break;
                 }
                 if (!assetBundleInfo.assets.ContainsKey(prefabName))
@@ -346,6 +372,10 @@ namespace Fish
             else
             {
                 assetBundleInfo = LoadAssetBundle(bundleName);
+                if (assetBundleInfo == null)
+                {
+                    return null;
+                }
             }
             // 加载Asset
             Object loadAsset = assetBundleInfo.assetBundle.LoadAsset(assetName);
@@ -375,6 +405,10 @@ namespace Fish
             else
             {
                 assetBundleInfo = LoadAssetBundle(atlasName);
+                if (assetBundleInfo == null)
+                {
+                    return null;
+                }
             }
 
             // Atlas中的Sprite
