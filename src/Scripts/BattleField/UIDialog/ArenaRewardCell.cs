@@ -134,6 +134,11 @@ namespace Fish
                  startDay = t1.ToString();
                  endDay = t2.ToString();
             }
+            else
+            {
+                rewardTime.text = startDay;
+                return;
+            }
             var sDay = Utils.GetDateTime(int.Parse(startDay));
             
             rewardTime.text = sDay.Month+"/"+sDay.Day+" "+"9:00-24:00";
