@@ -171,13 +171,13 @@ namespace Fish
 				return;
 			}
 			long perChange = _loseHp / _interval;
-			_curStageHp -= perChange;
+			long whiteHp = _curStageHp + _loseHp - perChange * aniIndex;
 
-			if (_curStageHp < 0)
+			if (whiteHp < 0)
 			{
-				_curStageHp = 0;
+				whiteHp = 0;
 			}
-			_barCurrent.fillAmount = (1.0f * _curStageHp) / _stageMaxHp;
+			_barCurrent.fillAmount = (1.0f * whiteHp) / _stageMaxHp;
 		}
 	}
 }
