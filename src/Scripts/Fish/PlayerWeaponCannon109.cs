@@ -182,6 +182,15 @@ namespace Fish
                 float length = Vector2.Distance(Position.GetFirePositionUI(Position.GetRelativeSeat(playerInfo.seatId)), fishPos) / 640f;
                 bulletFury.transform.localScale = new Vector3(0.5f, length, 0.5f);
             }
+            else
+            {
+                bulletFury.SetActive(false);
+
+                if (aniObj != null)
+                {
+                    aniObj.SetActive(false);
+                }
+            }
         }
 
         public override void PlayRareGunEffect()
