@@ -161,6 +161,12 @@ namespace Fish
                 float length = Vector2.Distance(Position.GetFirePositionUI(Position.GetRelativeSeat(playerInfo.seatId)), fishPos) / 640f;
                 bulletFuryEffect.transform.localScale = new Vector3(1f, length, 1f);
             }
+            else
+            {
+                bulletFuryEffect.SetActive(false);
+                cannonFuryEffect.SetActive(false);
+                batteryEff.SetActive(false);
+            }
         }
     }
 }
