@@ -261,6 +261,7 @@ namespace Fish
                     {
                         fishIds.Add(curFishNode.fishId);
                         ptWorlds.RemoveAt(j);
+                        break;
                     }
                 }
             }
