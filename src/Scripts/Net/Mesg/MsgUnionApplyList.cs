@@ -19,10 +19,13 @@ namespace Fish
 
             applyList = new List<UnionMemberInfo>();
             var infoList = (JArray)result.GetValue("applyUsersInfo");
-            foreach (JObject infoJObj in infoList)
+            if (infoList != null)
             {
-                var m = new UnionMemberInfo(infoJObj);
-                applyList.Add(m);
+                foreach (JObject infoJObj in infoList)
+                {
+                    var m = new UnionMemberInfo(infoJObj);
+                    applyList.Add(m);
+                }
             }
         }
     }
