@@ -1121,7 +1121,7 @@ namespace Fish
 
         public static void FreezeBattery(int seatId)
         {
-            JObjectWrapper wrapper = WrapTableMsg("table_call", "iceDrg");
+            JObjectWrapper wrapper = WrapTableMsg("table_call", "iceDrg", seatId);
             wrapper.SetParam("subAct", "frozen");
             NetCenter.Send(wrapper.jobj);
         }
