@@ -160,6 +160,8 @@ namespace Fish
 
         void ShowTaskInfo(bool checkMonseter = false)
         {
+            if (isBlocking)
+            { return; }
             if (IsBigMonsterBlocking())
             {
                 isMonsterEnd = false;
@@ -285,7 +287,7 @@ namespace Fish
             {
                 return;
             }
-            if (IsBigMonsterBlocking())
+            if (isBlocking || IsBigMonsterBlocking())
             {
                 return;
             }
