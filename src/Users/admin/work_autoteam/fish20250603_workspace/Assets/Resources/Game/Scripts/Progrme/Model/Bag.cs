@@ -221,7 +221,7 @@ namespace Fish
                     if (info != null)
                     {
                         info.count = item_list[item];
-                        if (( !permanentList.Contains(item))
+                        if ((item != ItemId.LOCK && item != ItemId.FREEZE && item != ItemId.SUMMON && item != ItemId.FURY && item != ItemId.NBOMB && item != ItemId.SUPER_NBOMB)
                             && info.count == 0)
                         {
                             RemoveMapItem(item);
