@@ -357,7 +357,7 @@ namespace Fish
 		{
 			PlayFinalEffect();
 			int step = GetFinalMultiple() / 30;
-			int roundNum = (totalScore - curScore) / step - 1;
+			int roundNum = Mathf.Max(0, (totalScore - curScore) / step - 1);
 			ComboPanel.RunAction(
 				GAction.Sequence(
 					GAction.DelayTime(2.4f),
