@@ -67,6 +67,10 @@ namespace Fish
         void OnEventBombFire(params object[] arr)
         {
             int seatId = (int)arr[0];
+            if (seatId != this.seatId)
+            {
+                return;
+            }
             Vector2 ptUI = (Vector2)arr[1];
             Vector2 ptUI2 = Position.Percent2ValueUI(ptUI.x, ptUI.y);
             _FireNbombEffect(ptUI2);
@@ -132,6 +136,10 @@ namespace Fish
         void OnEventBombExplode(params object[] arr)
         {
             int seatId = (int)arr[0];
+            if (seatId != this.seatId)
+            {
+                return;
+            }
             int gain = (int)arr[1];
             if (gain == 0)
             {
