@@ -173,7 +173,7 @@ namespace Fish
             {
                 if (item != null)
                 {
-                    Material[] mats = item.sharedMaterials;
+                    Material[] mats = item.materials;
                     for (int i = 0; i < mats.Length; i++)
                     {
                         float alpha = 1;
@@ -183,7 +183,7 @@ namespace Fish
                             continue;
                         }
                         alpha = mats[i].GetFloat("_Alpha");
-                        materials.Add(mats[i], alpha);
+                        materials[mats[i]] = alpha;
                     }
                 }
             }

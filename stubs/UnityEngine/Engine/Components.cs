@@ -88,6 +88,7 @@ namespace UnityEngine
         Material mat;
         public Material material { get => mat ?? (mat = new Material { name = name + " (Instance)" }); set => mat = value; }
         public Material[] sharedMaterials => new[] { material };
+        public Material[] materials => new[] { material };
         public string sortingLayerName { get; set; } = "Default";
         public int sortingLayerID { get; set; }
         public int sortingOrder { get; set; }
