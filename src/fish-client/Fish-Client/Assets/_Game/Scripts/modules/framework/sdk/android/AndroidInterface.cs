@@ -176,7 +176,7 @@ namespace Fish
             {
                 JObject json = new JObject();
                 json.Add(new JProperty("cmd", "share"));
-                json.Add(new JProperty("sdk", "sdk"));
+                json.Add(new JProperty("sdk", sdk));
                 this.callSDKFunction(json);
             }
         }
