@@ -559,7 +559,21 @@ namespace Fish
             for (int i = 0; i < reward.Count;i++) {
                 JObject temp = (JObject)reward[i];
                 int count = this.Int(temp, "count", 0);
-                MsgGiftItem giftitem = new MsgGiftItem(int.Parse(this.String(temp, "name", "").Split(new string[] { ":1" }, StringSplitOptions.None)[1]), count);
+                string name = this.String(temp, "name", "");
+                int itemId;
+                if (name.Equals("user:chip"))
+                {
+                    itemId = 101;
+                }
+                else if (name.Equals("user:diamond"))
+                {
+                    itemId = 102;
+                }
+                else
+                {
+                    itemId = int.Parse(name.Split(new string[] { ":1" }, StringSplitOptions.None)[1]);
+                }
+                MsgGiftItem giftitem = new MsgGiftItem(itemId, count);
                 rewards.Add(giftitem);
             }
         }
