@@ -154,6 +154,11 @@ namespace Fish
                 float length = Vector2.Distance(Position.GetFirePositionUI(Position.GetRelativeSeat(playerInfo.seatId)), fishPos) / 640f;
                 bulletFury.transform.localScale = new Vector3(1f, length, 1f);
             }
+            else
+            {
+                bulletFury.SetActive(false);
+                aniObj.SetActive(false);
+            }
         }
     }
 }
