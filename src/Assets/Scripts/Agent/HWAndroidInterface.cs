@@ -144,7 +144,7 @@ namespace Fish
             if(sdk == "weixin") {
                 JObject json = new JObject();
                 json.Add(new JProperty("cmd",  "share"));
-                json.Add(new JProperty("sdk",  "sdk"));
+                json.Add(new JProperty("sdk",  sdk));
                 callSDKFunction(json);
             }
         }
