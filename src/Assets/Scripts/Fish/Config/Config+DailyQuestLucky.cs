@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Fish
 {
@@ -29,7 +30,7 @@ namespace Fish
                 item.item_id = int.Parse(value["item_id"]);                
                 item.number = int.Parse(value["number"]);
                 item.probability = int.Parse(value["probability"]);
-                item.icon_scale = float.Parse(value["icon_scale"]);
+                item.icon_scale = float.Parse(value["icon_scale"], CultureInfo.InvariantCulture);
                 item.icon = value["icon"];
                 DailyQuestLuckys.Add(position_id, item);
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Fish
 {
@@ -34,9 +35,9 @@ namespace Fish
                     fishResId = fishResId,
                     fishType = int.Parse(value["fish_type"]),
                     score = int.Parse(value["score"]),
-                    fishValue = float.Parse(value["value"]),
+                    fishValue = float.Parse(value["value"], CultureInfo.InvariantCulture),
                     fishName = value["fish_name"],
-                    priority = float.Parse(value["priority"]),
+                    priority = float.Parse(value["priority"], CultureInfo.InvariantCulture),
                 };
 
                 string[] moneyEffectStr = value["coin_effect"].Split(',');

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Fish
 {
@@ -28,10 +29,10 @@ namespace Fish
                 {
                     fishResId = fishResId,
                     
-                    normalDelay = float.Parse(value["normal_delay"]),
-                    fastDelay = float.Parse(value["fast_delay"]),
+                    normalDelay = float.Parse(value["normal_delay"], CultureInfo.InvariantCulture),
+                    fastDelay = float.Parse(value["fast_delay"], CultureInfo.InvariantCulture),
                     
-                    catchDelay = float.Parse(value["catch_delay"]),
+                    catchDelay = float.Parse(value["catch_delay"], CultureInfo.InvariantCulture),
                 };
 
                 string[] normalFramesStr = value["normal_frames"].Split(',');

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Fish
 {
@@ -32,7 +33,7 @@ namespace Fish
                 item.egg_lv_1 = int.Parse(value["egg_lv_1"]);
                 item.icon_1 = value["icon_1"];
                 item.gold = int.Parse(value["gold"]);
-                item.icon_scale = float.Parse(value["icon_scale"]);
+                item.icon_scale = float.Parse(value["icon_scale"], CultureInfo.InvariantCulture);
                 DictMerryChristmas.Add(position_id, item);
             }
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 namespace Fish
 {
@@ -164,7 +165,7 @@ namespace Fish
                 {
                     ActionRotate    action  = new ActionRotate();
                     action.time     = totalTime;
-                    action.angle    = float.Parse(items[1]);
+                    action.angle    = float.Parse(items[1], CultureInfo.InvariantCulture);
                     actions.Add(action);
                 }
                 break;
@@ -189,12 +190,12 @@ namespace Fish
                     string[] strs1     = item.Split(',');
                     if (strs1.Length > 1)
                     {
-                        speeds.Add(float.Parse(strs1[0]));
+                        speeds.Add(float.Parse(strs1[0], CultureInfo.InvariantCulture));
                         actions.Add(strs1[1]);
                     }
                     else
                     {
-                        speeds.Add(float.Parse(item));
+                        speeds.Add(float.Parse(item, CultureInfo.InvariantCulture));
                         actions.Add("");
                     }
                 }
@@ -232,9 +233,9 @@ namespace Fish
         private static Vector3  Str2Vec3(string str)
         {
             string[] strs     = str.Split(',');
-            float    x        = float.Parse(strs[0]);
-            float    y        = float.Parse(strs[1]);
-            float    z        = float.Parse(strs[2]);
+            float    x        = float.Parse(strs[0], CultureInfo.InvariantCulture);
+            float    y        = float.Parse(strs[1], CultureInfo.InvariantCulture);
+            float    z        = float.Parse(strs[2], CultureInfo.InvariantCulture);
             Vector2  v2       = Position.Design2View(new Vector2(x, y));
             return new Vector3(v2.x, v2.y, z);
         }
@@ -243,21 +244,21 @@ namespace Fish
         {
             string[] strs     = str.Split(',');
             // p1, c2, p2, R
-            float p1_x = float.Parse(strs[0]);
-            float p1_y = float.Parse(strs[1]);
+            float p1_x = float.Parse(strs[0], CultureInfo.InvariantCulture);
+            float p1_y = float.Parse(strs[1], CultureInfo.InvariantCulture);
 
             float c2_x;
             float c2_y;
 
             if (strs.Length == 4)
             {
-                c2_x = float.Parse(strs[2]);
-                c2_y = float.Parse(strs[3]);
+                c2_x = float.Parse(strs[2], CultureInfo.InvariantCulture);
+                c2_y = float.Parse(strs[3], CultureInfo.InvariantCulture);
             }
             else
             {
-                c2_x = float.Parse(strs[3]);
-                c2_y = float.Parse(strs[4]);
+                c2_x = float.Parse(strs[3], CultureInfo.InvariantCulture);
+                c2_y = float.Parse(strs[4], CultureInfo.InvariantCulture);
             }
 
             Vector2 v0       = Position.Design2View(new Vector2(p1_x, p1_y));

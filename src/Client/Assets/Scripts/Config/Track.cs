@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Fish
 {
@@ -30,8 +31,8 @@ namespace Fish
                     string[] items    = lineStr.Split('|');
                     Wave wave   = new Wave();
                     wave.fishResId = int.Parse(items[0]);
-                    wave.enterTime = float.Parse(items[1]);
-                    wave.exitTime  = float.Parse(items[2]);
+                    wave.enterTime = float.Parse(items[1], CultureInfo.InvariantCulture);
+                    wave.exitTime  = float.Parse(items[2], CultureInfo.InvariantCulture);
                     wave.pathId    = int.Parse(items[3]);
                     waves.Add(wave);
                 }
