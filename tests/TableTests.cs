@@ -147,6 +147,22 @@ public class TableTests
         }
     }
 
+    // table_info with no table match ("cmTbMatch":null) seats the player; a player who moves to another seat (10002: seat 2,
+    // then 3) frees his old one, where another player (10003, 777 gold) sits.
+    [Fact]
+    public void NoMatchSeatsThePlayerAndAChangedSeatIsFreed()
+    {
+        var script = Play.Example("lobby_jobs.server").Replace("\"seatNum\":4,", "\"seatNum\":4,\"cmTbMatch\":null,");
+        var others = SitOnSeat2 + SitOnSeat2.Replace("after 2s", "after 3s").Replace("\"sid\":2", "\"sid\":3")
+            + SitOnSeat2.Replace("after 2s", "after 4s").Replace("\"uid\":10002", "\"uid\":10003").Replace("4321", "777");
+        using (var p = Run("until \"777\" 10\ndump\n", others, script))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Contains("player2\n      player_battery", Last(p).Replace("\r", ""));
+            Assert.DoesNotContain("xception", p.Output);
+        }
+    }
+
     // Job 23: each catch pays 30 gold, 5 diamonds, 2 locks and a settle box (id: the fish's): each box is asked for once
     // (get_settle_box), and the diamonds stay on the seat's counter (30 + 5 a catch) and the locks in the bag (5 + 2 a
     // catch) after the property model's syncs.
