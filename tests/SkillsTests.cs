@@ -119,6 +119,7 @@ public class SkillsTests
             Assert.Equal(1, p.Received("\"subAction\":\"use\""));
             Assert.Equal(1, p.Received("\"subAction\":\"shot\",\"skillId\":5110"));
             Assert.Equal(1, p.Received("\"subAction\":\"explode\",\"skillId\":5110,\"catched\":[1"));
+            Assert.Equal(1, p.Received("\"catched\":[1]")); // the fish named once, though it covers several of the bomb's points
             var exploded = p.Output.Substring(p.Output.IndexOf("> dump"));
             Assert.Contains("nbomb Button\n        numText Text \"0\"", exploded);
             Assert.Contains("    gold_bigwin\n", exploded);
@@ -169,6 +170,7 @@ public class SkillsTests
             Assert.Equal(1, p.Received("\"subAction\":\"drill_fire\",\"skillId\":5115,\"drill_fishId\":50"));
             Assert.Contains("    drill_1\n      drill_panel\n      crab_ztp\n", p.Output.Substring(p.Output.IndexOf("> dump")));
             Assert.Contains("gold_drill_turntable\n        num Text \"800\"", Last(p));
+            Assert.DoesNotContain("drill_timer", Last(p)); // the touch's fire ends the countdown
         }
     }
 
