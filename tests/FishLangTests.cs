@@ -102,6 +102,42 @@ Start()
         Assert.Equal(8, e.GetObject("n"));
     }
 
+    // a return inside a loop gives its value; two ifs one after another are two paragraphs; a name holding "return" is a name
+    [Fact]
+    public void ReturnInALoopAndIfsOneAfterAnother()
+    {
+        var e = Run(@"
+int c = 0;
+int returnValue = 0;
+Find(int k)
+{
+    for (int i = 0; i < 5; i = i + 1)
+    {
+        if (i == k)
+        {
+            return i * 10;
+        }
+    }
+    return -1;
+}
+Start()
+{
+    if (c == 0)
+    {
+        c = c + 1;
+    }
+    if (c == 1)
+    {
+        c = c + 10;
+    }
+    returnValue = 5;
+}
+");
+        Assert.Equal(30, e.CallFunction("Find", "3"));
+        Assert.Equal(11, e.GetObject("c"));
+        Assert.Equal(5, e.GetObject("returnValue"));
+    }
+
     [Fact]
     public void EventsButtonsAndJObjectsReachScriptHandlers()
     {
