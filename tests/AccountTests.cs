@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// Issues 7 and 8 from the program's start: the account choice after going back to the login screen signed in, the
+// From the program's start: the account choice after going back to the login screen signed in, the
 // real-name certification (the lobby pop-up queue's form, the play-time limit) and the back key on the desktop.
 [Collection("play")]
 public class AccountTests
@@ -15,8 +15,8 @@ public class AccountTests
 
     static int Http(Play p, params string[] parts) => p.Log.Split('\n').Count(l => l.StartsWith("http ") && parts.All(l.Contains));
 
-    // Job 8 (account choice): lbtoken lists two accounts; 10021's game server is down (getconn 500): back to the login
-    // screen, still signed in; the start view's customer service button opens AIHelp (job 11); its other accounts lists
+    // Account choice: lbtoken lists two accounts; 10021's game server is down (getconn 500): back to the login
+    // screen, still signed in; the start view's customer service button opens AIHelp; its other accounts lists
     // both with their names (the list's close only hides it: no sign-in starts); the second one's token signs in and
     // reaches the lobby as 10022.
     [Fact]
@@ -37,7 +37,7 @@ public class AccountTests
         }
     }
 
-    // Job 9 and the pop-up queue (job 16): not certified -> after Ballinko the queue opens the certification form
+    // Certification and the pop-up queue: not certified -> after Ballinko the queue opens the certification form
     // (30 minutes left); a wrong ID number is refused before any request; the right one certifies, the reward cmd
     // closes the form, the dock's certification button goes and the queue goes on to the hall notice.
     [Fact]
@@ -58,7 +58,7 @@ public class AccountTests
         }
     }
 
-    // Job 9 in a room, not certified: the dock's button opens the form (its back button shown: new_certification); its
+    // In a room, not certified: the dock's button opens the form (its back button shown: new_certification); its
     // close asks first: "back" keeps the form, "exit" closes both; the back button closes it.
     [Fact]
     public void CertificationInARoomAsksBeforeClosing()
@@ -80,7 +80,7 @@ public class AccountTests
         }
     }
 
-    // Job 9 (the recharge limit): not certified and short of conch, a pack's conch prompt goes to the conch tab with the
+    // The recharge limit: not certified and short of conch, a pack's conch prompt goes to the conch tab with the
     // certification tip, whose "certify now" opens the form.
     [Fact]
     public void ShortOfConchTheTipOpensCertification()
@@ -97,7 +97,7 @@ public class AccountTests
         }
     }
 
-    // Job 9 (limits): a certified minor out of today's time: the queue stops at the limit tip (no Ballinko step); its
+    // Limits: a certified minor out of today's time: the queue stops at the limit tip (no Ballinko step); its
     // exit closes the connection and goes back to the login screen.
     [Fact]
     public void PlayTimeLimitGoesBackToLogin()
@@ -112,7 +112,7 @@ public class AccountTests
         }
     }
 
-    // Job 11 (back key): Escape closes the certification form (the queue goes on to the notice), then the notice;
+    // Back key: Escape closes the certification form (the queue goes on to the notice), then the notice;
     // Escape on the bare lobby does nothing on the desktop (no exitSdk) and the program runs on.
     [Fact]
     public void EscapeClosesTheTopWindowThenNothing()

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Jobs 79-83 (activities, part 2) from the program's start: the player process logs in as a guest to the lobby
+// Activities, part 2, from the program's start: the player process logs in as a guest to the lobby
 // (lobby.server) with stubs/Player/examples/activities2.server; each job starts where a player starts it.
 [Collection("engine")]
 public class Activities2Tests
@@ -15,7 +15,7 @@ public class Activities2Tests
 
     static string Last(string output) => output.Substring(output.LastIndexOf("> dump"));
 
-    // Job 79: the lobby's magic box button -> info -> reward list -> the window with the prizes; one spin lands on
+    // The lobby's magic box button -> info -> reward list -> the window with the prizes; one spin lands on
     // position 2 (5 locks shown, its mask on); with no spin left the button sends nothing. The rule button opens the
     // rules, closed by a click on them.
     [Fact]
@@ -37,7 +37,7 @@ public class Activities2Tests
         }
     }
 
-    // Job 83: the activity centre's recharge tab at 35/35 claims its reward (2 locks, the button says taken); at 12/35
+    // The activity centre's recharge tab at 35/35 claims its reward (2 locks, the button says taken); at 12/35
     // the button is disabled and the click sends nothing.
     [Fact]
     public void RechargeGiftClaimedOnlyWhenReached()
@@ -60,7 +60,7 @@ public class Activities2Tests
         }
     }
 
-    // Job 81: at the table the big monster's title counts down and its HP bar drops into stage 2 after my hit; at the
+    // At the table the big monster's title counts down and its HP bar drops into stage 2 after my hit; at the
     // end the rank rewards list the three ranked players, me first, and the claim gives 3 locks; off the ranking the
     // button only closes.
     [Fact]
@@ -90,7 +90,7 @@ public class Activities2Tests
         }
     }
 
-    // Job 81: the big monster's title at the table has its intro button: get_bigNianInfo opens the intro; its history
+    // The big monster's title at the table has its intro button: get_bigNianInfo opens the intro; its history
     // asks today's ranks (big_nian_rank_info) and lists the last round (me first, its catcher's name); back one round
     // shows the first; back again is the first round of the first day.
     [Fact]
@@ -120,7 +120,7 @@ public class Activities2Tests
         }
     }
 
-    // Job 80: at the table the pearl task window shows 30/100 for 5000 gold; the bankrupt pack button counts down and
+    // At the table the pearl task window shows 30/100 for 5000 gold; the bankrupt pack button counts down and
     // opens the pack; when its time is up the button hides itself and there is nothing to click.
     [Fact]
     public void PearlTaskAndBankruptPack()
@@ -144,7 +144,7 @@ public class Activities2Tests
         }
     }
 
-    // Job 83 (theme): the lobby's theme button opens the activity centre on the theme task tab (listed second by the
+    // Theme: the lobby's theme button opens the activity centre on the theme task tab (listed second by the
     // server), not on the first; the tab's page is a Lua page (LuaComponent) whose script is not in src, so it is blank.
     [Fact]
     public void ThemeButtonOpensTheThemeTab()

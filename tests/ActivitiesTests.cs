@@ -4,13 +4,13 @@ using System.Linq;
 using Fish;
 using Xunit;
 
-// Issue 17 (jobs 73-78): each activity from the program's start (the player in its own process, lobby.server's login
+// Each activity from the program's start (the player in its own process, lobby.server's login
 // plus the activity's server script from stubs/Player/examples), then the rules the plays rest on.
 public class ActivitiesTests
 {
     static Play Run(string server, string steps, string text = null) => new Play(Play.Example("lobby.server") + "\n" + (text ?? Play.Example(server))).Run(steps);
 
-    // Job 74: the lobby's pop-up queue opens Ballinko Pro with one free ball; a drop goes to the server, whose path
+    // The lobby's pop-up queue opens Ballinko Pro with one free ball; a drop goes to the server, whose path
     // moves the ball and pays 8,000; a second drop while the ball moves is refused; the paid unlock then orders the
     // conch pack the player lacks, which the SDK stand-in leaves unpaid; the board's close button closes it.
     [Fact]
@@ -31,7 +31,7 @@ public class ActivitiesTests
         }
     }
 
-    // Job 73: in the table the server's ball info opens Ballinko; the drop's path ends in bucket 4 and pays 5,000. Its
+    // In the table the server's ball info opens Ballinko; the drop's path ends in bucket 4 and pays 5,000. Its
     // paid unlock, bought with the player's 100 conch and delivered by the server, takes the unlock offer away.
     [Fact]
     public void BallinkoInTheTableDropsTheBallAndPays()
@@ -54,7 +54,7 @@ public class ActivitiesTests
         }
     }
 
-    // Job 75: the lobby's Monopoly button opens the board of level 2 (the server's map, one dice); the roll goes to the
+    // The lobby's Monopoly button opens the board of level 2 (the server's map, one dice); the roll goes to the
     // server, whose 3 moves the token 1 -> 4 onto a reward cell paying 20,000; with no dice left the next roll is refused.
     // The level button lists both levels' rewards, the current level 2 first. The roll ends the daily task (3/3), whose
     // window opens by itself; taking its 3 dice shows them with their count; its button opens it again, a level's enter
@@ -87,7 +87,7 @@ public class ActivitiesTests
         }
     }
 
-    // Job 76: the lobby's Corsair button opens the treasure map (the server's cells); a move spins the compass, sails to
+    // The lobby's Corsair button opens the treasure map (the server's cells); a move spins the compass, sails to
     // cell 1 and pays its 5,000 gold; with no compass left the next move is refused. The server's compass cap tip shows
     // on the lobby's button; the daily exchange (3/3, not taken) opens from its button and pays 20 diamonds, 2 compasses
     // and 30,000, each with its icon and count.
@@ -117,7 +117,7 @@ public class ActivitiesTests
         }
     }
 
-    // Job 76: the map's ship stands on a live pirate shark with one cannon shot left; the shot, held 0.3 s (the needle
+    // The map's ship stands on a live pirate shark with one cannon shot left; the shot, held 0.3 s (the needle
     // swings from 350° down to 260°: 良, attack type 2), goes to the server, whose answer shows that prompt and lowers the
     // shark's blood; the shark lives, so the failure message shows and its OK button closes it.
     [Fact]
@@ -139,7 +139,7 @@ public class ActivitiesTests
         }
     }
 
-    // Job 76: a move onto a pirate shark starts the hunt with the move's pirate: its blood and the shots it has taken.
+    // A move onto a pirate shark starts the hunt with the move's pirate: its blood and the shots it has taken.
     [Fact]
     public void CorsairMoveOntoAPirateStartsItsHunt()
     {
@@ -154,7 +154,7 @@ public class ActivitiesTests
         }
     }
 
-    // Job 78: the lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
+    // The lobby's Hunt Shark button opens the activity centre on the hunt (the server's activity entry and
     // shark); a torpedo hit goes to the server, whose answer shows the damage (a click on the locked centre meanwhile
     // says the activity is running), lowers the shark's hp and pays 30000;
     // with no torpedo left the next hit is refused (the torpedo window opens instead, on 10 for 600 conch), where 19 torpedoes (10 +10 -1) are
@@ -197,7 +197,7 @@ public class ActivitiesTests
         }
     }
 
-    // Job 77: in the table the server's pig event start shows the pig coming with this room's pool; my catch of the pig
+    // In the table the server's pig event start shows the pig coming with this room's pool; my catch of the pig
     // (fish 1509) opens the slot and the server's answer drops the pool; the reels stop on 5,4,5 with their coins and
     // the lucky window pays 110,000. When another seat catches it, its slot flies there and I get no lucky window; the
     // title's intro button opens the intro, its close closes it.

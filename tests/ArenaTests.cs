@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// The arena (issue 18) from the program's start: the lobby's login (lobby_jobs.server, room 28010 listed: the dock
+// The arena from the program's start: the lobby's login (lobby_jobs.server, room 28010 listed: the dock
 // shows the arena button) and tests/data/arena.server: the match list, today's ranking, the hall of fame, yesterday's
 // ranking, the challenge, the table with 3 bullets whose catch scores 120, and the match result 14 s after entering.
 [Collection("play")]
@@ -16,7 +16,7 @@ public class ArenaTests
 
     static string Part(string dump, string name) => dump.Substring(dump.IndexOf("  " + name + "\n"));
 
-    // Job 82: the arena button opens the lobby (today's top 3 and score lines, the player's score and rank); its rule,
+    // The arena button opens the lobby (today's top 3 and score lines, the player's score and rank); its rule,
     // hall of fame and yesterday tabs; the match tab's rank 5 reward is claimed (match_reward); the challenge loads
     // scene game on the arena path (match_enter for room 28010); score and bullets show, the 3 bullets are spent (the
     // 4th touch does not fire), and match_result ends it with the rank's reward (stubs/Player/examples/arena.play).

@@ -1,9 +1,9 @@
 using Xunit;
 
-// Issue 11 at the table from the program's start (tests/data/skills.server): the server's pushes drive the views.
+// The bosses and the level-up at the table from the program's start (tests/data/skills.server): the server's pushes drive the views.
 public class BossTests
 {
-    // Job 36: boss_warning -> GameEffect.BossComing: the warning banner blinks on the effect root, then goes.
+    // boss_warning -> GameEffect.BossComing: the warning banner blinks on the effect root, then goes.
     [Fact]
     public void BossWarningBannerComesAndGoes()
     {
@@ -16,7 +16,7 @@ public class BossTests
         }
     }
 
-    // Issue 33: my hit on the big monster (big_nian_lose_hp naming fish 1: 800 gold, 4 diamonds) drops its rewards from
+    // My hit on the big monster (big_nian_lose_hp naming fish 1: 800 gold, 4 diamonds) drops its rewards from
     // the fish as a catch does (big_monster_drop): the coins and diamonds fly to the seat and are paid.
     [Fact]
     public void BigMonsterHitDropsItsRewards()
@@ -31,7 +31,7 @@ public class BossTests
         }
     }
 
-    // Job 39: lvup -> the level-up panel (level 4: 5 diamonds, 2 locks, 1 freeze); the server's chg pays the diamonds and
+    // lvup -> the level-up panel (level 4: 5 diamonds, 2 locks, 1 freeze); the server's chg pays the diamonds and
     // the get button closes the panel.
     [Fact]
     public void LevelUpPanelPaysOut()
@@ -51,7 +51,7 @@ public class BossTests
 
     public static readonly string Server = SkillsTests.Server + System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Root, "tests", "data", "boss.server"));
 
-    // Job 36: boss 1502 swims in (add_group boss_1502) and is caught in 2 rounds (+1): each round's wave is shown to the
+    // Boss 1502 swims in (add_group boss_1502) and is caught in 2 rounds (+1): each round's wave is shown to the
     // server (boss_round_show), whose round_catch_gain rolls on the boss's round gain panel; then the big win shows the gain.
     [Fact]
     public void BossRoundsRollTheGainThenBigWin()

@@ -1,7 +1,7 @@
 using StandIn;
 using Xunit;
 
-// Jobs 66-71 (gifts and small features) from the program's start: the guest's login reaches the lobby
+// Gifts and small features from the program's start: the guest's login reaches the lobby
 // (lobby_jobs.server) and gifts.server answers the gifts' cmds; each job from its lobby or dock button.
 public class GiftsTests
 {
@@ -16,7 +16,7 @@ public class GiftsTests
         return p.Run("until btnQuickStart 90\nwait 1\n" + steps + "quit\n");
     }
 
-    // Job 66: the dole's 6 pack is ordered and left unpaid by the SDK; once the server delivers a paid pack (its push
+    // The dole's 6 pack is ordered and left unpaid by the SDK; once the server delivers a paid pack (its push
     // after the order) the draw gives x2 x3.
     [Fact]
     public void DolePackUnpaidThenDrawn()
@@ -34,7 +34,7 @@ public class GiftsTests
         }
     }
 
-    // Job 66: an expired dole gift shows no dock button.
+    // An expired dole gift shows no dock button.
     [Fact]
     public void ExpiredDoleIsNotOffered()
     {
@@ -46,7 +46,7 @@ public class GiftsTests
         }
     }
 
-    // Job 67: day 1 of the three-day gift is claimed from the dock button; the window then offers the next day.
+    // Day 1 of the three-day gift is claimed from the dock button; the window then offers the next day.
     [Fact]
     public void ThreeDayGiftClaimed()
     {
@@ -60,7 +60,7 @@ public class GiftsTests
         }
     }
 
-    // Job 67: today's gift already taken: nothing to claim.
+    // Today's gift already taken: nothing to claim.
     [Fact]
     public void ThreeDayGiftTakenTodayOffersNoClaim()
     {
@@ -73,7 +73,7 @@ public class GiftsTests
         }
     }
 
-    // Job 68: pack 1 (60 conch) is bought with the player's 300 conch and its gold claimed once.
+    // Pack 1 (60 conch) is bought with the player's 300 conch and its gold claimed once.
     [Fact]
     public void GrowthGiftBoughtAndClaimed()
     {
@@ -86,7 +86,7 @@ public class GiftsTests
         }
     }
 
-    // Job 68: with 30 conch the 60 conch pack is refused before it is ordered.
+    // With 30 conch the 60 conch pack is refused before it is ordered.
     [Fact]
     public void GrowthGiftRefusedWithoutConch()
     {
@@ -98,7 +98,7 @@ public class GiftsTests
         }
     }
 
-    // Job 69: the growth fund page of the activity centre: the list scrolls to the claimable cannon, the left arrow back to
+    // The growth fund page of the activity centre: the list scrolls to the claimable cannon, the left arrow back to
     // the start, where the arrow goes (the list's scroll); the reached diamonds are claimed; the fund's coupon pack is
     // ordered and left unpaid by the SDK.
     [Fact]
@@ -123,7 +123,7 @@ public class GiftsTests
     const string Activities = "send {\"cmd\":\"activity_fish\",\"result\":{\"action\":\"update\",\"info\":[{\"Id\":\"charge\",\"isOpen\":1,\"info\":{}},{\"Id\":\"grow_up_fund\",\"isOpen\":1,\"info\":{}},{\"Id\":\"free_coin_lottery\",\"isOpen\":1,\"info\":{}}]}}";
     const string FreeCoin = "click lobby/btnGrowFund\nuntil 每日免费金币 20\nclick activity/scrollView/item(Clone)#1\nuntil free_coin_lottery 5\nwait 1\n";
 
-    // Job 70: the activity centre's free coin tab: the dice is ready (5 of 5); a roll shows the server's 12,500 gold.
+    // The activity centre's free coin tab: the dice is ready (5 of 5); a roll shows the server's 12,500 gold.
     [Fact]
     public void FreeCoinDiceRolled()
     {
@@ -135,7 +135,7 @@ public class GiftsTests
         }
     }
 
-    // Job 70: at 3 of 5 the dice shows its counter and cannot be rolled.
+    // At 3 of 5 the dice shows its counter and cannot be rolled.
     [Fact]
     public void FreeCoinCounterBeforeTheDiceIsReady()
     {
@@ -150,7 +150,7 @@ public class GiftsTests
         }
     }
 
-    // Job 71: the lobby's share asks the server; its picture share opens share_main with the link's QR code.
+    // The lobby's share asks the server; its picture share opens share_main with the link's QR code.
     [Fact]
     public void ShareMakesAQrCode()
     {
@@ -162,7 +162,7 @@ public class GiftsTests
         }
     }
 
-    // Job 49: the server's push-notification gift (pushed after login) in the activity centre; taking it needs the
+    // The server's push-notification gift (pushed after login) in the activity centre; taking it needs the
     // notifications on, which the desktop SDK says are off: the player is asked to turn them on, nothing is claimed.
     [Fact]
     public void PushGiftAsksForNotifications()
@@ -183,7 +183,7 @@ public class GiftsTests
         "on game:five_star_praise: send {\"cmd\":\"game\",\"result\":{\"action\":\"tu_cao\",\"code\":0,\"userId\":10001}}\n";
     const string AtBoss = "until btnQuickStart 90\nwait 2\nclick lobby_mode_new/room1\n";
 
-    // Job 72: the server asks for a rating (pop_tu_cao); after the boss's big win the rating pops; the player's suggestion
+    // The server asks for a rating (pop_tu_cao); after the boss's big win the rating pops; the player's suggestion
     // (two ticked reasons and a text) reaches the server, whose answer thanks them.
     [Fact]
     public void RatingAfterABossSendsTheSuggestion()
@@ -198,7 +198,7 @@ public class GiftsTests
         }
     }
 
-    // Job 72: the server has not asked for a rating: the boss's big win pops none.
+    // The server has not asked for a rating: the boss's big win pops none.
     [Fact]
     public void NoRatingUnlessTheServerAsks()
     {

@@ -2,11 +2,11 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 41 and 42 from the program's start (stubs/Player/examples/guide.server, guide.play).
+// The new player's guide from the program's start (stubs/Player/examples/guide.server, guide.play).
 [Collection("engine")]
 public class GuideTests
 {
-    // Job 41: a new player goes from the lobby to scene guide: fire, lock and freeze lessons (ct_guide), then a real room.
+    // A new player goes from the lobby to scene guide: fire, lock and freeze lessons (ct_guide), then a real room.
     [Fact]
     public void NewPlayerTutorialLeadsToARealRoom()
     {
@@ -26,7 +26,7 @@ public class GuideTests
         }
     }
 
-    // Job 42: in room 1 the fire hint shows and goes after the first shot, which unlocks the auto-fire dock with a fly-in.
+    // In room 1 the fire hint shows and goes after the first shot, which unlocks the auto-fire dock with a fly-in.
     [Fact]
     public void FireHintGoesAfterTheFirstShotWhichUnlocksAutoFire()
     {

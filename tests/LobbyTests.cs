@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The lobby (issue 8) from the program's start: the auto login reaches the lobby on the stand-in server with the
+// The lobby from the program's start: the auto login reaches the lobby on the stand-in server with the
 // lobby's script (stubs/Player/examples/lobby_jobs.server); the player runs in its own process.
 [Collection("play")]
 public class LobbyTests
@@ -12,8 +12,8 @@ public class LobbyTests
 
     static string Last(Play p) => Regex.Replace(p.Output.Substring(p.Output.LastIndexOf("> dump")), @"\r", "");
 
-    // Job 12: the lobby shows the player's name, VIP and gold; its start asks the server for the menu and hall notice.
-    // Job 16: the hall data sent at bind_user (first fish day, automatic hall notice) outlives the login scene: the
+    // The lobby shows the player's name, VIP and gold; its start asks the server for the menu and hall notice.
+    // The hall data sent at bind_user (first fish day, automatic hall notice) outlives the login scene: the
     // hall notice pops by itself.
     [Fact]
     public void LobbyShowsThePlayer()
@@ -30,9 +30,9 @@ public class LobbyTests
         }
     }
 
-    // Jobs 13 and 19: the menu button opens the server's menu; its first entry (btn_music) opens the settings with
-    // quality 1 and fps 1 selected from PlayerPrefs and the volume sliders; the high quality asks first. Job 11: the
-    // lobby's back button asks before it quits. Job 17: the mail entry's red dot (ui_common/notice, module_tip
+    // The menu button opens the server's menu; its first entry (btn_music) opens the settings with
+    // quality 1 and fps 1 selected from PlayerPrefs and the volume sliders; the high quality asks first. The
+    // lobby's back button asks before it quits. The mail entry's red dot (ui_common/notice, module_tip
     // message 2) shows, the check-in's is off, and no hall notice web view is built under them.
     [Fact]
     public void MenuOpensTheSettings()
@@ -50,12 +50,12 @@ public class LobbyTests
             Assert.Contains("fps40 Toggle on", d);
             Assert.Contains("sliderMusic Slider 1", d);
             Assert.Contains("btn2 Button\n          notice\n        btn3 Button\n          notice\n            dot\n        btn4", d);
-            Assert.Equal(2, d.Split(new[] { "WebView" }, System.StringSplitOptions.None).Length); // the hall notice that pops (job 16) only
+            Assert.Equal(2, d.Split(new[] { "WebView" }, System.StringSplitOptions.None).Length); // the hall notice that pops only
         }
     }
 
-    // Job 14: the dock places the arena button (room 28010 listed) on the left and the first-charge button on top.
-    // Job 17: module_tip_update lights the menu's dot (mail) and the activity dot (charge), not the check-in's.
+    // The dock places the arena button (room 28010 listed) on the left and the first-charge button on top.
+    // module_tip_update lights the menu's dot (mail) and the activity dot (charge), not the check-in's.
     [Fact]
     public void DockIconsAndRedDots()
     {
@@ -72,7 +72,7 @@ public class LobbyTests
         }
     }
 
-    // Job 15: room 3 needs cannon 2110 (10x; the player has 2105) and is refused with a tip; room 2 loads scene game,
+    // Room 3 needs cannon 2110 (10x; the player has 2105) and is refused with a tip; room 2 loads scene game,
     // whose quick_start the server answers with the table.
     [Fact]
     public void RoomNeedsItsCannonThenLoadsTheGame()
@@ -87,9 +87,9 @@ public class LobbyTests
         }
     }
 
-    // Job 18: the growth fund button opens the activity centre with the server's open activities that the config
+    // The growth fund button opens the activity centre with the server's open activities that the config
     // knows (magicbox is not in cj_activity) as tabs, on the tab the button asked for (grow_up_fund) with its page;
-    // the charge tab's page is filled from its activity data (ActivityBase.Init). Job 17: the charge tab's red dot shows
+    // the charge tab's page is filled from its activity data (ActivityBase.Init). The charge tab's red dot shows
     // (module_tip charge 1), the growth fund's does not (0).
     [Fact]
     public void ActivityCentreListsTheOpenActivities()
@@ -109,7 +109,7 @@ public class LobbyTests
         }
     }
 
-    // Job 16: game_data asks for the start video (show_ad_video, check-in and festival check-in open) and the hall notice
+    // game_data asks for the start video (show_ad_video, check-in and festival check-in open) and the hall notice
     // is answered at once: the video plays, then the pop-up queue runs (Ballinko's step, then the festival check-in).
     [Fact]
     public void StartVideoThenThePopUpQueue()
@@ -125,7 +125,7 @@ public class LobbyTests
         }
     }
 
-    // Job 16: the pop-up queue (tests/data/queue.server): the festival check-in pops first; closing it pops the sign-in,
+    // The pop-up queue (tests/data/queue.server): the festival check-in pops first; closing it pops the sign-in,
     // closing that pops the flap-face page that the server's flap_your_face answer asks for (its notice part), once.
     [Fact]
     public void PopUpQueueGoesFromTheFestivalCheckInToTheFlapFacePage()
@@ -142,7 +142,7 @@ public class LobbyTests
         }
     }
 
-    // Job 16: an LED message from the server becomes the lobby marquee's text.
+    // An LED message from the server becomes the lobby marquee's text.
     [Fact]
     public void LedShowsTheServersMessage()
     {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The login paths (issue 7) from the program's start: the player in its own process plays
+// The login paths from the program's start: the player in its own process plays
 // stubs/Player/examples/login/<job>.play against the stand-in server with <job>.server.
 public class LoginPathsTests
 {
@@ -14,7 +14,7 @@ public class LoginPathsTests
     static int Http(Play p, params string[] parts) => p.Log.Split('\n').Count(l => l.StartsWith("http ") && parts.All(l.Contains));
 
 
-    // Job 3: the account button before agreeing is refused; a wrong phone is told at the end of its editing (the login
+    // The account button before agreeing is refused; a wrong phone is told at the end of its editing (the login
     // button does not check it); phone + password -> checkpd -> lbtoken -> bind_user.
     [Fact]
     public void PasswordLogin()
@@ -30,7 +30,7 @@ public class LoginPathsTests
         }
     }
 
-    // Job 4: the panel's guest button asks for a guest sign-in (creategt, refused here); a 5-digit phone is refused before
+    // The panel's guest button asks for a guest sign-in (creategt, refused here); a 5-digit phone is refused before
     // any request; the code is sent once, the button counts down, the code logs in.
     [Fact]
     public void CodeLoginWithCountdown()
@@ -51,7 +51,7 @@ public class LoginPathsTests
         }
     }
 
-    // Job 7: a password without digits is refused; the new one is set with the code and then used to log in.
+    // A password without digits is refused; the new one is set with the code and then used to log in.
     [Fact]
     public void ResetPasswordThenLogin()
     {
@@ -66,7 +66,7 @@ public class LoginPathsTests
         }
     }
 
-    // Job 10: the socket drops; getUserInfo answers, the prompt's OK reconnects to the same server and binds again.
+    // The socket drops; getUserInfo answers, the prompt's OK reconnects to the same server and binds again.
     [Fact]
     public void DroppedSocketReconnects()
     {
@@ -82,7 +82,7 @@ public class LoginPathsTests
         }
     }
 
-    // Job 10: maintenance: getUserInfo 503 gives -2; the notice's OK closes and goes back to login (no reconnect).
+    // Maintenance: getUserInfo 503 gives -2; the notice's OK closes and goes back to login (no reconnect).
     [Fact]
     public void MaintenanceGoesBackToLogin()
     {
@@ -96,7 +96,7 @@ public class LoginPathsTests
         }
     }
 
-    // Job 10: the server's logout signs the player out, shows its reason and goes back to login.
+    // The server's logout signs the player out, shows its reason and goes back to login.
     [Fact]
     public void ServerLogoutSignsOut()
     {

@@ -1,11 +1,11 @@
 using Xunit;
 
-// Issue 7's main path from the start: the login screen's auto login (guest: creategt, lbtoken) -> fish3d/getconn ->
+// The login's main path from the start: the login screen's auto login (guest: creategt, lbtoken) -> fish3d/getconn ->
 // NetMonitor.Connect -> bind_user -> the server's user_info, game_data, item_list, room_list -> login_finish -> lobby
 // (stubs/Player/examples/lobby.server).
 public class LoginTests
 {
-    // Jobs 2, 5, 10: the guest sign-in, the connection and the bind reach the lobby showing what the server sent.
+    // The guest sign-in, the connection and the bind reach the lobby showing what the server sent.
     [Fact]
     public void GuestLoginReachesTheLobby()
     {
@@ -19,7 +19,7 @@ public class LoginTests
         }
     }
 
-    // Job 10: heart_beat every 5 s keeps the connection; a later user_info updates the lobby's VIP level.
+    // heart_beat every 5 s keeps the connection; a later user_info updates the lobby's VIP level.
     [Fact]
     public void HeartbeatKeepsTheConnectionAndUserInfoUpdatesTheLobby()
     {

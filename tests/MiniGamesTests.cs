@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// Issue 11's prize-pool lottery, mini games and robots at the table from the program's start (tests/data/skills.server
+// The prize-pool lottery, mini games and robots at the table from the program's start (tests/data/skills.server
 // with the job's own lines).
 public class MiniGamesTests
 {
@@ -14,7 +14,7 @@ public class MiniGamesTests
 
     const string OpenLottery = SkillsTests.AtTable + "click game_ui_lottery/btnLottery\nwait 1\ndump\nclick lottery_window/mainButton\nwait 0.5\n";
 
-    // Job 37: 5/5 bonus fish -> the window offers the grade-2 draw; its confirmation sends lottery_task, the picked card
+    // 5/5 bonus fish -> the window offers the grade-2 draw; its confirmation sends lottery_task, the picked card
     // shows the server's prize3 (10,000), the others the rest; continue leaves the prize card and the chg's gold.
     [Fact]
     public void LotteryCardIsDrawnAndPaid()
@@ -32,7 +32,7 @@ public class MiniGamesTests
         }
     }
 
-    // Job 37 refused: with 3/5 bonus fish the main button only shows the bonus fish (fish book); no draw is asked for.
+    // Lottery refused: with 3/5 bonus fish the main button only shows the bonus fish (fish book); no draw is asked for.
     [Fact]
     public void LotteryBeforeTheTaskIsCompleteIsNotDrawn()
     {
@@ -48,7 +48,7 @@ public class MiniGamesTests
         }
     }
 
-    // Job 38: a caught fish drops a mini game card; the card starts the mermaid game (8101), the picked coin shows the
+    // A caught fish drops a mini game card; the card starts the mermaid game (8101), the picked coin shows the
     // server's 1,300 and the game ends in a big win of 1,300 paid by the server's chg.
     [Fact]
     public void MermaidGameIsPlayedToItsReward()
@@ -65,7 +65,7 @@ public class MiniGamesTests
         }
     }
 
-    // Job 40: seat 2 is this client's robot: told to fire, it shoots (fire_verify for seat 2), its broadcast shots fly and
+    // Seat 2 is this client's robot: told to fire, it shoots (fire_verify for seat 2), its broadcast shots fly and
     // the host verifies its catch (catch_verify for seat 2).
     [Fact]
     public void HostedRobotSeatFires()

@@ -7,7 +7,7 @@ using Newtonsoft.Json.Linq;
 using StandIn;
 using Xunit;
 
-// Job 88: the network layer (NetCenter / NetSocket / NetCoder) against the stand-in game server.
+// The network layer (NetCenter / NetSocket / NetCoder) against the stand-in game server.
 [Collection("engine")]
 public class NetworkTests
 {

@@ -3,7 +3,7 @@ using Fish;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-// Issue 21, job 85: the protocol-only features' messages decode through MsgBase.Convert to their classes (they have no
+// The protocol-only features' messages decode through MsgBase.Convert to their classes (they have no
 // view or model in C#); high-VIP back, which comes inside game_data, reaches Me as HandlerLogin joins it.
 [Collection("engine")]
 public class ProtocolTests

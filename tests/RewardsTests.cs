@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Issue 15's jobs (tasks, check-ins, rewards) from the program's start: the player in its own process against the
+// The tasks, check-ins and rewards from the program's start: the player in its own process against the
 // stand-in server with stubs/Player/examples/rewards.server; the guest auto login reaches the lobby with 0 gold (the
 // relief counting down in its dock); each job starts where a player starts it, and its second claim is refused.
 public class RewardsTests
@@ -14,7 +14,7 @@ public class RewardsTests
     static Play Run(string steps, string script = null) => new Play(script ?? Play.Example("rewards.server")).Run(steps);
 
 
-    // Job 58: the dock's achievement button (achievement_open) opens the categories and tasks; a reward is claimed once.
+    // The dock's achievement button (achievement_open) opens the categories and tasks; a reward is claimed once.
     // A sub-category's click selects it, a task's click unfolds its details, the category's click folds its list.
     [Fact]
     public void AchievementOpensAndARewardIsClaimedOnce()
@@ -33,7 +33,7 @@ public class RewardsTests
         }
     }
 
-    // Job 59: activity centre -> daily tasks: progress from daily_quest_update, box 2 opened once (box 1 was taken);
+    // Activity centre -> daily tasks: progress from daily_quest_update, box 2 opened once (box 1 was taken);
     // the boxes not reached show their tip, one at a time (one group).
     [Fact]
     public void DailyTaskProgressAndBoxClaim()
@@ -56,7 +56,7 @@ public class RewardsTests
         }
     }
 
-    // Job 59: all 100 points and boxes 1-4 taken: box 5 opens the lucky box (its 8 prizes from ct_dailyquest_lucky); its
+    // All 100 points and boxes 1-4 taken: box 5 opens the lucky box (its 8 prizes from ct_dailyquest_lucky); its
     // button asks for reward level 5, the answer's position runs the flash, which stops on that card (position 6: the sixth,
     // whose frame is the yellow one), then the prize shows and the box closes.
     [Fact]
@@ -78,7 +78,7 @@ public class RewardsTests
         }
     }
 
-    // Job 60: the menu's check-in: month_checkin_fish:update_new opens the calendar; today is claimed once.
+    // The menu's check-in: month_checkin_fish:update_new opens the calendar; today is claimed once.
     [Fact]
     public void MonthlySignInClaimsOnce()
     {
@@ -92,7 +92,7 @@ public class RewardsTests
         }
     }
 
-    // Job 61: the festival dock's window asks for its info; the day's reward is claimed once.
+    // The festival dock's window asks for its info; the day's reward is claimed once.
     [Fact]
     public void FestivalCheckInClaimsOnce()
     {
@@ -107,7 +107,7 @@ public class RewardsTests
         }
     }
 
-    // Job 62: the gift pushed on entering the table shows its entry; the window claims it once, then the entry counts down.
+    // The gift pushed on entering the table shows its entry; the window claims it once, then the entry counts down.
     [Fact]
     public void OnlineGiftClaimThenCountdown()
     {
@@ -123,7 +123,7 @@ public class RewardsTests
         }
     }
 
-    // Job 63: the newbie reward pushed on entering the table: its title opens the draw window; one draw, then the next
+    // The newbie reward pushed on entering the table: its title opens the draw window; one draw, then the next
     // needs more shots (the button closes the window, nothing asked); the draw's pop-up, tapped, plays its effect, at whose
     // end (animation event) it asks the reward info again and goes.
     [Fact]
@@ -145,7 +145,7 @@ public class RewardsTests
         }
     }
 
-    // Job 64: the newbie task pushed on entering the table shows after its start effect (animation event); the title bar's
+    // The newbie task pushed on entering the table shows after its start effect (animation event); the title bar's
     // arrow switches to it; its reward is refused until a shot finishes the task, then claimed once and the bar goes back.
     [Fact]
     public void NewbieTaskRewardAfterFinishing()
@@ -166,7 +166,7 @@ public class RewardsTests
         }
     }
 
-    // Job 65: 0 gold: the relief counts down in the lobby's dock (nothing asked meanwhile), then one click takes it and
+    // 0 gold: the relief counts down in the lobby's dock (nothing asked meanwhile), then one click takes it and
     // the message tells its amount.
     [Fact]
     public void BenefitCountdownThenRelief()

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Issue 13 from the start, in a player process: the guest login reaches the lobby (stubs/Player/examples/shop.server:
+// The shop from the start, in a player process: the guest login reaches the lobby (stubs/Player/examples/shop.server:
 // products, gift store, orders), then the shop's jobs as a player clicks them.
 public class ShopTests
 {
@@ -13,7 +13,7 @@ public class ShopTests
         return p;
     }
 
-    // Job 43: the gold button (first charge not bought) -> the first-charge pack; closing it opens the shop, whose chip
+    // The gold button (first charge not bought) -> the first-charge pack; closing it opens the shop, whose chip
     // tab lists the server's products; a chip pack paid in conch is exchanged (store_fish:buy) and credited by the chg.
     // Its VIP button closes it and opens the VIP window.
     [Fact]
@@ -32,7 +32,7 @@ public class ShopTests
         }
     }
 
-    // Job 44: buying the first-charge pack goes to the SDK stand-in, which answers unpaid: a tip, no gold, no delivery.
+    // Buying the first-charge pack goes to the SDK stand-in, which answers unpaid: a tip, no gold, no delivery.
     [Fact]
     public void FirstChargeGoesToTheSdkAndComesBackUnpaid()
     {
@@ -45,7 +45,7 @@ public class ShopTests
         }
     }
 
-    // Job 44, paid: this test alone plays the server after a payment (prod_delivery and the new balance): the first
+    // Paid: this test alone plays the server after a payment (prod_delivery and the new balance): the first
     // charge is bought (its dock button goes) and the gold is credited.
     [Fact]
     public void DeliveryAfterPaymentCreditsTheGold()
@@ -59,7 +59,7 @@ public class ShopTests
         }
     }
 
-    // Job 45: the gift tab shows the server's three shelves; the free pack is taken and credited as the server answers;
+    // The gift tab shows the server's three shelves; the free pack is taken and credited as the server answers;
     // the packs built as copies of the list's item answer their clicks too (the conch pack is ordered, the other free one taken).
     [Fact]
     public void FreeGiftStorePackIsCredited()
@@ -75,7 +75,7 @@ public class ShopTests
         }
     }
 
-    // Job 44: with the old first charge (penny_type 0) the gold button opens the first-charge offer's own window
+    // With the old first charge (penny_type 0) the gold button opens the first-charge offer's own window
     // (FirstChargeCtrl, ui_first_rechange/main), not the Corsair map of the same prefab name: no pirate request.
     [Fact]
     public void OldFirstChargeOpensItsOwnWindow()
@@ -88,7 +88,7 @@ public class ShopTests
         }
     }
 
-    // Job 45: the gift store's first pack priced in conch (buy_type exchange) is exchanged (store_fish:buy) and credited
+    // The gift store's first pack priced in conch (buy_type exchange) is exchanged (store_fish:buy) and credited
     // as the server answers; the shelf the server then sends holds a money-priced pack, whose order goes to the SDK and
     // stays unpaid.
     [Fact]
@@ -110,7 +110,7 @@ public class ShopTests
         }
     }
 
-    // Jobs 46, 47: the week membership window opens; the medal shop lists the server's medal product, an exchange is
+    // The week membership window opens; the medal shop lists the server's medal product, an exchange is
     // confirmed, done through store_fish:buy and shown.
     [Fact]
     public void MembershipWindowAndMedalExchange()
@@ -124,7 +124,7 @@ public class ShopTests
         }
     }
 
-    // Job 50: a wrong redeem code is refused as the server answers.
+    // A wrong redeem code is refused as the server answers.
     [Fact]
     public void WrongRedeemCodeIsRefused()
     {
@@ -143,7 +143,7 @@ public class ShopTests
         return p;
     }
 
-    // Job 46: the lobby pops the due member reward, claimed as the server answers (3000 gold); the month card (300 conch)
+    // The lobby pops the due member reward, claimed as the server answers (3000 gold); the month card (300 conch)
     // is ordered after the confirmation and left unpaid by the SDK: no membership bought, the window stays.
     [Fact]
     public void MemberRewardClaimedAndMonthCardLeftUnpaid()
@@ -159,7 +159,7 @@ public class ShopTests
         }
     }
 
-    // Job 46: a member whose reward is taken today gets no reward window and cannot ask for it.
+    // A member whose reward is taken today gets no reward window and cannot ask for it.
     [Fact]
     public void MemberRewardTakenIsNotOffered()
     {
@@ -170,7 +170,7 @@ public class ShopTests
         }
     }
 
-    // Job 48: the forge shows the cannon privileges and the promotion gift's countdown; the gift (30 conch) is ordered after
+    // The forge shows the cannon privileges and the promotion gift's countdown; the gift (30 conch) is ordered after
     // the confirmation and left unpaid by the SDK.
     [Fact]
     public void WeaponPrivilegeShownAndGiftLeftUnpaid()

@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// Issue 10's skills at the table from the program's start: the guest login -> lobby -> room 1 -> table_info
+// The skills at the table from the program's start: the guest login -> lobby -> room 1 -> table_info
 // (tests/data/skills.server), then each skill's button; the server's answers (job lines below) drive it.
 public class SkillsTests
 {
@@ -11,7 +11,7 @@ public class SkillsTests
     // the dump after the last "> dump"
     public static string Last(Play p) => p.Output.Substring(p.Output.LastIndexOf("> dump"));
 
-    // Job 27: lock (5101) -> focus_use and the bag's chg (5 -> 4 locks); a touched fish is locked (focus_fish), the cannon
+    // Lock (5101) -> focus_use and the bag's chg (5 -> 4 locks); a touched fish is locked (focus_fish), the cannon
     // fires at it and the catch is verified; focus_release ends the skill. The lock shows the seat's tip (atlas_game's tips_fire).
     [Fact]
     public void LockUsesAnItemAndFiresAtTheTouchedFish()
@@ -31,7 +31,7 @@ public class SkillsTests
         }
     }
 
-    // Job 28: freeze (5102) -> skill_freeze stops the fish lines and starts the cool-down (2 -> 1 freezes), during which a
+    // Freeze (5102) -> skill_freeze stops the fish lines and starts the cool-down (2 -> 1 freezes), during which a
     // second click only tips; freeze_release ends it.
     [Fact]
     public void FreezeStopsTheFishUntilReleased()
@@ -49,7 +49,7 @@ public class SkillsTests
         }
     }
 
-    // Job 29: fury (5104) with no fury item and VIP 1 is refused by the client (VIP 3 needed to pay diamonds): nothing is sent.
+    // Fury (5104) with no fury item and VIP 1 is refused by the client (VIP 3 needed to pay diamonds): nothing is sent.
     // A VIP change to 5 (game_vip_level_up) redraws the fury icon (icon_fury1 -> icon_fury2).
     [Fact]
     public void FuryWithoutItemNeedsVip3()
@@ -65,7 +65,7 @@ public class SkillsTests
         }
     }
 
-    // Job 30: summon (5103) -> magicLamp uses the last lamp (the button then shows its diamond price) and the summoned group swims in.
+    // Summon (5103) -> magicLamp uses the last lamp (the button then shows its diamond price) and the summoned group swims in.
     [Fact]
     public void SummonBringsAGroupIn()
     {
@@ -79,7 +79,7 @@ public class SkillsTests
         }
     }
 
-    // Job 31: laser (5106, the bag's one laser) -> laser_use starts the beam effect; the touch fires it (shot), the beam
+    // Laser (5106, the bag's one laser) -> laser_use starts the beam effect; the touch fires it (shot), the beam
     // crosses the fish (penetrate, 500 gold: the laser's catch, whose drop holds no gold back for the coins' flight) and
     // laser_release shows the win; a second laser with none left is refused.
     [Fact]
@@ -104,7 +104,7 @@ public class SkillsTests
         }
     }
 
-    // Job 32: nuclear bomb (5110, the bag's one bomb) -> nbomb_use waits for the touch (shot); the bomb falls, the client
+    // Nuclear bomb (5110, the bag's one bomb) -> nbomb_use waits for the touch (shot); the bomb falls, the client
     // names the fish in range (explode) and nbomb_explode kills them with the win. With none left, VIP 1 is refused the bomb
     // (VIP 2) and the super bomb (VIP 5): nothing more is sent.
     [Fact]
@@ -129,7 +129,7 @@ public class SkillsTests
         }
     }
 
-    // Job 33: auto fire from the dock's button: the window (auto fire on -> "start hanging up") starts it, and the cannon
+    // Auto fire from the dock's button: the window (auto fire on -> "start hanging up") starts it, and the cannon
     // fires by itself (fire_verify with no touch). Its choices: auto lock's slider takes 3 of the 5 locks (and the window
     // closes unstarted), auto fury with no fury item is refused with a tip, auto lock (turning fury off) takes 2 locks,
     // the month card button opens the card, and the start uses the lock (5101).
@@ -156,7 +156,7 @@ public class SkillsTests
         }
     }
 
-    // Job 34: drill: the crab (fish 50, caught and gone) gives a drill (drill_get); it flies to the seat and a touch before it is
+    // Drill: the crab (fish 50, caught and gone) gives a drill (drill_get); it flies to the seat and a touch before it is
     // set is not taken; once set, the touch fires it (drill_fire 5115), and drill_over then drill_explode show the gain on the turntable.
     [Fact]
     public void DrillFiresOnceSetAndPaysOnTheTurntable()
@@ -174,7 +174,7 @@ public class SkillsTests
         }
     }
 
-    // Job 35: hammer: the caught crab (the table's fish) flies to the centre (drammer_get); when the hammer falls the client
+    // Hammer: the caught crab (the table's fish) flies to the centre (drammer_get); when the hammer falls the client
     // names the fish on screen (drammer_fire) and the answer's gain shows on the turntable.
     [Fact]
     public void HammerNamesTheFishAndPaysOnTheTurntable()

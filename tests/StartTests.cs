@@ -1,11 +1,11 @@
 using System.IO;
 using Xunit;
 
-// Jobs 1 and 2 from the program's start: the player in its own process, the stand-in server and CDN (data/).
+// Boot, loading, login and the privacy prompt from the program's start: the player in its own process, the stand-in server and CDN (data/).
 public class StartTests
 {
-    // Job 1: boot -> loading (status.txt, manifest and the login group's bundles from the CDN) -> login with LoginUI.
-    // Job 91: the boot and login BI reports are posted to cj_public.json's BIReportUrl (this server's HTTP port).
+    // Boot -> loading (status.txt, manifest and the login group's bundles from the CDN) -> login with LoginUI.
+    // The boot and login BI reports are posted to cj_public.json's BIReportUrl (this server's HTTP port).
     [Fact]
     public void BootSyncsFromTheCdnAndShowsTheLoginView()
     {
@@ -22,7 +22,7 @@ public class StartTests
         }
     }
 
-    // Job 2: the privacy prompt on first start; agreeing stores it and restores the last login type (the guest login).
+    // The privacy prompt on first start; agreeing stores it and restores the last login type (the guest login).
     [Fact]
     public void PrivacyPromptThenLastLoginTypeRestored()
     {

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Issue 21: first-commit classes that nothing reached, joined to the prefabs the program loads (data/prefabs.txt).
+// First-commit classes that nothing reached, joined to the prefabs the program loads (data/prefabs.txt).
 [Collection("play")]
 public class SweepTests
 {

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The fishing table (issue 9) from the program's start: auto login -> lobby -> room 2 -> scene game, whose quick_start
+// The fishing table from the program's start: auto login -> lobby -> room 2 -> scene game, whose quick_start
 // the server (stubs/Player/examples/lobby_jobs.server) answers with table_info: the player (user 10001, 52000 gold) on
 // seat 1, the fish of track 1 (two fish on path 1, entering at 0 and 4 s, leaving at 15 and 19 s).
 [Collection("play")]
@@ -17,7 +17,7 @@ public class TableTests
 
     static string Last(Play p) => p.Output.Substring(p.Output.LastIndexOf("> dump"));
 
-    // Job 20: table_info seats the player; another player sits (sit) on seat 2 and leaves (leave).
+    // table_info seats the player; another player sits (sit) on seat 2 and leaves (leave).
     [Fact]
     public void PlayersSitAndLeave()
     {
@@ -36,7 +36,7 @@ public class TableTests
         }
     }
 
-    // Job 21: the fish swim track 1 to its end: 12 s into the track both fish swim; 4 s later the first has left (15 s).
+    // The fish swim track 1 to its end: 12 s into the track both fish swim; 4 s later the first has left (15 s).
     [Fact]
     public void FishSwimOnTheTrack()
     {
@@ -51,7 +51,7 @@ public class TableTests
         }
     }
 
-    // Jobs 22 and 23: a touch fires a bullet (fire_verify); its hit is verified (catch_verify) and catch_success pays
+    // A touch fires a bullet (fire_verify); its hit is verified (catch_verify) and catch_success pays
     // 30 gold that the seat shows once the coins have flown (52000 + 30 a catch; here fire_response's totalGold is 0:
     // no total, which the client ignores). The seat's cannon skin is 109: its bullets are ct_paotai's bullet_109.
     [Fact]
@@ -71,7 +71,7 @@ public class TableTests
         }
     }
 
-    // Job 24: the + button asks the server for the next multiple (gchg); its answer changes the cannon's multiple.
+    // The + button asks the server for the next multiple (gchg); its answer changes the cannon's multiple.
     [Fact]
     public void MultipleChangesThroughTheServer()
     {
@@ -83,7 +83,7 @@ public class TableTests
         }
     }
 
-    // Job 24: at the player's highest cannon (2000x, 2138) the + shows the next one (2500x, not owned) at once, and the
+    // At the player's highest cannon (2000x, 2138) the + shows the next one (2500x, not owned) at once, and the
     // next + asks for the room's lowest (Config.GetNextWeaponId walks ct_weapon up to PlayerInfo's 2149).
     [Fact]
     public void MultipleAtTheHighestCannonShowsTheNextThenWraps()
@@ -111,7 +111,7 @@ public class TableTests
         }
     }
 
-    // Job 20: my own leave ends the table: a room change (the newbie reward's "go" button: Logic.EnterRoom(28002)) leaves,
+    // My own leave ends the table: a room change (the newbie reward's "go" button: Logic.EnterRoom(28002)) leaves,
     // returns to the lobby and goes on into room 28002; the menu's leave there returns to the lobby, which stays.
     [Fact]
     public void MyLeaveReturnsToTheLobbyAndOnIntoANewRoom()
@@ -133,7 +133,7 @@ public class TableTests
         }
     }
 
-    // Job 20: a leave for a user who is not at the table (99999 naming seat 2) leaves seat 2's player sitting.
+    // A leave for a user who is not at the table (99999 naming seat 2) leaves seat 2's player sitting.
     [Fact]
     public void LeaveOfAUserNotAtTheTableKeepsTheSeats()
     {
@@ -163,7 +163,7 @@ public class TableTests
         }
     }
 
-    // Job 23: each catch pays 30 gold, 5 diamonds, 2 locks and a settle box (id: the fish's): each box is asked for once
+    // Each catch pays 30 gold, 5 diamonds, 2 locks and a settle box (id: the fish's): each box is asked for once
     // (get_settle_box), and the diamonds stay on the seat's counter (30 + 5 a catch) and the locks in the bag (5 + 2 a
     // catch) after the property model's syncs.
     [Fact]
@@ -184,7 +184,7 @@ public class TableTests
         }
     }
 
-    // Job 24: the server's chgGunCrg puts skin 2 on my seat: the seat's cannon is reloaded as cannon_2.
+    // The server's chgGunCrg puts skin 2 on my seat: the seat's cannon is reloaded as cannon_2.
     [Fact]
     public void CannonSkinChangeShowsTheNewCannon()
     {
@@ -197,7 +197,7 @@ public class TableTests
         }
     }
 
-    // Job 40: seat 2 is this client's robot, told to fire locked on fish (fire_type 1). Its shots come back as broadcasts
+    // Seat 2 is this client's robot, told to fire locked on fish (fire_type 1). Its shots come back as broadcasts
     // with the fish's place as a screen fraction: its first shot flies from seat 2 to the locked fish 1 (9 s into track 1,
     // near the right edge; fish 2 swims near the centre) and hits it (catch_verify for seat 2); once the fish are gone it
     // shoots at (0,0), and none of its shots goes out as mine (no fire_verify for seat 1).

@@ -1,13 +1,13 @@
 using System.IO;
 using Xunit;
 
-// Issue 10's table UI from the program's start (tests/data/skills.server + table_ui.server): the cannon upgrade, the menu,
+// The table UI from the program's start (tests/data/skills.server + table_ui.server): the cannon upgrade, the menu,
 // the fish book, the emoji, and the special kill effects (gold bomb, Buddha palm, dragon plate).
 public class TableUiTests
 {
     static readonly string Server = SkillsTests.Server + File.ReadAllText(Path.Combine(Play.Root, "tests", "data", "table_ui.server"));
 
-    // Job 25: from cannon 2110 with 60 diamonds >= 50 for 2110 -> 2114: the panel sends gup; the answer changes the cannon
+    // From cannon 2110 with 60 diamonds >= 50 for 2110 -> 2114: the panel sends gup; the answer changes the cannon
     // (15), the server's chg takes the diamonds and pays 2000 gold; 2114 unlocks the 300 room: its window pops (times_300show)
     // and its close button closes it. The next step (2114 -> 2120, 80 diamonds) is out of reach: a second click sends nothing.
     [Fact]
@@ -31,7 +31,7 @@ public class TableUiTests
         }
     }
 
-    // Job 25: the unlock window's go button sends the player to the 300 room: the table is left and the lobby quick-starts
+    // The unlock window's go button sends the player to the 300 room: the table is left and the lobby quick-starts
     // into room 28002.
     [Fact]
     public void UnlockedRoomWindowGoesToTheNewRoom()
@@ -47,7 +47,7 @@ public class TableUiTests
         }
     }
 
-    // Job 26: the side menu opens the fish book (fish tab on, its page for rooms below 6; the boss tab switches pages);
+    // The side menu opens the fish book (fish tab on, its page for rooms below 6; the boss tab switches pages);
     // an emoji goes out (table_chat isFace 1) and the server's echo plays it above the seat; a second one within 3 s is
     // refused with a tip (nothing sent); a typed line comes back as a bubble.
     [Fact]
@@ -70,7 +70,7 @@ public class TableUiTests
         }
     }
 
-    // Job 26: another player (seat 2): the info panel is hidden until his seat's button shows his name, id and cannon;
+    // Another player (seat 2): the info panel is hidden until his seat's button shows his name, id and cannon;
     // an expression from it is thrown at seat 2 (table_call:smile) and the server's echo flies it there.
     [Fact]
     public void PlayerInfoPanelThrowsAnExpression()
@@ -89,10 +89,10 @@ public class TableUiTests
         }
     }
 
-    // Job 35: the fish of track_special (1402 gold bomb crab 20, 1409 Buddha 21, 1410 dragon 22) on the still path, 2 s after the table
+    // The fish of track_special (1402 gold bomb crab 20, 1409 Buddha 21, 1410 dragon 22) on the still path, 2 s after the table
     const string Specials = "on game:quick_start: after 1s send {\"cmd\":\"add_group\",\"result\":{\"gameId\":1,\"groups\":[{\"grpId\":\"track_special\",\"enT\":0,\"fStartId\":20}]}}\n";
 
-    // Job 35: gold bomb: the caught crab (sbomb_get, one burst) counts down where it is, explodes and names the fish in range
+    // Gold bomb: the caught crab (sbomb_get, one burst) counts down where it is, explodes and names the fish in range
     // (sbomb_burst 5116, last place 0); the answer kills them and pays: the turntable shows the gain and the gold goes up.
     // The special fish came on screen with their entrance banners (special_fish_coming: boss_coming_1402 ...).
     [Fact]
@@ -115,7 +115,7 @@ public class TableUiTests
         }
     }
 
-    // Job 35: Buddha palm: the caught 1409 (rulaishenzhang_get, 2 rounds, 900) flies to the centre, the palm falls and names the
+    // Buddha palm: the caught 1409 (rulaishenzhang_get, 2 rounds, 900) flies to the centre, the palm falls and names the
     // fish on screen (rulaishenzhang_fire 5121); the answer kills them, the panel counts up to 900 and the gold is paid at the end.
     [Fact]
     public void BuddhaPalmKillsTheScreenAndPaysAtTheEnd()
@@ -135,7 +135,7 @@ public class TableUiTests
         }
     }
 
-    // Job 35: dragon plate: the caught 1410 (dragonplate_get: prize 2 of the list, 700) dies; its plate flies to the seat with the
+    // Dragon plate: the caught 1410 (dragonplate_get: prize 2 of the list, 700) dies; its plate flies to the seat with the
     // server's scores, turns and stops on the prize (its blue mark), then the gold is paid and the plate goes.
     [Fact]
     public void DragonPlateStopsOnThePrizeAndPays()

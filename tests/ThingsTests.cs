@@ -2,7 +2,7 @@ using System.IO;
 using StandIn;
 using Xunit;
 
-// The player's things (issue 14) from the program's start: the guest's login reaches the lobby (lobby_jobs.server) and
+// The player's things from the program's start: the guest's login reaches the lobby (lobby_jobs.server) and
 // tests/data/things.server answers as VIP 2 with trading on, cannon 1000x and the artifacts; each job from its button.
 public class ThingsTests
 {
@@ -18,7 +18,7 @@ public class ThingsTests
 
     const string Bag = "click lobby/btnPack\nuntil bag_item 10\n";
 
-    // Job 51: the bag lists the server's items; one lock is bought, the purple crystals sold, a laser given to 900002;
+    // The bag lists the server's items; one lock is bought, the purple crystals sold, a laser given to 900002;
     // the phone card's exchange window is cancelled.
     [Fact]
     public void BagBuysSellsAndGives()
@@ -41,7 +41,7 @@ public class ThingsTests
         }
     }
 
-    // Job 51: the give's and the sale's counts move with - and + (round from the least to the most), and a held + adds more
+    // The give's and the sale's counts move with - and + (round from the least to the most), and a held + adds more
     // (the laser, 3, sellable here): give 1 -> 3 (-), held + -> 2; sale 3 -> 1 (+), held + -> 3, - -> 2 sold.
     [Fact]
     public void BagCountsMoveWithPlusMinusAndAHeldPlus()
@@ -59,7 +59,7 @@ public class ThingsTests
         }
     }
 
-    // Job 51: a give to an ID the server refuses shows "nobody" and offers no confirm.
+    // A give to an ID the server refuses shows "nobody" and offers no confirm.
     [Fact]
     public void GiveToARefusedIdIsRefused()
     {
@@ -74,7 +74,7 @@ public class ThingsTests
         }
     }
 
-    // Job 52: the menu's mail entry lists the mail; it is read and its attachment claimed.
+    // The menu's mail entry lists the mail; it is read and its attachment claimed.
     [Fact]
     public void MailReadAndAttachmentClaimed()
     {
@@ -88,7 +88,7 @@ public class ThingsTests
         }
     }
 
-    // Job 53: the VIP window lists the 9 levels; VIP 2's detail shows the server's privileges.
+    // The VIP window lists the 9 levels; VIP 2's detail shows the server's privileges.
     [Fact]
     public void VipLevelsBrowsed()
     {
@@ -104,7 +104,7 @@ public class ThingsTests
 
     const string Rename = "click lobby/btnHead\nuntil user_info 10\nclick user_info/btnChangeName\nuntil user_name 5\nwait 0.5\n";
 
-    // Job 54: the user info of a level-12 player (exp 300000: 95300 into level 12's 204800) shows the level and its bar;
+    // The user info of a level-12 player (exp 300000: 95300 into level 12's 204800) shows the level and its bar;
     // its rename: a random name from ct_user_name, then the typed one goes through; the gender chosen before (boy, then
     // girl: setSex 1 and 0, one group) stays chosen while the other buttons are clicked.
     [Fact]
@@ -125,7 +125,7 @@ public class ThingsTests
         }
     }
 
-    // Jobs 54 and 8: user info's avatar window: the third avatar is sent (user:setPurl) and the answer closes it; the
+    // User info's avatar window: the third avatar is sent (user:setPurl) and the answer closes it; the
     // upgrade button (game_data openUserUpgrade, no phone yet) opens the phone step: the code is asked for (its button
     // counts down), the bind goes to the SDK and its answer to bindPhoneReward, which closes the form.
     [Fact]
@@ -152,7 +152,7 @@ public class ThingsTests
         }
     }
 
-    // Job 54: a name over 14 (a Chinese character counts 2) is refused before it is sent.
+    // A name over 14 (a Chinese character counts 2) is refused before it is sent.
     [Fact]
     public void LongNameIsRefused()
     {
@@ -164,7 +164,7 @@ public class ThingsTests
         }
     }
 
-    // Job 55: cannon 1000x is forged into 1500x (the user info shows it); at the success effect's end (animation event) the
+    // Cannon 1000x is forged into 1500x (the user info shows it); at the success effect's end (animation event) the
     // window shows 1500x -> 2000x and forges again; cannon 2 is equipped.
     [Fact]
     public void CannonForgedAndChanged()
@@ -185,7 +185,7 @@ public class ThingsTests
         }
     }
 
-    // Job 55: below cannon 1000x the forge is refused with its tip.
+    // Below cannon 1000x the forge is refused with its tip.
     [Fact]
     public void ForgeRefusedBelow1000x()
     {
@@ -197,7 +197,7 @@ public class ThingsTests
         }
     }
 
-    // Job 56: the wing page lists the server's wings; its skill toggle (off: the wing's state 1) turns the skill on
+    // The wing page lists the server's wings; its skill toggle (off: the wing's state 1) turns the skill on
     // (set_wing_state 1), the answer sets state 2, so the page shows it on again and turning it off sends 0; the angel wing is dressed.
     [Fact]
     public void WingDressed()
@@ -218,7 +218,7 @@ public class ThingsTests
         }
     }
 
-    // Job 57: the dock's artifact button opens the artifacts; the furnace is raised to level 2.
+    // The dock's artifact button opens the artifacts; the furnace is raised to level 2.
     [Fact]
     public void ArtifactUsed()
     {
@@ -233,7 +233,7 @@ public class ThingsTests
         }
     }
 
-    // Job 57: an artifact not yet got cannot be used: its button stays off and nothing is sent. Its description opens
+    // An artifact not yet got cannot be used: its button stays off and nothing is sent. Its description opens
     // and its close closes it.
     [Fact]
     public void ArtifactNotGotIsNotUsed()
