@@ -24,7 +24,7 @@ namespace Fish
         public static List<BagItemInfo> itemArr = new List<BagItemInfo>();
         public static Dictionary<int,BagItemInfo> itemMap = new Dictionary<int, BagItemInfo>();
     
-        private List<int> permanentList = new List<int>();
+        private List<int> presentLimitItems = new List<int>();
         private Dictionary<string, int> sellLists = new Dictionary<string, int>();
 
         public static int tradeStatus = 0;
@@ -173,9 +173,9 @@ namespace Fish
         {
             if (gd.gameId == 9999) // 特殊接口的处理-新版游戏模型
             {
-                permanentList.Clear();
+                presentLimitItems.Clear();
                 tradeStatus = gd.gdata.tradeStatus;
-                permanentList = gd.gdata.present_limit_items;
+                presentLimitItems = gd.gdata.present_limit_items;
                 sellLists = gd.gdata.sellLists;
 
             }
@@ -184,7 +184,7 @@ namespace Fish
         private bool IsInPresentLimitItems(int itemId)
         {
             int item = 10000 + itemId;
-            return permanentList.IndexOf(item) >= 0;
+            return presentLimitItems.IndexOf(item) >= 0;
         }
 
         public BagItemInfo GetItemInfoById(int itemId)

@@ -6,7 +6,7 @@ namespace Fish
     public class WingInfo
     {
         public int wingId;  // 翅膀 ID，如 3901
-        public long expireTime;  // 过期时间 ms
+        public long expireTime;  // 过期时间 秒
         public int state;  // 启用状态 0:未装备 1:装备 2:穿戴并享受特权
         public WingInfo(int id, long exp, int st)
         {
