@@ -135,7 +135,7 @@ namespace Fish
                 BookCatch(msg.items, msg.boxId);
             EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, msg.bulletId, msg.fishId, msg.items, msg.weaponId, msg.seatId == Game.seatId, msg.boxId);
             if (GameView.inst != null)
-                GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId, msg.items, msg.dirx, msg.diry);
+                GameView.inst.FishDie(msg.fishId, CatchWay.fire, msg.seatId, msg.items, msg.dirx, msg.diry);
         }
 
         static void OnCatchBoss(object obj)

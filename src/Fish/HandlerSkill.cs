@@ -279,7 +279,7 @@ namespace Fish
                 Me.SetGold(Me.HandlerGetGold() + msg.gain);
             if (GameView.inst != null)
                 foreach (var fId in msg.items.Keys)
-                    GameView.inst.FishDie(fId, (int)CatchWay.fire, msg.seatId);
+                    GameView.inst.FishDie(fId, CatchWay.fire, msg.seatId);
             EventCenter.Trigger("sbomb_burst", msg.seatId, msg.loc, msg.gain, msg.weaponId, msg.items);
         }
 
@@ -356,7 +356,7 @@ namespace Fish
             if (msg.seatId == Game.seatId)
                 Me.SetGold(Me.HandlerGetGold() + msg.gain);
             EventCenter.Trigger("catch_success", CatchWay.fire, msg.seatId, 0, msg.fishId, msg.items, msg.weaponId, msg.seatId == Game.seatId, 0);
-            GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId, msg.items);
+            GameView.inst.FishDie(msg.fishId, CatchWay.fire, msg.seatId, msg.items);
         }
 
         static void OnDrillOver(object obj)
@@ -375,7 +375,7 @@ namespace Fish
             }
             if (GameView.inst != null)
                 foreach (var fId in msg.items.Keys)
-                    GameView.inst.FishDie(fId, (int)CatchWay.fire, msg.seatId);
+                    GameView.inst.FishDie(fId, CatchWay.fire, msg.seatId);
             EventCenter.Trigger("drill_explode", msg.seatId, new Vector2(msg.x, msg.y), msg.items, msg.gain, msg.drillFishId, msg.weaponId);
         }
 
@@ -392,7 +392,7 @@ namespace Fish
                 var plate = go.AddComponent<GameEffectFishDragonPlate>();
                 plate.fishId = msg.fishId;
                 plate.Init(msg.seatId, GameView.inst.GetFishPosUI(msg.fishId), msg.fishId, msg.scores, msg.index, msg.gain);
-                GameView.inst.FishDie(msg.fishId, (int)CatchWay.fire, msg.seatId);
+                GameView.inst.FishDie(msg.fishId, CatchWay.fire, msg.seatId);
             }
             EventCenter.Trigger("dragonplate_get", msg.fishId, msg.seatId, msg.index, msg.gain, msg.scores);
         }
