@@ -38,8 +38,7 @@ namespace Fish
 
         static void OnPresent(object obj)
         {
-            int code = Code(obj);
-            if (code != 0)
+            if (Code(obj) != 0)
             {
                 MessageTip.Inst.Show(Config.Str("string_zengsongshibai"), 2);
                 return;
