@@ -11,8 +11,8 @@ namespace Fish
             NetCenter.Listen("laser_release", OnLaserEnd);
             NetCenter.Listen("laser_shot", OnLaserShot);
             NetCenter.Listen("laser_penetrate", OnLaserHit);
-            NetCenter.Listen("nbomb_use", obj => OnNbombBegin(obj, 5110));
-            NetCenter.Listen("supper_nbomb_use", obj => OnNbombBegin(obj, 5111));
+            NetCenter.Listen("nbomb_use", obj => OnNbombBegin(obj, SkillId.NBOMB));
+            NetCenter.Listen("supper_nbomb_use", obj => OnNbombBegin(obj, SkillId.SUPER_NBOMB));
             NetCenter.Listen("nbomb_shot", OnNbombFire);
             NetCenter.Listen("supper_nbomb_shot", OnNbombFire);
             NetCenter.Listen("nbomb_explode", OnNbombExplode);
