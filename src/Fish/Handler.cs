@@ -37,7 +37,7 @@ namespace Fish
         // 服务器道具名 -> 客户端道具Id
         static readonly Dictionary<string, int> itemNames = new Dictionary<string, int>
         {
-            { "chip", 1 }, { "gold", 1 }, { "diamond", 2 },
+            { "chip", ItemId.COIN }, { "gold", ItemId.COIN }, { "diamond", ItemId.DIAMOND },
         };
 
         public static int GetItemIdInClient(string name)

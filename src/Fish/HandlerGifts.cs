@@ -62,7 +62,7 @@ namespace Fish
             SetGrowUp(msg.isUnlock, msg.gunUpReward, msg.growUpFundReward);
             var items = new System.Collections.Generic.List<MsgGiftItem>();
             foreach (var r in msg.rewardList)
-                items.Add(new MsgGiftItem(r.name == "user:diamond" ? 102 : r.name == "user:chip" ? 101 : Handler.GetItemIdInClient(r.name), r.count));
+                items.Add(new MsgGiftItem(r.name == "user:diamond" ? ItemDef.Diamond : r.name == "user:chip" ? ItemDef.Gold : Handler.GetItemIdInClient(r.name), r.count));
             if (items.Count > 0)
                 GameReward.Inst.ShowReward(items);
         }

@@ -76,7 +76,7 @@ namespace Fish
                 return;
             if (msg.seatId == Game.seatId)
                 foreach (var item in msg.items)
-                    if (item.itemId == 1)
+                    if (item.itemId == ItemId.COIN)
                         Me.SetGold(Me.HandlerGetGold() + item.itemCount);
             EventCenter.Trigger("inner_laser_hit_fish", CatchWay.fire, msg.seatId, 0, msg.fId, msg.items, 0, msg.seatId == Game.seatId, 0);
             GameView.inst.FishDie(msg.fId, CatchWay.fire, msg.seatId, msg.items);
