@@ -559,21 +559,7 @@ namespace Fish
             for (int i = 0; i < reward.Count;i++) {
                 JObject temp = (JObject)reward[i];
                 int count = this.Int(temp, "count", 0);
-                string name = this.String(temp, "name", "");
-                int itemId;
-                if (name.Equals("user:chip"))
-                {
-                    itemId = 101;
-                }
-                else if (name.Equals("user:diamond"))
-                {
-                    itemId = 102;
-                }
-                else
-                {
-                    itemId = int.Parse(name.Split(new string[] { ":1" }, StringSplitOptions.None)[1]);
-                }
-                MsgGiftItem giftitem = new MsgGiftItem(itemId, count);
+                MsgGiftItem giftitem = new MsgGiftItem(Config.GetItemId(this.String(temp, "name", "")), count);
                 rewards.Add(giftitem);
             }
         }
