@@ -62,6 +62,7 @@ Add(int x, int y)
         var e = Run(@"
 int total = 0;
 int n = 0;
+int after = 0;
 string grade = """";
 Start()
 {
@@ -91,11 +92,30 @@ Start()
     {
         grade = ""c"";
     }
+    // a break leaves its own loop only: the paragraph around the loop goes on
+    after = 0;
+    for (int k = 0; k < 3; k = k + 1)
+    {
+        while (true)
+        {
+            break;
+        }
+        after = after + 1;
+    }
+    if (after == 3)
+    {
+        for (int m = 0; m < 5; m = m + 1)
+        {
+            break;
+        }
+        after = after + 10;
+    }
 }
 ");
         Assert.Equal(10, e.GetObject("total"));
         Assert.Equal(8, e.GetObject("n"));
         Assert.Equal("b", e.GetObject("grade"));
+        Assert.Equal(13, e.GetObject("after"));
         // run again: the break of the last run does not stick to the paragraphs
         e.SetObject("n", 0);
         e.CallFunction("Start");

@@ -41,7 +41,7 @@ namespace Fish.CS
                     object result = code.Execute();
                     if (code.exit != Exit.None)
                     {
-                        exit = code.exit;
+                        exit = code.exit == Exit.Break ? Exit.None : code.exit;
                         return result;
                     }
                 }
@@ -142,7 +142,7 @@ namespace Fish.CS
                     object result = code.Execute();
                     if (code.exit != Exit.None)
                     {
-                        exit = code.exit;
+                        exit = code.exit == Exit.Break ? Exit.None : code.exit;
                         return result;
                     }
                 }
