@@ -92,12 +92,13 @@ public class RewardsTests
         }
     }
 
-    // The festival dock's window asks for its info; the day's reward is claimed once.
+    // The festival dock's window asks for its info (its times in ms); the day's reward is claimed once.
     [Fact]
     public void FestivalCheckInClaimsOnce()
     {
         using (var p = Run(Lobby + "click festival_checkIn_btn/Button\nuntil festival_main 5\nwait 0.5\ndump\nclick festival_main/btnGet\n" +
-            "until got 5\nclick reward_5/btnClose\nclick festival_main/btnGet\nwait 1\ndump\n"))
+            "until got 5\nclick reward_5/btnClose\nclick festival_main/btnGet\nwait 1\ndump\n",
+            Play.Example("rewards.server").Replace("\"now_time\":1700000000,", "\"now_time\":1700000000000,")))
         {
             Assert.True(p.ExitCode == 0, p.Output + p.Log);
             Assert.Contains("txtDays Text \"2\"", p.Dumps()[0]);

@@ -51,6 +51,19 @@ public class TableTests
         }
     }
 
+    // The server's fish sync (its groups' end times in ms, as it sends them) names the fish that died: fish 2 leaves.
+    [Fact]
+    public void FishSyncRemovesTheDeadFish()
+    {
+        var sync = "on game:quick_start: after 6s send {\"cmd\":\"game\",\"result\":{\"action\":\"fish_sync\",\"nowServerTime\":1006,\"frozenTime\":0," +
+            "\"groups\":[{\"grpId\":\"track_1\",\"enT\":1513254107890,\"fishesStartId\":1,\"died\":[2]}]}}\n";
+        using (var p = Run("wait 8\ndump\n", sync))
+        {
+            Assert.True(p.ExitCode == 0, p.Output + "\nSERVERLOG\n" + p.Log);
+            Assert.Equal(1, Regex.Matches(Last(p), @"\n +1101\r?\n").Count);
+        }
+    }
+
     // A touch fires a bullet (fire_verify); its hit is verified (catch_verify) and catch_success pays
     // 30 gold that the seat shows once the coins have flown (52000 + 30 a catch; here fire_response's totalGold is 0:
     // no total, which the client ignores). The seat's cannon skin is 109: its bullets are ct_paotai's bullet_109.

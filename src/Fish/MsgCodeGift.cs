@@ -713,11 +713,11 @@ namespace Fish
     {
         public class FestivalInfo {
             //现在的时间
-            public int now_time;
+            public long now_time;
             //活动开始时间
-            public int start_time;
+            public long start_time;
             //活动结束时间
-            public int end_time;
+            public long end_time;
             //是否限制渔场  1限制  2非限制
             public int is_gun_limit;
             //是否已领取 1已领取  0未领取
@@ -737,9 +737,9 @@ namespace Fish
             this.gameId = this.Int(result, "gameId", 0);
             JObject actinfo = (JObject)result.GetValue("activity_info");
             this.festivalInfo = new FestivalInfo();
-            this.festivalInfo.now_time = this.Int(actinfo, "now_time", 0);
-            this.festivalInfo.start_time = this.Int(actinfo, "start_time", 0);
-            this.festivalInfo.end_time = this.Int(actinfo, "end_time", 0);
+            this.festivalInfo.now_time = this.Long(actinfo, "now_time", 0);
+            this.festivalInfo.start_time = this.Long(actinfo, "start_time", 0);
+            this.festivalInfo.end_time = this.Long(actinfo, "end_time", 0);
             this.festivalInfo.is_gun_limit = this.Int(actinfo, "is_gun_limit", 0);
             this.festivalInfo.has_got = this.Int(actinfo, "has_got", 0);
             this.festivalInfo.checkIn_id = this.Int(actinfo, "checkIn_id", 0);
@@ -824,7 +824,7 @@ namespace Fish
         public class Group
         {
             public string grpId;
-            public int enT;//鱼阵消失
+            public double enT;//鱼阵消失
             public int fishesStartId;//阵中鱼的起始id，当前id*100+fishesStartId
             public List<int> died = new List<int>();//已死亡的鱼
         }
@@ -848,7 +848,7 @@ namespace Fish
                 JObject jChild = (JObject)jaGroups[i];
                 Group group = new Group();
                 group.grpId = this.String(jChild, "grpId", "");
-                group.enT = this.Int(jChild, "enT", 0);
+                group.enT = this.Double(jChild, "enT", 0);
                 group.fishesStartId = this.Int(jChild, "fishesStartId", 0);
 
                 JArray jaDied = (JArray)jChild.GetValue("died");

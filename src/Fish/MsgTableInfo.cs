@@ -84,7 +84,7 @@ namespace Fish
         public class Group
         {
             public string grpId;
-            public int enT;
+            public double enT;
             public int fishesStartId;
             public List<int> died = new List<int>();
         }
@@ -314,7 +314,7 @@ namespace Fish
                 JObject grpObj = (JObject)groups[i];
                 Group group = new Group();
                 group.grpId = String(grpObj, "grpId", "");
-                group.enT = Int(grpObj, "enT", 0);
+                group.enT = Double(grpObj, "enT", 0);
                 group.fishesStartId = Int(grpObj, "fishesStartId", 0);
 
                 JArray died = (JArray)grpObj.GetValue("died");
