@@ -99,6 +99,8 @@ public class TableUiTests
     public void GoldBombKillsTheFishInRangeAndPays()
     {
         var script = Server + Specials + "on game:quick_start: after 3s send {\"cmd\":\"sbomb_get\",\"result\":{\"userId\":10001,\"seatId\":1,\"fishId\":20,\"burstTimes\":1}}\n"
+            // another seat's bomb bursts meanwhile: mine goes on
+            + "on game:quick_start: after 4s send {\"cmd\":\"sbomb_burst\",\"result\":{\"userId\":10003,\"seatId\":3,\"loc\":0,\"wpId\":2105,\"gain\":{\"chip\":0},\"catchedFids\":{}}}\n"
             + "on table_call:skill:sbomb_burst: send {\"cmd\":\"sbomb_burst\",\"result\":{\"userId\":10001,\"seatId\":1,\"loc\":${params.loc},\"wpId\":2105,\"gain\":{\"chip\":600},\"catchedFids\":{\"1\":600,\"20\":0}}}\n";
         using (var p = new Play(script).Run(SkillsTests.AtTable + "until sbomb_1 10\nwait 1\ndump\nwait 4.5\ndump\nwait 4\ndump\n"))
         {

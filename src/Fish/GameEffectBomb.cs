@@ -125,7 +125,6 @@ namespace Fish
 
             if (seatId != this.seatId)
             {
-                Destroy(gameObject, 4);
                 return;
             }
 
