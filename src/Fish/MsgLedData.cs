@@ -21,7 +21,7 @@ namespace Fish
 		
 			scope = String(result, "scope", "");
 			ts = String(result,"ts","");
-			gameId = Int(result, "ts", 0);
+			gameId = Int(result, "gameId", 0);
 			if (ts != "") {
 				text_shuihu = String (result, "text", "");
 			} 
