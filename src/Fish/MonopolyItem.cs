@@ -32,7 +32,6 @@ namespace Fish
         {
             this.fishId = fishId;
             this.destPos = tran.localPosition + new Vector3(-30, 0);
-            this.flyTime = Vector2.Distance(fishPos, destPos) / 750;
             itemCount = count;
             evtId = _evtId;
             FishView fish = GameView.inst.GetFishByFishId(fishId);
@@ -44,6 +43,7 @@ namespace Fish
             {
                 fishPos = fish.transform.position;
             }
+            this.flyTime = Vector2.Distance(fishPos, destPos) / 750;
 
             InitEffect();
 

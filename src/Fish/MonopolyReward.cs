@@ -85,11 +85,11 @@ namespace Fish
                 item1.transform.localPosition = new Vector3( 0f ,-12f);
                 var icon = item1.transform.Find("frame/Image").GetComponent<Image>();
                 var text = item1.GetComponentInChildren<Text>();
+                GetRewardIcon(items[0], icon, text);
                 if (items[0].itemId!=101)
                 {
                     icon.rectTransform.sizeDelta = icon.sprite.rect.size;
                 }
-                GetRewardIcon(items[0], icon, text);
                 EventCenter.Trigger(PropertyEvents.event_add_property, items[0].evtId);
                 item2.SetActive(false);
                 item3.SetActive(false);
