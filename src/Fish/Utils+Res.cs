@@ -53,7 +53,7 @@ namespace Fish
             while (!task.IsCompleted)
                 yield return null;
             if (code != 0)
-                Debug.LogWarningFormat("HttpGet {0} failed: {1}", url, text);
+                Debug.LogWarningFormat("HttpGet {0} failed: {1}", url.Split('?')[0], text);
             callback?.Invoke(code, text);
         }
 
