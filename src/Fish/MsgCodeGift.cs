@@ -891,10 +891,10 @@ namespace Fish
             this.gameId = this.Int(result, "gameId", 0);
             this.code = this.Int(result, "code", 0);
             JObject res = (JObject)result.GetValue("res");
-            this.id = this.Int(result, "id", 0);
-            this.progress = this.Int(result, "progress", 0);
-            this.state = this.Int(result, "state", 0);
-            this.total = this.Int(result, "total", 0);
+            this.id = this.Int(res, "id", 0);
+            this.progress = this.Int(res, "progress", 0);
+            this.state = this.Int(res, "state", 0);
+            this.total = this.Int(res, "total", 0);
             this.rewardMutiple = this.Int(res, "rewardMutiple", 0);
             this.isFinalTask = this.Bool(res, "isFinalTask", false);
 
